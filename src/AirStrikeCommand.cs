@@ -1,0 +1,23 @@
+using PathologicalGames;
+using UnityEngine;
+using EnumExtensions;
+
+/// <summary>
+/// Keeps the base special-action flow and sets no prop or movement handlers.
+/// </summary>
+public class AirStrikeCommand : BaseSpecialActionCommand
+{
+	public AirStrikeCommand( ConnectionInfo info, bool focusCommand )
+		: base(info, focusCommand)
+	{
+	}
+
+	protected override void OnCommandStart()
+	{
+		base.OnCommandStart();
+	}
+
+	protected void SpawnRemote()
+	{
+	}
+}

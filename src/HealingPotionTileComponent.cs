@@ -1,0 +1,17 @@
+using Lorrorio.SabersEdge.Data;
+using UnityEngine;
+
+/// <summary>
+/// Exotic tile with no reward amount, so RewardValue stays 0.
+/// </summary>
+public class HealingPotionTileComponent : BaseExoticTileComponent {
+    #region Initialization
+
+    public override void Init () {
+        _tileType = DataManager.Instance.TileTypeDatabase.GetTypeById (ETileTypeId.EXOTIC_HEALING_POTION);
+
+        base.Init ();
+    }
+
+    #endregion
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Lorrorio.SabersEdge.DeprecatedData
+{
+    /// <summary>
+    /// Kept serializable so Unity can still load stored data that holds these fields.
+    /// </summary>
+    [System.Serializable]
+    public class ResourceDefinition
+    {
+        [SerializeField]
+        public string path;
+	}
+}

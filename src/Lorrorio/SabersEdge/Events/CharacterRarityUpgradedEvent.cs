@@ -1,0 +1,12 @@
+namespace Lorrorio.SabersEdge.Events
+{
+    /// <summary>
+    /// Carries no data. Receiving it is the whole signal.
+    /// </summary>
+    public class CharacterRarityUpgradedEvent
+    {
+        public CharacterRarityUpgradedEvent()
+        {
+        }
+    }
+}

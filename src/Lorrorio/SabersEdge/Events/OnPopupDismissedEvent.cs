@@ -1,0 +1,8 @@
+namespace Lorrorio.SabersEdge.Events {
+	/// <summary>
+	/// Empty marker sent when a popup is dismissed.
+	/// </summary>
+	public class OnPopupDismissedEvent {
+
+	}
+}

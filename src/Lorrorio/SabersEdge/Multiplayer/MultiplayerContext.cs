@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+using Lorrorio.AssetBundles;
+using Lorrorio.SabersEdge.Command;
+using Lorrorio.SabersEdge.Commands;
+using Lorrorio.SabersEdge.DeprecatedData;
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Services;
+using Lorrorio.SabersEdge.State.UI;
+
+using P31RestKit.Network;
+
+namespace Lorrorio.SabersEdge.Multiplayer
+{
+	/// <summary>
+	/// Has no members; attaching it to a scene object adds no behaviour.
+	/// </summary>
+	public class MultiplayerContext : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using Lorrorio.Http;
+using Lorrorio.IAP;
+using Lorrorio.SabersEdge.Data;
+
+namespace Lorrorio.SabersEdge.Services
+{
+    /// <summary>
+    /// Validates Amazon purchases by sending the store token to the backend. The callback is
+    /// invoked exactly once per call, on every path.
+    /// </summary>
+    public class AmazonPurchaseValidationService : BackendServiceBase, IPurchaseValidationService
+    {
+        void IPurchaseValidationService.Validate(PurchaseInfo info, IAPItem item, Action<PurchaseValidationResult, RewardItem> onComplete)
+        {
+            // Any other PurchaseInfo subtype is reported as Error without contacting the backend.
+            AmazonPurchaseInfo playMarketInfo = info as AmazonPurchaseInfo;
+            if (playMarketInfo == null)
+            {
+                onComplete(PurchaseValidationResult.Error, null);
+                return;
+            }
+            var requestValues = new ServiceRequestKindle()
+            {
+                Token = playMarketInfo.Token
+            };
+
+            string url;
+            // Subscriptions and one-off transactions go to different backend routes.
+            if (item.Type == IAPType.Subscription)
+            {
+                url = string.Format("{0}/store/subscription/apple", EndpointUrl);
+            }
+            else
+            {
+                url = string.Format("{0}/store/transaction/apple", EndpointUrl);
+            }
+
+            SendSecureRequestWithTokenValidation(url, HttpMethod.POST, AuthenticatedHeaders, requestValues, (response) => {
+                if (!response.Succeeded)
+                {
+                    // 409 means the backend already handled this purchase. It is reported apart
+                    // from other failures and carries no reward.
+                    if (response.StatusCode == 409)
+                    {
+                        onComplete(PurchaseValidationResult.AlreadyProcessed, null);
+                    }
+                    else
+                    {
+                        onComplete(PurchaseValidationResult.Error, null);
+                    }
+                    return;
+                }
+
+                RewardItem rewardItem;
+                // Failure means the request succeeded but its body could not be decoded.
+                bool ok = StoreUtils.ParseProfileForPurchase(item, response, out rewardItem);
+                if (ok)
+                {
+                    onComplete(PurchaseValidationResult.Success, rewardItem);
+                }
+                else
+                {
+                    onComplete(PurchaseValidationResult.Failure, null);
+                }
+            });
+        }
+    }
+}

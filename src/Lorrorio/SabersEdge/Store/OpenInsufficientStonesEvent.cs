@@ -1,0 +1,11 @@
+using UnityEngine.Events;
+
+namespace Lorrorio.SabersEdge.Store
+{
+    /// <summary>
+    /// The int payload is passed straight through to listeners.
+    /// </summary>
+    public class OpenInsufficientStonesEvent:UnityEvent<int>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using Lorrorio.SabersEdge.Events;
+using GalaSoft.MvvmLight.Messaging;
+
+namespace Lorrorio.SabersEdge.Tutorial.SuccessCondition
+{
+	public class SuccessConditionCharScreenWeaponClicked : SuccessConditionOnEvent<CharacterScreenWeaponClickedEvent>
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Core;
+using Lorrorio.SabersEdge.Model;
+using UnityEngine;
+
+namespace Lorrorio.SabersEdge.Tutorial
+{
+	public class UnequippedWeaponSkipCondition : BaseSkipCondition
+	{
+		/// <summary>
+		/// Always skips.
+		/// </summary>
+		public override bool Skip()
+		{
+			return true;
+		}
+	}
+}
