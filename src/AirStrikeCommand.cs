@@ -1,6 +1,5 @@
 using PathologicalGames;
 using UnityEngine;
-using EnumExtensions;
 
 /// <summary>
 /// Keeps the base special-action flow and sets no prop or movement handlers.

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Lorrorio.SabersEdge.AI.Utils;
 using Lorrorio.SabersEdge.Data;
 using PathologicalGames;
 using UnityEngine;
-using Victor;
 
 /// <summary>
 /// Builds character attribute icons from one prefab. Views come from the WorldUI pool, else the

@@ -1,6 +1,5 @@
 using PathologicalGames;
 using UnityEngine;
-using EnumExtensions;
 
 public class BackstabCommand : BaseSpecialActionCommand
 {

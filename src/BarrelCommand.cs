@@ -1,6 +1,5 @@
 using PathologicalGames;
 using UnityEngine;
-using EnumExtensions;
 
 public class BarrelCommand : BaseSpecialActionCommand
 {

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.Core;
-using Lorrorio.SabersEdge.Scripts;
 using PathologicalGames;
 
 /// <summary>

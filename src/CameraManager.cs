@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Lorrorio.AssetBundles;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.EventSystem;
 
 /// <summary>
 /// Moves the stage camera between anchors, plays intro and shot animations, frames board cells and

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Gameplay;
 
 
 [RequireComponent(typeof(CharacterComponent))]

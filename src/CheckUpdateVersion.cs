@@ -6,7 +6,6 @@ using Lorrorio.SabersEdge.Services;
 using Lorrorio.Social;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
-using Lorrorio.SabersEdge.States;
 
 public class CheckUpdateVersion : BaseBootStep
 {

@@ -1,4 +1,3 @@
-using Lorrorio.Core.Timing;
 using Lorrorio.SabersEdge.Events;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge;
-using Lorrorio.SabersEdge.Apis;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Lorrorio.Core;
-using Lorrorio.Core.Unity;
 using PathologicalGames;
 
 /// <summary>

@@ -2,11 +2,9 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lorrorio.APP;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Manager;
 using Lorrorio.AssetBundles;
 
 public class GridFaceComponent : MonoBehaviour

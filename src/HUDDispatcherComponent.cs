@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
-using Lorrorio.SabersEdge.ReservePlacement;
 	
 public class HUDDispatcherComponent : MonoBehaviour 
 {

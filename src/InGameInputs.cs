@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Lorrorio.Core;
-using Lorrorio.SabersEdge.Base;
-using Lorrorio.Profiling;
-using Lorrorio.Session;
 using Lorrorio.Social;
 using Lorrorio.SabersEdge.Data;
 

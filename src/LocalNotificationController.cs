@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.LocalNotifications;
 using Lorrorio.Localization;
-using Lorrorio.SabersEdge.Config;
 
 public class LocalNotificationController : MonoBehaviour
 {

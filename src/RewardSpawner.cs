@@ -3,7 +3,6 @@ using System.Linq;
 using Lorrorio.SabersEdge.Data;
 using PathologicalGames;
 using UnityEngine;
-using Victor;
 using Random = UnityEngine.Random;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Lorrorio.Core;
-using Lorrorio.Core.Unity;
 using System;
-using Quarezo;
 using Lorrorio.SabersEdge.Data;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Events;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorrorio.SabersEdge.Skills;
 using Lorrorio.SabersEdge;
-using Lorrorio.SabersEdge.Characters;
-using Lorrorio.SabersEdge.Commands;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.Core;

@@ -1,5 +1,4 @@
 using Lorrorio.SabersEdge;
-using Lorrorio.SabersEdge.Commands;
 using UnityEngine;
 
 public class StageStateCameraIntro : StageStateBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lorrorio.SabersEdge.Commands;
 
 public class StageStateGameOver : StageStateBase
 {

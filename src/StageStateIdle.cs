@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge;
-using Lorrorio.SabersEdge.Random;
-using Lorrorio.SabersEdge.Commands;
 using Lorrorio.SabersEdge.Skills;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.Core;

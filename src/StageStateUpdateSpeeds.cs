@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using Lorrorio.SabersEdge.Persistence;
 using Object = UnityEngine.Object;
 
 /// <summary>

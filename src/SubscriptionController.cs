@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Lorrorio.SabersEdge.Events;
 using GalaSoft.MvvmLight.Messaging;
-using Lorrorio.SabersEdge.Messages;
 using Lorrorio.SabersEdge.Store;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.MessageBox;

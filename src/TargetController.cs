@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.Extensions;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

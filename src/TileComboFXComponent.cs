@@ -1,6 +1,5 @@
 using System.Collections;
 using Lorrorio.Core;
-using Lorrorio.SabersEdge.Error;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Data;
 using PathologicalGames;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Spawns a full-screen input layer as a child of this object when the step starts.

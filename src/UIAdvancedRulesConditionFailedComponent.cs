@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Ranking;
 using Lorrorio.Localization;
 
 /// <summary>

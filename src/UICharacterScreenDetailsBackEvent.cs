@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lorrorio.SabersEdge.Data;
-using Victor.Audio;
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge.Events;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Lorrorio.SabersEdge.Data;
-using Victor.Audio;
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge.Events;

@@ -1,9 +1,7 @@
 using System.Collections;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Encoding;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.Filters;
 using Lorrorio.SabersEdge.Store;
 using UnityEngine;
 

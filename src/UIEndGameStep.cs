@@ -1,4 +1,3 @@
-using Lorrorio.EncounterGenerator;
 using UnityEngine;
 
 /// <summary>

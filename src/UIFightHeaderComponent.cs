@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lorrorio.SabersEdge;
-using Lorrorio.Content;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Events;
 

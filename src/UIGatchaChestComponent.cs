@@ -7,7 +7,6 @@ using Lorrorio.Core;
 using Lorrorio.AssetBundles;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.Managers;
 using Lorrorio.SabersEdge.Services;
 
 public class UIGatchaChestComponent : MonoBehaviour

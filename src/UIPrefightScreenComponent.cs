@@ -11,8 +11,6 @@ using UnityEngine;
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge.WorldMap;
-using Lorrorio.SabersEdge.Logger.Interface;
-using Lorrorio.SabersEdge.Networking;
 using Lorrorio.SabersEdge.Store;
 
 public class UIPrefightScreenComponent : MonoBehaviour, IBackButtonListener 

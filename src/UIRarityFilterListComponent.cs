@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Resources;
 
 /// <summary>
 /// Spawns one pooled toggle per rarity and tracks a single optional active filter, where null means

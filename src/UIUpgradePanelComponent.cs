@@ -5,7 +5,6 @@ using System.Linq;
 
 using Lorrorio.Core;
 using Lorrorio.AssetBundles;
-using Lorrorio.SabersEdge.Settings;
 
 using CloseType = Lorrorio.SabersEdge.Analytics.ResultType;
 using RarityLevel = Lorrorio.SabersEdge.Data.RarityLevel;

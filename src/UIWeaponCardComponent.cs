@@ -1,5 +1,4 @@
 using UnityEngine;
-using LinqTools;
 using Lorrorio.AssetBundles;
 using Lorrorio.SabersEdge.Data;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lorrorio.Unity.BuildTools;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.FrontEnd;
 
 public class VersionModel
 {

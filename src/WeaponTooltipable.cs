@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lorrorio.SabersEdge.Config;
 using Lorrorio.SabersEdge.Data;
 
 public class WeaponTooltipable : MonoBehaviour, ITooltipable 

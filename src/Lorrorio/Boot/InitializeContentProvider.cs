@@ -3,7 +3,6 @@ using Lorrorio.AssetBundles;
 using Lorrorio.Core;
 using Lorrorio.Social;
 using Lorrorio.Unity.BuildTools;
-using UIServices.Account;
 
 namespace Lorrorio.Boot
 {

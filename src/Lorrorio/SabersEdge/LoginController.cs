@@ -8,7 +8,6 @@ using Lorrorio.GST;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.Persistence;
 using Lorrorio.SabersEdge.Services;
 using UnityEngine;
 

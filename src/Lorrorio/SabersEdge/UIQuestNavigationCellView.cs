@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight.Messaging;
 
-using Lorrorio.Analytics;
 using Lorrorio.Core;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge.Analytics;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Thrift.Protocol;
 using Thrift.Transport;
 
-using MiniJSON;
 
 namespace Lorrorio.SabersEdge.Data
 {

@@ -3,7 +3,6 @@ using System.Text;
 using Thrift.Protocol;
 using Thrift.Transport;
 using Lorrorio.SabersEdge.Data;
-using MiniJSON;
 
 namespace Lorrorio.SabersEdge.Data
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lorrorio.Data;
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.UI;
 using Lorrorio.SabersEdge.Data;
 
 namespace Lorrorio.SabersEdge.MessageBox

@@ -1,4 +1,3 @@
-using Lorrorio.Core.Services;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
 using UnityEngine.Events;

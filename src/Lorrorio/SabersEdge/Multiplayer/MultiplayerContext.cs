@@ -2,14 +2,10 @@ using UnityEngine;
 using UnityEngine.Events;
 
 using Lorrorio.AssetBundles;
-using Lorrorio.SabersEdge.Command;
-using Lorrorio.SabersEdge.Commands;
 using Lorrorio.SabersEdge.DeprecatedData;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Services;
-using Lorrorio.SabersEdge.State.UI;
 
-using P31RestKit.Network;
 
 namespace Lorrorio.SabersEdge.Multiplayer
 {

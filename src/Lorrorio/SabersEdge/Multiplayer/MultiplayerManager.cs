@@ -1,13 +1,8 @@
 using System;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.EventSystem;
 using Lorrorio.SabersEdge.Multiplayer;
 using Lorrorio.SabersEdge.WorldMap;
-using P31RestKit;
 using UnityEngine;
-using Lorrorio.SabersEdge.GameManagement;
-using Victor;
-using Lorrorio.SabersEdge.Networking;
 
 namespace Lorrorio.SabersEdge.Multiplayer
 {

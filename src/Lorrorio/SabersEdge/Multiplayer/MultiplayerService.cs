@@ -6,10 +6,8 @@ namespace Lorrorio.SabersEdge.Multiplayer
 	using Thrift.Protocol;
 	using UnityEngine;
 	using Lorrorio.SabersEdge.Data;
-	using Lorrorio.Device;
 	using Lorrorio.Http;
 	using Lorrorio.SabersEdge.Services;
-	using Lorrorio.SabersEdge.Model;
 	using Lorrorio.SabersEdge.Serialization;
      	
 	public class MultiplayerService : BackendServiceBase, IMultiplayerService

@@ -1,8 +1,6 @@
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.EventSystem;
 using Lorrorio.SabersEdge.WorldMap;
 using UnityEngine;
-using Victor;
 
 namespace Lorrorio.SabersEdge.Notifier
 {

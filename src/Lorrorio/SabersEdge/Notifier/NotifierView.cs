@@ -1,7 +1,6 @@
 using System;
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
-using Victor;
 
 namespace Lorrorio.SabersEdge.Notifier
 {

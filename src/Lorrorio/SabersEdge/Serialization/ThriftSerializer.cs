@@ -4,7 +4,6 @@ using System.IO;
 
 using UnityEngine;
 
-using P31RestKit.Error;
 
 using Thrift.Protocol;
 using Thrift.Transport;

@@ -1,5 +1,4 @@
 using Lorrorio.Core;
-using Lorrorio.Core.Services;
 using Lorrorio.Http;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;

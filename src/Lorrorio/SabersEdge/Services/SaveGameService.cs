@@ -1,4 +1,3 @@
-using Lorrorio.SabersEdge.Actor;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Serialization;
 using System;
@@ -11,10 +10,7 @@ using Thrift;
 using System.Linq;
 using Lorrorio.SabersEdge.Social;
 using Lorrorio.Http;
-using Lorrorio.Easy;
-using Lorrorio.Unity.Easy;
 using Lorrorio.Unity.BuildTools;
-using ThirdParty;
 
 
 namespace Lorrorio.SabersEdge.Services

@@ -5,9 +5,7 @@ using Thrift.Transport;
 using Thrift.Protocol;
 using Lorrorio.Http;
 using Lorrorio.Facebook;
-using Lorrorio.SabersEdge.Model;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.Device;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.Unity.BuildTools;
 

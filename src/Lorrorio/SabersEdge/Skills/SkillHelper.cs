@@ -1,8 +1,6 @@
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Data.Progression;
 using Lorrorio.SabersEdge.Skills;
-using Lorrorio.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;

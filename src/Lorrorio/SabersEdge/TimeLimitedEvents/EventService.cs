@@ -2,12 +2,9 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Serialization;
 using System;
 using Lorrorio.SabersEdge.Services;
-using Lorrorio.SabersEdge.Actor;
-using Lorrorio.Data;
 using Lorrorio.SabersEdge.Social;
 using Lorrorio.Http;
 using Lorrorio.Unity.BuildTools;
-using Lorrorio.Unity.Visual;
 
 namespace Lorrorio.SabersEdge.TimeLimitedEvents
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Linq;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Services;
-using Lorrorio.SabersEdge.Core;
 
 namespace Lorrorio.SabersEdge.Tutorial
 {

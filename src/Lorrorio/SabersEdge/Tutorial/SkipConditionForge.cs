@@ -1,7 +1,5 @@
 using System.Linq;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Core;
-using Lorrorio.SabersEdge.Model;
 using UnityEngine;
 
 namespace Lorrorio.SabersEdge.Tutorial

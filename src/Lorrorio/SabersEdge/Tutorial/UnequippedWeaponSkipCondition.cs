@@ -1,6 +1,4 @@
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Core;
-using Lorrorio.SabersEdge.Model;
 using UnityEngine;
 
 namespace Lorrorio.SabersEdge.Tutorial

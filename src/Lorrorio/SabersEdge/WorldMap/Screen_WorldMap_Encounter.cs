@@ -1,7 +1,5 @@
 using UnityEngine;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Core;
-using UnityEngine.UI;
 using UnityEngine.Events;
 
 namespace Lorrorio.SabersEdge.WorldMap

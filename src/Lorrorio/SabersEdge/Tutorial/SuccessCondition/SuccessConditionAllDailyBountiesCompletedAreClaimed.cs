@@ -1,5 +1,4 @@
 using System.Linq;
-using Lorrorio.SabersEdge.Core;
 using UnityEngine;
 
 namespace Lorrorio.SabersEdge.Tutorial.SuccessCondition
