@@ -1,0 +1,193 @@
+// Part of the stand-in for the Unity engine (UnityEngine.dll): Application (platform, paths, scene loading, quit) and AsyncOperation.
+using System;
+using System.Globalization;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable = 0,
+        ReachableViaCarrierDataNetwork = 1,
+        ReachableViaLocalAreaNetwork = 2
+    }
+
+    public enum SystemLanguage
+    {
+        Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7,
+        Danish = 8, Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15,
+        Greek = 16, Hebrew = 17, Hungarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22,
+        Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29,
+        Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36,
+        Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
+    }
+
+    /// <summary>
+    /// The running application: an Android player. dataPath is "Assets" relative to the working directory (the repo
+    /// root plays the Unity project's root); persistentDataPath is the folder named by the environment variable
+    /// UNITY_PERSISTENT_DATA_PATH, else a folder under the user's local application data.
+    /// </summary>
+    public static class Application
+    {
+        public const string PersistentDataPathVariable = "UNITY_PERSISTENT_DATA_PATH";
+
+        internal static bool _quitCalled;
+
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.Android; }
+        }
+
+        public static bool isEditor
+        {
+            get { return false; }
+        }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static bool isMobilePlatform
+        {
+            get { return true; }
+        }
+
+        public static string dataPath
+        {
+            get { return "Assets"; }
+        }
+
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(dataPath, "StreamingAssets"); }
+        }
+
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable(PersistentDataPathVariable);
+                if (string.IsNullOrEmpty(path))
+                {
+                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
+                }
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        public static string temporaryCachePath
+        {
+            get { return Path.Combine(persistentDataPath, "cache"); }
+        }
+
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                // The machine's culture; the invariant culture counts as English.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                if (culture.Equals(CultureInfo.InvariantCulture))
+                {
+                    return SystemLanguage.English;
+                }
+                string english = new CultureInfo(culture.TwoLetterISOLanguageName).EnglishName.Split(' ')[0];
+                SystemLanguage language;
+                return Enum.TryParse(english, out language) ? language : SystemLanguage.Unknown;
+            }
+        }
+
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        public static int targetFrameRate { get; set; } = -1;
+
+        public static bool runInBackground { get; set; }
+
+        public static string loadedLevelName { get; internal set; } = "";
+
+        public static int loadedLevel { get; internal set; }
+
+        /// <summary>Opens a URL: there is no browser here, so it is only logged.</summary>
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL: " + url);
+        }
+
+        /// <summary>Ends the frame loop at the end of the current frame (OnApplicationQuit is sent, PlayerPrefs saved).</summary>
+        public static void Quit()
+        {
+            _quitCalled = true;
+        }
+
+        /// <summary>Loads a scene at the end of the frame: every root object not kept by DontDestroyOnLoad is destroyed, then the host's SceneLoader creates the scene's roots.</summary>
+        public static void LoadLevel(string name)
+        {
+            EngineHost.RequestLoad(name, false);
+        }
+
+        public static AsyncOperation LoadLevelAsync(string name)
+        {
+            return EngineHost.RequestLoad(name, false);
+        }
+
+        public static void LoadLevelAdditive(string name)
+        {
+            EngineHost.RequestLoad(name, true);
+        }
+
+        public static AsyncOperation LoadLevelAdditiveAsync(string name)
+        {
+            return EngineHost.RequestLoad(name, true);
+        }
+
+        /// <summary>Every scene is in the build when the host gives scenes (a SceneLoader is set).</summary>
+        public static bool CanStreamedLevelBeLoaded(string levelName)
+        {
+            return EngineHost.SceneLoader != null;
+        }
+
+        internal static void Reset()
+        {
+            _quitCalled = false;
+            loadedLevelName = "";
+            loadedLevel = 0;
+        }
+    }
+
+    /// <summary>An operation finishing over frames (scene loads, asset bundle loads): isDone and progress.</summary>
+    public class AsyncOperation : YieldInstruction
+    {
+        private bool _isDone;
+
+        public bool isDone
+        {
+            get { return _isDone; }
+        }
+
+        public float progress
+        {
+            get { return _isDone ? 1f : 0f; }
+        }
+
+        public bool allowSceneActivation { get; set; } = true;
+
+        public int priority { get; set; }
+
+        internal void Complete()
+        {
+            _isDone = true;
+        }
+    }
+}

@@ -1,0 +1,211 @@
+// Part of the stand-in for the Unity engine (UnityEngine.dll): Component, the base of everything attached to a GameObject.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1
+    }
+
+    /// <summary>Base of everything attached to a GameObject.</summary>
+    public class Component : Object
+    {
+        internal GameObject _gameObject;
+
+        public GameObject gameObject
+        {
+            get { return _gameObject; }
+        }
+
+        public Transform transform
+        {
+            get { return _gameObject == null ? null : _gameObject.transform; }
+        }
+
+        public override string name
+        {
+            get { return _gameObject == null ? base.name : _gameObject.name; }
+            set
+            {
+                if (_gameObject != null)
+                {
+                    _gameObject.name = value;
+                }
+            }
+        }
+
+        public string tag
+        {
+            get { return _gameObject.tag; }
+            set { _gameObject.tag = value; }
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return _gameObject.CompareTag(tag);
+        }
+
+        // Unity 4 shortcut properties to the usual components.
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        public Animation animation { get { return GetComponent<Animation>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+
+        public Component GetComponent(Type type)
+        {
+            return _gameObject.GetComponent(type);
+        }
+
+        public T GetComponent<T>()
+        {
+            return _gameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(string type)
+        {
+            return _gameObject.GetComponent(type);
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            return _gameObject.GetComponents(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return _gameObject.GetComponents<T>();
+        }
+
+        public void GetComponents<T>(List<T> results)
+        {
+            _gameObject.GetComponents<T>(results);
+        }
+
+        public Component GetComponentInChildren(Type type)
+        {
+            return _gameObject.GetComponentInChildren(type);
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return _gameObject.GetComponentInChildren<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return _gameObject.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            return _gameObject.GetComponentsInChildren(type, includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return _gameObject.GetComponentsInChildren<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return _gameObject.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+        {
+            _gameObject.GetComponentsInChildren<T>(includeInactive, results);
+        }
+
+        public Component GetComponentInParent(Type type)
+        {
+            return _gameObject.GetComponentInParent(type);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return _gameObject.GetComponentInParent<T>();
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            return _gameObject.GetComponentsInParent<T>(includeInactive);
+        }
+
+        public void SendMessage(string methodName)
+        {
+            _gameObject.SendMessage(methodName);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            _gameObject.SendMessage(methodName, value);
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            _gameObject.SendMessage(methodName, value, options);
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            _gameObject.SendMessage(methodName, options);
+        }
+
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            _gameObject.SendMessageUpwards(methodName, value, options);
+        }
+
+        public void BroadcastMessage(string methodName)
+        {
+            _gameObject.BroadcastMessage(methodName);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter)
+        {
+            _gameObject.BroadcastMessage(methodName, parameter);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            _gameObject.BroadcastMessage(methodName, parameter, options);
+        }
+
+        public void BroadcastMessage(string methodName, SendMessageOptions options)
+        {
+            _gameObject.BroadcastMessage(methodName, options);
+        }
+    }
+
+    /// <summary>A component that can be enabled and disabled.</summary>
+    public class Behaviour : Component
+    {
+        private bool _enabled = true;
+
+        public bool enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                if (_enabled == value)
+                {
+                    return;
+                }
+                _enabled = value;
+                EngineHost.OnEnabledChanged(this);
+            }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return _enabled && _gameObject != null && _gameObject.activeInHierarchy; }
+        }
+    }
+}

@@ -1,0 +1,111 @@
+// Part of the stand-in for the Unity engine (UnityEngine.dll): Debug, logging to the console.
+using System;
+
+namespace UnityEngine
+{
+    public enum LogType
+    {
+        Error = 0,
+        Assert = 1,
+        Warning = 2,
+        Log = 3,
+        Exception = 4
+    }
+
+    /// <summary>Writes the game's log to the console (warnings and errors to standard error).</summary>
+    public static class Debug
+    {
+        public static bool isDebugBuild
+        {
+            get { return false; }
+        }
+
+        public static void Log(object message)
+        {
+            Write(LogType.Log, message);
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Write(LogType.Log, message);
+        }
+
+        public static void LogFormat(string format, params object[] args)
+        {
+            Write(LogType.Log, string.Format(format, args));
+        }
+
+        public static void LogWarning(object message)
+        {
+            Write(LogType.Warning, message);
+        }
+
+        public static void LogWarning(object message, Object context)
+        {
+            Write(LogType.Warning, message);
+        }
+
+        public static void LogWarningFormat(string format, params object[] args)
+        {
+            Write(LogType.Warning, string.Format(format, args));
+        }
+
+        public static void LogError(object message)
+        {
+            Write(LogType.Error, message);
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            Write(LogType.Error, message);
+        }
+
+        public static void LogErrorFormat(string format, params object[] args)
+        {
+            Write(LogType.Error, string.Format(format, args));
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Write(LogType.Exception, exception);
+        }
+
+        public static void LogException(Exception exception, Object context)
+        {
+            Write(LogType.Exception, exception);
+        }
+
+        public static void DrawLine(Vector3 start, Vector3 end)
+        {
+        }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color)
+        {
+        }
+
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
+        {
+        }
+
+        private static void Write(LogType type, object message)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            switch (type)
+            {
+                case LogType.Log:
+                    Console.Out.WriteLine(text);
+                    break;
+                case LogType.Warning:
+                    Console.Error.WriteLine("Warning: " + text);
+                    break;
+                case LogType.Exception:
+                    Console.Error.WriteLine("Exception: " + text);
+                    break;
+                default:
+                    Console.Error.WriteLine("Error: " + text);
+                    break;
+            }
+
+        }
+    }
+}

@@ -1,0 +1,489 @@
+// Part of the stand-in for the Unity engine (UnityEngine.dll): the frame loop and the host's (and tests') handle on it.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// What Unity's player does around the scripts: keeps the live objects, calls the script messages
+    /// (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy) and runs coroutines, delayed calls,
+    /// deferred destruction and scene loads, one Frame call per frame. The host feeds input and screen size,
+    /// gives each loaded scene its root objects through SceneLoader, and stops when QuitRequested is set.
+    /// </summary>
+    public static class EngineHost
+    {
+        private static readonly List<GameObject> _objects = new List<GameObject>();
+        private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
+        private static readonly List<KeyValuePair<Object, float>> _destroyQueue = new List<KeyValuePair<Object, float>>();
+        private static readonly List<string> _sceneNames = new List<string>();
+        private static PendingLoad _pendingLoad;
+        private static bool _quitHandled;
+
+        /// <summary>Creates the root objects of the named scene when the game loads it.</summary>
+        public static Action<string> SceneLoader;
+
+        /// <summary>Set once Application.Quit has been called and handled: the host stops running frames.</summary>
+        public static bool QuitRequested { get; private set; }
+
+        /// <summary>True while a clone is being built: its scripts get Awake/OnEnable once it is complete.</summary>
+        internal static bool Building;
+
+        // ---- frames ----
+
+        /// <summary>Runs one frame of dt seconds.</summary>
+        public static void Frame(float dt)
+        {
+            if (QuitRequested)
+            {
+                return;
+            }
+            Time.Advance(dt);
+            Input.BeginFrame();
+
+            foreach (MonoBehaviour mb in _behaviours.ToArray())
+            {
+                if (!mb._destroyed && !mb._started && mb.isActiveAndEnabled)
+                {
+                    mb._started = true;
+                    Messages.CallStart(mb);
+                }
+            }
+            RunCallback("FixedUpdate");
+            RunCallback("Update");
+            Invokes.Run();
+            Coroutines.RunFrame();
+            RunCallback("LateUpdate");
+            Coroutines.RunEndOfFrame();
+            RunDestroyQueue();
+            RunPendingLoad();
+            if (Application._quitCalled && !_quitHandled)
+            {
+                _quitHandled = true;
+                foreach (MonoBehaviour mb in _behaviours.ToArray())
+                {
+                    if (!mb._destroyed)
+                    {
+                        Messages.Call(mb, "OnApplicationQuit");
+                    }
+                }
+                PlayerPrefs.Save();
+                QuitRequested = true;
+            }
+        }
+
+        /// <summary>Runs n frames of dt seconds each (stops early if the game quits).</summary>
+        public static void Frames(int n, float dt)
+        {
+            for (int i = 0; i < n && !QuitRequested; i++)
+            {
+                Frame(dt);
+            }
+        }
+
+        /// <summary>Destroys every object and resets time, input, coroutines, delayed calls and application state.</summary>
+        public static void Reset()
+        {
+            foreach (GameObject go in _objects.ToArray())
+            {
+                if (go.transform.parent == null)
+                {
+                    DestroyNow(go);
+                }
+            }
+            _objects.Clear();
+            _behaviours.Clear();
+            _destroyQueue.Clear();
+            _sceneNames.Clear();
+            _pendingLoad = null;
+            _quitHandled = false;
+            QuitRequested = false;
+            Building = false;
+            Coroutines.Clear();
+            Invokes.Clear();
+            Time.Reset();
+            Input.Reset();
+            Application.Reset();
+            PlayerPrefs.Reload();
+        }
+
+        // ---- input and screen, fed by the host ----
+
+        /// <summary>A tap at a screen position: pressed in the next frame, released in the one after.</summary>
+        public static void Tap(Vector2 position)
+        {
+            Input.QueuePress(position);
+            Input.QueueRelease(position);
+        }
+
+        /// <summary>A finger (and the mouse) pressed at a screen position in the next queued frame.</summary>
+        public static void Press(Vector2 position)
+        {
+            Input.QueuePress(position);
+        }
+
+        /// <summary>The finger (and the mouse) released at a screen position in the next queued frame.</summary>
+        public static void Release(Vector2 position)
+        {
+            Input.QueueRelease(position);
+        }
+
+        /// <summary>The finger (and the mouse) moved to a screen position in the next queued frame.</summary>
+        public static void Move(Vector2 position)
+        {
+            Input.QueueMove(position);
+        }
+
+        public static void SetScreen(int width, int height, float dpi)
+        {
+            Screen.width = width;
+            Screen.height = height;
+            Screen.dpi = dpi;
+        }
+
+        // ---- the object registry ----
+
+        internal static void Register(GameObject go)
+        {
+            _objects.Add(go);
+        }
+
+        internal static List<GameObject> LiveObjects()
+        {
+            List<GameObject> live = new List<GameObject>();
+            foreach (GameObject go in _objects)
+            {
+                if (!go._destroyed)
+                {
+                    live.Add(go);
+                }
+            }
+            return live;
+        }
+
+        /// <summary>Active GameObjects, or components of the given type on active GameObjects.</summary>
+        internal static IEnumerable<Object> FindLive(Type type)
+        {
+            foreach (GameObject go in LiveObjects())
+            {
+                if (!go.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (type.IsInstanceOfType(go))
+                {
+                    yield return go;
+                    continue;
+                }
+                foreach (Component c in go._components.ToArray())
+                {
+                    if (!c._destroyed && type.IsInstanceOfType(c))
+                    {
+                        yield return c;
+                    }
+                }
+            }
+        }
+
+        // ---- script lifecycle ----
+
+        internal static void OnComponentAdded(Component component)
+        {
+            MonoBehaviour mb = component as MonoBehaviour;
+            if (mb == null)
+            {
+                return;
+            }
+            _behaviours.Add(mb);
+            if (!Building && mb.gameObject.activeInHierarchy)
+            {
+                Awake(mb);
+                if (mb.enabled && !mb._destroyed && mb.gameObject.activeInHierarchy)
+                {
+                    Enable(mb);
+                }
+            }
+        }
+
+        internal static void OnEnabledChanged(Behaviour behaviour)
+        {
+            MonoBehaviour mb = behaviour as MonoBehaviour;
+            if (mb == null || Building || mb._destroyed || mb.gameObject == null || !mb.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            if (mb.enabled)
+            {
+                if (!mb._awoken)
+                {
+                    Awake(mb);
+                }
+                Enable(mb);
+            }
+            else
+            {
+                Disable(mb);
+            }
+        }
+
+        internal static void OnActiveChanged(GameObject go, bool wasActive)
+        {
+            if (Building)
+            {
+                return;
+            }
+            bool isActive = go.activeInHierarchy;
+            if (!wasActive && isActive)
+            {
+                Activate(go);
+            }
+            else if (wasActive && !isActive)
+            {
+                Deactivate(go);
+            }
+        }
+
+        /// <summary>Awake and OnEnable for the scripts of an object that has just become active, and its active children.</summary>
+        internal static void Activate(GameObject go)
+        {
+            foreach (Component c in go._components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb._destroyed || !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (!mb._awoken)
+                {
+                    Awake(mb);
+                }
+                if (mb.enabled && !mb._destroyed && go.activeInHierarchy)
+                {
+                    Enable(mb);
+                }
+            }
+            foreach (Transform child in go.transform._children.ToArray())
+            {
+                if (child.gameObject.activeInHierarchy)
+                {
+                    Activate(child.gameObject);
+                }
+            }
+        }
+
+        private static void Deactivate(GameObject go)
+        {
+            foreach (Component c in go._components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null && !mb._destroyed)
+                {
+                    Disable(mb);
+                    Coroutines.StopAll(mb);
+                }
+            }
+            foreach (Transform child in go.transform._children.ToArray())
+            {
+                if (child.gameObject._activeSelf)
+                {
+                    Deactivate(child.gameObject);
+                }
+            }
+        }
+
+        private static void Awake(MonoBehaviour mb)
+        {
+            mb._awoken = true;
+            Messages.Call(mb, "Awake");
+        }
+
+        private static void Enable(MonoBehaviour mb)
+        {
+            if (!mb._enableCalled)
+            {
+                mb._enableCalled = true;
+                Messages.Call(mb, "OnEnable");
+            }
+        }
+
+        private static void Disable(MonoBehaviour mb)
+        {
+            if (mb._enableCalled)
+            {
+                mb._enableCalled = false;
+                Messages.Call(mb, "OnDisable");
+            }
+        }
+
+        private static void RunCallback(string methodName)
+        {
+            foreach (MonoBehaviour mb in _behaviours.ToArray())
+            {
+                if (!mb._destroyed && mb._started && mb.isActiveAndEnabled)
+                {
+                    Messages.Call(mb, methodName);
+                }
+            }
+        }
+
+        // ---- destruction ----
+
+        internal static void QueueDestroy(Object obj, float delay)
+        {
+            if (!obj._destroyPending)
+            {
+                obj._destroyPending = true;
+                _destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            }
+        }
+
+        private static void RunDestroyQueue()
+        {
+            foreach (KeyValuePair<Object, float> entry in _destroyQueue.ToArray())
+            {
+                if (entry.Value <= Time.time)
+                {
+                    _destroyQueue.Remove(entry);
+                    DestroyNow(entry.Key);
+                }
+            }
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj._destroyed)
+            {
+                return;
+            }
+            GameObject go = obj as GameObject;
+            if (go != null)
+            {
+                if (go.activeInHierarchy)
+                {
+                    Deactivate(go);
+                }
+                DestroyTree(go);
+                if (go.transform._parent != null)
+                {
+                    go.transform._parent._children.Remove(go.transform);
+                    go.transform._parent = null;
+                }
+                return;
+            }
+            Component component = obj as Component;
+            if (component is Transform)
+            {
+                Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+                return;
+            }
+            if (component != null)
+            {
+                DestroyComponent(component);
+                component._gameObject._components.Remove(component);
+                return;
+            }
+            obj._destroyed = true;
+            obj.OnDestroyed();
+        }
+
+        private static void DestroyTree(GameObject go)
+        {
+            foreach (Transform child in go.transform._children.ToArray())
+            {
+                DestroyTree(child.gameObject);
+            }
+            foreach (Component c in go._components.ToArray())
+            {
+                DestroyComponent(c);
+            }
+            go._destroyed = true;
+            _objects.Remove(go);
+        }
+
+        private static void DestroyComponent(Component component)
+        {
+            MonoBehaviour mb = component as MonoBehaviour;
+            if (mb != null)
+            {
+                Disable(mb);
+                Coroutines.StopAll(mb);
+                Invokes.Cancel(mb, null);
+                if (mb._awoken)
+                {
+                    Messages.Call(mb, "OnDestroy");
+                }
+                _behaviours.Remove(mb);
+            }
+            component._destroyed = true;
+            component.OnDestroyed();
+        }
+
+        // ---- scene loading ----
+
+        private sealed class PendingLoad
+        {
+            public string Name;
+            public bool Additive;
+            public AsyncOperation Operation;
+        }
+
+        internal static AsyncOperation RequestLoad(string name, bool additive)
+        {
+            AsyncOperation operation = new AsyncOperation();
+            _pendingLoad = new PendingLoad { Name = name, Additive = additive, Operation = operation };
+            return operation;
+        }
+
+        private static void RunPendingLoad()
+        {
+            PendingLoad load = _pendingLoad;
+            if (load == null)
+            {
+                return;
+            }
+            _pendingLoad = null;
+            if (!load.Additive)
+            {
+                foreach (GameObject go in LiveObjects())
+                {
+                    if (go.transform.parent == null && !go._dontDestroyOnLoad)
+                    {
+                        DestroyNow(go);
+                    }
+                }
+            }
+            if (!_sceneNames.Contains(load.Name))
+            {
+                _sceneNames.Add(load.Name);
+            }
+            int level = _sceneNames.IndexOf(load.Name);
+            if (!load.Additive)
+            {
+                Application.loadedLevelName = load.Name;
+                Application.loadedLevel = level;
+                Time.levelLoadTime = Time.time;
+            }
+            if (SceneLoader != null)
+            {
+                try
+                {
+                    SceneLoader(load.Name);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+            load.Operation.Complete();
+            if (!load.Additive)
+            {
+                foreach (MonoBehaviour mb in _behaviours.ToArray())
+                {
+                    if (!mb._destroyed && mb.gameObject.activeInHierarchy)
+                    {
+                        Messages.Call(mb, "OnLevelWasLoaded", level);
+                    }
+                }
+            }
+        }
+    }
+}
