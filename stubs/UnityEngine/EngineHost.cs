@@ -22,6 +22,12 @@ namespace UnityEngine
         /// <summary>Creates the root objects of the named scene when the game loads it.</summary>
         public static Action<string> SceneLoader;
 
+        /// <summary>
+        /// Gives the asset at a Resources path (a prefab made with CreatePrefab), or null for none; other paths are
+        /// read as files under Assets/Resources.
+        /// </summary>
+        public static Func<string, Object> ResourceLoader;
+
         /// <summary>Set once Application.Quit has been called and handled: the host stops running frames.</summary>
         public static bool QuitRequested { get; private set; }
 
@@ -104,6 +110,7 @@ namespace UnityEngine
             Input.Reset();
             Application.Reset();
             PlayerPrefs.Reload();
+            Resources.Clear();
         }
 
         // ---- input and screen, fed by the host ----
@@ -133,6 +140,17 @@ namespace UnityEngine
             Input.QueueMove(position);
         }
 
+        /// <summary>
+        /// A prefab: a GameObject outside the scene (its scripts get no messages, lookups don't find it, scene
+        /// loads keep it) for the game to Instantiate. Children parented under it are part of it.
+        /// </summary>
+        public static GameObject CreatePrefab(string name)
+        {
+            GameObject prefab = new GameObject(name);
+            prefab._isAsset = true;
+            return prefab;
+        }
+
         public static void SetScreen(int width, int height, float dpi)
         {
             Screen.width = width;
@@ -152,7 +170,7 @@ namespace UnityEngine
             List<GameObject> live = new List<GameObject>();
             foreach (GameObject go in _objects)
             {
-                if (!go._destroyed)
+                if (!go._destroyed && !go.transform.root.gameObject._isAsset)
                 {
                     live.Add(go);
                 }
@@ -462,8 +480,11 @@ namespace UnityEngine
                 Application.loadedLevel = level;
                 Time.levelLoadTime = Time.time;
             }
+            // The scene's objects are all made before any of them gets Awake, as when Unity reads a scene.
+            int firstNew = _objects.Count;
             if (SceneLoader != null)
             {
+                Building = true;
                 try
                 {
                     SceneLoader(load.Name);
@@ -471,6 +492,17 @@ namespace UnityEngine
                 catch (Exception e)
                 {
                     Debug.LogException(e);
+                }
+                finally
+                {
+                    Building = false;
+                }
+            }
+            foreach (GameObject go in _objects.GetRange(firstNew, _objects.Count - firstNew))
+            {
+                if (go.transform.parent == null && go.activeInHierarchy)
+                {
+                    Activate(go);
                 }
             }
             load.Operation.Complete();

@@ -11,6 +11,7 @@ namespace UnityEngine
         internal readonly List<Component> _components = new List<Component>();
         internal bool _activeSelf = true;
         internal bool _dontDestroyOnLoad;
+        internal bool _isAsset;
         private readonly Transform _transform;
 
         public GameObject() : this("New Game Object")
@@ -62,7 +63,7 @@ namespace UnityEngine
                     return false;
                 }
                 Transform parent = _transform.parent;
-                return parent == null || parent.gameObject.activeInHierarchy;
+                return parent == null ? !_isAsset : parent.gameObject.activeInHierarchy;
             }
         }
 

@@ -1,14 +1,154 @@
 // Part of the stand-in for the Unity engine (UnityEngine.dll): PlayerPrefs, kept in a file under Application.persistentDataPath.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
 namespace UnityEngine
 {
+    /// <summary>
+    /// Key/value preferences, read from persistentDataPath/PlayerPrefs.txt on first use and written by Save
+    /// (and when the application quits). One line a key: type (i, f or s), key and value, tab-separated and escaped.
+    /// </summary>
     public static class PlayerPrefs
     {
-        public static void Save()
+        private const string FileName = "PlayerPrefs.txt";
+        private static Dictionary<string, object> _values;
+
+        private static Dictionary<string, object> Values
         {
+            get
+            {
+                if (_values == null)
+                {
+                    _values = Load();
+                }
+                return _values;
+            }
         }
 
+        private static string FilePath
+        {
+            get { return Path.Combine(Application.persistentDataPath, FileName); }
+        }
+
+        public static bool HasKey(string key)
+        {
+            return Values.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            Values.Remove(key);
+        }
+
+        public static void DeleteAll()
+        {
+            Values.Clear();
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            Values[key] = value;
+        }
+
+        public static int GetInt(string key)
+        {
+            return GetInt(key, 0);
+        }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            object value;
+            return Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            Values[key] = value;
+        }
+
+        public static float GetFloat(string key)
+        {
+            return GetFloat(key, 0f);
+        }
+
+        public static float GetFloat(string key, float defaultValue)
+        {
+            object value;
+            return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            Values[key] = value ?? "";
+        }
+
+        public static string GetString(string key)
+        {
+            return GetString(key, "");
+        }
+
+        public static string GetString(string key, string defaultValue)
+        {
+            object value;
+            return Values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
+        }
+
+        /// <summary>Writes every preference to the file.</summary>
+        public static void Save()
+        {
+            if (_values == null)
+            {
+                return;
+            }
+            StringBuilder text = new StringBuilder();
+            foreach (KeyValuePair<string, object> pair in _values)
+            {
+                string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+                string value = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+                text.Append(type).Append('\t').Append(Uri.EscapeDataString(pair.Key)).Append('\t').Append(Uri.EscapeDataString(value)).Append('\n');
+            }
+            File.WriteAllText(FilePath, text.ToString());
+        }
+
+        /// <summary>Forgets the values held in memory: the next use reads the file again.</summary>
         internal static void Reload()
         {
+            _values = null;
+        }
+
+        private static Dictionary<string, object> Load()
+        {
+            Dictionary<string, object> values = new Dictionary<string, object>();
+            if (!File.Exists(FilePath))
+            {
+                return values;
+            }
+            foreach (string line in File.ReadAllLines(FilePath))
+            {
+                string[] parts = line.Split('\t');
+                if (parts.Length != 3)
+                {
+                    continue;
+                }
+                string key = Uri.UnescapeDataString(parts[1]);
+                string value = Uri.UnescapeDataString(parts[2]);
+                switch (parts[0])
+                {
+                    case "i":
+                        values[key] = int.Parse(value, CultureInfo.InvariantCulture);
+                        break;
+                    case "f":
+                        values[key] = float.Parse(value, CultureInfo.InvariantCulture);
+                        break;
+                    default:
+                        values[key] = value;
+                        break;
+                }
+            }
+            return values;
         }
     }
 }
