@@ -96,6 +96,7 @@ namespace UnityEngine
                 if (c.Stack.Count == 0)
                 {
                     Finish(c);
+                    ResumeWaiters(c);
                     return;
                 }
                 IEnumerator top = c.Stack.Peek();
@@ -130,6 +131,18 @@ namespace UnityEngine
                     c.WaitUntil = Time.time + seconds.Seconds;
                 }
                 return;
+            }
+        }
+
+        /// <summary>A coroutine that waited on one that has just run to its end goes on at once, as in Unity.</summary>
+        private static void ResumeWaiters(Coroutine finished)
+        {
+            foreach (Coroutine c in _running.ToArray())
+            {
+                if (!c.Done && ReferenceEquals(c.Wait, finished))
+                {
+                    Step(c);
+                }
             }
         }
 

@@ -1,6 +1,7 @@
 // Part of the stand-in for the Unity engine (UnityEngine.dll): renderers, materials, textures, sprites, camera,
 // render and quality settings. They hold the values set on them; nothing is drawn.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -64,9 +65,17 @@ namespace UnityEngine
 
     public class Material : Object
     {
+        private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
+
         public Color color { get; set; } = Color.white;
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
+        public int renderQueue { get; set; } = -1;
+
+        public void SetTexture(string propertyName, Texture value) { _properties[propertyName] = value; }
+        public void SetFloat(string propertyName, float value) { _properties[propertyName] = value; }
+        public void SetTextureOffset(string propertyName, Vector2 value) { _properties[propertyName + "_ST.offset"] = value; }
+        public void SetTextureScale(string propertyName, Vector2 value) { _properties[propertyName + "_ST.scale"] = value; }
     }
 
     public class Texture : Object
