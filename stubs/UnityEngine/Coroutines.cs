@@ -66,7 +66,7 @@ namespace UnityEngine
         }
     }
 
-    internal static class Coroutines
+    internal static class CoroutineRunner
     {
         private static readonly List<Coroutine> _running = new List<Coroutine>();
 
@@ -254,7 +254,7 @@ namespace UnityEngine
     }
 
     /// <summary>Invoke / InvokeRepeating: calls a script method by name after a delay (scaled time).</summary>
-    internal static class Invokes
+    internal static class DelayedCalls
     {
         private sealed class Entry
         {
@@ -306,7 +306,7 @@ namespace UnityEngine
                 {
                     e.Time += Math.Max(e.RepeatRate, 0.0001f);
                 }
-                if (!Messages.Call(e.Owner, e.MethodName))
+                if (!ScriptMessages.Call(e.Owner, e.MethodName))
                 {
                     Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.MethodName + " couldn't be called.");
                 }

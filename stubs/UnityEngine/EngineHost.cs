@@ -51,15 +51,15 @@ namespace UnityEngine
                 if (!mb._destroyed && !mb._started && mb.isActiveAndEnabled)
                 {
                     mb._started = true;
-                    Messages.CallStart(mb);
+                    ScriptMessages.CallStart(mb);
                 }
             }
             RunCallback("FixedUpdate");
             RunCallback("Update");
-            Invokes.Run();
-            Coroutines.RunFrame();
+            DelayedCalls.Run();
+            CoroutineRunner.RunFrame();
             RunCallback("LateUpdate");
-            Coroutines.RunEndOfFrame();
+            CoroutineRunner.RunEndOfFrame();
             RunDestroyQueue();
             RunPendingLoad();
             if (Application._quitCalled && !_quitHandled)
@@ -69,7 +69,7 @@ namespace UnityEngine
                 {
                     if (!mb._destroyed)
                     {
-                        Messages.Call(mb, "OnApplicationQuit");
+                        ScriptMessages.Call(mb, "OnApplicationQuit");
                     }
                 }
                 PlayerPrefs.Save();
@@ -104,8 +104,8 @@ namespace UnityEngine
             _quitHandled = false;
             QuitRequested = false;
             Building = false;
-            Coroutines.Clear();
-            Invokes.Clear();
+            CoroutineRunner.Clear();
+            DelayedCalls.Clear();
             Time.Reset();
             Input.Reset();
             Application.Reset();
@@ -296,7 +296,7 @@ namespace UnityEngine
                 if (mb != null && !mb._destroyed)
                 {
                     Disable(mb);
-                    Coroutines.StopAll(mb);
+                    CoroutineRunner.StopAll(mb);
                 }
             }
             foreach (Transform child in go.transform._children.ToArray())
@@ -311,7 +311,7 @@ namespace UnityEngine
         private static void Awake(MonoBehaviour mb)
         {
             mb._awoken = true;
-            Messages.Call(mb, "Awake");
+            ScriptMessages.Call(mb, "Awake");
         }
 
         private static void Enable(MonoBehaviour mb)
@@ -319,7 +319,7 @@ namespace UnityEngine
             if (!mb._enableCalled)
             {
                 mb._enableCalled = true;
-                Messages.Call(mb, "OnEnable");
+                ScriptMessages.Call(mb, "OnEnable");
             }
         }
 
@@ -328,7 +328,7 @@ namespace UnityEngine
             if (mb._enableCalled)
             {
                 mb._enableCalled = false;
-                Messages.Call(mb, "OnDisable");
+                ScriptMessages.Call(mb, "OnDisable");
             }
         }
 
@@ -338,7 +338,7 @@ namespace UnityEngine
             {
                 if (!mb._destroyed && mb._started && mb.isActiveAndEnabled)
                 {
-                    Messages.Call(mb, methodName);
+                    ScriptMessages.Call(mb, methodName);
                 }
             }
         }
@@ -423,11 +423,11 @@ namespace UnityEngine
             if (mb != null)
             {
                 Disable(mb);
-                Coroutines.StopAll(mb);
-                Invokes.Cancel(mb, null);
+                CoroutineRunner.StopAll(mb);
+                DelayedCalls.Cancel(mb, null);
                 if (mb._awoken)
                 {
-                    Messages.Call(mb, "OnDestroy");
+                    ScriptMessages.Call(mb, "OnDestroy");
                 }
                 _behaviours.Remove(mb);
             }
@@ -512,7 +512,7 @@ namespace UnityEngine
                 {
                     if (!mb._destroyed && mb.gameObject.activeInHierarchy)
                     {
-                        Messages.Call(mb, "OnLevelWasLoaded", level);
+                        ScriptMessages.Call(mb, "OnLevelWasLoaded", level);
                     }
                 }
             }

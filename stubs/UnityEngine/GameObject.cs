@@ -304,7 +304,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+            if (!ScriptMessages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
@@ -315,7 +315,7 @@ namespace UnityEngine
             bool received = false;
             for (Transform t = _transform; t != null; t = t.parent)
             {
-                received |= Messages.Send(t.gameObject, methodName, value);
+                received |= ScriptMessages.Send(t.gameObject, methodName, value);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
@@ -352,7 +352,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            bool received = Messages.Send(this, methodName, parameter);
+            bool received = ScriptMessages.Send(this, methodName, parameter);
             foreach (Transform child in _transform._children.ToArray())
             {
                 received |= child.gameObject.Broadcast(methodName, parameter);

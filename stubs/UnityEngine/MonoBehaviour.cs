@@ -23,7 +23,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Coroutines.Start(this, routine, null);
+            return CoroutineRunner.Start(this, routine, null);
         }
 
         public Coroutine StartCoroutine(string methodName)
@@ -33,66 +33,66 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo method = Messages.Find(GetType(), methodName, value == null ? 0 : 1);
+            MethodInfo method = ScriptMessages.Find(GetType(), methodName, value == null ? 0 : 1);
             if (method == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
             IEnumerator routine = (IEnumerator)method.Invoke(this, value == null ? null : new[] { value });
-            return Coroutines.Start(this, routine, methodName);
+            return CoroutineRunner.Start(this, routine, methodName);
         }
 
         public void StopCoroutine(IEnumerator routine)
         {
-            Coroutines.Stop(this, routine);
+            CoroutineRunner.Stop(this, routine);
         }
 
         public void StopCoroutine(Coroutine routine)
         {
-            Coroutines.Stop(this, routine);
+            CoroutineRunner.Stop(this, routine);
         }
 
         public void StopCoroutine(string methodName)
         {
-            Coroutines.Stop(this, methodName);
+            CoroutineRunner.Stop(this, methodName);
         }
 
         public void StopAllCoroutines()
         {
-            Coroutines.StopAll(this);
+            CoroutineRunner.StopAll(this);
         }
 
         // ---- delayed calls ----
 
         public void Invoke(string methodName, float time)
         {
-            Invokes.Add(this, methodName, time, -1f);
+            DelayedCalls.Add(this, methodName, time, -1f);
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            Invokes.Add(this, methodName, time, repeatRate);
+            DelayedCalls.Add(this, methodName, time, repeatRate);
         }
 
         public void CancelInvoke()
         {
-            Invokes.Cancel(this, null);
+            DelayedCalls.Cancel(this, null);
         }
 
         public void CancelInvoke(string methodName)
         {
-            Invokes.Cancel(this, methodName);
+            DelayedCalls.Cancel(this, methodName);
         }
 
         public bool IsInvoking(string methodName)
         {
-            return Invokes.IsInvoking(this, methodName);
+            return DelayedCalls.IsInvoking(this, methodName);
         }
 
         public bool IsInvoking()
         {
-            return Invokes.IsInvoking(this, null);
+            return DelayedCalls.IsInvoking(this, null);
         }
     }
 }

@@ -43,20 +43,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public override bool Equals(object other)
-        {
-            if (other is Object o)
-            {
-                return this == o;
-            }
-            return other == null && IsNull(this);
-        }
-
-        public override int GetHashCode()
-        {
-            return GetInstanceID();
-        }
-
         private static bool IsNull(Object obj)
         {
             return ReferenceEquals(obj, null) || obj._destroyed;
@@ -66,18 +52,18 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null);
+            return ObjectCloner.Clone(original, null);
         }
 
         public static Object Instantiate(Object original, Transform parent)
         {
-            return Cloner.Clone(original, parent);
+            return ObjectCloner.Clone(original, parent);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Cloner.Clone(original, null);
-            Transform t = Cloner.TransformOf(clone);
+            Object clone = ObjectCloner.Clone(original, null);
+            Transform t = ObjectCloner.TransformOf(clone);
             if (t != null)
             {
                 t.position = position;
@@ -88,12 +74,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null);
+            return (T)ObjectCloner.Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Cloner.Clone(original, parent);
+            return (T)ObjectCloner.Clone(original, parent);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -136,7 +122,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            Transform t = Cloner.TransformOf(target);
+            Transform t = ObjectCloner.TransformOf(target);
             if (t != null)
             {
                 t.root.gameObject._dontDestroyOnLoad = true;

@@ -7,7 +7,7 @@ using System.Reflection;
 namespace UnityEngine
 {
     /// <summary>Finds and calls a script's methods by name (public or private, declared on the script or a base class).</summary>
-    internal static class Messages
+    internal static class ScriptMessages
     {
         private static readonly Dictionary<string, MethodInfo> _cache = new Dictionary<string, MethodInfo>();
 
@@ -80,7 +80,7 @@ namespace UnityEngine
             IEnumerator routine = Invoke(m, mb, null) as IEnumerator;
             if (routine != null)
             {
-                Coroutines.Start(mb, routine, "Start");
+                CoroutineRunner.Start(mb, routine, "Start");
             }
         }
 

@@ -12,7 +12,7 @@ namespace UnityEngine
     /// and components point to the clone's, and lists/arrays of them are new lists with remapped elements.
     /// Fields of the stand-ins' own components (this engine, the plug-ins) are all copied. Other fields keep the values the constructor gives.
     /// </summary>
-    internal static class Cloner
+    internal static class ObjectCloner
     {
         internal static Transform TransformOf(Object obj)
         {
