@@ -1,0 +1,16 @@
+// Stand-in for the old synchronous Apache Thrift C# runtime: a list header.
+namespace Thrift.Protocol
+{
+    public struct TList
+    {
+        public TList(TType elementType, int count)
+        {
+            ElementType = elementType;
+            Count = count;
+        }
+
+        public TType ElementType { get; set; }
+
+        public int Count { get; set; }
+    }
+}

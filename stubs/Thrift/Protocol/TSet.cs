@@ -1,0 +1,16 @@
+// Stand-in for the old synchronous Apache Thrift C# runtime: a set header.
+namespace Thrift.Protocol
+{
+    public struct TSet
+    {
+        public TSet(TType elementType, int count)
+        {
+            ElementType = elementType;
+            Count = count;
+        }
+
+        public TType ElementType { get; set; }
+
+        public int Count { get; set; }
+    }
+}
