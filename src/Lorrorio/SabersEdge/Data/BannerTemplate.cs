@@ -1,0 +1,8 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum BannerTemplate
+    {
+        Default = 0,
+        Facebook
+    }
+}

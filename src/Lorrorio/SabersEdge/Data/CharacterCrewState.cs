@@ -1,0 +1,9 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum CharacterCrewState
+    {
+        Locked = 0,
+        InCrew,
+        InFight
+    }
+}

@@ -1,0 +1,8 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum DialogueSide
+    {
+        Left = 0,
+        Right
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum DialogueType
+    {
+        Start = 0,
+        Battle,
+        End
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum GearType
+    {
+        Melee = 0,
+        Range,
+        Wearable
+    }
+}

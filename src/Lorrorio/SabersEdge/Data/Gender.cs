@@ -1,0 +1,9 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum Gender
+    {
+        Male = 0,
+        Female,
+        EmpireBoss
+    }
+}

@@ -1,0 +1,8 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum IAPType
+    {
+        StonePack = 0,
+        Subscription
+    }
+}

@@ -1,0 +1,10 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum LootCategory
+    {
+        Standard = 0,
+        Premium,
+        Reward,
+        Multiplayer
+    }
+}

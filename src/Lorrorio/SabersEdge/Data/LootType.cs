@@ -1,0 +1,10 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum LootType
+    {
+        Gear = 0,
+        Weapon,
+        CharacterShards,
+        GEAR = Gear
+    }
+}

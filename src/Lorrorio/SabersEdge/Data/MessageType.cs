@@ -1,0 +1,11 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum MessageType
+    {
+        CustomerSupport = 0,
+        Special,
+        Subscription,
+        Survey,
+        MultiplayerParticipationReward
+    }
+}

@@ -1,0 +1,8 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum Platform
+    {
+        Local = 0,
+        Facebook
+    }
+}

@@ -1,0 +1,10 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    public enum PopupVisualType
+    {
+        Empty = 0,
+        Character,
+        Gears,
+        Ascend
+    }
+}
