@@ -4,6 +4,7 @@ using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 public class CameoFlameComponent : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Swaps the card back and the glow colour by loot type and rarity. Gear uses the weapon backs,

@@ -3,6 +3,7 @@ using System.Linq;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Object = UnityEngine.Object;
 
 /// <summary>

@@ -4,6 +4,7 @@ using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Data;
 using PathologicalGames;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 public class TileComboFXComponent : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Lorrorio.AssetBundles;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge;

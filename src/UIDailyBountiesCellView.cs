@@ -6,6 +6,7 @@ using Lorrorio.SabersEdge.Services;
 using System;
 using System.Collections;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// One daily bounty row: progress, text, reward and a claim or go button.

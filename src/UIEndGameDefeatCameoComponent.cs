@@ -2,6 +2,7 @@ using Lorrorio.AssetBundles;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// UI Component used to show a Character's unit in the Endgame screen after losing a battle

@@ -6,6 +6,7 @@ using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 [System.Serializable]
 public class UIEndGameMultiplayerRewardsStep : UIEndGameStep

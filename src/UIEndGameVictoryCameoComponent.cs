@@ -5,6 +5,7 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using System.Collections;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// UI Component used to show a Character's unit in the Endgame screen after winning a battle

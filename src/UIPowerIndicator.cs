@@ -2,6 +2,7 @@ using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
 using System.Collections.Generic;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Shows the power a tile chain would deal while a tile is being dragged, coloured by the tile's

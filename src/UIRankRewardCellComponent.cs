@@ -2,6 +2,7 @@ using Lorrorio.Core;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 public class UIRankRewardCellComponent : MonoBehaviour
 {

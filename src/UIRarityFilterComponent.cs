@@ -2,6 +2,7 @@ using System;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.WorldMap;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Rarity gem toggle; a click raises the rarity it was given at set-up.

@@ -3,6 +3,7 @@ using Lorrorio.Localization;
 using Lorrorio.SabersEdge.Data;
 using System;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Row of six rarity gems; pressing it opens the shard tooltip for the shown hero.

@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 namespace Lorrorio.SabersEdge
 {

@@ -1,5 +1,6 @@
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 namespace Lorrorio.SabersEdge
 {

@@ -5,6 +5,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 namespace Lorrorio.SabersEdge.MessageBox {
     public class UIMessageViewBackEvent : UnityEngine.Events.UnityEvent { }

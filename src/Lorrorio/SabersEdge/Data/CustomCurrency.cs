@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  [Serializable]
+  public class CustomCurrency : TAbstractBase, TBase, IComponent
+  {
+    private string _id;
+    private string _currencyVisualId;
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset
+    {
+      public bool id;
+      public bool currencyVisualId;
+    }
+
+    public string Id
+    {
+      get
+      {
+        return _id;
+      }
+      set
+      {
+        __isset.id = true;
+        this._id = value;
+      }
+    }
+
+    public string CurrencyVisualId
+    {
+      get
+      {
+        return _currencyVisualId;
+      }
+      set
+      {
+        __isset.currencyVisualId = true;
+        this._currencyVisualId = value;
+      }
+    }
+
+    private CurrencyVisual _currencyVisual;
+
+    public CurrencyVisual CurrencyVisual
+    {
+      get
+      {
+        if (_currencyVisual == null)
+        {
+          _currencyVisual = PartialHelper.GetComponent<CurrencyVisual>(CurrencyVisualId);
+        }
+        return _currencyVisual;
+      }
+    }
+
+    public void Read(TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop)
+        {
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.String)
+            {
+              Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              CurrencyVisualId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default:
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot)
+    {
+      TStruct struc = new TStruct("CustomCurrency");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (Id != null)
+      {
+        field.Name = "id";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (CurrencyVisualId != null)
+      {
+        field.Name = "currencyVisualId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(CurrencyVisualId);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+  }
+}

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  [Serializable]
+  public class GearSet : TAbstractBase, TBase, IComponent
+  {
+    private string _id;
+    private List<string> _gearSetRequirementIds;
+    private string _bonusCombatStatsId;
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset
+    {
+      public bool id;
+      public bool gearSetRequirementIds;
+      public bool bonusCombatStatsId;
+    }
+
+    public string Id
+    {
+      get
+      {
+        return _id;
+      }
+      set
+      {
+        __isset.id = true;
+        this._id = value;
+      }
+    }
+
+    public List<string> GearSetRequirementIds
+    {
+      get
+      {
+        return _gearSetRequirementIds;
+      }
+      set
+      {
+        __isset.gearSetRequirementIds = true;
+        this._gearSetRequirementIds = value;
+      }
+    }
+
+    public string BonusCombatStatsId
+    {
+      get
+      {
+        return _bonusCombatStatsId;
+      }
+      set
+      {
+        __isset.bonusCombatStatsId = true;
+        this._bonusCombatStatsId = value;
+      }
+    }
+
+    private List<GearSetRequirement> _gearSetRequirements;
+
+    public List<GearSetRequirement> GearSetRequirements
+    {
+      get
+      {
+        if (_gearSetRequirements == null)
+        {
+          _gearSetRequirements = PartialHelper.GetList<GearSetRequirement>(GearSetRequirementIds);
+        }
+        return _gearSetRequirements;
+      }
+    }
+
+    private CombatStats _bonusCombatStats;
+
+    public CombatStats BonusCombatStats
+    {
+      get
+      {
+        if (_bonusCombatStats == null)
+        {
+          _bonusCombatStats = PartialHelper.GetComponent<CombatStats>(BonusCombatStatsId);
+        }
+        return _bonusCombatStats;
+      }
+    }
+
+    public void Read(TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop)
+        {
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.String)
+            {
+              Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.List)
+            {
+              List<string> _list1 = new List<string>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              GearSetRequirementIds = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.String)
+            {
+              BonusCombatStatsId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default:
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot)
+    {
+      TStruct struc = new TStruct("GearSet");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (Id != null)
+      {
+        field.Name = "id";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (GearSetRequirementIds != null)
+      {
+        field.Name = "gearSetRequirementIds";
+        field.Type = TType.List;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, GearSetRequirementIds.Count));
+        foreach (string _iter4 in GearSetRequirementIds)
+        {
+          oprot.WriteString(_iter4);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (BonusCombatStatsId != null)
+      {
+        field.Name = "bonusCombatStatsId";
+        field.Type = TType.String;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(BonusCombatStatsId);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+  }
+}

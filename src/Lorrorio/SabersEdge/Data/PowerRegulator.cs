@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  [Serializable]
+  public class PowerRegulator : TAbstractBase, TBase, IComponent
+  {
+    private string _id;
+    private bool _active;
+    private List<QuestType> _questTypes;
+    private double _powerVariance;
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset
+    {
+      public bool id;
+      public bool active;
+      public bool questTypes;
+      public bool powerVariance;
+    }
+
+    public string Id
+    {
+      get
+      {
+        return _id;
+      }
+      set
+      {
+        __isset.id = true;
+        this._id = value;
+      }
+    }
+
+    public bool Active
+    {
+      get
+      {
+        return _active;
+      }
+      set
+      {
+        __isset.active = true;
+        this._active = value;
+      }
+    }
+
+    public List<QuestType> QuestTypes
+    {
+      get
+      {
+        return _questTypes;
+      }
+      set
+      {
+        __isset.questTypes = true;
+        this._questTypes = value;
+      }
+    }
+
+    public double PowerVariance
+    {
+      get
+      {
+        return _powerVariance;
+      }
+      set
+      {
+        __isset.powerVariance = true;
+        this._powerVariance = value;
+      }
+    }
+
+    public void Read(TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop)
+        {
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.String)
+            {
+              Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.Bool)
+            {
+              Active = iprot.ReadBool();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List)
+            {
+              List<QuestType> _list1 = new List<QuestType>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add((QuestType)iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              QuestTypes = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.Double)
+            {
+              PowerVariance = iprot.ReadDouble();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default:
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot)
+    {
+      TStruct struc = new TStruct("PowerRegulator");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (Id != null)
+      {
+        field.Name = "id";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "active";
+      field.Type = TType.Bool;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteBool(Active);
+      oprot.WriteFieldEnd();
+      if (QuestTypes != null)
+      {
+        field.Name = "questTypes";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, QuestTypes.Count));
+        foreach (QuestType _iter4 in QuestTypes)
+        {
+          oprot.WriteI32((int)_iter4);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "powerVariance";
+      field.Type = TType.Double;
+      field.ID = 4;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteDouble(PowerVariance);
+      oprot.WriteFieldEnd();
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+  }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  [Serializable]
+  public class PromotionTrigger : TAbstractBase, TBase, IComponent
+  {
+    private string _id;
+    private PromotionTriggerType _type;
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset
+    {
+      public bool id;
+      public bool type;
+    }
+
+    public string Id
+    {
+      get
+      {
+        return _id;
+      }
+      set
+      {
+        __isset.id = true;
+        this._id = value;
+      }
+    }
+
+    public PromotionTriggerType Type
+    {
+      get
+      {
+        return _type;
+      }
+      set
+      {
+        __isset.type = true;
+        this._type = value;
+      }
+    }
+
+    public void Read(TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop)
+        {
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.String)
+            {
+              Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              Type = (PromotionTriggerType)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default:
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot)
+    {
+      TStruct struc = new TStruct("PromotionTrigger");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (Id != null)
+      {
+        field.Name = "id";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "type";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)Type);
+      oprot.WriteFieldEnd();
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+  }
+}

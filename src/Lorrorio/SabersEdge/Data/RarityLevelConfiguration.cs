@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  [Serializable]
+  public class RarityLevelConfiguration : TAbstractBase, TBase, IComponent
+  {
+    private string _id;
+    private RarityLevel _rarityLevel;
+    private Color _textGradientTop;
+    private Color _textGradientBottom;
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset
+    {
+      public bool id;
+      public bool rarityLevel;
+      public bool textGradientTop;
+      public bool textGradientBottom;
+    }
+
+    public string Id
+    {
+      get
+      {
+        return _id;
+      }
+      set
+      {
+        __isset.id = true;
+        this._id = value;
+      }
+    }
+
+    public RarityLevel RarityLevel
+    {
+      get
+      {
+        return _rarityLevel;
+      }
+      set
+      {
+        __isset.rarityLevel = true;
+        this._rarityLevel = value;
+      }
+    }
+
+    public Color TextGradientTop
+    {
+      get
+      {
+        return _textGradientTop;
+      }
+      set
+      {
+        __isset.textGradientTop = true;
+        this._textGradientTop = value;
+      }
+    }
+
+    public Color TextGradientBottom
+    {
+      get
+      {
+        return _textGradientBottom;
+      }
+      set
+      {
+        __isset.textGradientBottom = true;
+        this._textGradientBottom = value;
+      }
+    }
+
+    public UnityEngine.Color TextGradientColorTop
+    {
+      get
+      {
+        return TextGradientTop == null ? UnityEngine.Color.white : TextGradientTop.ToUnityColor();
+      }
+    }
+
+    public UnityEngine.Color TextGradientColorBottom
+    {
+      get
+      {
+        return TextGradientBottom == null ? UnityEngine.Color.white : TextGradientBottom.ToUnityColor();
+      }
+    }
+
+    public void Read(TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop)
+        {
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.String)
+            {
+              Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              RarityLevel = (RarityLevel)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Struct)
+            {
+              Color _s1 = new Color();
+              _s1.Read(iprot);
+              TextGradientTop = _s1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.Struct)
+            {
+              Color _s2 = new Color();
+              _s2.Read(iprot);
+              TextGradientBottom = _s2;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default:
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot)
+    {
+      TStruct struc = new TStruct("RarityLevelConfiguration");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (Id != null)
+      {
+        field.Name = "id";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "rarityLevel";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)RarityLevel);
+      oprot.WriteFieldEnd();
+      if (TextGradientTop != null)
+      {
+        field.Name = "textGradientTop";
+        field.Type = TType.Struct;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        TextGradientTop.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (TextGradientBottom != null)
+      {
+        field.Name = "textGradientBottom";
+        field.Type = TType.Struct;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        TextGradientBottom.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+  }
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  [Serializable]
+  public class RewardXpPack : TAbstractBase, TBase, IComponent
+  {
+    private string _id;
+    private string _xpPackId;
+    private int _quantity;
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset
+    {
+      public bool id;
+      public bool xpPackId;
+      public bool quantity;
+    }
+
+    public string Id
+    {
+      get
+      {
+        return _id;
+      }
+      set
+      {
+        __isset.id = true;
+        this._id = value;
+      }
+    }
+
+    public string XpPackId
+    {
+      get
+      {
+        return _xpPackId;
+      }
+      set
+      {
+        __isset.xpPackId = true;
+        this._xpPackId = value;
+      }
+    }
+
+    public int Quantity
+    {
+      get
+      {
+        return _quantity;
+      }
+      set
+      {
+        __isset.quantity = true;
+        this._quantity = value;
+      }
+    }
+
+    private XpPack _xpPack;
+
+    public XpPack XpPack
+    {
+      get
+      {
+        if (_xpPack == null)
+        {
+          _xpPack = PartialHelper.GetComponent<XpPack>(XpPackId);
+        }
+        return _xpPack;
+      }
+    }
+
+    public void Read(TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop)
+        {
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.String)
+            {
+              Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              XpPackId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32)
+            {
+              Quantity = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default:
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot)
+    {
+      TStruct struc = new TStruct("RewardXpPack");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (Id != null)
+      {
+        field.Name = "id";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (XpPackId != null)
+      {
+        field.Name = "xpPackId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(XpPackId);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "quantity";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(Quantity);
+      oprot.WriteFieldEnd();
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+  }
+}

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  [Serializable]
+  public class SpecialType : TAbstractBase, TBase, IComponent
+  {
+    private string _id;
+    private string _tileTypeId;
+    private string _vfxTargetPrefab;
+    private string _vfxCastPrefab;
+
+    public Isset __isset;
+    [Serializable]
+    public struct Isset
+    {
+      public bool id;
+      public bool tileTypeId;
+      public bool vfxTargetPrefab;
+      public bool vfxCastPrefab;
+    }
+
+    public string Id
+    {
+      get
+      {
+        return _id;
+      }
+      set
+      {
+        __isset.id = true;
+        this._id = value;
+      }
+    }
+
+    public string TileTypeId
+    {
+      get
+      {
+        return _tileTypeId;
+      }
+      set
+      {
+        __isset.tileTypeId = true;
+        this._tileTypeId = value;
+      }
+    }
+
+    public string VfxTargetPrefab
+    {
+      get
+      {
+        return _vfxTargetPrefab;
+      }
+      set
+      {
+        __isset.vfxTargetPrefab = true;
+        this._vfxTargetPrefab = value;
+      }
+    }
+
+    public string VfxCastPrefab
+    {
+      get
+      {
+        return _vfxCastPrefab;
+      }
+      set
+      {
+        __isset.vfxCastPrefab = true;
+        this._vfxCastPrefab = value;
+      }
+    }
+
+    private TileType _tileType;
+
+    public TileType TileType
+    {
+      get
+      {
+        if (_tileType == null)
+        {
+          _tileType = PartialHelper.GetComponent<TileType>(TileTypeId);
+        }
+        return _tileType;
+      }
+    }
+
+    public void Read(TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop)
+        {
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.String)
+            {
+              Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              TileTypeId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.String)
+            {
+              VfxTargetPrefab = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.String)
+            {
+              VfxCastPrefab = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default:
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot)
+    {
+      TStruct struc = new TStruct("SpecialType");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (Id != null)
+      {
+        field.Name = "id";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (TileTypeId != null)
+      {
+        field.Name = "tileTypeId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(TileTypeId);
+        oprot.WriteFieldEnd();
+      }
+      if (VfxTargetPrefab != null)
+      {
+        field.Name = "vfxTargetPrefab";
+        field.Type = TType.String;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(VfxTargetPrefab);
+        oprot.WriteFieldEnd();
+      }
+      if (VfxCastPrefab != null)
+      {
+        field.Name = "vfxCastPrefab";
+        field.Type = TType.String;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(VfxCastPrefab);
+        oprot.WriteFieldEnd();
+      }
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+  }
+}
