@@ -3,7 +3,7 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.DeprecatedData;
 using GalaSoft.MvvmLight.Messaging;
 using UnityEngine;
-using LorrorioPoint = Lorrorio.SabersEdge.DeprecatedData.Point;
+using LorrorioPoint = Lorrorio.SabersEdge.Data.Point;
 using Lorrorio.SabersEdge.Events;
 using ServiceLocator = Lorrorio.SabersEdge.Services.ServiceLocator;
 
@@ -56,7 +56,7 @@ public class UIPreFightCrewSlot : MonoBehaviour, ITooltipable
     public Lorrorio.SabersEdge.Data.Point SlotPosition
     {
         // Converts the serialized point to the data point type used by slot-change events.
-        get { return new Lorrorio.SabersEdge.Data.Point(_slotPosition.x, _slotPosition.y); }
+        get { return new Lorrorio.SabersEdge.Data.Point(_slotPosition.X, _slotPosition.Y); }
     }
 
     public Lorrorio.SabersEdge.Data.Character CharacterInSlot

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using Thrift.Protocol;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  /// <summary>
+  /// State of a quest in the progression; kept by the server, read by no client code.
+  /// </summary>
+  [Serializable]
+  public class QuestStateItem : TBase
+  {
+
+    [Serializable]
+    public struct Isset {
+    }
+
+    public Isset __isset;
+
+    public QuestStateItem() {
+    }
+
+    public void Read (TProtocol iprot) {
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        TField field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) {
+          break;
+        }
+        switch (field.ID)
+        {
+          default:
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("QuestStateItem");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+  }
+}
