@@ -56,6 +56,13 @@ namespace Lorrorio.SabersEdge.Data
       return new Point(a.X + b.X, a.Y + b.Y);
     }
 
+    /// <summary>
+    /// The offset from b to a.
+    /// </summary>
+    public static Point operator -(Point a, Point b) {
+      return new Point(a.X - b.X, a.Y - b.Y);
+    }
+
     public void Read (TProtocol iprot) {
       iprot.ReadStructBegin();
       while (true)
