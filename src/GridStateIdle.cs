@@ -1,6 +1,7 @@
 using UnityEngine;
 using GalaSoft.MvvmLight.Messaging;
 using PathologicalGames;
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using Lorrorio.Core;

@@ -1,5 +1,6 @@
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
