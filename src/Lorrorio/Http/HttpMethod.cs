@@ -1,0 +1,10 @@
+namespace Lorrorio.Http
+{
+    public enum HttpMethod
+    {
+        GET,
+        POST,
+        PUT,
+        DELETE
+    }
+}
