@@ -1,0 +1,21 @@
+using System;
+
+namespace Lorrorio.Unity.Debugger
+{
+    /// <summary>
+    /// Marks a static method string Method(string[] argv) as a console command; argv holds the
+    /// words typed after the command's name.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public class CommandLineAttribute : Attribute
+    {
+        public readonly string Name;
+        public readonly string Description;
+
+        public CommandLineAttribute(string name, string description)
+        {
+            Name = name;
+            Description = description;
+        }
+    }
+}
