@@ -66,13 +66,17 @@ namespace Lorrorio.AssetBundles
             _state = State.Uninitialized;
         }
 
+        /// <summary>
+        /// Brings the required content in place; events report progress and the outcome.
+        /// </summary>
         public void UpdateRequiredContent(ContentUpdateEvents events)
         {
             new Task(UpdateContent(null, events));
         }
 
         /// <summary>
-        /// Loads the region's scene bundles this build has, with their dependencies.
+        /// Brings the region's content in place, reporting through events like
+        /// UpdateRequiredContent.
         /// </summary>
         public void UpdateRegionContent(RegionType region, ContentUpdateEvents events)
         {
