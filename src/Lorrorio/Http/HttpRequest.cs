@@ -19,6 +19,7 @@ namespace Lorrorio.Http
 
         private static readonly HttpClient _client = new HttpClient(new HttpClientHandler
         {
+            UseProxy = false,
             AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate
         })
         {
