@@ -1,0 +1,17 @@
+// Stand-in for LeanTween's (Dented Pixel) LeanTweenType: the easing curves the game names.
+public enum LeanTweenType
+{
+    notUsed,
+    linear,
+    easeOutQuad,
+    easeInOutQuad,
+    easeInCubic,
+    easeOutCubic,
+    easeInOutCubic,
+    easeInExpo,
+    easeOutExpo,
+    easeOutCirc,
+    easeOutBounce,
+    easeInBack,
+    easeOutBack,
+}

@@ -1,0 +1,25 @@
+// Stand-in for NGUI's (Tasharen) UIRect: the base of widgets and panels (alpha, anchors, root).
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour
+{
+    public class AnchorPoint
+    {
+        public Transform target;
+    }
+
+    public AnchorPoint bottomAnchor = new AnchorPoint();
+    public AnchorPoint topAnchor = new AnchorPoint();
+
+    public abstract float alpha { get; set; }
+
+    /// <summary>The UIRoot above this rect, if any.</summary>
+    public UIRoot root
+    {
+        get { return GetComponentInParent<UIRoot>(); }
+    }
+
+    public void ResetAnchors()
+    {
+    }
+}
