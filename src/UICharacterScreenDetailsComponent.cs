@@ -8,6 +8,7 @@ using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.AssetBundles;
+using PathologicalGames;
 
 /// <summary>
 /// Detail view for one hero, with train, skills and equipment tabs (indexes 0, 1 and 2), browsing

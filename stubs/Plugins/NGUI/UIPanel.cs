@@ -60,4 +60,8 @@ public class UIPanel : UIRect
     public void Invalidate(bool includeChildren)
     {
     }
+
+    public void SetDirty()
+    {
+    }
 }

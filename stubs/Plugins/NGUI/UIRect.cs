@@ -22,4 +22,9 @@ public abstract class UIRect : MonoBehaviour
     public void ResetAnchors()
     {
     }
+
+    /// <summary>NGUI looks its panel up again here; nothing is drawn, so there is nothing to do.</summary>
+    public void ParentHasChanged()
+    {
+    }
 }
