@@ -1,6 +1,18 @@
-// Stand-in for the Facebook Unity SDK's FB: no Facebook session exists on this machine, so nobody is logged in.
+// Stand-in for the Facebook Unity SDK's FB: Facebook is not reachable from this machine. Init succeeds
+// locally; login answers not logged in, with an error.
 public static class FB
 {
+    public delegate void InitDelegate();
+
+    public delegate void FacebookDelegate(FBResult result);
+
+    private static bool _initialized;
+
+    public static bool IsInitialized
+    {
+        get { return _initialized; }
+    }
+
     public static bool IsLoggedIn
     {
         get { return false; }
@@ -14,5 +26,22 @@ public static class FB
     public static string AccessToken
     {
         get { return ""; }
+    }
+
+    public static void Init(InitDelegate onInitComplete)
+    {
+        _initialized = true;
+        if (onInitComplete != null)
+        {
+            onInitComplete();
+        }
+    }
+
+    public static void Login(string scope, FacebookDelegate callback)
+    {
+        if (callback != null)
+        {
+            callback(new FBResult("Facebook is not reachable from this machine"));
+        }
     }
 }
