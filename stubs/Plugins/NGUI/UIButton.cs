@@ -8,14 +8,29 @@ public class UIButton : UIButtonColor
     public List<EventDelegate> onClick = new List<EventDelegate>();
     public string normalSprite;
 
-    private bool _isEnabled = true;
-
+    /// <summary>Enabled when the component and its collider (if any) are; setting it switches the collider and the state.</summary>
     public bool isEnabled
     {
-        get { return enabled && _isEnabled; }
+        get
+        {
+            if (!enabled)
+            {
+                return false;
+            }
+            Collider col = GetComponent<Collider>();
+            return col == null || col.enabled;
+        }
         set
         {
-            _isEnabled = value;
+            Collider col = GetComponent<Collider>();
+            if (col != null)
+            {
+                col.enabled = value;
+            }
+            else
+            {
+                enabled = value;
+            }
             SetState(value ? State.Normal : State.Disabled, false);
         }
     }

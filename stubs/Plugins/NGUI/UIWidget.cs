@@ -47,7 +47,13 @@ public class UIWidget : UIRect
     {
     }
 
+    /// <summary>Fits a BoxCollider on the widget to the widget's size.</summary>
     public void ResizeCollider()
     {
+        BoxCollider box = GetComponent<BoxCollider>();
+        if (box != null)
+        {
+            box.size = new Vector3(_width, _height, box.size.z);
+        }
     }
 }
