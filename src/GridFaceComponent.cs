@@ -121,33 +121,33 @@ public class GridFaceComponent : MonoBehaviour
         // Total span of the grid minus one tile. Positions are tile centres, so the first and last
         // centres sit at -size/2 and +size/2. For example, a grid size of 3 with tile size 1 and
         // spacing 0.1 gives 3 + 0.2 - 1 = 2.2, and the centres are at -1.1, 0, and 1.1.
-        float size = Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE * Lorrorio.SabersEdge.GameplayConfig.TILE_SIZE + (Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE - 1) * Lorrorio.SabersEdge.GameplayConfig.BLOCK_SPACING - Lorrorio.SabersEdge.GameplayConfig.TILE_SIZE;
+        float size = GameplayConfig.GRID_SIZE * GameplayConfig.TILE_SIZE + (GameplayConfig.GRID_SIZE - 1) * GameplayConfig.BLOCK_SPACING - GameplayConfig.TILE_SIZE;
 
-        _slotComponents = new SlotComponent[Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE][];
-        for (int i = 0; i < Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE; i++)
+        _slotComponents = new SlotComponent[GameplayConfig.GRID_SIZE][];
+        for (int i = 0; i < GameplayConfig.GRID_SIZE; i++)
         {
-            _slotComponents[i] = new SlotComponent[Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE];
+            _slotComponents[i] = new SlotComponent[GameplayConfig.GRID_SIZE];
         }
 
         var slotPrefab = ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets, "Gameplay/Prefabs/Prefab_Slot") as GameObject;
 
         int abilityTypeCount = System.Enum.GetNames(typeof(Lorrorio.SabersEdge.Data.AbilityType)).Length;
 
-        for (int x = 0; x < Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE; x++)
+        for (int x = 0; x < GameplayConfig.GRID_SIZE; x++)
         {
-            for (int y = 0; y < Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE; y++)
+            for (int y = 0; y < GameplayConfig.GRID_SIZE; y++)
             {
-                float px = -(size / 2.0f) + x * (Lorrorio.SabersEdge.GameplayConfig.TILE_SIZE + Lorrorio.SabersEdge.GameplayConfig.BLOCK_SPACING);
+                float px = -(size / 2.0f) + x * (GameplayConfig.TILE_SIZE + GameplayConfig.BLOCK_SPACING);
                 // Y is negated so that row 0 is at the top; gravity therefore fills from lower y
                 // toward higher y.
-                float py = (size / 2.0f) - y * (Lorrorio.SabersEdge.GameplayConfig.TILE_SIZE + Lorrorio.SabersEdge.GameplayConfig.BLOCK_SPACING);
+                float py = (size / 2.0f) - y * (GameplayConfig.TILE_SIZE + GameplayConfig.BLOCK_SPACING);
                 float pz = 0.0f;
 
                 var obj = GameObject.Instantiate(slotPrefab) as GameObject;
                 obj.name = "Slot[" + x + "," + y + "]";
                 obj.transform.parent = slots.transform;
                 obj.transform.localPosition = new Vector3(px, py, pz);
-                obj.transform.localScale = new Vector3(Lorrorio.SabersEdge.GameplayConfig.TILE_SIZE, Lorrorio.SabersEdge.GameplayConfig.TILE_SIZE, Lorrorio.SabersEdge.GameplayConfig.TILE_SIZE);
+                obj.transform.localScale = new Vector3(GameplayConfig.TILE_SIZE, GameplayConfig.TILE_SIZE, GameplayConfig.TILE_SIZE);
                 obj.transform.localRotation = Quaternion.identity;
                 obj.tag = "Slot";
 
@@ -172,10 +172,10 @@ public class GridFaceComponent : MonoBehaviour
                     bool     isDisabled = false;
 
                     // 1st if statement: Corresponds to encounter table's Alignment (can be empty when no custom tile assignment is set)
-                    if (customStartGrid != null && x * Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE + y < customStartGrid.Count)
+                    if (customStartGrid != null && x * GameplayConfig.GRID_SIZE + y < customStartGrid.Count)
                     {
                         // 2nd if statement: Corresponds to the CustomGrid values
-                        int value = customStartGrid[x * Lorrorio.SabersEdge.GameplayConfig.GRID_SIZE + y];
+                        int value = customStartGrid[x * GameplayConfig.GRID_SIZE + y];
                         if (value != 0)
                         {
                             // Values at or above the enum count encode a tile type id directly,

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Lorrorio.SabersEdge.Events;
+using CSound = AudioSFXConstants;
 
 /// <summary>
 /// Grid camera pivot: rotates the grid view in 90-degree steps, switches cameras for the tactical

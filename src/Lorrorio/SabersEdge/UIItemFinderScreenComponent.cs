@@ -7,7 +7,6 @@ using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Data;
 using System.Linq;
 using Lorrorio.SabersEdge.WorldMap;
-using projectC.ui;
 
 namespace Lorrorio.SabersEdge
 {
@@ -380,7 +379,7 @@ namespace Lorrorio.SabersEdge
 
 		private void OnGotoForge()
 		{
-			var upgradePanel = projectC.ui.RegisterComponent.GetComponent<UIUpgradePanelComponent>( "UpgradePanelComponent" );
+			var upgradePanel = RegisterComponent.GetComponent<UIUpgradePanelComponent>( "UpgradePanelComponent" );
 			if (upgradePanel != null && _searchedWeaponType != null)
 			{
 				upgradePanel.Close();

@@ -734,7 +734,7 @@ namespace Lorrorio.SabersEdge
             _unlockAnimator.enabled = true;
             _unlockAnimator.SetTrigger("StartAnim");
 
-            new SFXEvent(SFXEventType.SFXNormalSound, Lorrorio.SabersEdge.UIAudio.UNLOCK_QUEST).SendSFXEvent();
+            new SFXEvent(SFXEventType.SFXNormalSound, UIAudio.UNLOCK_QUEST).SendSFXEvent();
         }
 
         private void SetUnlockStrings()

@@ -1,0 +1,10 @@
+/// <summary>
+/// Stages of the content download that are reported to analytics.
+/// </summary>
+public enum DownloadStatus
+{
+    DownloadStart,
+    DownloadInterrupted,
+    DownloadResumed,
+    DownloadDone
+}

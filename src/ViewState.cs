@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a view is open or closed.
+/// </summary>
+public enum ViewState
+{
+    Closed,
+    Open
+}
