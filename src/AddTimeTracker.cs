@@ -11,9 +11,9 @@ public class AddTimeTracker : BaseBootStep
 		// scenes.
 		if (!timeTrackerGO)
 		{
-			timeTrackerGO = Instantiate(Resources.Load("Tech/Prefabs/Boot/Prefab_TimeTracker")) as GameObject;
+			timeTrackerGO = Object.Instantiate(Resources.Load("Tech/Prefabs/Boot/Prefab_TimeTracker")) as GameObject;
 			timeTrackerGO.name = "_TimeTracker";
-			DontDestroyOnLoad(timeTrackerGO);
+			Object.DontDestroyOnLoad(timeTrackerGO);
 		}
 
 		yield return null;

@@ -62,7 +62,7 @@ public class CheckUpdateVersion : BaseBootStep
 						// the player quits.
 						UpdateVersion();
 						break;
-					case VersionServiceResult.Failed:
+					case VersionServiceResult.Error:
 						ConnectionPopupHandler.ShowConnectionFailedPopup(() => Retry());
 						break;
 					default:

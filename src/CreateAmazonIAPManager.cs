@@ -11,12 +11,12 @@ public class CreateAmazonIAPManager : BaseBootStep
 		// across scenes.
 		if (Application.platform == RuntimePlatform.Android && BuildInfo.AppStoreId == StoreId.Amazon)
 		{
-			AmazonIAPManager iapObject = FindObjectOfType<AmazonIAPManager>();
+			AmazonIAPManager iapObject = Object.FindObjectOfType<AmazonIAPManager>();
 			if (iapObject == null)
 			{
 				GameObject amazonIAP = new GameObject {name = "_AmazonIAPManager"};
 				amazonIAP.AddComponent<AmazonIAPManager>();
-				DontDestroyOnLoad(amazonIAP);
+				Object.DontDestroyOnLoad(amazonIAP);
 			}
 		}
 

@@ -7,12 +7,12 @@ public class CreateSceneDispatcher : BaseBootStep
 	public override IEnumerator Run()
 	{
 		// At most one dispatcher is created and kept across scenes.
-		SceneDispatcherComponent dispatcher = FindObjectOfType<SceneDispatcherComponent>();
+		SceneDispatcherComponent dispatcher = Object.FindObjectOfType<SceneDispatcherComponent>();
 		if (dispatcher == null)
 		{
 			GameObject dispatcherGO = new GameObject { name = "_SceneDispatcher" };
 			dispatcherGO.AddComponent<SceneDispatcherComponent>();
-			DontDestroyOnLoad(dispatcherGO);
+			Object.DontDestroyOnLoad(dispatcherGO);
 		}
 
 		yield return null;

@@ -277,7 +277,7 @@ public class GridStateIdle : GridStateBase
             }
             
             
-            EGridEvents.Combo(comboInfo);
+            EGridEvents.Combo(comboInfo, !_stageManager.PlayerManager.IsCurrentPlayerAI);
             DataTracker.Instance.OnConnectionLink(comboInfo);
 
             

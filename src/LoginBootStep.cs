@@ -11,7 +11,7 @@ public class LoginBootStep : BaseBootStep
 	{
 		// Registers before login starts so a completion that arrives at once is not missed.
 		Messenger.Default.Register<LoginEvent>(this, OnLoginCompleted);
-		LoginView loginComponent = FindObjectOfType<LoginView>();
+		LoginView loginComponent = UnityEngine.Object.FindObjectOfType<LoginView>();
 		loginComponent.Login();
 
 		while (!_completed)
@@ -22,8 +22,8 @@ public class LoginBootStep : BaseBootStep
 
 	public void OnLoginCompleted(LoginEvent loginEvent)
 	{
-		// Other login events are ignored; the step waits only for LoginDone.
-		if (loginEvent.Type == LoginEventType.LoginDone)
+		// Other login events are ignored; the step waits only for LoginCompleted.
+		if (loginEvent.Type == LoginEventType.LoginCompleted)
 		{
 			Messenger.Default.Unregister<LoginEvent>(this); // Unregister event for memory purpose
 			_completed = true;

@@ -40,7 +40,7 @@ public class RetreiveIapBootStep : BaseBootStep
         {
             _storeController.StoreService.RetrieveItems((result, items) =>
             {
-                if (result == StoreServiceResult.Success)
+                if (result == StoreServiceResult.Succeeded)
                 {
                     _items = items;
                     RetrieveIAPInfos(_items);

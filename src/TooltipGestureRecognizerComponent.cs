@@ -51,7 +51,7 @@ public class TooltipGestureRecognizerComponent : MonoBehaviour
     }
 
     void OnBootComplete (Lorrorio.SabersEdge.Events.BootEvent bootEvent) {
-        if (bootEvent.Type == Lorrorio.SabersEdge.Events.BootEventType.DataManagersLoaded) {
+        if (bootEvent.Type == Lorrorio.SabersEdge.Events.BootEventType.BootCompleted) {
             // The allowed drift is a fraction of screen width, squared here to compare with
             // sqrMagnitude; a ratio of 0.05 on a 1000-pixel screen gives 50 pixels, stored as
             // 2500.

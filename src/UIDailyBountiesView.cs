@@ -183,10 +183,10 @@ public class UIDailyBountiesView : UIBaseFullscreenPanelComponent, IBackButtonLi
 			ShowMeQuestType(QuestType.Multiplayer);
 			break;
 		case DailyBountyShowMe.Crew:
-			_worldMapEventDispatcher.OnMenuButtonClicked(global::MenuType.Crew);
+			_worldMapEventDispatcher.OnMenuButtonClicked.Invoke(global::MenuType.Crew);
 			break;
 		case DailyBountyShowMe.Gacha:
-			_worldMapEventDispatcher.OnMenuButtonClicked(global::MenuType.Loot);
+			_worldMapEventDispatcher.OnMenuButtonClicked.Invoke(global::MenuType.Loot);
 			break;
 		}
 	}

@@ -127,7 +127,7 @@ public class UIGatchaComponent : UIBaseFullscreenPanelComponent
         // Character unlock screens are held so they do not interrupt the chest sequence; every
         // failure path must release the hold, as OnChestSequenceFinished does on success.
         Messenger.Default.Send( new HoldCharacterUnlockScreenEvent( true ) );
-        _storeEventDispatcher.OnPurchaseLootPack( _currentLootPack, _currentLootPackOption, expectedFree, (result, rewardItem) =>
+        _storeEventDispatcher.OnPurchaseLootPack.Invoke( _currentLootPack, _currentLootPackOption, expectedFree, (result, rewardItem) =>
         {
             DataManager.Instance.CurrentPlayer.Inventory.StoreEventDispatcher.OnStoreViewOpened.RemoveListener( HideList );
             DataManager.Instance.CurrentPlayer.Inventory.StoreEventDispatcher.OnStoreViewClosed.RemoveListener( ShowList );

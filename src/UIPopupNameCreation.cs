@@ -109,10 +109,10 @@ public class UIPopupNameCreation : MonoBehaviour
         {
             SetBlockerEnabled(false);
             // Status 429 also closes the popup and raises the done event, but the nickname is only
-            // stored locally on SUCCESS.
-            if (multiplayerServiceResult == MultiplayerServiceResult.SUCCESS || statusCode == 429)
+            // stored locally on Success.
+            if (multiplayerServiceResult == MultiplayerServiceResult.Success || statusCode == 429)
             {
-                if (multiplayerServiceResult == MultiplayerServiceResult.SUCCESS)
+                if (multiplayerServiceResult == MultiplayerServiceResult.Success)
                 {
                     DataManager.Instance.CurrentPlayer.SetNickName(nameInput);
                 }

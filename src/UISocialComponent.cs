@@ -43,7 +43,7 @@ public class UISocialComponent : MonoBehaviour
 
 	private void OnBootComplete (BootEvent bootEvent)
 	{
-		if (bootEvent.Type == BootEvent.EventType.Complete)
+		if (bootEvent.Type == BootEventType.BootCompleted)
 		{
 			// Unregistered after the first completed boot so later boot events do not reset the
 			// buttons.

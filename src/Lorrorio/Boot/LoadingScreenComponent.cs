@@ -302,7 +302,7 @@ namespace Lorrorio.Boot
 
 		private void OnBootComplete(BootEvent bootEvent)
 		{
-			if (bootEvent.Type == BootEventType.BootComplete)
+			if (bootEvent.Type == BootEventType.BootCompleted)
 			{
 				// Within the startup sequence, the first BootComplete is answered with
 				// LoadingCompleted so the next procedure can run. The second one shows the tap

@@ -48,9 +48,9 @@ namespace Lorrorio.SabersEdge
 				
 				DialogueFrame frame = new DialogueFrame()
 				{
-					Text = Localization.GetString(el.LocalizationKey),
+					Text = Lorrorio.Localization.Localization.GetString(el.LocalizationKey),
 					CharacterImage = character != null ? GetCharacterImage(character) : GetCharacterImage(el.Character),
-					CharacterName = Localization.GetString(nameKey),
+					CharacterName = Lorrorio.Localization.Localization.GetString(nameKey),
 					Side = el.Side,
 					TrackingId = string.Format("{0}-{1}{2:00}", dialogueName, type.ToString().Substring(0, 1), ++trackingFrame)
 				};

@@ -134,8 +134,8 @@ namespace Lorrorio.SabersEdge {
         }
 
         private void LoginWithPlatform(Platform platform, LoginData loginResult, Action<LoginResult> onComplete) {
-            // Both Failure and Unknown count as a failed login.
-            if (loginResult.Result == AuthenticationServiceResult.Failure || loginResult.Result == AuthenticationServiceResult.Unknown) {
+            // Both Failure and Error count as a failed login.
+            if (loginResult.Result == AuthenticationServiceResult.Failure || loginResult.Result == AuthenticationServiceResult.Error) {
                 onComplete(LoginResult.Failure);
             }
             else {

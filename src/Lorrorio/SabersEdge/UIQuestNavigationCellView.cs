@@ -617,7 +617,7 @@ namespace Lorrorio.SabersEdge
                 _storeEventDispatcher = ((IStoreController)storeController).StoreEventDispatcher;
             }
 
-            _storeEventDispatcher.OnInsufficientFunds(currency, (result) =>
+            _storeEventDispatcher.OnInsufficientFunds.Invoke(currency, (result) =>
             {
                 _automatonWaitingResponse.EnableWaiting(false);
                 _refreshWaitingResponse.EnableWaiting(false);

@@ -12,32 +12,6 @@ using Lorrorio.Http;
 namespace Lorrorio.SabersEdge.Services
 {
     /// <summary>
-    /// Undefined is never returned by this service.
-    /// </summary>
-    public enum EncounterServiceResult
-    {
-        Success,
-        Failure,
-        Error,
-        NotEnoughCurrency,
-        EventNotActive,
-		Undefined
-    }
-
-    /// <summary>
-    /// Each end path fills only part of this: TotalXpEarned is set only for single-player results
-    /// and MultiplayerInfos only for multiplayer ones, so the other fields keep their defaults.
-    /// </summary>
-    public class EncounterEndResult
-    {
-        public Reward RewardItem;
-        public int ReputationEarned;
-        public int TotalXpEarned;
-        public RewardPackData NewRankReward;
-        public EventStatus MultiplayerInfos;
-    }
-
-    /// <summary>
     /// Every call is asynchronous; onComplete runs in the response callback after the
     /// token-validated POST, and each path invokes it exactly once.
     /// </summary>

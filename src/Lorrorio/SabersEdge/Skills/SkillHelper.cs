@@ -125,26 +125,26 @@ public static class SkillHelper
         {
             case AbilityType.AttackMelee:
                 baseStat = combatStats.Melee;
-                chainModifier = DataManager.Instance.GameConfiguration.CommandConfiguration.MeleeAttackChainBonusModifier;
-                abilityCap = DataManager.Instance.GameConfiguration.CommandConfiguration.MeleeAttackMaxChainBonus;
+                chainModifier = (float)DataManager.Instance.GameConfiguration.CommandConfiguration.MeleeAttackChainBonusModifier;
+                abilityCap = (float)DataManager.Instance.GameConfiguration.CommandConfiguration.MeleeAttackMaxChainBonus;
                 break;
 
             case AbilityType.AttackRanged:
                 baseStat = combatStats.Ranged;
-                chainModifier = DataManager.Instance.GameConfiguration.CommandConfiguration.RangedAttackChainBonusModifier;
-                abilityCap = DataManager.Instance.GameConfiguration.CommandConfiguration.RangedAttackMaxChainBonus;
+                chainModifier = (float)DataManager.Instance.GameConfiguration.CommandConfiguration.RangedAttackChainBonusModifier;
+                abilityCap = (float)DataManager.Instance.GameConfiguration.CommandConfiguration.RangedAttackMaxChainBonus;
                 break;
 
             case AbilityType.Special:
                 baseStat = combatStats.Special;
-                chainModifier = DataManager.Instance.GameConfiguration.CommandConfiguration.SpecialChainBonusModifier;
-                abilityCap = DataManager.Instance.GameConfiguration.CommandConfiguration.SpecialMaxModifier;
+                chainModifier = (float)DataManager.Instance.GameConfiguration.CommandConfiguration.SpecialChainBonusModifier;
+                abilityCap = (float)DataManager.Instance.GameConfiguration.CommandConfiguration.SpecialMaxModifier;
                 break;
 
             case AbilityType.Faction:
                 baseStat = combatStats.Faction;
-                chainModifier = DataManager.Instance.GameConfiguration.CommandConfiguration.FactionChainBonusModifier;
-                abilityCap = DataManager.Instance.GameConfiguration.CommandConfiguration.FactionMaxModifier;
+                chainModifier = (float)DataManager.Instance.GameConfiguration.CommandConfiguration.FactionChainBonusModifier;
+                abilityCap = (float)DataManager.Instance.GameConfiguration.CommandConfiguration.FactionMaxModifier;
                 break;
         }
 
@@ -178,11 +178,11 @@ public static class SkillHelper
         combatStats.ClampZero();
 
         CombatStatsRatios combatStatsRatio = character.BuffModifiers.GetCombatStatsMultiplierBonus(target);
-        float critMultiplier = 1f + combatStatsRatio.CriticalHitRatio;
-        float fumbleMultiplier = 1f + combatStatsRatio.FumbleHitRatio;
+        float critMultiplier = 1f + (float)combatStatsRatio.CriticalHitRatio;
+        float fumbleMultiplier = 1f + (float)combatStatsRatio.FumbleHitRatio;
 
-        float criticalValue = combatStats.CriticalHitRatio * critMultiplier;
-        float fumbleValue = combatStats.FumbleHitRatio * fumbleMultiplier;
+        float criticalValue = (float)combatStats.CriticalHitRatio * critMultiplier;
+        float fumbleValue = (float)combatStats.FumbleHitRatio * fumbleMultiplier;
 
         float dieCritRoll = UnityEngine.Random.Range(0f, 1f);
         float dieFumbleRoll = UnityEngine.Random.Range(0f, 1f);
@@ -404,7 +404,7 @@ public static class SkillHelper
     /// </summary>
     public static void StopEdgeGroup(BaseSkillInfos infos)
     {
-        for (int i = 0; i < infos.StageManager.GridManager.GridComponent.Faces.Count; i++)
+        for (int i = 0; i < infos.StageManager.GridManager.GridComponent.Faces.Length; i++)
         {
             infos.StageManager.GridManager.GridComponent.Faces[i].StopEdgeGroup(AbilityType.None);
         }

@@ -53,7 +53,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
         public void OnEventsReceived(EventServiceResult result, Events eventGroups)
         {
             // A failed fetch leaves the event database and tracked ids as they were.
-            if (result != EventServiceResult.Ok)
+            if (result != EventServiceResult.Success)
             {
                 return;
             }
@@ -74,7 +74,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
             }
 
             // A joined id that is missing from the current list is taken as ended, and its reward
-            // is claimed. On Ok or Conflict the id is dropped; any other result keeps it, so the
+            // is claimed. On Success or Conflict the id is dropped; any other result keeps it, so the
             // claim is tried again on the next fetch that reaches here.
             foreach (int mpId in DataManager.Instance.CurrentPlayer.Tracking.Item.JoinedMultiplayerEventIds)
             {
@@ -82,7 +82,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
                 {
                     ServiceLocator.Get<IMultiplayerService>().ClaimReward(mpId, (multiplayerResult, reward) =>
                         {
-                            if (multiplayerResult == MultiplayerServiceResult.Ok ||
+                            if (multiplayerResult == MultiplayerServiceResult.Success ||
                                 multiplayerResult == MultiplayerServiceResult.Conflict)
                             {
                                 DataManager.Instance.CurrentPlayer.Tracking.RemoveJoinedMultiplayerEvent(mpId);
@@ -130,7 +130,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
             // activeEvents is a lazy sequence. Each enumeration reruns the expiry extraction and
             // creates a new Facebook event.
             DataManager.Instance.EventDatabase.UpdateEvents(activeEvents);
-            _timeLimitedEventDispatcher.OnEventsReceived(activeEvents);
+            _timeLimitedEventDispatcher.OnEventsReceived.Invoke(activeEvents);
             // Tracked ids are rebuilt from scratch on each fetch. Expiry handling inside the lazy
             // sequence checks tracked ids, so any enumeration after this clear raises no expiry
             // notice.
@@ -183,7 +183,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
             DataManager.Instance.EventDatabase.RemoveEvent(eventId);
             if (DataManager.Instance.CurrentPlayer.Progression.TrackedEventIds.Any(eId => eId == eventId))
             {
-                _timeLimitedEventDispatcher.OnEventExpired(eventId);
+                _timeLimitedEventDispatcher.OnEventExpired.Invoke(eventId);
                 DataManager.Instance.CurrentPlayer.Progression.TrackedEventIdsRemove(eventId);
             }
         }

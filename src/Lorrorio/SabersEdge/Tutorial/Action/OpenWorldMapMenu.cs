@@ -15,7 +15,7 @@ namespace Lorrorio.SabersEdge.Tutorial.Action
         void OnEnable()
         {
             var controller = Object.FindObjectOfType<WorldMapController>() as IWorldMapController;
-			controller.WorldMapEventDispatcher.OnMenuOpen(_menu);
+			controller.WorldMapEventDispatcher.OnMenuOpen.Invoke(_menu);
         }
     }
 }
