@@ -1,0 +1,17 @@
+/// <summary>
+/// The states of a fighter, one per CharacterState* class; CharacterStateMachine maps each value to
+/// its state (Healed has a class but no entry there). A new character starts in Idle.
+/// </summary>
+public enum CharacterState
+{
+    Idle,
+    Attacked,
+    Attacking,
+    Casting,
+    Defeated,
+    Defending,
+    Moving,
+    SwitchingWeapon,
+    ActionPreparation,
+    Healed,
+}
