@@ -529,7 +529,7 @@ public class GridManager
 
     private void OnAICharacterDefeated( Lorrorio.SabersEdge.Events.AIEvent aiEvent )
     {
-        if ( aiEvent.EventType == AIEventType.Defeated )
+        if ( aiEvent.EventType == AIEventType.CharacterDefeated )
         {
             _aiCharactersDefeated++;
         }

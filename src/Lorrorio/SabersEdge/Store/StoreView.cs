@@ -206,11 +206,11 @@ namespace Lorrorio.SabersEdge.Store
 			}
 
 			if (!hasPurchaseableDeal)
-				tab = StoreTab.Currency;
+				tab = StoreTab.StonePacks;
 
-			// TabSelected treats 0 as promotions and 1 as currencies, so StoreTab.Offers and
-			// StoreTab.Currency must cast to those indices.
-			_tabController.OnTabClicked(tab == StoreTab.Offers ? (int)StoreTab.Offers : (int)StoreTab.Currency);
+			// TabSelected treats 0 as promotions and 1 as currencies, so StoreTab.Promotions and
+			// StoreTab.StonePacks must cast to those indices.
+			_tabController.OnTabClicked(tab == StoreTab.Promotions ? (int)StoreTab.Promotions : (int)StoreTab.StonePacks);
 
 			if (hasPurchaseableDeal)
 			{
