@@ -23,6 +23,15 @@ public class AudioManager : SingletonBehaviour<AudioManager>
     Transform _currentMusic;
 
     /// <summary>
+    /// Whether an audio manager is there, without creating one as Instance would (e.g. while a
+    /// scene is torn down).
+    /// </summary>
+    public static bool Exists
+    {
+        get { return FindObjectOfType<AudioManager>() != null; }
+    }
+
+    /// <summary>
     /// Replaces the current track with the music of the player's current region.
     /// </summary>
     public void PlayCurrentWorldMusic()

@@ -25,6 +25,12 @@ public class UIPopup : MonoBehaviour
     [SerializeField] protected UILabel _userIdLabel;
     [SerializeField] protected GameObject _randomEncounterIcon;
 
+    /// <summary>
+    /// Full-screen input blocker; it stands outside the popup's root, so it can block input
+    /// whether the popup is open or not.
+    /// </summary>
+    [SerializeField] protected GameObject _blocker;
+
     public event Action CenterButtonClicked;
     public event Action LeftButtonClicked;
     public event Action RightButtonClicked;
@@ -68,6 +74,14 @@ public class UIPopup : MonoBehaviour
     public void ShowRandomEncounterIcon()
     {
         SetActive(_randomEncounterIcon, true);
+    }
+
+    /// <summary>
+    /// Blocks (or lets through again) all input under the popup while a flow runs.
+    /// </summary>
+    public void SetBlockerEnabled(bool enabled)
+    {
+        SetActive(_blocker, enabled);
     }
 
     public void Close()
