@@ -18,7 +18,7 @@ public class UITabController : MonoBehaviour
     [SerializeField] private float _totalWidth = -1f;
 
     [SerializeField] private Color _selectedColor = Color.white;
-    [SerializeField] private Color _unselectedColor = Color.grey;
+    [SerializeField] private Color _unselectedColor = new Color(0.5f, 0.5f, 0.5f, 1f);
     [SerializeField] private int _selectedDepth = 10;
     [SerializeField] private int _unselectedDepth = 5;
 
@@ -109,6 +109,8 @@ public class UITabController : MonoBehaviour
             if (tab != null)
             {
                 tab.OnTabClicked.RemoveListener(OnTabClicked);
+                // Hidden at once: the destruction only happens at the end of the frame.
+                tab.gameObject.SetActive(false);
                 Destroy(tab.gameObject);
             }
         }
