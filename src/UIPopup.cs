@@ -1,12 +1,13 @@
 using System;
-using Lorrorio.SabersEdge.Services;
 using UnityEngine;
 
 /// <summary>
 /// The shared message popup (registered "Popup"): a title, a text and either one centre button
-/// or a left and a right button, with an optional close button. Texts are localization keys
-/// (a text that is no key shows as it is). A click on a button raises its event, then closes the
-/// popup; callers subscribe before Open and unsubscribe in their handler.
+/// or a left and a right button with a close button. Texts are localization keys (a text that is
+/// no key shows as it is). A click on a button raises its event; the left, right and close
+/// buttons then close the popup, the centre button only when opened with closeOnClick (otherwise
+/// its handler closes it, or it stays, e.g. before the application quits). Callers subscribe
+/// before Open and unsubscribe in their handler. With pauseGame, game time stops while it is open.
 /// The buttons' NGUI click handlers are OnCenterButtonClick, OnLeftButtonClick,
 /// OnRightButtonClick and OnCloseButtonClick.
 /// </summary>
@@ -22,7 +23,6 @@ public class UIPopup : MonoBehaviour
     [SerializeField] protected GameObject _rightButton;
     [SerializeField] protected UILabel _rightButtonLabel;
     [SerializeField] protected GameObject _closeButton;
-    [SerializeField] protected UILabel _userIdLabel;
     [SerializeField] protected GameObject _randomEncounterIcon;
 
     /// <summary>
@@ -31,25 +31,28 @@ public class UIPopup : MonoBehaviour
     /// </summary>
     [SerializeField] protected GameObject _blocker;
 
+    private bool _closeOnClick;
+    private bool _pausedGame;
+    private float _timeScaleBeforePause = 1f;
+
     public event Action CenterButtonClicked;
     public event Action LeftButtonClicked;
     public event Action RightButtonClicked;
     public event Action CloseButtonClicked;
 
     /// <summary>
-    /// Opens with one centre button. showCloseButton adds the close button; showUserId shows the
-    /// player's account id (for customer support).
+    /// Opens with one centre button.
     /// </summary>
-    public void Open(string title, string description, string centerButton, bool showCloseButton, bool showUserId = false)
+    public void Open(string title, string description, string centerButton, bool closeOnClick, bool pauseGame = false)
     {
+        _closeOnClick = closeOnClick;
         SetTexts(title, description);
         SetActive(_centerButton, true);
         SetText(_centerButtonLabel, centerButton);
         SetActive(_leftButton, false);
         SetActive(_rightButton, false);
-        SetActive(_closeButton, showCloseButton);
-        ShowUserId(showUserId);
-        Show();
+        SetActive(_closeButton, false);
+        Show(pauseGame);
     }
 
     /// <summary>
@@ -64,8 +67,7 @@ public class UIPopup : MonoBehaviour
         SetActive(_rightButton, true);
         SetText(_rightButtonLabel, rightButton);
         SetActive(_closeButton, true);
-        ShowUserId(false);
-        Show();
+        Show(false);
     }
 
     /// <summary>
@@ -86,6 +88,7 @@ public class UIPopup : MonoBehaviour
 
     public void Close()
     {
+        ResumeGame();
         SetActive(_randomEncounterIcon, false);
         SetActive(_root != null ? _root : gameObject, false);
     }
@@ -93,7 +96,7 @@ public class UIPopup : MonoBehaviour
     public void OnCenterButtonClick()
     {
         Raise(CenterButtonClicked);
-        if (ClosesOnCenterButton)
+        if (_closeOnClick && ClosesOnCenterButton)
             Close();
     }
 
@@ -116,15 +119,23 @@ public class UIPopup : MonoBehaviour
     }
 
     /// <summary>
-    /// Whether a click on the centre button closes the popup after its handlers ran.
+    /// Whether this popup lets a centre button click close it (when opened with closeOnClick).
     /// </summary>
     protected virtual bool ClosesOnCenterButton
     {
         get { return true; }
     }
 
-    void Show()
+    void Show(bool pauseGame)
     {
+        ResumeGame();
+        if (pauseGame)
+        {
+            _timeScaleBeforePause = Time.timeScale;
+            Time.timeScale = 0f;
+            _pausedGame = true;
+        }
+
         OnOpen();
         SetActive(_root != null ? _root : gameObject, true);
     }
@@ -134,6 +145,15 @@ public class UIPopup : MonoBehaviour
     /// </summary>
     protected virtual void OnOpen()
     {
+    }
+
+    void ResumeGame()
+    {
+        if (_pausedGame)
+        {
+            Time.timeScale = _timeScaleBeforePause;
+            _pausedGame = false;
+        }
     }
 
     static void Raise(Action handlers)
@@ -147,19 +167,6 @@ public class UIPopup : MonoBehaviour
     {
         SetText(_titleLabel, title);
         SetText(_descriptionLabel, description);
-    }
-
-    void ShowUserId(bool show)
-    {
-        if (_userIdLabel == null)
-            return;
-
-        _userIdLabel.gameObject.SetActive(show);
-        if (show)
-        {
-            IAuthenticationService authenticationService = ServiceLocator.Get<IAuthenticationService>();
-            _userIdLabel.text = authenticationService != null ? authenticationService.AccountID.ToString() : "---";
-        }
     }
 
     protected static void SetText(UILabel label, string key)

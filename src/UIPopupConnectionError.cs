@@ -1,3 +1,4 @@
+using Lorrorio.SabersEdge.Services;
 using UnityEngine;
 
 /// <summary>
@@ -8,11 +9,13 @@ using UnityEngine;
 public class UIPopupConnectionError : UIPopup
 {
     [SerializeField] private GameObject _reconnecting;
+    [SerializeField] private UILabel _userIdLabel;
 
     public static UIPopupConnectionError Instance { get; private set; }
 
     /// <summary>
-    /// The label showing the player's account id; callers may append to it after Open.
+    /// The label showing the player's account id (for customer support); callers may append to
+    /// it after Open.
     /// </summary>
     public UILabel UserIdLabel
     {
@@ -27,6 +30,12 @@ public class UIPopupConnectionError : UIPopup
     protected override void OnOpen()
     {
         DisplayReconnecting(false);
+
+        if (_userIdLabel != null)
+        {
+            IAuthenticationService authenticationService = ServiceLocator.Get<IAuthenticationService>();
+            _userIdLabel.text = authenticationService != null ? authenticationService.AccountID.ToString() : "---";
+        }
     }
 
     void Awake()

@@ -19,6 +19,6 @@ public class UIPopupEventExpiredError : UIPopup
 
     public void Open()
     {
-        Open(PopupMessage.EventExpiredTitle, PopupMessage.EventExpiredDesc, PopupMessage.ButtonOk, false);
+        Open(PopupMessage.EventExpiredTitle, PopupMessage.EventExpiredDesc, PopupMessage.ButtonOk, true);
     }
 }
