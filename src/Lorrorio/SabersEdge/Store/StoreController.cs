@@ -31,6 +31,7 @@ namespace Lorrorio.SabersEdge.Store
 		/// </summary>
 		private Shortfall _shortfall = Shortfall.None;
 		private int _missingAmount;
+		private int _stoneCost;
 		private Action<InsufficientFundsResult> _onFundsResult;
 
 		IStoreEventDispatcher IStoreController.StoreEventDispatcher
@@ -56,12 +57,6 @@ namespace Lorrorio.SabersEdge.Store
 		}
 
 		public IStoreService StoreService
-		{
-			get { return _storeService; }
-			set { _storeService = value; }
-		}
-
-		IStoreService IStoreController.StoreService
 		{
 			get { return _storeService; }
 			set { _storeService = value; }
@@ -219,7 +214,7 @@ namespace Lorrorio.SabersEdge.Store
 				}
 
 				_shortfall = Shortfall.Energy;
-				_missingAmount = info.PackCost;
+				_stoneCost = info.PackCost;
 				_storeEventDispatcher.OnOpenInsufficientEnergy.Invoke(info.PackCost);
 			});
 		}
@@ -236,6 +231,7 @@ namespace Lorrorio.SabersEdge.Store
 
 				_shortfall = Shortfall.Doubloons;
 				_missingAmount = missingDoubloons;
+				_stoneCost = info.PackCost;
 				_storeEventDispatcher.OnOpenInsufficientDoubloons.Invoke(missingDoubloons, info.PackQuantity, info.PackCost);
 			});
 		}
@@ -252,7 +248,7 @@ namespace Lorrorio.SabersEdge.Store
 			if (_shortfall != Shortfall.Energy)
 				return;
 
-			int stoneCost = _missingAmount;
+			int stoneCost = _stoneCost;
 			_shortfall = Shortfall.None;
 			ServiceLocator.Get<IGameCurrencyPurchaseService>().ConvertEnergyCurrency(result => OnConverted(result, stoneCost));
 		}
@@ -263,11 +259,9 @@ namespace Lorrorio.SabersEdge.Store
 				return;
 
 			int missingDoubloons = _missingAmount;
+			int stoneCost = _stoneCost;
 			_shortfall = Shortfall.None;
-			ServiceLocator.Get<IGameCurrencyPurchaseService>().GetDoubloonsCurrencyConversion(missingDoubloons, info =>
-			{
-				ServiceLocator.Get<IGameCurrencyPurchaseService>().ConvertDoubloonsCurrency(missingDoubloons, result => OnConverted(result, info != null ? info.PackCost : 0));
-			});
+			ServiceLocator.Get<IGameCurrencyPurchaseService>().ConvertDoubloonsCurrency(missingDoubloons, result => OnConverted(result, stoneCost));
 		}
 
 		/// <summary>
