@@ -618,7 +618,7 @@ namespace Lorrorio.SabersEdge
                 _storeEventDispatcher = ((IStoreController)storeController).StoreEventDispatcher;
             }
 
-            _storeEventDispatcher.OnInsufficientFunds(currency, (result) =>
+            _storeEventDispatcher.OnInsufficientFunds.Invoke(currency, (result) =>
             {
                 _automatonWaitingResponse.EnableWaiting(false);
                 _refreshWaitingResponse.EnableWaiting(false);
@@ -735,7 +735,7 @@ namespace Lorrorio.SabersEdge
             _unlockAnimator.enabled = true;
             _unlockAnimator.SetTrigger("StartAnim");
 
-            new SFXEvent(SFXEventType.SFXNormalSound, Lorrorio.SabersEdge.UIAudio.UNLOCK_QUEST).SendSFXEvent();
+            new SFXEvent(SFXEventType.SFXNormalSound, UIAudio.UNLOCK_QUEST).SendSFXEvent();
         }
 
         private void SetUnlockStrings()
