@@ -12,14 +12,14 @@ using UnityEngine;
 public class AIAgent
 {
     private readonly CharacterComponent _character;
-    private readonly BehaviorType _behavior;
+    private readonly int _behavior;
     private readonly ActionModifiers _actionModifiers;
     private AIDifficulty _difficulty;
 
     /// <summary>
     /// Without a difficulty, the configured default difficulty is used.
     /// </summary>
-    public AIAgent(CharacterComponent character, BehaviorType behavior, ActionModifiers actionModifiers, AIDifficulty difficulty)
+    public AIAgent(CharacterComponent character, int behavior, ActionModifiers actionModifiers, AIDifficulty difficulty)
     {
         _character = character;
         _behavior = behavior;
@@ -53,7 +53,7 @@ public class AIAgent
             return null;
         }
 
-        int roll = (int)(Random.value * usable.Sum(w => w.Weight));
+        double roll = Random.value * usable.Sum(w => w.Weight);
         TileWeight chosen = usable[usable.Count - 1];
         foreach (TileWeight weight in usable)
         {

@@ -1,8 +1,8 @@
 /// <summary>
-/// The behaviour profile an AI fighter plays with, as given by an encounter's enemy or
-/// reinforcement; multiplayer opponents play the Default profile.
+/// The behaviour profiles an AI fighter can play with, as the ids that an encounter's enemies and
+/// reinforcements carry in the game data; multiplayer opponents play the Default profile.
 /// </summary>
-public enum BehaviorType
+public static class BehaviorType
 {
-    Default,
+    public const int Default = 0;
 }
