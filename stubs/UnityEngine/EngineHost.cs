@@ -111,6 +111,7 @@ namespace UnityEngine
             Application.Reset();
             PlayerPrefs.Reload();
             Resources.Clear();
+            Social.Reset();
         }
 
         // ---- input and screen, fed by the host ----

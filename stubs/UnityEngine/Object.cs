@@ -5,6 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>Base of every engine object. A destroyed object compares equal to null and converts to false.</summary>
+#pragma warning disable CS0660, CS0661 // == is Unity's null check; Equals stays reference equality
     public class Object
     {
         private string _name = "";

@@ -119,7 +119,7 @@ namespace UnityEngine
                 bool engineType = t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins";
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType))
                     {
                         continue;
                     }

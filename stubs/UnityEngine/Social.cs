@@ -104,5 +104,10 @@ namespace UnityEngine
         {
             Active.ShowAchievementsUI();
         }
+
+        internal static void Reset()
+        {
+            _active = null;
+        }
     }
 }
