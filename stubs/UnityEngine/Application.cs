@@ -64,6 +64,12 @@ namespace UnityEngine
             get { return true; }
         }
 
+        /// <summary>The package name: Unity's default, as no player settings are shipped.</summary>
+        public static string bundleIdentifier
+        {
+            get { return "com.Company.ProductName"; }
+        }
+
         public static string dataPath
         {
             get { return "Assets"; }

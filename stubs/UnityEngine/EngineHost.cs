@@ -152,6 +152,12 @@ namespace UnityEngine
             return prefab;
         }
 
+        /// <summary>The Android back button (KeyCode.Escape) pressed in the next queued frame.</summary>
+        public static void Back()
+        {
+            Input.QueueBack();
+        }
+
         public static void SetScreen(int width, int height, float dpi)
         {
             Screen.width = width;

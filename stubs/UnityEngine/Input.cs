@@ -12,6 +12,12 @@ namespace UnityEngine
         Canceled = 4
     }
 
+    public enum KeyCode
+    {
+        None = 0,
+        Escape = 27
+    }
+
     public struct Touch
     {
         public int fingerId { get; set; }
@@ -23,7 +29,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// One finger, fed by the host one step per frame (press, move, release: see EngineHost.Tap/Press/Move/Release).
+    /// One finger and the back button, fed by the host one step per frame (press, move, release, back: see EngineHost).
     /// The mouse follows the finger, as on a touch device.
     /// </summary>
     public static class Input
@@ -32,7 +38,8 @@ namespace UnityEngine
         {
             Press,
             Move,
-            Release
+            Release,
+            Back
         }
 
         private static readonly Queue<KeyValuePair<StepKind, Vector2>> _steps = new Queue<KeyValuePair<StepKind, Vector2>>();
@@ -40,6 +47,7 @@ namespace UnityEngine
         private static bool _mouseHeld;
         private static bool _mouseDown;
         private static bool _mouseUp;
+        private static bool _backDown;
 
         public static Vector3 mousePosition { get; private set; }
 
@@ -63,6 +71,12 @@ namespace UnityEngine
         public static Touch GetTouch(int index)
         {
             return _touches[index];
+        }
+
+        /// <summary>Only the Android back button (KeyCode.Escape) exists on the device.</summary>
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return key == KeyCode.Escape && _backDown;
         }
 
         public static bool GetMouseButton(int button)
@@ -95,11 +109,17 @@ namespace UnityEngine
             _steps.Enqueue(new KeyValuePair<StepKind, Vector2>(StepKind.Release, position));
         }
 
+        internal static void QueueBack()
+        {
+            _steps.Enqueue(new KeyValuePair<StepKind, Vector2>(StepKind.Back, Vector2.zero));
+        }
+
         /// <summary>Ages last frame's touch and applies the next queued step.</summary>
         internal static void BeginFrame()
         {
             _mouseDown = false;
             _mouseUp = false;
+            _backDown = false;
             if (_touches.Count > 0)
             {
                 Touch touch = _touches[0];
@@ -119,6 +139,11 @@ namespace UnityEngine
                 return;
             }
             KeyValuePair<StepKind, Vector2> step = _steps.Dequeue();
+            if (step.Key == StepKind.Back)
+            {
+                _backDown = true;
+                return;
+            }
             Vector2 position = step.Value;
             Vector2 previous = _touches.Count > 0 ? _touches[0].position : position;
             Touch next = new Touch { fingerId = 0, position = position, deltaPosition = position - previous, deltaTime = Time.deltaTime, tapCount = 1 };
@@ -150,6 +175,7 @@ namespace UnityEngine
             _mouseHeld = false;
             _mouseDown = false;
             _mouseUp = false;
+            _backDown = false;
             mousePosition = Vector3.zero;
         }
     }

@@ -138,6 +138,16 @@ namespace UnityEngine
             get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
         }
 
+        /// <summary>A stable id for this machine and user (a hash of their names, as hex).</summary>
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+                return Convert.ToHexString(hash).ToLowerInvariant();
+            }
+        }
+
         public static int graphicsMemorySize
         {
             get { return 0; }
