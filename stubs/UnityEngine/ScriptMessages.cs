@@ -9,11 +9,11 @@ namespace UnityEngine
     /// <summary>Finds and calls a script's methods by name (public or private, declared on the script or a base class).</summary>
     internal static class ScriptMessages
     {
-        private static readonly Dictionary<string, MethodInfo> _cache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> _cache = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo Find(Type type, string name, int argCount)
         {
-            string key = type.AssemblyQualifiedName + "|" + name + "|" + argCount;
+            (Type, string, int) key = (type, name, argCount);
             MethodInfo found;
             if (_cache.TryGetValue(key, out found))
             {
