@@ -45,7 +45,6 @@ namespace UnityEngine
 
         public WrapMode wrapMode { get; set; }
 
-        public bool playAutomatically { get; set; } = true;
 
         public AnimationClip clip
         {
@@ -137,11 +136,6 @@ namespace UnityEngine
                 state.time = 0f;
             }
         }
-
-        public bool IsPlaying(string name)
-        {
-            return isPlaying && _playing.name == name;
-        }
     }
 
     public struct AnimatorStateInfo
@@ -184,8 +178,6 @@ namespace UnityEngine
         public void ResetTrigger(int id) { _parameters[id] = false; }
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
         public void SetBool(int id, bool value) { _parameters[id] = value; }
-        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-        public bool GetBool(int id) { return Get<bool>(id); }
         public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
         public void SetFloat(int id, float value) { _parameters[id] = value; }
         public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
@@ -216,23 +208,8 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object
-    {
-        public float length { get; set; }
-    }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
     public class ParticleSystem : Component

@@ -59,11 +59,6 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public static bool isMobilePlatform
-        {
-            get { return true; }
-        }
-
         /// <summary>The package name: Unity's default, as no player settings are shipped.</summary>
         public static string bundleIdentifier
         {
@@ -94,11 +89,6 @@ namespace UnityEngine
             }
         }
 
-        public static string temporaryCachePath
-        {
-            get { return Path.Combine(persistentDataPath, "cache"); }
-        }
-
         public static SystemLanguage systemLanguage
         {
             get
@@ -117,9 +107,7 @@ namespace UnityEngine
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-        public static int targetFrameRate { get; set; } = -1;
 
-        public static bool runInBackground { get; set; }
 
         public static string loadedLevelName { get; internal set; } = "";
 
@@ -187,9 +175,7 @@ namespace UnityEngine
             get { return _isDone ? 1f : 0f; }
         }
 
-        public bool allowSceneActivation { get; set; } = true;
 
-        public int priority { get; set; }
 
         internal void Complete()
         {

@@ -119,28 +119,22 @@ namespace UnityEngine
             return TextAsset.FromFile(_folder, name) != null;
         }
 
-        public string[] GetAllAssetNames()
-        {
-            List<string> names = new List<string>();
-            foreach (string file in Directory.GetFiles(_folder, "*", SearchOption.AllDirectories))
-            {
-                names.Add(Path.GetRelativePath(_folder, file).Replace('\\', '/'));
-            }
-            return names.ToArray();
-        }
-
         public Object LoadAsset(string name)
         {
             return LoadAsset(name, typeof(Object));
         }
 
-        /// <summary>The file as a TextAsset (or a Texture2D named after it when a texture is asked for).</summary>
+        /// <summary>
+        /// The file as a TextAsset (or a Texture2D named after it when a texture is asked for); with no such file,
+        /// the prefab the host gives for that path (EngineHost.ResourceLoader).
+        /// </summary>
         public Object LoadAsset(string name, Type type)
         {
             TextAsset asset = TextAsset.FromFile(_folder, name);
             if (asset == null)
             {
-                return null;
+                Object prefab = EngineHost.ResourceLoader == null ? null : EngineHost.ResourceLoader(name);
+                return prefab != null && type.IsInstanceOfType(prefab) ? prefab : null;
             }
             if (type.IsAssignableFrom(typeof(TextAsset)))
             {

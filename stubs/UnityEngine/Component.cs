@@ -43,20 +43,12 @@ namespace UnityEngine
             set { _gameObject.tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return _gameObject.CompareTag(tag);
-        }
-
         // Unity 4 shortcut properties to the usual components.
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         public Component GetComponent(Type type)
         {
@@ -133,11 +125,6 @@ namespace UnityEngine
             return _gameObject.GetComponentInParent<T>();
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            return _gameObject.GetComponentsInParent<T>(includeInactive);
-        }
-
         public void SendMessage(string methodName)
         {
             _gameObject.SendMessage(methodName);
@@ -156,11 +143,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             _gameObject.SendMessage(methodName, options);
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            _gameObject.SendMessageUpwards(methodName, value, options);
         }
 
         public void BroadcastMessage(string methodName)

@@ -25,10 +25,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     /// <summary>A yield instruction that keeps the coroutine waiting while keepWaiting is true.</summary>
     public abstract class CustomYieldInstruction : IEnumerator
     {

@@ -15,11 +15,6 @@ namespace UnityEngine
     /// <summary>Writes the game's log to the console (warnings and errors to standard error).</summary>
     public static class Debug
     {
-        public static bool isDebugBuild
-        {
-            get { return false; }
-        }
-
         public static void Log(object message)
         {
             Write(LogType.Log, message);
@@ -28,11 +23,6 @@ namespace UnityEngine
         public static void Log(object message, Object context)
         {
             Write(LogType.Log, message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write(LogType.Log, string.Format(format, args));
         }
 
         public static void LogWarning(object message)
@@ -45,11 +35,6 @@ namespace UnityEngine
             Write(LogType.Warning, message);
         }
 
-        public static void LogWarningFormat(string format, params object[] args)
-        {
-            Write(LogType.Warning, string.Format(format, args));
-        }
-
         public static void LogError(object message)
         {
             Write(LogType.Error, message);
@@ -60,11 +45,6 @@ namespace UnityEngine
             Write(LogType.Error, message);
         }
 
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            Write(LogType.Error, string.Format(format, args));
-        }
-
         public static void LogException(Exception exception)
         {
             Write(LogType.Exception, exception);
@@ -73,18 +53,6 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context)
         {
             Write(LogType.Exception, exception);
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
         }
 
         private static void Write(LogType type, object message)

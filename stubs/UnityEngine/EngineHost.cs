@@ -23,8 +23,8 @@ namespace UnityEngine
         public static Action<string> SceneLoader;
 
         /// <summary>
-        /// Gives the asset at a Resources path (a prefab made with CreatePrefab), or null for none; other paths are
-        /// read as files under Assets/Resources.
+        /// Gives the prefab (made with CreatePrefab) at a path the game loads from Resources or from an asset bundle,
+        /// or null for none; then the path is read as a file (under Assets/Resources, or in the bundle's folder).
         /// </summary>
         public static Func<string, Object> ResourceLoader;
 
@@ -485,7 +485,6 @@ namespace UnityEngine
             {
                 Application.loadedLevelName = load.Name;
                 Application.loadedLevel = level;
-                Time.levelLoadTime = Time.time;
             }
             // The scene's objects are all made before any of them gets Awake, as when Unity reads a scene.
             int firstNew = _objects.Count;

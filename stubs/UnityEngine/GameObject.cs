@@ -78,20 +78,12 @@ namespace UnityEngine
             EngineHost.OnActiveChanged(this, wasActive);
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         // Unity 4 shortcut properties to the usual components.
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         // ---- components ----
 
@@ -250,19 +242,6 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> found = new List<T>();
-            for (Transform t = _transform; t != null; t = t.parent)
-            {
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                {
-                    found.AddRange(t.gameObject.GetComponents<T>());
-                }
-            }
-            return found.ToArray();
-        }
-
         private void Collect(Type type, bool children, bool includeInactive, List<Component> found)
         {
             foreach (Component c in _components)
@@ -305,19 +284,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!ScriptMessages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            for (Transform t = _transform; t != null; t = t.parent)
-            {
-                received |= ScriptMessages.Send(t.gameObject, methodName, value);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
@@ -407,19 +373,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in EngineHost.LiveObjects())
-            {
-                if (go.activeInHierarchy && go.tag == tag)
-                {
-                    found.Add(go);
-                }
-            }
-            return found.ToArray();
         }
     }
 }

@@ -22,9 +22,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -56,7 +53,6 @@ namespace UnityEngine
             get { return new Vector3(0f, 0f, -1f); }
         }
 
-        public static bool multiTouchEnabled { get; set; }
 
         public static int touchCount
         {
@@ -130,7 +126,6 @@ namespace UnityEngine
                 else
                 {
                     touch.phase = TouchPhase.Stationary;
-                    touch.deltaPosition = Vector2.zero;
                     _touches[0] = touch;
                 }
             }
@@ -145,8 +140,7 @@ namespace UnityEngine
                 return;
             }
             Vector2 position = step.Value;
-            Vector2 previous = _touches.Count > 0 ? _touches[0].position : position;
-            Touch next = new Touch { fingerId = 0, position = position, deltaPosition = position - previous, deltaTime = Time.deltaTime, tapCount = 1 };
+            Touch next = new Touch { fingerId = 0, position = position };
             switch (step.Key)
             {
                 case StepKind.Press:

@@ -14,11 +14,6 @@ namespace UnityEngine
         internal bool _started;
         internal bool _enableCalled;
 
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         // ---- coroutines ----
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -26,21 +21,16 @@ namespace UnityEngine
             return CoroutineRunner.Start(this, routine, null);
         }
 
+        /// <summary>Starts the script's coroutine method of that name; StopCoroutine(name) stops only such coroutines, as in Unity.</summary>
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo method = ScriptMessages.Find(GetType(), methodName, value == null ? 0 : 1);
+            MethodInfo method = ScriptMessages.Find(GetType(), methodName, 0);
             if (method == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            IEnumerator routine = (IEnumerator)method.Invoke(this, value == null ? null : new[] { value });
-            return CoroutineRunner.Start(this, routine, methodName);
+            return CoroutineRunner.Start(this, (IEnumerator)method.Invoke(this, null), methodName);
         }
 
         public void StopCoroutine(IEnumerator routine)
@@ -56,11 +46,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             CoroutineRunner.Stop(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            CoroutineRunner.StopAll(this);
         }
 
         // ---- delayed calls ----
@@ -83,16 +68,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             DelayedCalls.Cancel(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return DelayedCalls.IsInvoking(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return DelayedCalls.IsInvoking(this, null);
         }
     }
 }

@@ -18,11 +18,6 @@ namespace UnityEngine
             set { _name = value ?? ""; }
         }
 
-        public int GetInstanceID()
-        {
-            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        }
-
         public static implicit operator bool(Object obj)
         {
             return !IsNull(obj);
@@ -98,15 +93,6 @@ namespace UnityEngine
             EngineHost.QueueDestroy(obj, 0f);
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            if (IsNull(obj))
-            {
-                return;
-            }
-            EngineHost.QueueDestroy(obj, t);
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             if (IsNull(obj))
@@ -114,11 +100,6 @@ namespace UnityEngine
                 return;
             }
             EngineHost.DestroyNow(obj);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            DestroyImmediate(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)

@@ -28,10 +28,6 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody : Component
-    {
-    }
-
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
@@ -46,7 +42,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
@@ -176,11 +171,6 @@ namespace UnityEngine
                 index = _names.Count - 1;
             }
             return index;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < _names.Count ? _names[layer] : "";
         }
     }
 }

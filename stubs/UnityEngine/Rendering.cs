@@ -24,12 +24,6 @@ namespace UnityEngine
             set { _material = value; }
         }
 
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
-        }
-
         public Material[] materials
         {
             get { return _materials ?? (_materials = new[] { material }); }
@@ -183,7 +177,7 @@ namespace UnityEngine
                 foreach (Object o in EngineHost.FindLive(typeof(Camera)))
                 {
                     Camera camera = (Camera)o;
-                    if (camera.enabled && camera.CompareTag("MainCamera"))
+                    if (camera.enabled && camera.tag == "MainCamera")
                     {
                         return camera;
                     }
@@ -194,11 +188,9 @@ namespace UnityEngine
 
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public int cullingMask { get; set; } = -1;
-        public float depth { get; set; }
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
         public int pixelWidth
@@ -220,7 +212,7 @@ namespace UnityEngine
         /// <summary>Half the height and half the width of the view at distance 1 (perspective) or of the view (orthographic).</summary>
         private Vector2 HalfExtents(float distance)
         {
-            float halfHeight = orthographic ? orthographicSize : distance * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfHeight = orthographic ? orthographicSize : distance * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             return new Vector2(halfHeight * aspect, halfHeight);
         }
 

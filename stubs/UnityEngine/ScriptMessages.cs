@@ -80,7 +80,7 @@ namespace UnityEngine
             IEnumerator routine = Invoke(m, mb, null) as IEnumerator;
             if (routine != null)
             {
-                CoroutineRunner.Start(mb, routine, "Start");
+                CoroutineRunner.Start(mb, routine, null);
             }
         }
 

@@ -6,31 +6,14 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
-
-        internal static float levelLoadTime;
-
-        public static float timeSinceLevelLoad
-        {
-            get { return time - levelLoadTime; }
-        }
-
-        public static float smoothDeltaTime
-        {
-            get { return deltaTime; }
-        }
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
@@ -40,13 +23,10 @@ namespace UnityEngine
         {
             time = 0f;
             deltaTime = 0f;
-            unscaledTime = 0f;
-            unscaledDeltaTime = 0f;
             realtimeSinceStartup = 0f;
             frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
-            levelLoadTime = 0f;
         }
     }
 }

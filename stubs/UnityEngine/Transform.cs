@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World = 0,
-        Self = 1
-    }
-
     /// <summary>
     /// Position, rotation and scale of a GameObject, local to its parent; the world values are worked out from
     /// the parent chain, so setting either keeps the other consistent. Enumerating gives the children.
@@ -84,11 +78,6 @@ namespace UnityEngine
             get { return rotation * Vector3.up; }
         }
 
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
@@ -104,47 +93,10 @@ namespace UnityEngine
                 scale.z == 0f ? 0f : local.z / scale.z);
         }
 
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        }
-
+        /// <summary>Turns by Euler angles about the object's own axes.</summary>
         public void Rotate(Vector3 eulerAngles)
         {
-            Rotate(eulerAngles, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
-        {
-            Quaternion turn = Quaternion.Euler(eulerAngles);
-            if (relativeTo == Space.Self)
-            {
-                _localRotation = _localRotation * turn;
-            }
-            else
-            {
-                rotation = turn * rotation;
-            }
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
+            _localRotation = _localRotation * Quaternion.Euler(eulerAngles);
         }
 
         public void LookAt(Transform target)
@@ -263,51 +215,6 @@ namespace UnityEngine
         public Transform FindChild(string name)
         {
             return Find(name);
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t._parent)
-            {
-                if (ReferenceEquals(t, parent))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in _children.ToArray())
-            {
-                child.SetParent(null, true);
-            }
-        }
-
-        public int GetSiblingIndex()
-        {
-            return _parent == null ? 0 : _parent._children.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (_parent == null)
-            {
-                return;
-            }
-            _parent._children.Remove(this);
-            _parent._children.Insert(Mathf.Clamp(index, 0, _parent._children.Count), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
         }
 
         public IEnumerator GetEnumerator()

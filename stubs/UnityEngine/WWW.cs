@@ -72,11 +72,6 @@ namespace UnityEngine
             return WebUtility.UrlEncode(s);
         }
 
-        public static string UnEscapeURL(string s)
-        {
-            return WebUtility.UrlDecode(s);
-        }
-
         public void Dispose()
         {
         }
