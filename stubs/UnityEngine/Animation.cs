@@ -142,12 +142,6 @@ namespace UnityEngine
     {
         public int nameHash { get; internal set; }
         public float length { get; internal set; }
-        public float normalizedTime { get; internal set; }
-
-        public bool IsName(string name)
-        {
-            return Animator.StringToHash(name) == nameHash;
-        }
     }
 
     /// <summary>The animator: holds its parameters and the state last played; no state machine runs.</summary>
@@ -204,7 +198,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { nameHash = _stateHash, length = 0f, normalizedTime = 1f };
+            return new AnimatorStateInfo { nameHash = _stateHash, length = 0f };
         }
     }
 

@@ -111,8 +111,6 @@ namespace UnityEngine
 
         public static string loadedLevelName { get; internal set; } = "";
 
-        public static int loadedLevel { get; internal set; }
-
         /// <summary>Opens a URL: there is no browser here, so it is only logged.</summary>
         public static void OpenURL(string url)
         {
@@ -156,7 +154,6 @@ namespace UnityEngine
         {
             _quitCalled = false;
             loadedLevelName = "";
-            loadedLevel = 0;
         }
     }
 

@@ -484,7 +484,6 @@ namespace UnityEngine
             if (!load.Additive)
             {
                 Application.loadedLevelName = load.Name;
-                Application.loadedLevel = level;
             }
             // The scene's objects are all made before any of them gets Awake, as when Unity reads a scene.
             int firstNew = _objects.Count;

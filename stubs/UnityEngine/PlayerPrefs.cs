@@ -38,16 +38,6 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         public static void SetInt(string key, int value)
         {
             Values[key] = value;
