@@ -45,7 +45,6 @@ namespace UnityEngine
 
         public WrapMode wrapMode { get; set; }
 
-
         public AnimationClip clip
         {
             get { return _clip; }

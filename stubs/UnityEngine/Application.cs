@@ -107,8 +107,6 @@ namespace UnityEngine
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-
-
         public static string loadedLevelName { get; internal set; } = "";
 
         /// <summary>Opens a URL: there is no browser here, so it is only logged.</summary>
@@ -171,8 +169,6 @@ namespace UnityEngine
         {
             get { return _isDone ? 1f : 0f; }
         }
-
-
 
         internal void Complete()
         {

@@ -53,7 +53,6 @@ namespace UnityEngine
             get { return new Vector3(0f, 0f, -1f); }
         }
 
-
         public static int touchCount
         {
             get { return _touches.Count; }
