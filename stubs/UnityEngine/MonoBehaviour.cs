@@ -48,6 +48,11 @@ namespace UnityEngine
             CoroutineRunner.Stop(this, methodName);
         }
 
+        public void StopAllCoroutines()
+        {
+            CoroutineRunner.StopAll(this);
+        }
+
         // ---- delayed calls ----
 
         public void Invoke(string methodName, float time)
