@@ -74,7 +74,7 @@ namespace UnityEngine
             }
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             Coroutine c = new Coroutine { Owner = owner, Root = routine, MethodName = methodName };
