@@ -503,9 +503,12 @@ namespace UnityEngine
                     Building = false;
                 }
             }
-            foreach (GameObject go in _objects.GetRange(firstNew, _objects.Count - firstNew))
+            List<GameObject> created = _objects.GetRange(firstNew, _objects.Count - firstNew);
+            HashSet<GameObject> createdSet = new HashSet<GameObject>(created);
+            foreach (GameObject go in created)
             {
-                if (go.transform.parent == null && go.activeInHierarchy)
+                Transform parent = go.transform.parent;
+                if ((parent == null || !createdSet.Contains(parent.gameObject)) && go.activeInHierarchy)
                 {
                     Activate(go);
                 }
