@@ -60,44 +60,14 @@ namespace UnityEngine
             return _gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(string type)
-        {
-            return _gameObject.GetComponent(type);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return _gameObject.GetComponents(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return _gameObject.GetComponents<T>();
         }
 
-        public void GetComponents<T>(List<T> results)
-        {
-            _gameObject.GetComponents<T>(results);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return _gameObject.GetComponentInChildren(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return _gameObject.GetComponentInChildren<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return _gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return _gameObject.GetComponentsInChildren(type, includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -108,16 +78,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return _gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            _gameObject.GetComponentsInChildren<T>(includeInactive, results);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return _gameObject.GetComponentInParent(type);
         }
 
         public T GetComponentInParent<T>()
@@ -140,30 +100,11 @@ namespace UnityEngine
             _gameObject.SendMessage(methodName, value, options);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            _gameObject.SendMessage(methodName, options);
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            _gameObject.BroadcastMessage(methodName);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            _gameObject.BroadcastMessage(methodName, parameter);
-        }
-
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
             _gameObject.BroadcastMessage(methodName, parameter, options);
         }
 
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            _gameObject.BroadcastMessage(methodName, options);
-        }
     }
 
     /// <summary>A component that can be enabled and disabled.</summary>

@@ -129,71 +129,15 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in _components)
-            {
-                if (!c._destroyed && c.GetType().Name == type)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> found = new List<Component>();
-            Collect(type, false, false, found);
-            return found.ToArray();
-        }
-
         public T[] GetComponents<T>()
         {
-            List<T> found = new List<T>();
-            GetComponents(found);
-            return found.ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            List<Component> found = new List<Component>();
-            Collect(typeof(T), false, false, found);
-            foreach (Component c in found)
-            {
-                results.Add((T)(object)c);
-            }
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            List<Component> found = new List<Component>();
-            Collect(type, true, includeInactive, found);
-            return found.Count > 0 ? found[0] : null;
+            return Collect<T>(false, false);
         }
 
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            object c = GetComponentInChildren(typeof(T), includeInactive);
-            return c == null ? default(T) : (T)c;
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            List<Component> found = new List<Component>();
-            Collect(type, true, includeInactive, found);
-            return found.ToArray();
+            T[] found = Collect<T>(true, false);
+            return found.Length > 0 ? found[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -203,23 +147,10 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            List<T> found = new List<T>();
-            GetComponentsInChildren(includeInactive, found);
-            return found.ToArray();
+            return Collect<T>(true, includeInactive);
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            List<Component> found = new List<Component>();
-            Collect(typeof(T), true, includeInactive, found);
-            foreach (Component c in found)
-            {
-                results.Add((T)(object)c);
-            }
-        }
-
-        public Component GetComponentInParent(Type type)
+        private Component GetComponentInParent(Type type)
         {
             for (Transform t = _transform; t != null; t = t.parent)
             {
@@ -240,6 +171,18 @@ namespace UnityEngine
         {
             object c = GetComponentInParent(typeof(T));
             return c == null ? default(T) : (T)c;
+        }
+
+        private T[] Collect<T>(bool children, bool includeInactive)
+        {
+            List<Component> found = new List<Component>();
+            Collect(typeof(T), children, includeInactive, found);
+            T[] result = new T[found.Count];
+            for (int i = 0; i < found.Count; i++)
+            {
+                result[i] = (T)(object)found[i];
+            }
+            return result;
         }
 
         private void Collect(Type type, bool children, bool includeInactive, List<Component> found)
@@ -276,32 +219,12 @@ namespace UnityEngine
             SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!ScriptMessages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, null, options);
         }
 
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)

@@ -132,16 +132,6 @@ namespace UnityEngine
             return new List<Object>(EngineHost.FindLive(type)).ToArray();
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (Object o in EngineHost.FindLive(typeof(T)))
-            {
-                found.Add((T)o);
-            }
-            return found.ToArray();
-        }
-
         internal Object ShallowCopy()
         {
             Object copy = (Object)MemberwiseClone();
