@@ -43,20 +43,12 @@ namespace UnityEngine
             set { _gameObject.tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return _gameObject.CompareTag(tag);
-        }
-
         // Unity 4 shortcut properties to the usual components.
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         public Component GetComponent(Type type)
         {
@@ -68,44 +60,14 @@ namespace UnityEngine
             return _gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(string type)
-        {
-            return _gameObject.GetComponent(type);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return _gameObject.GetComponents(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return _gameObject.GetComponents<T>();
         }
 
-        public void GetComponents<T>(List<T> results)
-        {
-            _gameObject.GetComponents<T>(results);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return _gameObject.GetComponentInChildren(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return _gameObject.GetComponentInChildren<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return _gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return _gameObject.GetComponentsInChildren(type, includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -118,24 +80,9 @@ namespace UnityEngine
             return _gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            _gameObject.GetComponentsInChildren<T>(includeInactive, results);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return _gameObject.GetComponentInParent(type);
-        }
-
         public T GetComponentInParent<T>()
         {
             return _gameObject.GetComponentInParent<T>();
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            return _gameObject.GetComponentsInParent<T>(includeInactive);
         }
 
         public void SendMessage(string methodName)
@@ -153,35 +100,11 @@ namespace UnityEngine
             _gameObject.SendMessage(methodName, value, options);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            _gameObject.SendMessage(methodName, options);
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            _gameObject.SendMessageUpwards(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            _gameObject.BroadcastMessage(methodName);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            _gameObject.BroadcastMessage(methodName, parameter);
-        }
-
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
             _gameObject.BroadcastMessage(methodName, parameter, options);
         }
 
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            _gameObject.BroadcastMessage(methodName, options);
-        }
     }
 
     /// <summary>A component that can be enabled and disabled.</summary>

@@ -23,8 +23,8 @@ namespace UnityEngine
         public static Action<string> SceneLoader;
 
         /// <summary>
-        /// Gives the asset at a Resources path (a prefab made with CreatePrefab), or null for none; other paths are
-        /// read as files under Assets/Resources.
+        /// Gives the prefab (made with CreatePrefab) at a path the game loads from Resources or from an asset bundle,
+        /// or null for none; then the path is read as a file (under Assets/Resources, or in the bundle's folder).
         /// </summary>
         public static Func<string, Object> ResourceLoader;
 
@@ -111,6 +111,7 @@ namespace UnityEngine
             Application.Reset();
             PlayerPrefs.Reload();
             Resources.Clear();
+            Social.Reset();
         }
 
         // ---- input and screen, fed by the host ----
@@ -149,6 +150,12 @@ namespace UnityEngine
             GameObject prefab = new GameObject(name);
             prefab._isAsset = true;
             return prefab;
+        }
+
+        /// <summary>The Android back button (KeyCode.Escape) pressed in the next queued frame.</summary>
+        public static void Back()
+        {
+            Input.QueueBack();
         }
 
         public static void SetScreen(int width, int height, float dpi)
@@ -477,8 +484,6 @@ namespace UnityEngine
             if (!load.Additive)
             {
                 Application.loadedLevelName = load.Name;
-                Application.loadedLevel = level;
-                Time.levelLoadTime = Time.time;
             }
             // The scene's objects are all made before any of them gets Awake, as when Unity reads a scene.
             int firstNew = _objects.Count;
@@ -498,9 +503,12 @@ namespace UnityEngine
                     Building = false;
                 }
             }
-            foreach (GameObject go in _objects.GetRange(firstNew, _objects.Count - firstNew))
+            List<GameObject> created = _objects.GetRange(firstNew, _objects.Count - firstNew);
+            HashSet<GameObject> createdSet = new HashSet<GameObject>(created);
+            foreach (GameObject go in created)
             {
-                if (go.transform.parent == null && go.activeInHierarchy)
+                Transform parent = go.transform.parent;
+                if ((parent == null || !createdSet.Contains(parent.gameObject)) && go.activeInHierarchy)
                 {
                     Activate(go);
                 }
