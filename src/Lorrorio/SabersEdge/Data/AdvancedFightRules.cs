@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -12,6 +13,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _prefightTipLocKey;
     private int _minPartySize;
     private int _maxPartySize;
+    private List<string> _fightConditionIds;
     private List<string> _fightRuleIds;
 
     public Isset __isset;
@@ -23,6 +25,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool prefightTipLocKey;
       public bool minPartySize;
       public bool maxPartySize;
+      public bool fightConditionIds;
       public bool fightRuleIds;
     }
 
@@ -91,6 +94,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public List<string> FightConditionIds
+    {
+      get
+      {
+        return _fightConditionIds;
+      }
+      set
+      {
+        __isset.fightConditionIds = true;
+        this._fightConditionIds = value;
+      }
+    }
+
     public List<string> FightRuleIds
     {
       get
@@ -101,6 +117,20 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.fightRuleIds = true;
         this._fightRuleIds = value;
+      }
+    }
+
+    private List<FightConditionCharacter> _fightConditions;
+
+    public List<FightConditionCharacter> FightConditions
+    {
+      get
+      {
+        if (_fightConditions == null)
+        {
+          _fightConditions = PartialHelper.GetList<FightConditionCharacter>(FightConditionIds);
+        }
+        return _fightConditions;
       }
     }
 
@@ -116,6 +146,38 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _fightRules;
       }
+    }
+
+    /// <summary>
+    /// True when the character meets every condition, so it may be taken into the fight.
+    /// </summary>
+    public bool TestConditions(Character character)
+    {
+      return FightConditions == null || FightConditions.All(c => c.Test(character));
+    }
+
+    /// <summary>
+    /// True when enough characters of the crew meet the conditions to make a party (MinPartySize to MaxPartySize;
+    /// a MaxPartySize of 0 sets no upper bound).
+    /// </summary>
+    public bool TestPartyConditions(IEnumerable<Character> crew)
+    {
+      List<Character> party = crew.Where(TestConditions).ToList();
+      return party.Count >= MinPartySize && (MaxPartySize <= 0 || party.Count <= MaxPartySize) && party.Count > 0;
+    }
+
+    /// <summary>
+    /// The localized descriptions of the conditions too few characters of the crew meet.
+    /// </summary>
+    public IEnumerable<string> GetFailedConditionDesc(IEnumerable<Character> crew)
+    {
+      List<Character> characters = crew.ToList();
+      if (FightConditions == null)
+      {
+        return Enumerable.Empty<string>();
+      }
+      return FightConditions.Where(c => c.CountMatching(characters) < Math.Max(MinPartySize, 1))
+        .Select(c => Lorrorio.Localization.Localization.GetString(c.DescLocKey)).ToList();
     }
 
     public void Read(TProtocol iprot)
@@ -191,7 +253,24 @@ namespace Lorrorio.SabersEdge.Data
                 _list1.Add(iprot.ReadString());
               }
               iprot.ReadListEnd();
-              FightRuleIds = _list1;
+              FightConditionIds = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.List)
+            {
+              List<string> _list4 = new List<string>();
+              TList _l5 = iprot.ReadListBegin();
+              for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
+              {
+                _list4.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              FightRuleIds = _list4;
             }
             else
             {
@@ -251,16 +330,30 @@ namespace Lorrorio.SabersEdge.Data
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(MaxPartySize);
       oprot.WriteFieldEnd();
+      if (FightConditionIds != null)
+      {
+        field.Name = "fightConditionIds";
+        field.Type = TType.List;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, FightConditionIds.Count));
+        foreach (string _iter7 in FightConditionIds)
+        {
+          oprot.WriteString(_iter7);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
       if (FightRuleIds != null)
       {
         field.Name = "fightRuleIds";
         field.Type = TType.List;
-        field.ID = 6;
+        field.ID = 7;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, FightRuleIds.Count));
-        foreach (string _iter4 in FightRuleIds)
+        foreach (string _iter8 in FightRuleIds)
         {
-          oprot.WriteString(_iter4);
+          oprot.WriteString(_iter8);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

@@ -89,6 +89,11 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string GetName()
+    {
+      return Lorrorio.Localization.Localization.GetString(NameLocKey);
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;

@@ -10,6 +10,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _id;
     private int _characterSpeedMax;
     private double _characterMinSpeedRatio;
+    private List<string> _rarityLevelIds;
 
     public Isset __isset;
     [Serializable]
@@ -18,6 +19,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool id;
       public bool characterSpeedMax;
       public bool characterMinSpeedRatio;
+      public bool rarityLevelIds;
     }
 
     public string Id
@@ -56,6 +58,33 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.characterMinSpeedRatio = true;
         this._characterMinSpeedRatio = value;
+      }
+    }
+
+    public List<string> RarityLevelIds
+    {
+      get
+      {
+        return _rarityLevelIds;
+      }
+      set
+      {
+        __isset.rarityLevelIds = true;
+        this._rarityLevelIds = value;
+      }
+    }
+
+    private List<RarityLevelConfiguration> _rarityLevels;
+
+    public List<RarityLevelConfiguration> RarityLevels
+    {
+      get
+      {
+        if (_rarityLevels == null)
+        {
+          _rarityLevels = PartialHelper.GetList<RarityLevelConfiguration>(RarityLevelIds);
+        }
+        return _rarityLevels;
       }
     }
 
@@ -102,6 +131,23 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 4:
+            if (field.Type == TType.List)
+            {
+              List<string> _list1 = new List<string>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              RarityLevelIds = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -137,6 +183,20 @@ namespace Lorrorio.SabersEdge.Data
       oprot.WriteFieldBegin(field);
       oprot.WriteDouble(CharacterMinSpeedRatio);
       oprot.WriteFieldEnd();
+      if (RarityLevelIds != null)
+      {
+        field.Name = "rarityLevelIds";
+        field.Type = TType.List;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, RarityLevelIds.Count));
+        foreach (string _iter4 in RarityLevelIds)
+        {
+          oprot.WriteString(_iter4);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

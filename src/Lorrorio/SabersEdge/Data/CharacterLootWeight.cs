@@ -8,12 +8,16 @@ namespace Lorrorio.SabersEdge.Data
   public class CharacterLootWeight : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private string _characterId;
+    private double _weight;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool characterId;
+      public bool weight;
     }
 
     public string Id
@@ -26,6 +30,46 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public string CharacterId
+    {
+      get
+      {
+        return _characterId;
+      }
+      set
+      {
+        __isset.characterId = true;
+        this._characterId = value;
+      }
+    }
+
+    public double Weight
+    {
+      get
+      {
+        return _weight;
+      }
+      set
+      {
+        __isset.weight = true;
+        this._weight = value;
+      }
+    }
+
+    private Character _character;
+
+    public Character Character
+    {
+      get
+      {
+        if (_character == null)
+        {
+          _character = PartialHelper.GetComponent<Character>(CharacterId);
+        }
+        return _character;
       }
     }
 
@@ -46,6 +90,26 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              CharacterId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Double)
+            {
+              Weight = iprot.ReadDouble();
             }
             else
             {
@@ -75,6 +139,21 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      if (CharacterId != null)
+      {
+        field.Name = "characterId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(CharacterId);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "weight";
+      field.Type = TType.Double;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteDouble(Weight);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

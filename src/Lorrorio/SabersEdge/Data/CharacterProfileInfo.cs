@@ -10,6 +10,8 @@ namespace Lorrorio.SabersEdge.Data
     private string _id;
     private string _factionId;
     private string _classId;
+    private string _typeMainId;
+    private string _typeSecondaryId;
     private Gender _gender;
 
     public Isset __isset;
@@ -19,6 +21,8 @@ namespace Lorrorio.SabersEdge.Data
       public bool id;
       public bool factionId;
       public bool classId;
+      public bool typeMainId;
+      public bool typeSecondaryId;
       public bool gender;
     }
 
@@ -61,6 +65,32 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string TypeMainId
+    {
+      get
+      {
+        return _typeMainId;
+      }
+      set
+      {
+        __isset.typeMainId = true;
+        this._typeMainId = value;
+      }
+    }
+
+    public string TypeSecondaryId
+    {
+      get
+      {
+        return _typeSecondaryId;
+      }
+      set
+      {
+        __isset.typeSecondaryId = true;
+        this._typeSecondaryId = value;
+      }
+    }
+
     public Gender Gender
     {
       get
@@ -100,6 +130,50 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _class;
       }
+    }
+
+    private CharacterType _typeMain;
+
+    public CharacterType TypeMain
+    {
+      get
+      {
+        if (_typeMain == null)
+        {
+          _typeMain = PartialHelper.GetComponent<CharacterType>(TypeMainId);
+        }
+        return _typeMain;
+      }
+    }
+
+    private CharacterType _typeSecondary;
+
+    public CharacterType TypeSecondary
+    {
+      get
+      {
+        if (_typeSecondary == null)
+        {
+          _typeSecondary = PartialHelper.GetComponent<CharacterType>(TypeSecondaryId);
+        }
+        return _typeSecondary;
+      }
+    }
+
+    /// <summary>
+    /// True when the given character profile fits this one (used as a filter by buffs and fight conditions).
+    /// </summary>
+    public bool Matches(CharacterProfileInfo profile)
+    {
+      if (profile == null)
+      {
+        return false;
+      }
+      // Each part this profile names must be the same in the other; a part left empty matches any.
+      return (FactionId == null || FactionId == profile.FactionId)
+        && (ClassId == null || ClassId == profile.ClassId)
+        && (TypeMainId == null || TypeMainId == profile.TypeMainId || TypeMainId == profile.TypeSecondaryId)
+        && (TypeSecondaryId == null || TypeSecondaryId == profile.TypeMainId || TypeSecondaryId == profile.TypeSecondaryId);
     }
 
     public void Read(TProtocol iprot)
@@ -146,6 +220,26 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 4:
+            if (field.Type == TType.String)
+            {
+              TypeMainId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.String)
+            {
+              TypeSecondaryId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
             if (field.Type == TType.I32)
             {
               Gender = (Gender)iprot.ReadI32();
@@ -196,9 +290,27 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(ClassId);
         oprot.WriteFieldEnd();
       }
+      if (TypeMainId != null)
+      {
+        field.Name = "typeMainId";
+        field.Type = TType.String;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(TypeMainId);
+        oprot.WriteFieldEnd();
+      }
+      if (TypeSecondaryId != null)
+      {
+        field.Name = "typeSecondaryId";
+        field.Type = TType.String;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(TypeSecondaryId);
+        oprot.WriteFieldEnd();
+      }
       field.Name = "gender";
       field.Type = TType.I32;
-      field.ID = 4;
+      field.ID = 6;
       oprot.WriteFieldBegin(field);
       oprot.WriteI32((int)Gender);
       oprot.WriteFieldEnd();

@@ -11,6 +11,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _titleLocKey;
     private string _gachaPortrait;
     private string _cameoPortrait;
+    private string _characterModel;
 
     public Isset __isset;
     [Serializable]
@@ -20,6 +21,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool titleLocKey;
       public bool gachaPortrait;
       public bool cameoPortrait;
+      public bool characterModel;
     }
 
     public string Id
@@ -72,6 +74,24 @@ namespace Lorrorio.SabersEdge.Data
         __isset.cameoPortrait = true;
         this._cameoPortrait = value;
       }
+    }
+
+    public string CharacterModel
+    {
+      get
+      {
+        return _characterModel;
+      }
+      set
+      {
+        __isset.characterModel = true;
+        this._characterModel = value;
+      }
+    }
+
+    public UnityEngine.GameObject LoadCharacterModel()
+    {
+      return Lorrorio.AssetBundles.ContentProvider.Instance.LoadBundledAsset(Lorrorio.AssetBundles.BundleDependencies.WorldAssets, CharacterModel, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject;
     }
 
     public void Read(TProtocol iprot)
@@ -127,6 +147,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 5:
+            if (field.Type == TType.String)
+            {
+              CharacterModel = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -175,6 +205,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(CameoPortrait);
+        oprot.WriteFieldEnd();
+      }
+      if (CharacterModel != null)
+      {
+        field.Name = "characterModel";
+        field.Type = TType.String;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(CharacterModel);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -8,12 +8,14 @@ namespace Lorrorio.SabersEdge.Data
   public class CharacterType : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private string _localizationKey;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool localizationKey;
     }
 
     public string Id
@@ -26,6 +28,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public string LocalizationKey
+    {
+      get
+      {
+        return _localizationKey;
+      }
+      set
+      {
+        __isset.localizationKey = true;
+        this._localizationKey = value;
       }
     }
 
@@ -46,6 +61,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              LocalizationKey = iprot.ReadString();
             }
             else
             {
@@ -73,6 +98,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (LocalizationKey != null)
+      {
+        field.Name = "localizationKey";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(LocalizationKey);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

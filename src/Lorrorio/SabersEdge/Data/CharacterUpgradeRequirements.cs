@@ -8,12 +8,16 @@ namespace Lorrorio.SabersEdge.Data
   public class CharacterUpgradeRequirements : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private int _unlock;
+    private List<int> _rarityUpgradeShards;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool unlock;
+      public bool rarityUpgradeShards;
     }
 
     public string Id
@@ -26,6 +30,32 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public int Unlock
+    {
+      get
+      {
+        return _unlock;
+      }
+      set
+      {
+        __isset.unlock = true;
+        this._unlock = value;
+      }
+    }
+
+    public List<int> RarityUpgradeShards
+    {
+      get
+      {
+        return _rarityUpgradeShards;
+      }
+      set
+      {
+        __isset.rarityUpgradeShards = true;
+        this._rarityUpgradeShards = value;
       }
     }
 
@@ -46,6 +76,33 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              Unlock = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List)
+            {
+              List<int> _list1 = new List<int>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              RarityUpgradeShards = _list1;
             }
             else
             {
@@ -73,6 +130,26 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "unlock";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(Unlock);
+      oprot.WriteFieldEnd();
+      if (RarityUpgradeShards != null)
+      {
+        field.Name = "rarityUpgradeShards";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, RarityUpgradeShards.Count));
+        foreach (int _iter4 in RarityUpgradeShards)
+        {
+          oprot.WriteI32(_iter4);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -87,6 +88,86 @@ namespace Lorrorio.SabersEdge.Data
         __isset.customCurrencies = true;
         this._customCurrencies = value;
       }
+    }
+
+    public Currency()
+    {
+      _customCurrencies = new Dictionary<CustomCurrency, int>();
+    }
+
+    public Currency(int doubloons, int stones, int energy) : this(doubloons, stones, energy, null)
+    {
+    }
+
+    /// <summary>
+    /// The custom amounts are copied, so the new wallet does not share its dictionary with the caller.
+    /// </summary>
+    public Currency(int doubloons, int stones, int energy, Dictionary<CustomCurrency, int> customCurrencies)
+    {
+      Doubloons = doubloons;
+      Stones = stones;
+      Energy = energy;
+      CustomCurrencies = customCurrencies == null ? new Dictionary<CustomCurrency, int>() : new Dictionary<CustomCurrency, int>(customCurrencies);
+    }
+
+    public int Automaton
+    {
+      get
+      {
+        return GetCustomCurrency(DataManager.Instance.GameConfiguration.AutomatonCurrency);
+      }
+    }
+
+    public int Medals
+    {
+      get
+      {
+        int medals = 0;
+        List<CustomCurrency> multiplayerCurrencies = DataManager.Instance.GameConfiguration.MultiplayerCurrencies;
+        if (multiplayerCurrencies != null)
+        {
+          foreach (CustomCurrency currency in multiplayerCurrencies)
+          {
+            medals += GetCustomCurrency(currency);
+          }
+        }
+        return medals;
+      }
+    }
+
+    /// <summary>
+    /// True when any custom currency amount is above zero.
+    /// </summary>
+    public bool HasCustomCurrency()
+    {
+      return CustomCurrencies != null && CustomCurrencies.Values.Any(v => v > 0);
+    }
+
+    private int GetCustomCurrency(CustomCurrency currency)
+    {
+      int amount;
+      return currency != null && CustomCurrencies != null && CustomCurrencies.TryGetValue(currency, out amount) ? amount : 0;
+    }
+    /// <summary>
+    /// A new wallet holding both amounts, custom currencies added key by key.
+    /// </summary>
+    public static Currency operator +(Currency a, Currency b)
+    {
+      if (a == null || b == null)
+      {
+        return a ?? b;
+      }
+      Currency sum = new Currency(a.Doubloons + b.Doubloons, a.Stones + b.Stones, a.Energy + b.Energy, a.CustomCurrencies);
+      if (b.CustomCurrencies != null)
+      {
+        foreach (KeyValuePair<CustomCurrency, int> kvp in b.CustomCurrencies)
+        {
+          int amount;
+          sum.CustomCurrencies.TryGetValue(kvp.Key, out amount);
+          sum.CustomCurrencies[kvp.Key] = amount + kvp.Value;
+        }
+      }
+      return sum;
     }
 
     public void Read(TProtocol iprot)

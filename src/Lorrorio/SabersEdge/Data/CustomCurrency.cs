@@ -8,6 +8,7 @@ namespace Lorrorio.SabersEdge.Data
   public class CustomCurrency : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private string _trackingName;
     private string _currencyVisualId;
 
     public Isset __isset;
@@ -15,6 +16,7 @@ namespace Lorrorio.SabersEdge.Data
     public struct Isset
     {
       public bool id;
+      public bool trackingName;
       public bool currencyVisualId;
     }
 
@@ -28,6 +30,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public string TrackingName
+    {
+      get
+      {
+        return _trackingName;
+      }
+      set
+      {
+        __isset.trackingName = true;
+        this._trackingName = value;
       }
     }
 
@@ -58,6 +73,21 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// Wallets key their amounts by currency; two instances of the same currency (the table's and one read
+    /// with a wallet) are the same key.
+    /// </summary>
+    public override bool Equals(object obj)
+    {
+      CustomCurrency other = obj as CustomCurrency;
+      return other != null && other.Id == Id;
+    }
+
+    public override int GetHashCode()
+    {
+      return Id == null ? 0 : Id.GetHashCode();
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;
@@ -82,6 +112,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 2:
+            if (field.Type == TType.String)
+            {
+              TrackingName = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
             if (field.Type == TType.String)
             {
               CurrencyVisualId = iprot.ReadString();
@@ -114,11 +154,20 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      if (TrackingName != null)
+      {
+        field.Name = "trackingName";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(TrackingName);
+        oprot.WriteFieldEnd();
+      }
       if (CurrencyVisualId != null)
       {
         field.Name = "currencyVisualId";
         field.Type = TType.String;
-        field.ID = 2;
+        field.ID = 3;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(CurrencyVisualId);
         oprot.WriteFieldEnd();

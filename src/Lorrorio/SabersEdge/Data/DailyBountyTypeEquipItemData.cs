@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using Lorrorio.SabersEdge.Events;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class DailyBountyTypeEquipItemData : TAbstractBase, TBase, IComponent
+  public class DailyBountyTypeEquipItemData : TAbstractBase, TBase, IComponent, IDailyBountyTypeData
   {
     private string _id;
 
@@ -26,6 +27,18 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    /// <summary>
+    /// Counts one step of the bounty for each event of its kind (CharacterGearEquippedEvent).
+    /// </summary>
+    public void OnDailyBountyEvent(DailyBounty dailyBounty, object evt)
+    {
+      CharacterGearEquippedEvent equipped = evt as CharacterGearEquippedEvent;
+      for (int i = 0; equipped != null && i < equipped.Count; ++i)
+      {
+        dailyBounty.IncrementProgress();
       }
     }
 

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using Lorrorio.SabersEdge.Events;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class DailyBountyTypeUpgradeSkillData : TAbstractBase, TBase, IComponent
+  public class DailyBountyTypeUpgradeSkillData : TAbstractBase, TBase, IComponent, IDailyBountyTypeData
   {
     private string _id;
 
@@ -26,6 +27,17 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    /// <summary>
+    /// Counts one step of the bounty for each event of its kind (CharacterSkillUpgradedEvent).
+    /// </summary>
+    public void OnDailyBountyEvent(DailyBounty dailyBounty, object evt)
+    {
+      if (evt is CharacterSkillUpgradedEvent)
+      {
+        dailyBounty.IncrementProgress();
       }
     }
 

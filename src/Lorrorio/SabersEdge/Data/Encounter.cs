@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -12,6 +14,9 @@ namespace Lorrorio.SabersEdge.Data
     private string _titleId;
     private QuestType _type;
     private List<string> _enemyIds;
+    private List<Point> _enemyPositions;
+    private List<string> _enemyDifficultyIds;
+    private List<string> _reinforcementIds;
     private string _dialogueId;
     private int _energyCost;
     private int _simulationCost;
@@ -30,6 +35,9 @@ namespace Lorrorio.SabersEdge.Data
       public bool titleId;
       public bool type;
       public bool enemyIds;
+      public bool enemyPositions;
+      public bool enemyDifficultyIds;
+      public bool reinforcementIds;
       public bool dialogueId;
       public bool energyCost;
       public bool simulationCost;
@@ -102,6 +110,45 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.enemyIds = true;
         this._enemyIds = value;
+      }
+    }
+
+    public List<Point> EnemyPositions
+    {
+      get
+      {
+        return _enemyPositions;
+      }
+      set
+      {
+        __isset.enemyPositions = true;
+        this._enemyPositions = value;
+      }
+    }
+
+    public List<string> EnemyDifficultyIds
+    {
+      get
+      {
+        return _enemyDifficultyIds;
+      }
+      set
+      {
+        __isset.enemyDifficultyIds = true;
+        this._enemyDifficultyIds = value;
+      }
+    }
+
+    public List<string> ReinforcementIds
+    {
+      get
+      {
+        return _reinforcementIds;
+      }
+      set
+      {
+        __isset.reinforcementIds = true;
+        this._reinforcementIds = value;
       }
     }
 
@@ -223,6 +270,34 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    private List<AIDifficulty> _enemyDifficulties;
+
+    public List<AIDifficulty> EnemyDifficulties
+    {
+      get
+      {
+        if (_enemyDifficulties == null)
+        {
+          _enemyDifficulties = PartialHelper.GetList<AIDifficulty>(EnemyDifficultyIds);
+        }
+        return _enemyDifficulties;
+      }
+    }
+
+    private List<Enemy> _reinforcements;
+
+    public List<Enemy> Reinforcements
+    {
+      get
+      {
+        if (_reinforcements == null)
+        {
+          _reinforcements = PartialHelper.GetList<Enemy>(ReinforcementIds);
+        }
+        return _reinforcements;
+      }
+    }
+
     private Dialogue _dialogue;
 
     public Dialogue Dialogue
@@ -263,6 +338,60 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _forcedCharacters;
       }
+    }
+
+    private List<Point> _currentEnemyPositions = new List<Point>();
+
+    public EventInfo EventInfo { get; set; }
+
+    public MatchmakingOpponent MultiplayerOpponent { get; set; }
+
+    public EncounterState State { get; set; }
+
+    public List<Point> CurrentEnemyPositions
+    {
+      get
+      {
+        return _currentEnemyPositions;
+      }
+    }
+
+    /// <summary>
+    /// Forgets the run-time state of a previous fight (enemy positions, difficulties) before the encounter is set up again.
+    /// </summary>
+    public void Initialize()
+    {
+      _currentEnemyPositions = new List<Point>();
+      _enemyDifficulties = null;
+    }
+
+    /// <summary>
+    /// The board positions of this fight's enemies, one per enemy.
+    /// </summary>
+    public void InitCurrentEnemyPositions()
+    {
+      _currentEnemyPositions.Clear();
+      int count = Enemies == null ? 0 : Enemies.Count;
+      for (int i = 0; i < count; ++i)
+      {
+        // The authored position of each enemy, or the next cell of the enemy row when none is authored.
+        _currentEnemyPositions.Add(EnemyPositions != null && i < EnemyPositions.Count ? EnemyPositions[i] : new Point(i, 0));
+      }
+    }
+
+    /// <summary>
+    /// How strong the enemies are against the crew's active characters: their total power at the encounter's level
+    /// rating over the crew's (1 is even, more is harder).
+    /// </summary>
+    public float GetBattleDifficultyAgainstCrew(PlayerCrew crew)
+    {
+      float crewPower = crew.ActiveCharacters.Sum(c => (float)c.TotalPOW);
+      float enemyPower = Enemies == null ? 0f : Enemies.Where(e => e.Character != null).Sum(e => (float)e.Character.GetTotalPowerForLevel(LevelRating));
+      if (crewPower <= 0f)
+      {
+        return float.MaxValue;
+      }
+      return enemyPower / crewPower;
     }
 
     public void Read(TProtocol iprot)
@@ -336,6 +465,59 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 6:
+            if (field.Type == TType.List)
+            {
+              List<Point> _list4 = new List<Point>();
+              TList _l5 = iprot.ReadListBegin();
+              for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
+              {
+                Point _s7 = new Point();
+                _s7.Read(iprot);
+                _list4.Add(_s7);
+              }
+              iprot.ReadListEnd();
+              EnemyPositions = _list4;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.List)
+            {
+              List<string> _list8 = new List<string>();
+              TList _l9 = iprot.ReadListBegin();
+              for (int _i10 = 0; _i10 < _l9.Count; ++_i10)
+              {
+                _list8.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              EnemyDifficultyIds = _list8;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.List)
+            {
+              List<string> _list11 = new List<string>();
+              TList _l12 = iprot.ReadListBegin();
+              for (int _i13 = 0; _i13 < _l12.Count; ++_i13)
+              {
+                _list11.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              ReinforcementIds = _list11;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 9:
             if (field.Type == TType.String)
             {
               DialogueId = iprot.ReadString();
@@ -345,7 +527,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 7:
+          case 10:
             if (field.Type == TType.I32)
             {
               EnergyCost = iprot.ReadI32();
@@ -355,7 +537,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 8:
+          case 11:
             if (field.Type == TType.I32)
             {
               SimulationCost = iprot.ReadI32();
@@ -365,7 +547,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 9:
+          case 12:
             if (field.Type == TType.I32)
             {
               LevelRating = iprot.ReadI32();
@@ -375,7 +557,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 10:
+          case 13:
             if (field.Type == TType.String)
             {
               RewardId = iprot.ReadString();
@@ -385,7 +567,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 11:
+          case 14:
             if (field.Type == TType.String)
             {
               ScenarioTypeId = iprot.ReadString();
@@ -395,24 +577,24 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 12:
+          case 15:
             if (field.Type == TType.List)
             {
-              List<string> _list4 = new List<string>();
-              TList _l5 = iprot.ReadListBegin();
-              for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
+              List<string> _list14 = new List<string>();
+              TList _l15 = iprot.ReadListBegin();
+              for (int _i16 = 0; _i16 < _l15.Count; ++_i16)
               {
-                _list4.Add(iprot.ReadString());
+                _list14.Add(iprot.ReadString());
               }
               iprot.ReadListEnd();
-              ForcedCharacterIds = _list4;
+              ForcedCharacterIds = _list14;
             }
             else
             {
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 13:
+          case 16:
             if (field.Type == TType.Bool)
             {
               IsBossBattle = iprot.ReadBool();
@@ -476,9 +658,51 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 5;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, EnemyIds.Count));
-        foreach (string _iter7 in EnemyIds)
+        foreach (string _iter17 in EnemyIds)
         {
-          oprot.WriteString(_iter7);
+          oprot.WriteString(_iter17);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (EnemyPositions != null)
+      {
+        field.Name = "enemyPositions";
+        field.Type = TType.List;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.Struct, EnemyPositions.Count));
+        foreach (Point _iter18 in EnemyPositions)
+        {
+          _iter18.Write(oprot);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (EnemyDifficultyIds != null)
+      {
+        field.Name = "enemyDifficultyIds";
+        field.Type = TType.List;
+        field.ID = 7;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, EnemyDifficultyIds.Count));
+        foreach (string _iter19 in EnemyDifficultyIds)
+        {
+          oprot.WriteString(_iter19);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (ReinforcementIds != null)
+      {
+        field.Name = "reinforcementIds";
+        field.Type = TType.List;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, ReinforcementIds.Count));
+        foreach (string _iter20 in ReinforcementIds)
+        {
+          oprot.WriteString(_iter20);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
@@ -487,26 +711,26 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "dialogueId";
         field.Type = TType.String;
-        field.ID = 6;
+        field.ID = 9;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(DialogueId);
         oprot.WriteFieldEnd();
       }
       field.Name = "energyCost";
       field.Type = TType.I32;
-      field.ID = 7;
+      field.ID = 10;
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(EnergyCost);
       oprot.WriteFieldEnd();
       field.Name = "simulationCost";
       field.Type = TType.I32;
-      field.ID = 8;
+      field.ID = 11;
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(SimulationCost);
       oprot.WriteFieldEnd();
       field.Name = "levelRating";
       field.Type = TType.I32;
-      field.ID = 9;
+      field.ID = 12;
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(LevelRating);
       oprot.WriteFieldEnd();
@@ -514,7 +738,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "rewardId";
         field.Type = TType.String;
-        field.ID = 10;
+        field.ID = 13;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(RewardId);
         oprot.WriteFieldEnd();
@@ -523,7 +747,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "scenarioTypeId";
         field.Type = TType.String;
-        field.ID = 11;
+        field.ID = 14;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(ScenarioTypeId);
         oprot.WriteFieldEnd();
@@ -532,19 +756,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "forcedCharacterIds";
         field.Type = TType.List;
-        field.ID = 12;
+        field.ID = 15;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, ForcedCharacterIds.Count));
-        foreach (string _iter8 in ForcedCharacterIds)
+        foreach (string _iter21 in ForcedCharacterIds)
         {
-          oprot.WriteString(_iter8);
+          oprot.WriteString(_iter21);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       field.Name = "isBossBattle";
       field.Type = TType.Bool;
-      field.ID = 13;
+      field.ID = 16;
       oprot.WriteFieldBegin(field);
       oprot.WriteBool(IsBossBattle);
       oprot.WriteFieldEnd();

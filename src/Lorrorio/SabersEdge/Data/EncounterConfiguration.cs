@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -8,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   public class EncounterConfiguration : TAbstractBase, TBase, IComponent
   {
     private string _id;
-    private int _maxCharactersInFight;
+    private int _maxCharacters;
     private List<Point> _playerPositions;
     private string _xenolithEncounterId;
     private double _mediumDifficultyStrengthRatio;
@@ -19,7 +20,7 @@ namespace Lorrorio.SabersEdge.Data
     public struct Isset
     {
       public bool id;
-      public bool maxCharactersInFight;
+      public bool maxCharacters;
       public bool playerPositions;
       public bool xenolithEncounterId;
       public bool mediumDifficultyStrengthRatio;
@@ -39,16 +40,16 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public int MaxCharactersInFight
+    public int MaxCharacters
     {
       get
       {
-        return _maxCharactersInFight;
+        return _maxCharacters;
       }
       set
       {
-        __isset.maxCharactersInFight = true;
-        this._maxCharactersInFight = value;
+        __isset.maxCharacters = true;
+        this._maxCharacters = value;
       }
     }
 
@@ -104,6 +105,37 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    private int _forcedMaxCharactersInFight;
+
+    public int MaxCharactersInFight
+    {
+      get
+      {
+        return _forcedMaxCharactersInFight > 0 ? _forcedMaxCharactersInFight : MaxCharacters;
+      }
+    }
+
+    /// <summary>
+    /// Overrides the number of characters in a fight (a tutorial step does) until ResetForceMaxCharacters.
+    /// </summary>
+    public void SetForcedMaxCharactersInFight(int maxCharactersInFight)
+    {
+      _forcedMaxCharactersInFight = maxCharactersInFight;
+    }
+
+    public void ResetForceMaxCharacters()
+    {
+      _forcedMaxCharactersInFight = 0;
+    }
+
+    /// <summary>
+    /// The board positions of the player's characters, one per character allowed in the fight.
+    /// </summary>
+    public List<Point> GetPlayerPositions()
+    {
+      return PlayerPositions == null ? new List<Point>() : PlayerPositions.Take(MaxCharactersInFight).ToList();
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;
@@ -130,7 +162,7 @@ namespace Lorrorio.SabersEdge.Data
           case 2:
             if (field.Type == TType.I32)
             {
-              MaxCharactersInFight = iprot.ReadI32();
+              MaxCharacters = iprot.ReadI32();
             }
             else
             {
@@ -209,11 +241,11 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      field.Name = "maxCharactersInFight";
+      field.Name = "maxCharacters";
       field.Type = TType.I32;
       field.ID = 2;
       oprot.WriteFieldBegin(field);
-      oprot.WriteI32(MaxCharactersInFight);
+      oprot.WriteI32(MaxCharacters);
       oprot.WriteFieldEnd();
       if (PlayerPositions != null)
       {

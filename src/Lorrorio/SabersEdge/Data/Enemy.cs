@@ -9,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _characterId;
-    private int _behaviorType;
+    private BehaviorType _behaviorType;
     private string _actionModifiersId;
 
     public Isset __isset;
@@ -48,7 +48,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public int BehaviorType
+    public BehaviorType BehaviorType
     {
       get
       {
@@ -86,6 +86,10 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _character;
       }
+      set
+      {
+        _character = value;
+      }
     }
 
     private ActionModifiers _actionModifiers;
@@ -99,6 +103,10 @@ namespace Lorrorio.SabersEdge.Data
           _actionModifiers = PartialHelper.GetComponent<ActionModifiers>(ActionModifiersId);
         }
         return _actionModifiers;
+      }
+      set
+      {
+        _actionModifiers = value;
       }
     }
 
@@ -138,7 +146,7 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.I32)
             {
-              BehaviorType = iprot.ReadI32();
+              BehaviorType = (BehaviorType)iprot.ReadI32();
             }
             else
             {
@@ -191,7 +199,7 @@ namespace Lorrorio.SabersEdge.Data
       field.Type = TType.I32;
       field.ID = 3;
       oprot.WriteFieldBegin(field);
-      oprot.WriteI32(BehaviorType);
+      oprot.WriteI32((int)BehaviorType);
       oprot.WriteFieldEnd();
       if (ActionModifiersId != null)
       {

@@ -10,7 +10,9 @@ namespace Lorrorio.SabersEdge.Data
     private string _id;
     private string _localizationId;
     private string _largeIconName;
+    private string _mediumIconName;
     private string _smallIconName;
+    private string _flagPrefab;
     private Dictionary<string, double> _factionStrengthModifiers;
 
     public Isset __isset;
@@ -20,7 +22,9 @@ namespace Lorrorio.SabersEdge.Data
       public bool id;
       public bool localizationId;
       public bool largeIconName;
+      public bool mediumIconName;
       public bool smallIconName;
+      public bool flagPrefab;
       public bool factionStrengthModifiers;
     }
 
@@ -63,6 +67,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string MediumIconName
+    {
+      get
+      {
+        return _mediumIconName;
+      }
+      set
+      {
+        __isset.mediumIconName = true;
+        this._mediumIconName = value;
+      }
+    }
+
     public string SmallIconName
     {
       get
@@ -73,6 +90,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.smallIconName = true;
         this._smallIconName = value;
+      }
+    }
+
+    public string FlagPrefab
+    {
+      get
+      {
+        return _flagPrefab;
+      }
+      set
+      {
+        __isset.flagPrefab = true;
+        this._flagPrefab = value;
       }
     }
 
@@ -101,6 +131,19 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _localization;
       }
+    }
+
+    /// <summary>
+    /// The damage multiplier of this faction's attacks against the target's faction, by its id; 1 when none is set.
+    /// </summary>
+    public float GetDamageModifierAgainstFaction(Faction target)
+    {
+      double modifier;
+      if (target != null && FactionStrengthModifiers != null && FactionStrengthModifiers.TryGetValue(target.Id, out modifier))
+      {
+        return (float)modifier;
+      }
+      return 1f;
     }
 
     public void Read(TProtocol iprot)
@@ -149,7 +192,7 @@ namespace Lorrorio.SabersEdge.Data
           case 4:
             if (field.Type == TType.String)
             {
-              SmallIconName = iprot.ReadString();
+              MediumIconName = iprot.ReadString();
             }
             else
             {
@@ -157,6 +200,26 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 5:
+            if (field.Type == TType.String)
+            {
+              SmallIconName = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
+            if (field.Type == TType.String)
+            {
+              FlagPrefab = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
             if (field.Type == TType.Map)
             {
               Dictionary<string, double> _map1 = new Dictionary<string, double>();
@@ -215,20 +278,38 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(LargeIconName);
         oprot.WriteFieldEnd();
       }
+      if (MediumIconName != null)
+      {
+        field.Name = "mediumIconName";
+        field.Type = TType.String;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(MediumIconName);
+        oprot.WriteFieldEnd();
+      }
       if (SmallIconName != null)
       {
         field.Name = "smallIconName";
         field.Type = TType.String;
-        field.ID = 4;
+        field.ID = 5;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(SmallIconName);
+        oprot.WriteFieldEnd();
+      }
+      if (FlagPrefab != null)
+      {
+        field.Name = "flagPrefab";
+        field.Type = TType.String;
+        field.ID = 6;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(FlagPrefab);
         oprot.WriteFieldEnd();
       }
       if (FactionStrengthModifiers != null)
       {
         field.Name = "factionStrengthModifiers";
         field.Type = TType.Map;
-        field.ID = 5;
+        field.ID = 7;
         oprot.WriteFieldBegin(field);
         oprot.WriteMapBegin(new TMap(TType.String, TType.Double, FactionStrengthModifiers.Count));
         foreach (string _iter5 in FactionStrengthModifiers.Keys)

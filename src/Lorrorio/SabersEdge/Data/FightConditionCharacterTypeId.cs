@@ -5,15 +5,17 @@ using Thrift.Protocol;
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class FightConditionCharacterTypeId : TAbstractBase, TBase, IComponent
+  public class FightConditionCharacterTypeId : TAbstractBase, TBase, IComponent, IFightConditionCharacterType
   {
     private string _id;
+    private string _characterId;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool characterId;
     }
 
     public string Id
@@ -27,6 +29,38 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public string CharacterId
+    {
+      get
+      {
+        return _characterId;
+      }
+      set
+      {
+        __isset.characterId = true;
+        this._characterId = value;
+      }
+    }
+
+    private Character _character;
+
+    public Character Character
+    {
+      get
+      {
+        if (_character == null)
+        {
+          _character = PartialHelper.GetComponent<Character>(CharacterId);
+        }
+        return _character;
+      }
+    }
+
+    public bool Matches(Character character)
+    {
+      return character.Id == CharacterId;
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +80,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              CharacterId = iprot.ReadString();
             }
             else
             {
@@ -73,6 +117,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (CharacterId != null)
+      {
+        field.Name = "characterId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(CharacterId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

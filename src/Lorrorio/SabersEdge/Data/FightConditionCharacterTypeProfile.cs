@@ -5,15 +5,17 @@ using Thrift.Protocol;
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class FightConditionCharacterTypeProfile : TAbstractBase, TBase, IComponent
+  public class FightConditionCharacterTypeProfile : TAbstractBase, TBase, IComponent, IFightConditionCharacterType
   {
     private string _id;
+    private string _profileId;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool profileId;
     }
 
     public string Id
@@ -27,6 +29,38 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public string ProfileId
+    {
+      get
+      {
+        return _profileId;
+      }
+      set
+      {
+        __isset.profileId = true;
+        this._profileId = value;
+      }
+    }
+
+    private CharacterProfileInfo _profile;
+
+    public CharacterProfileInfo Profile
+    {
+      get
+      {
+        if (_profile == null)
+        {
+          _profile = PartialHelper.GetComponent<CharacterProfileInfo>(ProfileId);
+        }
+        return _profile;
+      }
+    }
+
+    public bool Matches(Character character)
+    {
+      return Profile != null && Profile.Matches(character.Profile);
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +80,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              ProfileId = iprot.ReadString();
             }
             else
             {
@@ -73,6 +117,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (ProfileId != null)
+      {
+        field.Name = "profileId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(ProfileId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

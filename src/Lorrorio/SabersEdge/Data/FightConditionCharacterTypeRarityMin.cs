@@ -5,15 +5,17 @@ using Thrift.Protocol;
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class FightConditionCharacterTypeRarityMin : TAbstractBase, TBase, IComponent
+  public class FightConditionCharacterTypeRarityMin : TAbstractBase, TBase, IComponent, IFightConditionCharacterType
   {
     private string _id;
+    private RarityLevel _rarity;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool rarity;
     }
 
     public string Id
@@ -27,6 +29,24 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public RarityLevel Rarity
+    {
+      get
+      {
+        return _rarity;
+      }
+      set
+      {
+        __isset.rarity = true;
+        this._rarity = value;
+      }
+    }
+
+    public bool Matches(Character character)
+    {
+      return character.Rarity >= Rarity;
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +66,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              Rarity = (RarityLevel)iprot.ReadI32();
             }
             else
             {
@@ -75,6 +105,12 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      field.Name = "rarity";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)Rarity);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

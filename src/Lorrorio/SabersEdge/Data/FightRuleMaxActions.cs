@@ -5,15 +5,17 @@ using Thrift.Protocol;
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class FightRuleMaxActions : TAbstractBase, TBase, IComponent
+  public class FightRuleMaxActions : TAbstractBase, TBase, IComponent, IFightRule
   {
     private string _id;
+    private int _maxActions;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool maxActions;
     }
 
     public string Id
@@ -27,6 +29,24 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public int MaxActions
+    {
+      get
+      {
+        return _maxActions;
+      }
+      set
+      {
+        __isset.maxActions = true;
+        this._maxActions = value;
+      }
+    }
+
+    public void InitRule(AdvancedFightRulesManager manager)
+    {
+      manager.SetMaxPlayerActions(MaxActions);
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +66,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              MaxActions = iprot.ReadI32();
             }
             else
             {
@@ -75,6 +105,12 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      field.Name = "maxActions";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(MaxActions);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

@@ -8,16 +8,20 @@ namespace Lorrorio.SabersEdge.Data
   public class GearSet : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private int _skinIndex;
     private List<string> _gearSetRequirementIds;
     private string _bonusCombatStatsId;
+    private List<string> _traitSkillIds;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool skinIndex;
       public bool gearSetRequirementIds;
       public bool bonusCombatStatsId;
+      public bool traitSkillIds;
     }
 
     public string Id
@@ -30,6 +34,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public int SkinIndex
+    {
+      get
+      {
+        return _skinIndex;
+      }
+      set
+      {
+        __isset.skinIndex = true;
+        this._skinIndex = value;
       }
     }
 
@@ -56,6 +73,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.bonusCombatStatsId = true;
         this._bonusCombatStatsId = value;
+      }
+    }
+
+    public List<string> TraitSkillIds
+    {
+      get
+      {
+        return _traitSkillIds;
+      }
+      set
+      {
+        __isset.traitSkillIds = true;
+        this._traitSkillIds = value;
       }
     }
 
@@ -87,6 +117,20 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    private List<Skill> _traitSkills;
+
+    public List<Skill> TraitSkills
+    {
+      get
+      {
+        if (_traitSkills == null)
+        {
+          _traitSkills = PartialHelper.GetList<Skill>(TraitSkillIds);
+        }
+        return _traitSkills;
+      }
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;
@@ -111,6 +155,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 2:
+            if (field.Type == TType.I32)
+            {
+              SkinIndex = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
             if (field.Type == TType.List)
             {
               List<string> _list1 = new List<string>();
@@ -127,10 +181,27 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 3:
+          case 4:
             if (field.Type == TType.String)
             {
               BonusCombatStatsId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.List)
+            {
+              List<string> _list4 = new List<string>();
+              TList _l5 = iprot.ReadListBegin();
+              for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
+              {
+                _list4.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              TraitSkillIds = _list4;
             }
             else
             {
@@ -160,16 +231,22 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      field.Name = "skinIndex";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(SkinIndex);
+      oprot.WriteFieldEnd();
       if (GearSetRequirementIds != null)
       {
         field.Name = "gearSetRequirementIds";
         field.Type = TType.List;
-        field.ID = 2;
+        field.ID = 3;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, GearSetRequirementIds.Count));
-        foreach (string _iter4 in GearSetRequirementIds)
+        foreach (string _iter7 in GearSetRequirementIds)
         {
-          oprot.WriteString(_iter4);
+          oprot.WriteString(_iter7);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
@@ -178,9 +255,23 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "bonusCombatStatsId";
         field.Type = TType.String;
-        field.ID = 3;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(BonusCombatStatsId);
+        oprot.WriteFieldEnd();
+      }
+      if (TraitSkillIds != null)
+      {
+        field.Name = "traitSkillIds";
+        field.Type = TType.List;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, TraitSkillIds.Count));
+        foreach (string _iter8 in TraitSkillIds)
+        {
+          oprot.WriteString(_iter8);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

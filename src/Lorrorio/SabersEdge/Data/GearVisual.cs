@@ -9,6 +9,8 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _name;
+    private RarityLevel _rarityLevel;
+    private string _localizationId;
     private string _icon;
     private string _prefab;
 
@@ -18,6 +20,8 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool name;
+      public bool rarityLevel;
+      public bool localizationId;
       public bool icon;
       public bool prefab;
     }
@@ -48,6 +52,32 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public RarityLevel RarityLevel
+    {
+      get
+      {
+        return _rarityLevel;
+      }
+      set
+      {
+        __isset.rarityLevel = true;
+        this._rarityLevel = value;
+      }
+    }
+
+    public string LocalizationId
+    {
+      get
+      {
+        return _localizationId;
+      }
+      set
+      {
+        __isset.localizationId = true;
+        this._localizationId = value;
+      }
+    }
+
     public string Icon
     {
       get
@@ -71,6 +101,20 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.prefab = true;
         this._prefab = value;
+      }
+    }
+
+    private LocalizationInfo _localization;
+
+    public LocalizationInfo Localization
+    {
+      get
+      {
+        if (_localization == null)
+        {
+          _localization = PartialHelper.GetComponent<LocalizationInfo>(LocalizationId);
+        }
+        return _localization;
       }
     }
 
@@ -108,6 +152,26 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
+            if (field.Type == TType.I32)
+            {
+              RarityLevel = (RarityLevel)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.String)
+            {
+              LocalizationId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
             if (field.Type == TType.String)
             {
               Icon = iprot.ReadString();
@@ -117,7 +181,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 4:
+          case 6:
             if (field.Type == TType.String)
             {
               Prefab = iprot.ReadString();
@@ -159,11 +223,26 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Name);
         oprot.WriteFieldEnd();
       }
+      field.Name = "rarityLevel";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)RarityLevel);
+      oprot.WriteFieldEnd();
+      if (LocalizationId != null)
+      {
+        field.Name = "localizationId";
+        field.Type = TType.String;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(LocalizationId);
+        oprot.WriteFieldEnd();
+      }
       if (Icon != null)
       {
         field.Name = "icon";
         field.Type = TType.String;
-        field.ID = 3;
+        field.ID = 5;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Icon);
         oprot.WriteFieldEnd();
@@ -172,7 +251,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "prefab";
         field.Type = TType.String;
-        field.ID = 4;
+        field.ID = 6;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Prefab);
         oprot.WriteFieldEnd();

@@ -8,12 +8,16 @@ namespace Lorrorio.SabersEdge.Data
   public class GridFaceConfiguration : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private int _seed;
+    private List<ETileTypeId> _forcedTypes;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool seed;
+      public bool forcedTypes;
     }
 
     public string Id
@@ -26,6 +30,32 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public int Seed
+    {
+      get
+      {
+        return _seed;
+      }
+      set
+      {
+        __isset.seed = true;
+        this._seed = value;
+      }
+    }
+
+    public List<ETileTypeId> ForcedTypes
+    {
+      get
+      {
+        return _forcedTypes;
+      }
+      set
+      {
+        __isset.forcedTypes = true;
+        this._forcedTypes = value;
       }
     }
 
@@ -46,6 +76,33 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              Seed = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List)
+            {
+              List<ETileTypeId> _list1 = new List<ETileTypeId>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add((ETileTypeId)iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              ForcedTypes = _list1;
             }
             else
             {
@@ -73,6 +130,26 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "seed";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(Seed);
+      oprot.WriteFieldEnd();
+      if (ForcedTypes != null)
+      {
+        field.Name = "forcedTypes";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, ForcedTypes.Count));
+        foreach (ETileTypeId _iter4 in ForcedTypes)
+        {
+          oprot.WriteI32((int)_iter4);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

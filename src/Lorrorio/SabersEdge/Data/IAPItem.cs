@@ -18,6 +18,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _trackingPrice;
     private string _trackingCurrencyCode;
     private bool _canOnlyBePurchasedOnce;
+    private bool _visibleInPromotion;
     private string _cost;
     private string _currencyCode;
     private string _formattedPrice;
@@ -37,6 +38,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool trackingPrice;
       public bool trackingCurrencyCode;
       public bool canOnlyBePurchasedOnce;
+      public bool visibleInPromotion;
       public bool cost;
       public bool currencyCode;
       public bool formattedPrice;
@@ -182,6 +184,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.canOnlyBePurchasedOnce = true;
         this._canOnlyBePurchasedOnce = value;
+      }
+    }
+
+    public bool VisibleInPromotion
+    {
+      get
+      {
+        return _visibleInPromotion;
+      }
+      set
+      {
+        __isset.visibleInPromotion = true;
+        this._visibleInPromotion = value;
       }
     }
 
@@ -392,9 +407,9 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 12:
-            if (field.Type == TType.String)
+            if (field.Type == TType.Bool)
             {
-              Cost = iprot.ReadString();
+              VisibleInPromotion = iprot.ReadBool();
             }
             else
             {
@@ -404,7 +419,7 @@ namespace Lorrorio.SabersEdge.Data
           case 13:
             if (field.Type == TType.String)
             {
-              CurrencyCode = iprot.ReadString();
+              Cost = iprot.ReadString();
             }
             else
             {
@@ -412,6 +427,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 14:
+            if (field.Type == TType.String)
+            {
+              CurrencyCode = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 15:
             if (field.Type == TType.String)
             {
               FormattedPrice = iprot.ReadString();
@@ -528,11 +553,17 @@ namespace Lorrorio.SabersEdge.Data
       oprot.WriteFieldBegin(field);
       oprot.WriteBool(CanOnlyBePurchasedOnce);
       oprot.WriteFieldEnd();
+      field.Name = "visibleInPromotion";
+      field.Type = TType.Bool;
+      field.ID = 12;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteBool(VisibleInPromotion);
+      oprot.WriteFieldEnd();
       if (Cost != null)
       {
         field.Name = "cost";
         field.Type = TType.String;
-        field.ID = 12;
+        field.ID = 13;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Cost);
         oprot.WriteFieldEnd();
@@ -541,7 +572,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "currencyCode";
         field.Type = TType.String;
-        field.ID = 13;
+        field.ID = 14;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(CurrencyCode);
         oprot.WriteFieldEnd();
@@ -550,7 +581,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "formattedPrice";
         field.Type = TType.String;
-        field.ID = 14;
+        field.ID = 15;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(FormattedPrice);
         oprot.WriteFieldEnd();

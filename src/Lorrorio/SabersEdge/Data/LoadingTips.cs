@@ -59,6 +59,23 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    private static readonly Random _random = new Random();
+
+    public string GetRandomCameoPortraitPath()
+    {
+      return PickRandom(CameoPortraitPaths);
+    }
+
+    public string GetRandomTipLocalizationKey()
+    {
+      return PickRandom(TipLocalizationKeys);
+    }
+
+    private static string PickRandom(List<string> values)
+    {
+      return values == null || values.Count == 0 ? null : values[_random.Next(values.Count)];
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;

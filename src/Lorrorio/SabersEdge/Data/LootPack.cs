@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -20,6 +21,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _specialOptionId;
     private bool _visible;
     private List<string> _previewContentIds;
+    private string _lootTableId;
 
     public Isset __isset;
     [Serializable]
@@ -38,6 +40,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool specialOptionId;
       public bool visible;
       public bool previewContentIds;
+      public bool lootTableId;
     }
 
     public string Id
@@ -209,6 +212,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string LootTableId
+    {
+      get
+      {
+        return _lootTableId;
+      }
+      set
+      {
+        __isset.lootTableId = true;
+        this._lootTableId = value;
+      }
+    }
+
     private LocalizationInfo _localizationInfo;
 
     public LocalizationInfo LocalizationInfo
@@ -235,6 +251,36 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _customCurrency;
       }
+    }
+
+    private LootTable _lootTable;
+
+    public LootTable LootTable
+    {
+      get
+      {
+        if (_lootTable == null)
+        {
+          _lootTable = PartialHelper.GetComponent<LootTable>(LootTableId);
+        }
+        return _lootTable;
+      }
+    }
+
+    /// <summary>
+    /// True when opening this pack can give the character.
+    /// </summary>
+    public bool YieldsCharacter(Character character)
+    {
+      return LootTable != null && LootTable.YieldsCharacter(character);
+    }
+
+    /// <summary>
+    /// True when opening this pack can give gear of the weapon type.
+    /// </summary>
+    public bool YieldsItem(WeaponType weaponType)
+    {
+      return LootTable != null && LootTable.YieldsItem(weaponType);
     }
 
     public void Read(TProtocol iprot)
@@ -401,6 +447,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 14:
+            if (field.Type == TType.String)
+            {
+              LootTableId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -536,6 +592,15 @@ namespace Lorrorio.SabersEdge.Data
           oprot.WriteString(_iter12);
         }
         oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (LootTableId != null)
+      {
+        field.Name = "lootTableId";
+        field.Type = TType.String;
+        field.ID = 14;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(LootTableId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -8,12 +8,16 @@ namespace Lorrorio.SabersEdge.Data
   public class LootTypeWeight : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private LootType _type;
+    private double _weight;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool type;
+      public bool weight;
     }
 
     public string Id
@@ -26,6 +30,32 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public LootType Type
+    {
+      get
+      {
+        return _type;
+      }
+      set
+      {
+        __isset.type = true;
+        this._type = value;
+      }
+    }
+
+    public double Weight
+    {
+      get
+      {
+        return _weight;
+      }
+      set
+      {
+        __isset.weight = true;
+        this._weight = value;
       }
     }
 
@@ -46,6 +76,26 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              Type = (LootType)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Double)
+            {
+              Weight = iprot.ReadDouble();
             }
             else
             {
@@ -75,6 +125,18 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      field.Name = "type";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)Type);
+      oprot.WriteFieldEnd();
+      field.Name = "weight";
+      field.Type = TType.Double;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteDouble(Weight);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

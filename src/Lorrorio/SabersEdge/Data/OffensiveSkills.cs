@@ -9,6 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private List<string> _tileDistributionIds;
+    private string _specialTypeId;
 
     public Isset __isset;
     [Serializable]
@@ -16,6 +17,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool tileDistributionIds;
+      public bool specialTypeId;
     }
 
     public string Id
@@ -44,6 +46,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string SpecialTypeId
+    {
+      get
+      {
+        return _specialTypeId;
+      }
+      set
+      {
+        __isset.specialTypeId = true;
+        this._specialTypeId = value;
+      }
+    }
+
     private List<TileWeight> _tileDistribution;
 
     public List<TileWeight> TileDistribution
@@ -55,6 +70,20 @@ namespace Lorrorio.SabersEdge.Data
           _tileDistribution = PartialHelper.GetList<TileWeight>(TileDistributionIds);
         }
         return _tileDistribution;
+      }
+    }
+
+    private SpecialType _specialType;
+
+    public SpecialType SpecialType
+    {
+      get
+      {
+        if (_specialType == null)
+        {
+          _specialType = PartialHelper.GetComponent<SpecialType>(SpecialTypeId);
+        }
+        return _specialType;
       }
     }
 
@@ -98,6 +127,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 3:
+            if (field.Type == TType.String)
+            {
+              SpecialTypeId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -133,6 +172,15 @@ namespace Lorrorio.SabersEdge.Data
           oprot.WriteString(_iter4);
         }
         oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (SpecialTypeId != null)
+      {
+        field.Name = "specialTypeId";
+        field.Type = TType.String;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(SpecialTypeId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

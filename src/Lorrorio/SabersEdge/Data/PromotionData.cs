@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -145,6 +146,26 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _triggers;
       }
+    }
+
+    /// <summary>
+    /// True when the promotion is active and every one of its triggers holds for the current player.
+    /// </summary>
+    public bool TestTriggers(PromotionData data)
+    {
+      return Active && (Triggers == null || Triggers.All(t => t.Test(data)));
+    }
+
+    /// <summary>
+    /// The character the promoted item's reward gives; null when it gives none.
+    /// </summary>
+    public Character GetCharacterFromIAPReward()
+    {
+      if (IAPItem == null || IAPItem.Reward == null || IAPItem.Reward.RewardCharacters == null || IAPItem.Reward.RewardCharacters.Count == 0)
+      {
+        return null;
+      }
+      return IAPItem.Reward.RewardCharacters[0].Character;
     }
 
     public void Read(TProtocol iprot)

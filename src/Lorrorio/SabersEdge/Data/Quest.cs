@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -145,6 +146,14 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _advancedFightRules;
       }
+    }
+
+    /// <summary>
+    /// True when the crew may enter this quest's fights (always, for a quest without advanced rules).
+    /// </summary>
+    public bool AdvancedRulesConditionsFulfilled(IEnumerable<Character> crew)
+    {
+      return AdvancedFightRules == null || AdvancedFightRules.TestPartyConditions(crew);
     }
 
     public void Read(TProtocol iprot)

@@ -11,6 +11,9 @@ namespace Lorrorio.SabersEdge.Data
     private int _rank;
     private string _localizationId;
     private string _rewardId;
+    private int _characterLevelCap;
+    private int _encounterLevelCap;
+    private int _maxEnergyValue;
 
     public Isset __isset;
     [Serializable]
@@ -20,6 +23,9 @@ namespace Lorrorio.SabersEdge.Data
       public bool rank;
       public bool localizationId;
       public bool rewardId;
+      public bool characterLevelCap;
+      public bool encounterLevelCap;
+      public bool maxEnergyValue;
     }
 
     public string Id
@@ -71,6 +77,45 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.rewardId = true;
         this._rewardId = value;
+      }
+    }
+
+    public int CharacterLevelCap
+    {
+      get
+      {
+        return _characterLevelCap;
+      }
+      set
+      {
+        __isset.characterLevelCap = true;
+        this._characterLevelCap = value;
+      }
+    }
+
+    public int EncounterLevelCap
+    {
+      get
+      {
+        return _encounterLevelCap;
+      }
+      set
+      {
+        __isset.encounterLevelCap = true;
+        this._encounterLevelCap = value;
+      }
+    }
+
+    public int MaxEnergyValue
+    {
+      get
+      {
+        return _maxEnergyValue;
+      }
+      set
+      {
+        __isset.maxEnergyValue = true;
+        this._maxEnergyValue = value;
       }
     }
 
@@ -155,6 +200,36 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 5:
+            if (field.Type == TType.I32)
+            {
+              CharacterLevelCap = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
+            if (field.Type == TType.I32)
+            {
+              EncounterLevelCap = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
+            if (field.Type == TType.I32)
+            {
+              MaxEnergyValue = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -202,6 +277,24 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(RewardId);
         oprot.WriteFieldEnd();
       }
+      field.Name = "characterLevelCap";
+      field.Type = TType.I32;
+      field.ID = 5;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(CharacterLevelCap);
+      oprot.WriteFieldEnd();
+      field.Name = "encounterLevelCap";
+      field.Type = TType.I32;
+      field.ID = 6;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(EncounterLevelCap);
+      oprot.WriteFieldEnd();
+      field.Name = "maxEnergyValue";
+      field.Type = TType.I32;
+      field.ID = 7;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(MaxEnergyValue);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

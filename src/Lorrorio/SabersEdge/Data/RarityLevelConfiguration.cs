@@ -81,13 +81,32 @@ namespace Lorrorio.SabersEdge.Data
         return TextGradientTop == null ? UnityEngine.Color.white : TextGradientTop.ToUnityColor();
       }
     }
-
     public UnityEngine.Color TextGradientColorBottom
     {
       get
       {
         return TextGradientBottom == null ? UnityEngine.Color.white : TextGradientBottom.ToUnityColor();
       }
+    }
+    /// <summary>
+    /// The character rarity colours, from the character configuration; null when the rarity has none.
+    /// </summary>
+    public static RarityLevelConfiguration GetCharacterRarityConfiguration(RarityLevel rarityLevel)
+    {
+      return Find(DataManager.Instance.GameConfiguration.CharacterConfiguration.RarityLevels, rarityLevel);
+    }
+
+    /// <summary>
+    /// The gear rarity colours, from the gear configuration; null when the rarity has none.
+    /// </summary>
+    public static RarityLevelConfiguration GetGearRarityConfiguration(RarityLevel rarityLevel)
+    {
+      return Find(DataManager.Instance.GameConfiguration.GearConfiguration.RarityLevels, rarityLevel);
+    }
+
+    private static RarityLevelConfiguration Find(List<RarityLevelConfiguration> configurations, RarityLevel rarityLevel)
+    {
+      return configurations == null ? null : configurations.Find(c => c.RarityLevel == rarityLevel);
     }
 
     public void Read(TProtocol iprot)

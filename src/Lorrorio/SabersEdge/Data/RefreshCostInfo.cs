@@ -8,6 +8,7 @@ namespace Lorrorio.SabersEdge.Data
   public class RefreshCostInfo : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private QuestType _questType;
     private int _soulstonesCostPerUse;
 
     public Isset __isset;
@@ -15,6 +16,7 @@ namespace Lorrorio.SabersEdge.Data
     public struct Isset
     {
       public bool id;
+      public bool questType;
       public bool soulstonesCostPerUse;
     }
 
@@ -28,6 +30,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public QuestType QuestType
+    {
+      get
+      {
+        return _questType;
+      }
+      set
+      {
+        __isset.questType = true;
+        this._questType = value;
       }
     }
 
@@ -70,6 +85,16 @@ namespace Lorrorio.SabersEdge.Data
           case 2:
             if (field.Type == TType.I32)
             {
+              QuestType = (QuestType)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32)
+            {
               SoulstonesCostPerUse = iprot.ReadI32();
             }
             else
@@ -100,9 +125,15 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      field.Name = "soulstonesCostPerUse";
+      field.Name = "questType";
       field.Type = TType.I32;
       field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)QuestType);
+      oprot.WriteFieldEnd();
+      field.Name = "soulstonesCostPerUse";
+      field.Type = TType.I32;
+      field.ID = 3;
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(SoulstonesCostPerUse);
       oprot.WriteFieldEnd();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -9,6 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private Currency _currency;
+    private int _count;
     private List<string> _rewardCharacterIds;
     private List<string> _rewardGearIds;
     private List<string> _rewardXpPackIds;
@@ -20,6 +22,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool currency;
+      public bool count;
       public bool rewardCharacterIds;
       public bool rewardGearIds;
       public bool rewardXpPackIds;
@@ -49,6 +52,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.currency = true;
         this._currency = value;
+      }
+    }
+
+    public int Count
+    {
+      get
+      {
+        return _count;
+      }
+      set
+      {
+        __isset.count = true;
+        this._count = value;
       }
     }
 
@@ -160,6 +176,45 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public Reward()
+    {
+    }
+
+    public Reward(Currency currency) : this(currency, new List<RewardGear>(), new List<RewardCharacter>())
+    {
+
+    }
+
+    /// <summary>
+    /// A reward built at run time (not from the tables) from a currency and the given gear and characters.
+    /// </summary>
+    public Reward(Currency currency, List<RewardGear> rewardGears, List<RewardCharacter> rewardCharacters)
+    {
+      Currency = currency;
+      _rewardGears = rewardGears;
+      _rewardCharacters = rewardCharacters;
+      _rewardXpPacks = new List<RewardXpPack>();
+      _rewardRandoms = new List<RewardRandom>();
+    }
+
+    /// <summary>
+    /// True when this reward gives the character (or shards of it), directly or through one of its random loot tables.
+    /// </summary>
+    public bool YieldsCharacter(Character character)
+    {
+      return (RewardCharacters != null && RewardCharacters.Any(r => r.Character != null && r.Character.Id == character.Id))
+        || (RewardRandoms != null && RewardRandoms.Any(r => r.LootTable != null && r.LootTable.YieldsCharacter(character)));
+    }
+
+    /// <summary>
+    /// True when this reward gives gear of the weapon type at the rarity, directly or through one of its random loot tables.
+    /// </summary>
+    public bool YieldsItem(WeaponType weaponType, RarityLevel rarity)
+    {
+      return (RewardGears != null && RewardGears.Any(r => r.WeaponType != null && r.WeaponType.Id == weaponType.Id && r.Rarity == rarity))
+        || (RewardRandoms != null && RewardRandoms.Any(r => r.LootTable != null && r.LootTable.YieldsItem(weaponType, rarity)));
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;
@@ -196,6 +251,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
+            if (field.Type == TType.I32)
+            {
+              Count = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
             if (field.Type == TType.List)
             {
               List<string> _list2 = new List<string>();
@@ -212,7 +277,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 4:
+          case 5:
             if (field.Type == TType.List)
             {
               List<string> _list5 = new List<string>();
@@ -229,7 +294,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 5:
+          case 6:
             if (field.Type == TType.List)
             {
               List<string> _list8 = new List<string>();
@@ -246,7 +311,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 6:
+          case 7:
             if (field.Type == TType.List)
             {
               List<string> _list11 = new List<string>();
@@ -295,11 +360,17 @@ namespace Lorrorio.SabersEdge.Data
         Currency.Write(oprot);
         oprot.WriteFieldEnd();
       }
+      field.Name = "count";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(Count);
+      oprot.WriteFieldEnd();
       if (RewardCharacterIds != null)
       {
         field.Name = "rewardCharacterIds";
         field.Type = TType.List;
-        field.ID = 3;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, RewardCharacterIds.Count));
         foreach (string _iter14 in RewardCharacterIds)
@@ -313,7 +384,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "rewardGearIds";
         field.Type = TType.List;
-        field.ID = 4;
+        field.ID = 5;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, RewardGearIds.Count));
         foreach (string _iter15 in RewardGearIds)
@@ -327,7 +398,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "rewardXpPackIds";
         field.Type = TType.List;
-        field.ID = 5;
+        field.ID = 6;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, RewardXpPackIds.Count));
         foreach (string _iter16 in RewardXpPackIds)
@@ -341,7 +412,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "rewardRandomIds";
         field.Type = TType.List;
-        field.ID = 6;
+        field.ID = 7;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, RewardRandomIds.Count));
         foreach (string _iter17 in RewardRandomIds)

@@ -11,6 +11,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _characterId;
     private int _shardsQuantity;
     private int _gearSetLevel;
+    private bool _unlock;
 
     public Isset __isset;
     [Serializable]
@@ -20,6 +21,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool characterId;
       public bool shardsQuantity;
       public bool gearSetLevel;
+      public bool unlock;
     }
 
     public string Id
@@ -71,6 +73,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.gearSetLevel = true;
         this._gearSetLevel = value;
+      }
+    }
+
+    public bool Unlock
+    {
+      get
+      {
+        return _unlock;
+      }
+      set
+      {
+        __isset.unlock = true;
+        this._unlock = value;
       }
     }
 
@@ -141,6 +156,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 5:
+            if (field.Type == TType.Bool)
+            {
+              Unlock = iprot.ReadBool();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -184,6 +209,12 @@ namespace Lorrorio.SabersEdge.Data
       field.ID = 4;
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(GearSetLevel);
+      oprot.WriteFieldEnd();
+      field.Name = "unlock";
+      field.Type = TType.Bool;
+      field.ID = 5;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteBool(Unlock);
       oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();

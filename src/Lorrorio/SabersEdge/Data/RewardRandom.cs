@@ -8,12 +8,16 @@ namespace Lorrorio.SabersEdge.Data
   public class RewardRandom : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private string _lootTableId;
+    private int _quantity;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool lootTableId;
+      public bool quantity;
     }
 
     public string Id
@@ -26,6 +30,46 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public string LootTableId
+    {
+      get
+      {
+        return _lootTableId;
+      }
+      set
+      {
+        __isset.lootTableId = true;
+        this._lootTableId = value;
+      }
+    }
+
+    public int Quantity
+    {
+      get
+      {
+        return _quantity;
+      }
+      set
+      {
+        __isset.quantity = true;
+        this._quantity = value;
+      }
+    }
+
+    private LootTable _lootTable;
+
+    public LootTable LootTable
+    {
+      get
+      {
+        if (_lootTable == null)
+        {
+          _lootTable = PartialHelper.GetComponent<LootTable>(LootTableId);
+        }
+        return _lootTable;
       }
     }
 
@@ -46,6 +90,26 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              LootTableId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32)
+            {
+              Quantity = iprot.ReadI32();
             }
             else
             {
@@ -75,6 +139,21 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      if (LootTableId != null)
+      {
+        field.Name = "lootTableId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(LootTableId);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "quantity";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(Quantity);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

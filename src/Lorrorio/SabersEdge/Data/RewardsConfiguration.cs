@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -187,6 +188,38 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _dailyRewards;
       }
+    }
+
+    public int MaxRank
+    {
+      get
+      {
+        return Ranks == null || Ranks.Count == 0 ? 0 : Ranks.Max(r => r.Rank);
+      }
+    }
+
+    /// <summary>
+    /// The highest level a character may reach at the given player rank.
+    /// </summary>
+    public int GetCharacterLevelCapForRank(int rank)
+    {
+      RankConfiguration configuration = GetRankConfiguration(rank);
+      return configuration == null ? 0 : configuration.CharacterLevelCap;
+    }
+
+    /// <summary>
+    /// The highest encounter level rating a player of the given rank may play.
+    /// </summary>
+    public int GetEncouterLevelCapForRank(int rank)
+    {
+      RankConfiguration configuration = GetRankConfiguration(rank);
+      return configuration == null ? 0 : configuration.EncounterLevelCap;
+    }
+
+    private RankConfiguration GetRankConfiguration(int rank)
+    {
+      // A rank past the table uses the highest rank at or below it.
+      return Ranks == null ? null : Ranks.Where(r => r.Rank <= rank).OrderByDescending(r => r.Rank).FirstOrDefault();
     }
 
     public void Read(TProtocol iprot)

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -10,9 +12,12 @@ namespace Lorrorio.SabersEdge.Data
     private string _id;
     private string _nameLocKey;
     private string _descLocKey;
+    private string _upgradeTitleLocKey;
     private string _skillIcon;
     private string _skillLevelsInfoId;
     private List<string> _skillEffectIds;
+    private List<string> _skillLevelEffectIds;
+    private int _focusUnlockLevel;
 
     public Isset __isset;
     [Serializable]
@@ -21,9 +26,12 @@ namespace Lorrorio.SabersEdge.Data
       public bool id;
       public bool nameLocKey;
       public bool descLocKey;
+      public bool upgradeTitleLocKey;
       public bool skillIcon;
       public bool skillLevelsInfoId;
       public bool skillEffectIds;
+      public bool skillLevelEffectIds;
+      public bool focusUnlockLevel;
     }
 
     public string Id
@@ -62,6 +70,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.descLocKey = true;
         this._descLocKey = value;
+      }
+    }
+
+    public string UpgradeTitleLocKey
+    {
+      get
+      {
+        return _upgradeTitleLocKey;
+      }
+      set
+      {
+        __isset.upgradeTitleLocKey = true;
+        this._upgradeTitleLocKey = value;
       }
     }
 
@@ -104,6 +125,32 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public List<string> SkillLevelEffectIds
+    {
+      get
+      {
+        return _skillLevelEffectIds;
+      }
+      set
+      {
+        __isset.skillLevelEffectIds = true;
+        this._skillLevelEffectIds = value;
+      }
+    }
+
+    public int FocusUnlockLevel
+    {
+      get
+      {
+        return _focusUnlockLevel;
+      }
+      set
+      {
+        __isset.focusUnlockLevel = true;
+        this._focusUnlockLevel = value;
+      }
+    }
+
     private SkillLevelsInfo _skillLevelsInfo;
 
     public SkillLevelsInfo SkillLevelsInfo
@@ -129,6 +176,79 @@ namespace Lorrorio.SabersEdge.Data
           _skillEffects = PartialHelper.GetList<SkillEffect>(SkillEffectIds);
         }
         return _skillEffects;
+      }
+    }
+
+    private List<SkillEffect> _skillLevelEffects;
+
+    public List<SkillEffect> SkillLevelEffects
+    {
+      get
+      {
+        if (_skillLevelEffects == null)
+        {
+          _skillLevelEffects = PartialHelper.GetList<SkillEffect>(SkillLevelEffectIds);
+        }
+        return _skillLevelEffects;
+      }
+    }
+
+    public string GetName()
+    {
+      return Lorrorio.Localization.Localization.GetString(NameLocKey);
+    }
+
+    public string GetDescription()
+    {
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// The title of the upgrade screen: the localized pattern gets the effect name (or the skill's) and the level.
+    /// </summary>
+    public string GetUpgradeTitle(string effectName, int level)
+    {
+      return string.Format(Lorrorio.Localization.Localization.GetString(UpgradeTitleLocKey), string.IsNullOrEmpty(effectName) ? GetName() : effectName, level);
+    }
+
+    /// <summary>
+    /// True when one of the skill's effects only runs on a focus action.
+    /// </summary>
+    public bool HasFocusSkill()
+    {
+      return SkillEffects != null && SkillEffects.Any(e => e.ActivationConditions != null && e.ActivationConditions.Conditions.Any(c => c is SkillEffectConditionFocusAction));
+    }
+
+    public bool IsFocusUnlocked(int characterLevel)
+    {
+      return characterLevel >= FocusUnlockLevel;
+    }
+    /// <summary>
+    /// Runs the skill of a tile chain: each effect (those gated on a focus action only for a focus chain) on every
+    /// character its targeting reaches.
+    /// </summary>
+    public void OnExecuteSkill(SkillInfos infos)
+    {
+      if (SkillEffects == null)
+      {
+        return;
+      }
+      foreach (SkillEffect effect in SkillEffects)
+      {
+        SkillEffectTypeBase effectType = effect.SkillEffectType as SkillEffectTypeBase;
+        bool focusOnly = effect.ActivationConditions != null && effect.ActivationConditions.Conditions.Any(c => c is SkillEffectConditionFocusAction);
+        if (effectType == null || (focusOnly && !infos.IsFocus))
+        {
+          continue;
+        }
+        List<CharacterComponent> targets = infos.StageManager == null
+          ? new List<CharacterComponent> { infos.Character }
+          : infos.StageManager.CommandManager.TargetController.GetTargetCellList(infos.Character.Cell, effect.TargetingType)
+            .Select(c => c.Content as CharacterComponent).Where(c => c != null).ToList();
+        foreach (CharacterComponent target in targets)
+        {
+          effectType.OnSkill(infos, target);
+        }
       }
     }
 
@@ -178,7 +298,7 @@ namespace Lorrorio.SabersEdge.Data
           case 4:
             if (field.Type == TType.String)
             {
-              SkillIcon = iprot.ReadString();
+              UpgradeTitleLocKey = iprot.ReadString();
             }
             else
             {
@@ -188,7 +308,7 @@ namespace Lorrorio.SabersEdge.Data
           case 5:
             if (field.Type == TType.String)
             {
-              SkillLevelsInfoId = iprot.ReadString();
+              SkillIcon = iprot.ReadString();
             }
             else
             {
@@ -196,6 +316,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 6:
+            if (field.Type == TType.String)
+            {
+              SkillLevelsInfoId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 7:
             if (field.Type == TType.List)
             {
               List<string> _list1 = new List<string>();
@@ -206,6 +336,33 @@ namespace Lorrorio.SabersEdge.Data
               }
               iprot.ReadListEnd();
               SkillEffectIds = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
+            if (field.Type == TType.List)
+            {
+              List<string> _list4 = new List<string>();
+              TList _l5 = iprot.ReadListBegin();
+              for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
+              {
+                _list4.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              SkillLevelEffectIds = _list4;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 9:
+            if (field.Type == TType.I32)
+            {
+              FocusUnlockLevel = iprot.ReadI32();
             }
             else
             {
@@ -253,11 +410,20 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
+      if (UpgradeTitleLocKey != null)
+      {
+        field.Name = "upgradeTitleLocKey";
+        field.Type = TType.String;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(UpgradeTitleLocKey);
+        oprot.WriteFieldEnd();
+      }
       if (SkillIcon != null)
       {
         field.Name = "skillIcon";
         field.Type = TType.String;
-        field.ID = 4;
+        field.ID = 5;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(SkillIcon);
         oprot.WriteFieldEnd();
@@ -266,7 +432,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "skillLevelsInfoId";
         field.Type = TType.String;
-        field.ID = 5;
+        field.ID = 6;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(SkillLevelsInfoId);
         oprot.WriteFieldEnd();
@@ -275,16 +441,36 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "skillEffectIds";
         field.Type = TType.List;
-        field.ID = 6;
+        field.ID = 7;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, SkillEffectIds.Count));
-        foreach (string _iter4 in SkillEffectIds)
+        foreach (string _iter7 in SkillEffectIds)
         {
-          oprot.WriteString(_iter4);
+          oprot.WriteString(_iter7);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
+      if (SkillLevelEffectIds != null)
+      {
+        field.Name = "skillLevelEffectIds";
+        field.Type = TType.List;
+        field.ID = 8;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, SkillLevelEffectIds.Count));
+        foreach (string _iter8 in SkillLevelEffectIds)
+        {
+          oprot.WriteString(_iter8);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "focusUnlockLevel";
+      field.Type = TType.I32;
+      field.ID = 9;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(FocusUnlockLevel);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

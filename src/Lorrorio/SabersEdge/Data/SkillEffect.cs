@@ -11,6 +11,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _skillEffectTypeId;
     private string _activationConditionsId;
     private TargetingType _targetingType;
+    private SkillTrigger _skillTrigger;
 
     public Isset __isset;
     [Serializable]
@@ -20,6 +21,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool skillEffectTypeId;
       public bool activationConditionsId;
       public bool targetingType;
+      public bool skillTrigger;
     }
 
     public string Id
@@ -71,6 +73,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.targetingType = true;
         this._targetingType = value;
+      }
+    }
+
+    public SkillTrigger SkillTrigger
+    {
+      get
+      {
+        return _skillTrigger;
+      }
+      set
+      {
+        __isset.skillTrigger = true;
+        this._skillTrigger = value;
       }
     }
 
@@ -155,6 +170,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 5:
+            if (field.Type == TType.I32)
+            {
+              SkillTrigger = (SkillTrigger)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -201,6 +226,12 @@ namespace Lorrorio.SabersEdge.Data
       field.ID = 4;
       oprot.WriteFieldBegin(field);
       oprot.WriteI32((int)TargetingType);
+      oprot.WriteFieldEnd();
+      field.Name = "skillTrigger";
+      field.Type = TType.I32;
+      field.ID = 5;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)SkillTrigger);
       oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();

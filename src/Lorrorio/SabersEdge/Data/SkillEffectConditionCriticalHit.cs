@@ -5,15 +5,17 @@ using Thrift.Protocol;
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class SkillEffectConditionCriticalHit : TAbstractBase, TBase, IComponent
+  public class SkillEffectConditionCriticalHit : TAbstractBase, TBase, IComponent, ISkillEffectCondition
   {
     private string _id;
+    private string _descLocKey;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool descLocKey;
     }
 
     public string Id
@@ -27,6 +29,24 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public string DescLocKey
+    {
+      get
+      {
+        return _descLocKey;
+      }
+      set
+      {
+        __isset.descLocKey = true;
+        this._descLocKey = value;
+      }
+    }
+
+    public string GetDescription()
+    {
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +66,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              DescLocKey = iprot.ReadString();
             }
             else
             {
@@ -73,6 +103,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (DescLocKey != null)
+      {
+        field.Name = "descLocKey";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -5,15 +5,19 @@ using Thrift.Protocol;
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class SkillEffectConditionHealthRatio : TAbstractBase, TBase, IComponent
+  public class SkillEffectConditionHealthRatio : TAbstractBase, TBase, IComponent, ISkillEffectCondition
   {
     private string _id;
+    private string _descLocKey;
+    private double _healthRatio;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool descLocKey;
+      public bool healthRatio;
     }
 
     public string Id
@@ -27,6 +31,37 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public string DescLocKey
+    {
+      get
+      {
+        return _descLocKey;
+      }
+      set
+      {
+        __isset.descLocKey = true;
+        this._descLocKey = value;
+      }
+    }
+
+    public double HealthRatio
+    {
+      get
+      {
+        return _healthRatio;
+      }
+      set
+      {
+        __isset.healthRatio = true;
+        this._healthRatio = value;
+      }
+    }
+
+    public string GetDescription()
+    {
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +81,26 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Double)
+            {
+              HealthRatio = iprot.ReadDouble();
             }
             else
             {
@@ -75,6 +130,21 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      if (DescLocKey != null)
+      {
+        field.Name = "descLocKey";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "healthRatio";
+      field.Type = TType.Double;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteDouble(HealthRatio);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

@@ -8,12 +8,14 @@ namespace Lorrorio.SabersEdge.Data
   public class SkillEffectConditions : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private List<string> _conditionIds;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool conditionIds;
     }
 
     public string Id
@@ -26,6 +28,33 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public List<string> ConditionIds
+    {
+      get
+      {
+        return _conditionIds;
+      }
+      set
+      {
+        __isset.conditionIds = true;
+        this._conditionIds = value;
+      }
+    }
+
+    private List<ISkillEffectCondition> _conditions;
+
+    public List<ISkillEffectCondition> Conditions
+    {
+      get
+      {
+        if (_conditions == null)
+        {
+          _conditions = PartialHelper.GetList<ISkillEffectCondition>(ConditionIds);
+        }
+        return _conditions;
       }
     }
 
@@ -46,6 +75,23 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.List)
+            {
+              List<string> _list1 = new List<string>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              ConditionIds = _list1;
             }
             else
             {
@@ -73,6 +119,20 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (ConditionIds != null)
+      {
+        field.Name = "conditionIds";
+        field.Type = TType.List;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, ConditionIds.Count));
+        foreach (string _iter4 in ConditionIds)
+        {
+          oprot.WriteString(_iter4);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class SkillEffectTypeApplyBuff : TAbstractBase, TBase, IComponent
+  public class SkillEffectTypeApplyBuff : SkillEffectTypeBase, TAbstractBase, TBase, IComponent, ISkillEffectType
   {
     private string _id;
     private string _buffDataId;
@@ -55,6 +56,22 @@ namespace Lorrorio.SabersEdge.Data
           _buffData = PartialHelper.GetComponent<BuffData>(BuffDataId);
         }
         return _buffData;
+      }
+    }
+
+    public override string GetDescription(string localizedTargeting, int level)
+    {
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+    }
+    string ISkillEffectType.SkillName
+    {
+      get
+      {
+        return SkillName;
+      }
+      set
+      {
+        SkillName = value;
       }
     }
 

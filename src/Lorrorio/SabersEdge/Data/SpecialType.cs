@@ -11,6 +11,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _tileTypeId;
     private string _vfxTargetPrefab;
     private string _vfxCastPrefab;
+    private string _vfxCentralTargetPrefab;
 
     public Isset __isset;
     [Serializable]
@@ -20,6 +21,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool tileTypeId;
       public bool vfxTargetPrefab;
       public bool vfxCastPrefab;
+      public bool vfxCentralTargetPrefab;
     }
 
     public string Id
@@ -71,6 +73,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.vfxCastPrefab = true;
         this._vfxCastPrefab = value;
+      }
+    }
+
+    public string VfxCentralTargetPrefab
+    {
+      get
+      {
+        return _vfxCentralTargetPrefab;
+      }
+      set
+      {
+        __isset.vfxCentralTargetPrefab = true;
+        this._vfxCentralTargetPrefab = value;
       }
     }
 
@@ -141,6 +156,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 5:
+            if (field.Type == TType.String)
+            {
+              VfxCentralTargetPrefab = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -189,6 +214,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(VfxCastPrefab);
+        oprot.WriteFieldEnd();
+      }
+      if (VfxCentralTargetPrefab != null)
+      {
+        field.Name = "vfxCentralTargetPrefab";
+        field.Type = TType.String;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(VfxCentralTargetPrefab);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -8,12 +8,14 @@ namespace Lorrorio.SabersEdge.Data
   public class Subscription : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private List<string> _rewardIds;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool rewardIds;
     }
 
     public string Id
@@ -26,6 +28,33 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public List<string> RewardIds
+    {
+      get
+      {
+        return _rewardIds;
+      }
+      set
+      {
+        __isset.rewardIds = true;
+        this._rewardIds = value;
+      }
+    }
+
+    private List<Reward> _rewards;
+
+    public List<Reward> Rewards
+    {
+      get
+      {
+        if (_rewards == null)
+        {
+          _rewards = PartialHelper.GetList<Reward>(RewardIds);
+        }
+        return _rewards;
       }
     }
 
@@ -46,6 +75,23 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.List)
+            {
+              List<string> _list1 = new List<string>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              RewardIds = _list1;
             }
             else
             {
@@ -73,6 +119,20 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (RewardIds != null)
+      {
+        field.Name = "rewardIds";
+        field.Type = TType.List;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, RewardIds.Count));
+        foreach (string _iter4 in RewardIds)
+        {
+          oprot.WriteString(_iter4);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

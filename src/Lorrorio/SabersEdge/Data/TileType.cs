@@ -171,6 +171,14 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// The tile's prefab, loaded from the world assets bundle.
+    /// </summary>
+    public UnityEngine.GameObject GetPrefab()
+    {
+      return Lorrorio.AssetBundles.ContentProvider.Instance.LoadBundledAsset(Lorrorio.AssetBundles.BundleDependencies.WorldAssets, Prefab, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject;
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;

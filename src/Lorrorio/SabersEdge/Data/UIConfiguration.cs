@@ -103,6 +103,11 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public StatsTypeInfo GetStatsTypeInfo(StatsType statsType)
+    {
+      return StatsTypeInfos == null ? null : StatsTypeInfos.Find(s => s.StatsType == statsType);
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;

@@ -134,6 +134,28 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// The upgrade cost of gear of the given rarity; 0 for a rarity that cannot be upgraded.
+    /// </summary>
+    public int GetXpRequiredForUpgradingGear(RarityLevel rarityLevel)
+    {
+      switch (rarityLevel)
+      {
+        case RarityLevel.Common:
+          return CommonUpgradeCost;
+        case RarityLevel.Uncommon:
+          return UncommonUpgradeCost;
+        case RarityLevel.Rare:
+          return RareUpgradeCost;
+        case RarityLevel.Epic:
+          return EpicUpgradeCost;
+        case RarityLevel.Legendary:
+          return LegendaryUpgradeCost;
+        default:
+          return 0;
+      }
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;

@@ -163,6 +163,14 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// The look of this weapon type at the given rarity; null when the rarity has none.
+    /// </summary>
+    public GearVisual GetGearVisual(RarityLevel rarityLevel)
+    {
+      return WeaponTypeLevelVisual == null || WeaponTypeLevelVisual.Visuals == null ? null : WeaponTypeLevelVisual.Visuals.Find(v => v.RarityLevel == rarityLevel);
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;

@@ -8,12 +8,16 @@ namespace Lorrorio.SabersEdge.Data
   public class WeaponTypeLootWeight : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private string _weaponTypeId;
+    private double _weight;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool weaponTypeId;
+      public bool weight;
     }
 
     public string Id
@@ -26,6 +30,46 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public string WeaponTypeId
+    {
+      get
+      {
+        return _weaponTypeId;
+      }
+      set
+      {
+        __isset.weaponTypeId = true;
+        this._weaponTypeId = value;
+      }
+    }
+
+    public double Weight
+    {
+      get
+      {
+        return _weight;
+      }
+      set
+      {
+        __isset.weight = true;
+        this._weight = value;
+      }
+    }
+
+    private WeaponType _weaponType;
+
+    public WeaponType WeaponType
+    {
+      get
+      {
+        if (_weaponType == null)
+        {
+          _weaponType = PartialHelper.GetComponent<WeaponType>(WeaponTypeId);
+        }
+        return _weaponType;
       }
     }
 
@@ -46,6 +90,26 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              WeaponTypeId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Double)
+            {
+              Weight = iprot.ReadDouble();
             }
             else
             {
@@ -75,6 +139,21 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      if (WeaponTypeId != null)
+      {
+        field.Name = "weaponTypeId";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(WeaponTypeId);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "weight";
+      field.Type = TType.Double;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteDouble(Weight);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

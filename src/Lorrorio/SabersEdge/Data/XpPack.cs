@@ -59,6 +59,11 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string GetLocalizedRarity()
+    {
+      return Lorrorio.Localization.Localization.GetString("UI_Rarity_" + Rarity.ToString() + "_loc");
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;

@@ -44,7 +44,7 @@ namespace Lorrorio.SabersEdge.Serialization
 			/// Only the first character is lowercased: "PlayerId" becomes "playerId" and "playerId"
 			/// stays the same. An empty name would throw here.
 			/// </summary>
-			protected internal override string ResolvePropertyName(string propertyName)
+			protected override string ResolvePropertyName(string propertyName)
 			{
 				// convert the first letter of property names to lowercase
 				if (!char.IsLower(propertyName[0])) {
