@@ -190,7 +190,7 @@ public class LeanTween : MonoBehaviour
             dt = -tween.delay;
             tween.delay = 0f;
         }
-        if (!tween.fromSet)
+        if (!tween.fromSet && tween.kind != LTDescr.Kind.DelayedCall)
         {
             tween.from = Read(tween);
             tween.fromSet = true;
