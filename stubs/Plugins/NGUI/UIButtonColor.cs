@@ -12,7 +12,7 @@ public class UIButtonColor : MonoBehaviour
     }
 
     public GameObject tweenTarget;
-    public Color disabledColor = Color.grey;
+    private readonly Color _disabledColor = Color.grey;
 
     private Color _defaultColor = Color.white;
     protected State _state = State.Normal;
@@ -42,7 +42,7 @@ public class UIButtonColor : MonoBehaviour
         UIWidget widget = target.GetComponent<UIWidget>();
         if (widget != null)
         {
-            widget.color = _state == State.Disabled ? disabledColor : _defaultColor;
+            widget.color = _state == State.Disabled ? _disabledColor : _defaultColor;
         }
     }
 }

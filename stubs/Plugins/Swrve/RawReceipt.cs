@@ -3,16 +3,9 @@ namespace Swrve.IAP
 {
     public class RawReceipt : IapReceipt
     {
-        public readonly string Receipt;
-
-        private RawReceipt(string receipt)
-        {
-            Receipt = receipt;
-        }
-
         public static IapReceipt FromString(string receipt)
         {
-            return new RawReceipt(receipt);
+            return new RawReceipt();
         }
     }
 }
