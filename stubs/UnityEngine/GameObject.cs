@@ -11,6 +11,7 @@ namespace UnityEngine
         internal readonly List<Component> _components = new List<Component>();
         internal bool _activeSelf = true;
         internal bool _dontDestroyOnLoad;
+        internal bool _isAsset;
         private readonly Transform _transform;
 
         public GameObject() : this("New Game Object")
@@ -62,7 +63,7 @@ namespace UnityEngine
                     return false;
                 }
                 Transform parent = _transform.parent;
-                return parent == null || parent.gameObject.activeInHierarchy;
+                return parent == null ? !_isAsset : parent.gameObject.activeInHierarchy;
             }
         }
 
@@ -303,7 +304,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+            if (!ScriptMessages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
@@ -314,7 +315,7 @@ namespace UnityEngine
             bool received = false;
             for (Transform t = _transform; t != null; t = t.parent)
             {
-                received |= Messages.Send(t.gameObject, methodName, value);
+                received |= ScriptMessages.Send(t.gameObject, methodName, value);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
@@ -351,7 +352,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            bool received = Messages.Send(this, methodName, parameter);
+            bool received = ScriptMessages.Send(this, methodName, parameter);
             foreach (Transform child in _transform._children.ToArray())
             {
                 received |= child.gameObject.Broadcast(methodName, parameter);
