@@ -1,12 +1,10 @@
-using System;
-
 namespace Lorrorio.SabersEdge.Data
 {
     /// <summary>
-    /// Base of the buff effects: a buff calls these as it is applied, at the end of each turn, when its holder uses an
-    /// ability and when it is removed. An effect overrides the moments it acts on; the others do nothing.
+    /// Base of the buff effects: each hook of a buff's life (applied, end of turn, ability used,
+    /// removed) does nothing unless the effect overrides it, and an effect has no text and shows on
+    /// no action unless it says otherwise.
     /// </summary>
-    [Serializable]
     public abstract class BuffEffectBase
     {
         public virtual void OnApply(BuffInfos infos)
@@ -25,9 +23,6 @@ namespace Lorrorio.SabersEdge.Data
         {
         }
 
-        /// <summary>
-        /// Whether the buff's name shows over the target for this action (false unless the effect says otherwise).
-        /// </summary>
         public virtual bool ShouldShowOnAction(BuffEffectTextDisplayInfos infos)
         {
             return false;

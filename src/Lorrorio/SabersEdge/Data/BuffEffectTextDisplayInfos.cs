@@ -1,7 +1,7 @@
 namespace Lorrorio.SabersEdge.Data
 {
     /// <summary>
-    /// The action a buff effect is asked about when the floating text of a trait is shown.
+    /// The action a buff effect is asked about before its name floats over a character.
     /// </summary>
     public class BuffEffectTextDisplayInfos
     {

@@ -1,7 +1,7 @@
 namespace Lorrorio.SabersEdge.Data
 {
     /// <summary>
-    /// One stat ready for display: its type and the value CombatStats.GetStatDisplayFormated gives for it.
+    /// One stat of a CombatStats as it is shown.
     /// </summary>
     public class DisplayStatsValue
     {
