@@ -10,7 +10,7 @@ using E = ApacheThrift::Thrift.Protocol.Entities;
 
 namespace Thrift.Protocol
 {
-    public abstract class TProtocol
+    public abstract class TProtocol : IDisposable
     {
         private readonly A.Protocol.TProtocol _inner;
 
@@ -32,6 +32,12 @@ namespace Thrift.Protocol
                 }
                 return _inner;
             }
+        }
+
+        /// <summary>Releases the protocol's transport (the old API disposed protocols after use).</summary>
+        public void Dispose()
+        {
+            _inner?.Dispose();
         }
 
         internal static T Wait<T>(Func<ValueTask<T>> call)

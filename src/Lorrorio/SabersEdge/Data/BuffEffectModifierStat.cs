@@ -62,7 +62,7 @@ namespace Lorrorio.SabersEdge.Data {
     /// SpeedRatio never trigger a display. Any other action type returns false.
     /// </summary>
     private bool AffectsAbility(ActionOutcomeType actionType) {
-      if (actionType == ActionOutcomeType.DamageDealt) return StatsTypes.Any((s) => s == StatsType.AttackMelee || s == StatsType.AttackRanged || s == StatsType.Faction || s == StatsType.Special);
+      if (actionType == ActionOutcomeType.AttackDealt) return StatsTypes.Any((s) => s == StatsType.AttackMelee || s == StatsType.AttackRanged || s == StatsType.Faction || s == StatsType.Special);
       else if (actionType == ActionOutcomeType.HealDealt) return StatsTypes.Any((s) => s == StatsType.Special);
       else if (actionType == ActionOutcomeType.Defense) return StatsTypes.Any((s) => s == StatsType.Special);
       else if (actionType == ActionOutcomeType.AttackReceived) return StatsTypes.Any((s) => s == StatsType.MeleeDefenseRatio || s == StatsType.RangedDefenseRatio || s == StatsType.FactionDefenseRatio || s == StatsType.SpecialDefenseRatio);

@@ -25,10 +25,11 @@ namespace Lorrorio.SabersEdge.Data
     private List<string> _characterSkinIds;
     private List<string> _gearSetIds;
     private string _characterUpgradeRequirementsId;
-    private double _healthBarHeight;
-    private double _equipmentScale;
+    private float _healthBarHeight;
+    private float _equipmentScale;
     private bool _startWithRangedWeapon;
     private bool _isAvailable;
+    private List<string> _traitSkillIds;
 
     public Isset __isset;
     [Serializable]
@@ -49,6 +50,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool equipmentScale;
       public bool startWithRangedWeapon;
       public bool isAvailable;
+      public bool traitSkillIds;
     }
 
     public string Id
@@ -194,7 +196,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double HealthBarHeight
+    public float HealthBarHeight
     {
       get
       {
@@ -207,7 +209,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double EquipmentScale
+    public float EquipmentScale
     {
       get
       {
@@ -243,6 +245,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.isAvailable = true;
         this._isAvailable = value;
+      }
+    }
+
+    public List<string> TraitSkillIds
+    {
+      get
+      {
+        return _traitSkillIds;
+      }
+      set
+      {
+        __isset.traitSkillIds = true;
+        this._traitSkillIds = value;
       }
     }
 
@@ -355,6 +370,20 @@ namespace Lorrorio.SabersEdge.Data
           _characterUpgradeRequirements = PartialHelper.GetComponent<CharacterUpgradeRequirements>(CharacterUpgradeRequirementsId);
         }
         return _characterUpgradeRequirements;
+      }
+    }
+
+    private List<Skill> _traitSkills;
+
+    public List<Skill> TraitSkills
+    {
+      get
+      {
+        if (_traitSkills == null)
+        {
+          _traitSkills = PartialHelper.GetList<Skill>(TraitSkillIds);
+        }
+        return _traitSkills;
       }
     }
 
@@ -500,19 +529,12 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<Skill> TraitSkills
-    {
-      get
-      {
-        return GearSets == null ? new List<Skill>() : GearSets.Where(g => g.TraitSkills != null).SelectMany(g => g.TraitSkills).Distinct().ToList();
-      }
-    }
 
     public List<Skill> CurrentTraits
     {
       get
       {
-        return CurrentGearSet == null || CurrentGearSet.TraitSkills == null ? new List<Skill>() : CurrentGearSet.TraitSkills;
+        return GetTraitsUnlockedAt(GearSetLevel);
       }
     }
 
@@ -520,7 +542,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       get
       {
-        return NextGearSet == null || NextGearSet.TraitSkills == null ? new List<Skill>() : NextGearSet.TraitSkills;
+        return GetTraitsUnlockedAt(GearSetLevel + 1);
       }
     }
 
@@ -529,8 +551,26 @@ namespace Lorrorio.SabersEdge.Data
       get
       {
         List<Skill> current = CurrentTraits;
-        return TraitSkills.Where(t => !current.Contains(t)).ToList();
+        return TraitSkills == null ? new List<Skill>() : TraitSkills.Where(t => !current.Contains(t)).ToList();
       }
+    }
+
+    /// <summary>
+    /// The traits a character holds at the given gear set level.
+    /// </summary>
+    private List<Skill> GetTraitsUnlockedAt(int gearSetLevel)
+    {
+      List<Skill> traits = new List<Skill>();
+      for (int i = 0; TraitSkills != null && i < TraitSkills.Count; ++i)
+      {
+        // A trait unlocks with the first gear set that lists its index (never locked when none does).
+        int requiredSetLevel = GearSets == null ? 0 : GearSets.FindIndex(g => g.TraitsIndexes != null && g.TraitsIndexes.Contains(i)) + 1;
+        if (requiredSetLevel <= gearSetLevel)
+        {
+          traits.Add(TraitSkills[i]);
+        }
+      }
+      return traits;
     }
 
     public int TotalPOW
@@ -1044,7 +1084,7 @@ namespace Lorrorio.SabersEdge.Data
           case 12:
             if (field.Type == TType.Double)
             {
-              HealthBarHeight = iprot.ReadDouble();
+              HealthBarHeight = (float)iprot.ReadDouble();
             }
             else
             {
@@ -1054,7 +1094,7 @@ namespace Lorrorio.SabersEdge.Data
           case 13:
             if (field.Type == TType.Double)
             {
-              EquipmentScale = iprot.ReadDouble();
+              EquipmentScale = (float)iprot.ReadDouble();
             }
             else
             {
@@ -1075,6 +1115,23 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.Bool)
             {
               IsAvailable = iprot.ReadBool();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 16:
+            if (field.Type == TType.List)
+            {
+              List<string> _list7 = new List<string>();
+              TList _l8 = iprot.ReadListBegin();
+              for (int _i9 = 0; _i9 < _l8.Count; ++_i9)
+              {
+                _list7.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              TraitSkillIds = _list7;
             }
             else
             {
@@ -1171,9 +1228,9 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 9;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, CharacterSkinIds.Count));
-        foreach (string _iter7 in CharacterSkinIds)
+        foreach (string _iter10 in CharacterSkinIds)
         {
-          oprot.WriteString(_iter7);
+          oprot.WriteString(_iter10);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
@@ -1185,9 +1242,9 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 10;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, GearSetIds.Count));
-        foreach (string _iter8 in GearSetIds)
+        foreach (string _iter11 in GearSetIds)
         {
-          oprot.WriteString(_iter8);
+          oprot.WriteString(_iter11);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
@@ -1225,6 +1282,20 @@ namespace Lorrorio.SabersEdge.Data
       oprot.WriteFieldBegin(field);
       oprot.WriteBool(IsAvailable);
       oprot.WriteFieldEnd();
+      if (TraitSkillIds != null)
+      {
+        field.Name = "traitSkillIds";
+        field.Type = TType.List;
+        field.ID = 16;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, TraitSkillIds.Count));
+        foreach (string _iter12 in TraitSkillIds)
+        {
+          oprot.WriteString(_iter12);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

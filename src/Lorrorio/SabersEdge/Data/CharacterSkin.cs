@@ -11,7 +11,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _titleLocKey;
     private string _gachaPortrait;
     private string _cameoPortrait;
-    private string _characterModel;
+    private string _prefabPath;
 
     public Isset __isset;
     [Serializable]
@@ -21,7 +21,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool titleLocKey;
       public bool gachaPortrait;
       public bool cameoPortrait;
-      public bool characterModel;
+      public bool prefabPath;
     }
 
     public string Id
@@ -76,22 +76,38 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public string CharacterModel
+    public string PrefabPath
     {
       get
       {
-        return _characterModel;
+        return _prefabPath;
       }
       set
       {
-        __isset.characterModel = true;
-        this._characterModel = value;
+        __isset.prefabPath = true;
+        this._prefabPath = value;
       }
     }
 
+    /// <summary>
+    /// The character's model for a fight.
+    /// </summary>
     public UnityEngine.GameObject LoadCharacterModel()
     {
-      return Lorrorio.AssetBundles.ContentProvider.Instance.LoadBundledAsset(Lorrorio.AssetBundles.BundleDependencies.WorldAssets, CharacterModel, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject;
+      return LoadModel(PrefabPath);
+    }
+
+    /// <summary>
+    /// The character's model for the menus.
+    /// </summary>
+    public UnityEngine.GameObject LoadCharacterModelMenu()
+    {
+      return LoadModel(PrefabPath + "_menu");
+    }
+
+    private static UnityEngine.GameObject LoadModel(string path)
+    {
+      return Lorrorio.AssetBundles.ContentProvider.Instance.LoadBundledAsset(Lorrorio.AssetBundles.BundleDependencies.Characters, path, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject;
     }
 
     public void Read(TProtocol iprot)
@@ -150,7 +166,7 @@ namespace Lorrorio.SabersEdge.Data
           case 5:
             if (field.Type == TType.String)
             {
-              CharacterModel = iprot.ReadString();
+              PrefabPath = iprot.ReadString();
             }
             else
             {
@@ -207,13 +223,13 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(CameoPortrait);
         oprot.WriteFieldEnd();
       }
-      if (CharacterModel != null)
+      if (PrefabPath != null)
       {
-        field.Name = "characterModel";
+        field.Name = "prefabPath";
         field.Type = TType.String;
         field.ID = 5;
         oprot.WriteFieldBegin(field);
-        oprot.WriteString(CharacterModel);
+        oprot.WriteString(PrefabPath);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

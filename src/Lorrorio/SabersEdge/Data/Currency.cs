@@ -169,6 +169,13 @@ namespace Lorrorio.SabersEdge.Data
       }
       return sum;
     }
+    public bool HasMultiplayer
+    {
+      get
+      {
+        return Medals > 0;
+      }
+    }
 
     public void Read(TProtocol iprot)
     {

@@ -9,6 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _nameLoc;
+    private RarityLevel _rarity;
     private string _tinyIconName;
     private string _smallIconName;
     private string _largeIconName;
@@ -19,6 +20,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool nameLoc;
+      public bool rarity;
       public bool tinyIconName;
       public bool smallIconName;
       public bool largeIconName;
@@ -47,6 +49,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.nameLoc = true;
         this._nameLoc = value;
+      }
+    }
+
+    public RarityLevel Rarity
+    {
+      get
+      {
+        return _rarity;
+      }
+      set
+      {
+        __isset.rarity = true;
+        this._rarity = value;
       }
     }
 
@@ -123,9 +138,9 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
-            if (field.Type == TType.String)
+            if (field.Type == TType.I32)
             {
-              TinyIconName = iprot.ReadString();
+              Rarity = (RarityLevel)iprot.ReadI32();
             }
             else
             {
@@ -135,7 +150,7 @@ namespace Lorrorio.SabersEdge.Data
           case 4:
             if (field.Type == TType.String)
             {
-              SmallIconName = iprot.ReadString();
+              TinyIconName = iprot.ReadString();
             }
             else
             {
@@ -143,6 +158,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 5:
+            if (field.Type == TType.String)
+            {
+              SmallIconName = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 6:
             if (field.Type == TType.String)
             {
               LargeIconName = iprot.ReadString();
@@ -184,11 +209,17 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(NameLoc);
         oprot.WriteFieldEnd();
       }
+      field.Name = "rarity";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)Rarity);
+      oprot.WriteFieldEnd();
       if (TinyIconName != null)
       {
         field.Name = "tinyIconName";
         field.Type = TType.String;
-        field.ID = 3;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(TinyIconName);
         oprot.WriteFieldEnd();
@@ -197,7 +228,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "smallIconName";
         field.Type = TType.String;
-        field.ID = 4;
+        field.ID = 5;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(SmallIconName);
         oprot.WriteFieldEnd();
@@ -206,7 +237,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "largeIconName";
         field.Type = TType.String;
-        field.ID = 5;
+        field.ID = 6;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(LargeIconName);
         oprot.WriteFieldEnd();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -11,7 +12,7 @@ namespace Lorrorio.SabersEdge.Data
     private int _skinIndex;
     private List<string> _gearSetRequirementIds;
     private string _bonusCombatStatsId;
-    private List<string> _traitSkillIds;
+    private List<int> _traitsIndexes;
 
     public Isset __isset;
     [Serializable]
@@ -21,7 +22,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool skinIndex;
       public bool gearSetRequirementIds;
       public bool bonusCombatStatsId;
-      public bool traitSkillIds;
+      public bool traitsIndexes;
     }
 
     public string Id
@@ -76,16 +77,16 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<string> TraitSkillIds
+    public List<int> TraitsIndexes
     {
       get
       {
-        return _traitSkillIds;
+        return _traitsIndexes;
       }
       set
       {
-        __isset.traitSkillIds = true;
-        this._traitSkillIds = value;
+        __isset.traitsIndexes = true;
+        this._traitsIndexes = value;
       }
     }
 
@@ -117,18 +118,25 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    private List<Skill> _traitSkills;
-
-    public List<Skill> TraitSkills
+    public GearSetRequirement MeleeGearSetRequirement
     {
       get
       {
-        if (_traitSkills == null)
-        {
-          _traitSkills = PartialHelper.GetList<Skill>(TraitSkillIds);
-        }
-        return _traitSkills;
+        return GetRequirement(GearType.Melee);
       }
+    }
+
+    public GearSetRequirement RangedGearSetRequirement
+    {
+      get
+      {
+        return GetRequirement(GearType.Range);
+      }
+    }
+
+    private GearSetRequirement GetRequirement(GearType gearType)
+    {
+      return GearSetRequirements == null ? null : GearSetRequirements.FirstOrDefault(r => r.WeaponType != null && r.WeaponType.GearType == gearType);
     }
 
     public void Read(TProtocol iprot)
@@ -194,14 +202,14 @@ namespace Lorrorio.SabersEdge.Data
           case 5:
             if (field.Type == TType.List)
             {
-              List<string> _list4 = new List<string>();
+              List<int> _list4 = new List<int>();
               TList _l5 = iprot.ReadListBegin();
               for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
               {
-                _list4.Add(iprot.ReadString());
+                _list4.Add(iprot.ReadI32());
               }
               iprot.ReadListEnd();
-              TraitSkillIds = _list4;
+              TraitsIndexes = _list4;
             }
             else
             {
@@ -260,16 +268,16 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(BonusCombatStatsId);
         oprot.WriteFieldEnd();
       }
-      if (TraitSkillIds != null)
+      if (TraitsIndexes != null)
       {
-        field.Name = "traitSkillIds";
+        field.Name = "traitsIndexes";
         field.Type = TType.List;
         field.ID = 5;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.String, TraitSkillIds.Count));
-        foreach (string _iter8 in TraitSkillIds)
+        oprot.WriteListBegin(new TList(TType.I32, TraitsIndexes.Count));
+        foreach (int _iter8 in TraitsIndexes)
         {
-          oprot.WriteString(_iter8);
+          oprot.WriteI32(_iter8);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

@@ -14,7 +14,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _customCurrencyId;
     private LootCategory _lootCategory;
     private string _previewTextureName;
-    private string _visual;
+    private LootPackVisual _visual;
     private int _gridIndex;
     private List<string> _defaultOptionIds;
     private List<string> _reengagementOptionIds;
@@ -121,7 +121,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public string Visual
+    public LootPackVisual Visual
     {
       get
       {
@@ -357,9 +357,9 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 7:
-            if (field.Type == TType.String)
+            if (field.Type == TType.I32)
             {
-              Visual = iprot.ReadString();
+              Visual = (LootPackVisual)iprot.ReadI32();
             }
             else
             {
@@ -522,15 +522,12 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(PreviewTextureName);
         oprot.WriteFieldEnd();
       }
-      if (Visual != null)
-      {
-        field.Name = "visual";
-        field.Type = TType.String;
-        field.ID = 7;
-        oprot.WriteFieldBegin(field);
-        oprot.WriteString(Visual);
-        oprot.WriteFieldEnd();
-      }
+      field.Name = "visual";
+      field.Type = TType.I32;
+      field.ID = 7;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)Visual);
+      oprot.WriteFieldEnd();
       field.Name = "gridIndex";
       field.Type = TType.I32;
       field.ID = 8;

@@ -10,6 +10,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _id;
     private Currency _cost;
     private string _rewardId;
+    private string _localizationInfoId;
 
     public Isset __isset;
     [Serializable]
@@ -18,6 +19,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool id;
       public bool cost;
       public bool rewardId;
+      public bool localizationInfoId;
     }
 
     public string Id
@@ -59,6 +61,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string LocalizationInfoId
+    {
+      get
+      {
+        return _localizationInfoId;
+      }
+      set
+      {
+        __isset.localizationInfoId = true;
+        this._localizationInfoId = value;
+      }
+    }
+
     private Reward _reward;
 
     public Reward Reward
@@ -70,6 +85,20 @@ namespace Lorrorio.SabersEdge.Data
           _reward = PartialHelper.GetComponent<Reward>(RewardId);
         }
         return _reward;
+      }
+    }
+
+    private LocalizationInfo _localizationInfo;
+
+    public LocalizationInfo LocalizationInfo
+    {
+      get
+      {
+        if (_localizationInfo == null)
+        {
+          _localizationInfo = PartialHelper.GetComponent<LocalizationInfo>(LocalizationInfoId);
+        }
+        return _localizationInfo;
       }
     }
 
@@ -118,6 +147,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 4:
+            if (field.Type == TType.String)
+            {
+              LocalizationInfoId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -157,6 +196,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 3;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(RewardId);
+        oprot.WriteFieldEnd();
+      }
+      if (LocalizationInfoId != null)
+      {
+        field.Name = "localizationInfoId";
+        field.Type = TType.String;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(LocalizationInfoId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -8,12 +8,16 @@ namespace Lorrorio.SabersEdge.Data
   public class MultiplayerEventCostData : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private int _count;
+    private Currency _cost;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool count;
+      public bool cost;
     }
 
     public string Id
@@ -26,6 +30,32 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public int Count
+    {
+      get
+      {
+        return _count;
+      }
+      set
+      {
+        __isset.count = true;
+        this._count = value;
+      }
+    }
+
+    public Currency Cost
+    {
+      get
+      {
+        return _cost;
+      }
+      set
+      {
+        __isset.cost = true;
+        this._cost = value;
       }
     }
 
@@ -46,6 +76,28 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              Count = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.Struct)
+            {
+              Currency _s1 = new Currency();
+              _s1.Read(iprot);
+              Cost = _s1;
             }
             else
             {
@@ -73,6 +125,21 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "count";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(Count);
+      oprot.WriteFieldEnd();
+      if (Cost != null)
+      {
+        field.Name = "cost";
+        field.Type = TType.Struct;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        Cost.Write(oprot);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -12,7 +12,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _freeLootNotificationId;
     private List<string> _comebackNotificationIds;
     private List<int> _rateThisAppCharacterLevels;
-    private double _worldBannerDuration;
+    private float _worldBannerDuration;
     private int _facebookReminderSessionCooldown;
 
     public Isset __isset;
@@ -93,7 +93,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double WorldBannerDuration
+    public float WorldBannerDuration
     {
       get
       {
@@ -241,7 +241,7 @@ namespace Lorrorio.SabersEdge.Data
           case 6:
             if (field.Type == TType.Double)
             {
-              WorldBannerDuration = iprot.ReadDouble();
+              WorldBannerDuration = (float)iprot.ReadDouble();
             }
             else
             {

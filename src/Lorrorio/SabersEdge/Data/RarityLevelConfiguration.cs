@@ -11,6 +11,7 @@ namespace Lorrorio.SabersEdge.Data
     private RarityLevel _rarityLevel;
     private Color _textGradientTop;
     private Color _textGradientBottom;
+    private Color _frame;
 
     public Isset __isset;
     [Serializable]
@@ -20,6 +21,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool rarityLevel;
       public bool textGradientTop;
       public bool textGradientBottom;
+      public bool frame;
     }
 
     public string Id
@@ -74,6 +76,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public Color Frame
+    {
+      get
+      {
+        return _frame;
+      }
+      set
+      {
+        __isset.frame = true;
+        this._frame = value;
+      }
+    }
+
     public UnityEngine.Color TextGradientColorTop
     {
       get
@@ -107,6 +122,13 @@ namespace Lorrorio.SabersEdge.Data
     private static RarityLevelConfiguration Find(List<RarityLevelConfiguration> configurations, RarityLevel rarityLevel)
     {
       return configurations == null ? null : configurations.Find(c => c.RarityLevel == rarityLevel);
+    }
+    public UnityEngine.Color FrameColor
+    {
+      get
+      {
+        return Frame == null ? UnityEngine.Color.white : Frame.ToUnityColor();
+      }
     }
 
     public void Read(TProtocol iprot)
@@ -166,6 +188,18 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 5:
+            if (field.Type == TType.Struct)
+            {
+              Color _s3 = new Color();
+              _s3.Read(iprot);
+              Frame = _s3;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -211,6 +245,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 4;
         oprot.WriteFieldBegin(field);
         TextGradientBottom.Write(oprot);
+        oprot.WriteFieldEnd();
+      }
+      if (Frame != null)
+      {
+        field.Name = "frame";
+        field.Type = TType.Struct;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        Frame.Write(oprot);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -9,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private QuestType _questType;
-    private int _soulstonesCostPerUse;
+    private List<int> _soulstonesCostPerUse;
 
     public Isset __isset;
     [Serializable]
@@ -46,7 +46,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public int SoulstonesCostPerUse
+    public List<int> SoulstonesCostPerUse
     {
       get
       {
@@ -93,9 +93,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
-            if (field.Type == TType.I32)
+            if (field.Type == TType.List)
             {
-              SoulstonesCostPerUse = iprot.ReadI32();
+              List<int> _list1 = new List<int>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              SoulstonesCostPerUse = _list1;
             }
             else
             {
@@ -131,12 +138,20 @@ namespace Lorrorio.SabersEdge.Data
       oprot.WriteFieldBegin(field);
       oprot.WriteI32((int)QuestType);
       oprot.WriteFieldEnd();
-      field.Name = "soulstonesCostPerUse";
-      field.Type = TType.I32;
-      field.ID = 3;
-      oprot.WriteFieldBegin(field);
-      oprot.WriteI32(SoulstonesCostPerUse);
-      oprot.WriteFieldEnd();
+      if (SoulstonesCostPerUse != null)
+      {
+        field.Name = "soulstonesCostPerUse";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, SoulstonesCostPerUse.Count));
+        foreach (int _iter4 in SoulstonesCostPerUse)
+        {
+          oprot.WriteI32(_iter4);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

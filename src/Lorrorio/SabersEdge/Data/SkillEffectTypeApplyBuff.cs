@@ -59,10 +59,6 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public override string GetDescription(string localizedTargeting, int level)
-    {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
-    }
     string ISkillEffectType.SkillName
     {
       get

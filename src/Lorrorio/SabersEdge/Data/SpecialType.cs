@@ -8,7 +8,7 @@ namespace Lorrorio.SabersEdge.Data
   public class SpecialType : TAbstractBase, TBase, IComponent
   {
     private string _id;
-    private string _tileTypeId;
+    private ETileTypeId _tileType;
     private string _vfxTargetPrefab;
     private string _vfxCastPrefab;
     private string _vfxCentralTargetPrefab;
@@ -18,7 +18,7 @@ namespace Lorrorio.SabersEdge.Data
     public struct Isset
     {
       public bool id;
-      public bool tileTypeId;
+      public bool tileType;
       public bool vfxTargetPrefab;
       public bool vfxCastPrefab;
       public bool vfxCentralTargetPrefab;
@@ -37,16 +37,16 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public string TileTypeId
+    public ETileTypeId TileType
     {
       get
       {
-        return _tileTypeId;
+        return _tileType;
       }
       set
       {
-        __isset.tileTypeId = true;
-        this._tileTypeId = value;
+        __isset.tileType = true;
+        this._tileType = value;
       }
     }
 
@@ -89,20 +89,6 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    private TileType _tileType;
-
-    public TileType TileType
-    {
-      get
-      {
-        if (_tileType == null)
-        {
-          _tileType = PartialHelper.GetComponent<TileType>(TileTypeId);
-        }
-        return _tileType;
-      }
-    }
-
     public void Read(TProtocol iprot)
     {
       TField field;
@@ -127,9 +113,9 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 2:
-            if (field.Type == TType.String)
+            if (field.Type == TType.I32)
             {
-              TileTypeId = iprot.ReadString();
+              TileType = (ETileTypeId)iprot.ReadI32();
             }
             else
             {
@@ -189,15 +175,12 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (TileTypeId != null)
-      {
-        field.Name = "tileTypeId";
-        field.Type = TType.String;
-        field.ID = 2;
-        oprot.WriteFieldBegin(field);
-        oprot.WriteString(TileTypeId);
-        oprot.WriteFieldEnd();
-      }
+      field.Name = "tileType";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)TileType);
+      oprot.WriteFieldEnd();
       if (VfxTargetPrefab != null)
       {
         field.Name = "vfxTargetPrefab";

@@ -9,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _typeId;
-    private double _weight;
+    private float _weight;
 
     public Isset __isset;
     [Serializable]
@@ -46,7 +46,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double Weight
+    public float Weight
     {
       get
       {
@@ -109,7 +109,7 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.Double)
             {
-              Weight = iprot.ReadDouble();
+              Weight = (float)iprot.ReadDouble();
             }
             else
             {

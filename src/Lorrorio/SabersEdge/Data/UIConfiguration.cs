@@ -8,8 +8,8 @@ namespace Lorrorio.SabersEdge.Data
   public class UIConfiguration : TAbstractBase, TBase, IComponent
   {
     private string _id;
-    private double _tooltipPressDelay;
-    private double _tooltipPressScreenWidthRatioSensibility;
+    private float _tooltipPressDelay;
+    private float _tooltipPressScreenWidthRatioSensibility;
     private int _healthSeparatorValue;
     private List<string> _statsTypeInfoIds;
 
@@ -37,7 +37,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double TooltipPressDelay
+    public float TooltipPressDelay
     {
       get
       {
@@ -50,7 +50,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double TooltipPressScreenWidthRatioSensibility
+    public float TooltipPressScreenWidthRatioSensibility
     {
       get
       {
@@ -134,7 +134,7 @@ namespace Lorrorio.SabersEdge.Data
           case 2:
             if (field.Type == TType.Double)
             {
-              TooltipPressDelay = iprot.ReadDouble();
+              TooltipPressDelay = (float)iprot.ReadDouble();
             }
             else
             {
@@ -144,7 +144,7 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.Double)
             {
-              TooltipPressScreenWidthRatioSensibility = iprot.ReadDouble();
+              TooltipPressScreenWidthRatioSensibility = (float)iprot.ReadDouble();
             }
             else
             {

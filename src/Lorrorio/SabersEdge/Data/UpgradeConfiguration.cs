@@ -8,8 +8,8 @@ namespace Lorrorio.SabersEdge.Data
   public class UpgradeConfiguration : TAbstractBase, TBase, IComponent
   {
     private string _id;
-    private double _delayBeforeBatchUpgrades;
-    private double _delayBetweenBatchUpgrades;
+    private float _delayBeforeBatchUpgrades;
+    private float _delayBetweenBatchUpgrades;
     private int _commonUpgradeCost;
     private int _uncommonUpgradeCost;
     private int _rareUpgradeCost;
@@ -43,7 +43,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double DelayBeforeBatchUpgrades
+    public float DelayBeforeBatchUpgrades
     {
       get
       {
@@ -56,7 +56,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double DelayBetweenBatchUpgrades
+    public float DelayBetweenBatchUpgrades
     {
       get
       {
@@ -182,7 +182,7 @@ namespace Lorrorio.SabersEdge.Data
           case 2:
             if (field.Type == TType.Double)
             {
-              DelayBeforeBatchUpgrades = iprot.ReadDouble();
+              DelayBeforeBatchUpgrades = (float)iprot.ReadDouble();
             }
             else
             {
@@ -192,7 +192,7 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.Double)
             {
-              DelayBetweenBatchUpgrades = iprot.ReadDouble();
+              DelayBetweenBatchUpgrades = (float)iprot.ReadDouble();
             }
             else
             {

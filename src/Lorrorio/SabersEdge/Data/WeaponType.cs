@@ -13,6 +13,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _filterIcon;
     private GearType _gearType;
     private WieldingType _wieldingType;
+    private int _animationId;
     private string _weaponTypeLevelVisualId;
     private List<string> _vfxAttackPrefabs;
     private List<string> _vfxHitPrefabs;
@@ -27,6 +28,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool filterIcon;
       public bool gearType;
       public bool wieldingType;
+      public bool animationId;
       public bool weaponTypeLevelVisualId;
       public bool vfxAttackPrefabs;
       public bool vfxHitPrefabs;
@@ -107,6 +109,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.wieldingType = true;
         this._wieldingType = value;
+      }
+    }
+
+    public int AnimationId
+    {
+      get
+      {
+        return _animationId;
+      }
+      set
+      {
+        __isset.animationId = true;
+        this._animationId = value;
       }
     }
 
@@ -245,6 +260,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 7:
+            if (field.Type == TType.I32)
+            {
+              AnimationId = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 8:
             if (field.Type == TType.String)
             {
               WeaponTypeLevelVisualId = iprot.ReadString();
@@ -254,7 +279,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 8:
+          case 9:
             if (field.Type == TType.List)
             {
               List<string> _list1 = new List<string>();
@@ -271,7 +296,7 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 9:
+          case 10:
             if (field.Type == TType.List)
             {
               List<string> _list4 = new List<string>();
@@ -350,11 +375,17 @@ namespace Lorrorio.SabersEdge.Data
       oprot.WriteFieldBegin(field);
       oprot.WriteI32((int)WieldingType);
       oprot.WriteFieldEnd();
+      field.Name = "animationId";
+      field.Type = TType.I32;
+      field.ID = 7;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(AnimationId);
+      oprot.WriteFieldEnd();
       if (WeaponTypeLevelVisualId != null)
       {
         field.Name = "weaponTypeLevelVisualId";
         field.Type = TType.String;
-        field.ID = 7;
+        field.ID = 8;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(WeaponTypeLevelVisualId);
         oprot.WriteFieldEnd();
@@ -363,7 +394,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "vfxAttackPrefabs";
         field.Type = TType.List;
-        field.ID = 8;
+        field.ID = 9;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, VfxAttackPrefabs.Count));
         foreach (string _iter7 in VfxAttackPrefabs)
@@ -377,7 +408,7 @@ namespace Lorrorio.SabersEdge.Data
       {
         field.Name = "vfxHitPrefabs";
         field.Type = TType.List;
-        field.ID = 9;
+        field.ID = 10;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.String, VfxHitPrefabs.Count));
         foreach (string _iter8 in VfxHitPrefabs)
