@@ -10,7 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private BuffConnotation _buffConnotation;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +18,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
-      public bool valueLvls;
+      public bool buffConnotation;
     }
 
     public string Id
@@ -47,22 +47,32 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public BuffConnotation BuffConnotation
     {
       get
       {
-        return _valueLvls;
+        return _buffConnotation;
       }
       set
       {
-        __isset.valueLvls = true;
-        this._valueLvls = value;
+        __isset.buffConnotation = true;
+        this._buffConnotation = value;
       }
+    }
+
+    public override void OnApply(BuffInfos infos)
+    {
+      infos.Character.BuffModifiers.SetCannotBeBuffed(true, BuffConnotation);
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      infos.Character.BuffModifiers.SetCannotBeBuffed(false, BuffConnotation);
     }
 
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
     }
 
     public void Read(TProtocol iprot)
@@ -99,16 +109,9 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
-            if (field.Type == TType.List)
+            if (field.Type == TType.I32)
             {
-              List<double> _list1 = new List<double>();
-              TList _l2 = iprot.ReadListBegin();
-              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
-              {
-                _list1.Add(iprot.ReadDouble());
-              }
-              iprot.ReadListEnd();
-              ValueLvls = _list1;
+              BuffConnotation = (BuffConnotation)iprot.ReadI32();
             }
             else
             {
@@ -147,20 +150,12 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
-      if (ValueLvls != null)
-      {
-        field.Name = "valueLvls";
-        field.Type = TType.List;
-        field.ID = 3;
-        oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
-        {
-          oprot.WriteDouble(_iter4);
-        }
-        oprot.WriteListEnd();
-        oprot.WriteFieldEnd();
-      }
+      field.Name = "buffConnotation";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)BuffConnotation);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

@@ -10,7 +10,8 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<AbilityType> _abilityTypes;
+    private List<int> _valueLvls;
 
     public Isset __isset;
     [Serializable]
@@ -18,6 +19,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool abilityTypes;
       public bool valueLvls;
     }
 
@@ -47,7 +49,20 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<AbilityType> AbilityTypes
+    {
+      get
+      {
+        return _abilityTypes;
+      }
+      set
+      {
+        __isset.abilityTypes = true;
+        this._abilityTypes = value;
+      }
+    }
+
+    public List<int> ValueLvls
     {
       get
       {
@@ -60,9 +75,20 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// Wounds the holder each time it uses one of the listed abilities.
+    /// </summary>
+    public override void OnAbility(BuffInfos infos, AbilityType abilityType)
+    {
+      if (AbilityTypes != null && AbilityTypes.Contains(abilityType))
+      {
+        infos.Character.ApplyAttackDamage(new ActionInfos { Amount = -SkillHelper.GetValueForLevel(ValueLvls, infos.Level), TextType = HealthTextComponent.TextType.Damage });
+      }
+    }
+
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueForLevel(ValueLvls, level));
     }
 
     public void Read(TProtocol iprot)
@@ -101,14 +127,31 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.List)
             {
-              List<double> _list1 = new List<double>();
+              List<AbilityType> _list1 = new List<AbilityType>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add(iprot.ReadDouble());
+                _list1.Add((AbilityType)iprot.ReadI32());
               }
               iprot.ReadListEnd();
-              ValueLvls = _list1;
+              AbilityTypes = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.List)
+            {
+              List<int> _list4 = new List<int>();
+              TList _l5 = iprot.ReadListBegin();
+              for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
+              {
+                _list4.Add(iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              ValueLvls = _list4;
             }
             else
             {
@@ -147,16 +190,30 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
+      if (AbilityTypes != null)
+      {
+        field.Name = "abilityTypes";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, AbilityTypes.Count));
+        foreach (AbilityType _iter7 in AbilityTypes)
+        {
+          oprot.WriteI32((int)_iter7);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
       if (ValueLvls != null)
       {
         field.Name = "valueLvls";
         field.Type = TType.List;
-        field.ID = 3;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.I32, ValueLvls.Count));
+        foreach (int _iter8 in ValueLvls)
         {
-          oprot.WriteDouble(_iter4);
+          oprot.WriteI32(_iter8);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

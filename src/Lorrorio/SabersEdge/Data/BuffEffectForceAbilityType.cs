@@ -10,7 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<AbilityType> _abilityTypes;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +18,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
-      public bool valueLvls;
+      public bool abilityTypes;
     }
 
     public string Id
@@ -47,22 +47,38 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<AbilityType> AbilityTypes
     {
       get
       {
-        return _valueLvls;
+        return _abilityTypes;
       }
       set
       {
-        __isset.valueLvls = true;
-        this._valueLvls = value;
+        __isset.abilityTypes = true;
+        this._abilityTypes = value;
+      }
+    }
+
+    public override void OnApply(BuffInfos infos)
+    {
+      foreach (AbilityType abilityType in AbilityTypes)
+      {
+        infos.Character.BuffModifiers.SetForceAbilityType(true, abilityType);
+      }
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      foreach (AbilityType abilityType in AbilityTypes)
+      {
+        infos.Character.BuffModifiers.SetForceAbilityType(false, abilityType);
       }
     }
 
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
     }
 
     public void Read(TProtocol iprot)
@@ -101,14 +117,14 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.List)
             {
-              List<double> _list1 = new List<double>();
+              List<AbilityType> _list1 = new List<AbilityType>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add(iprot.ReadDouble());
+                _list1.Add((AbilityType)iprot.ReadI32());
               }
               iprot.ReadListEnd();
-              ValueLvls = _list1;
+              AbilityTypes = _list1;
             }
             else
             {
@@ -147,16 +163,16 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
-      if (ValueLvls != null)
+      if (AbilityTypes != null)
       {
-        field.Name = "valueLvls";
+        field.Name = "abilityTypes";
         field.Type = TType.List;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.I32, AbilityTypes.Count));
+        foreach (AbilityType _iter4 in AbilityTypes)
         {
-          oprot.WriteDouble(_iter4);
+          oprot.WriteI32((int)_iter4);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

@@ -10,7 +10,6 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +17,6 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
-      public bool valueLvls;
     }
 
     public string Id
@@ -47,22 +45,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public override void OnApply(BuffInfos infos)
     {
-      get
-      {
-        return _valueLvls;
-      }
-      set
-      {
-        __isset.valueLvls = true;
-        this._valueLvls = value;
-      }
+      infos.Character.BuffModifiers.SetForcedTarget(true);
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      infos.Character.BuffModifiers.SetForcedTarget(false);
     }
 
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
     }
 
     public void Read(TProtocol iprot)
@@ -92,23 +87,6 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               DescLocKey = iprot.ReadString();
-            }
-            else
-            {
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
-          case 3:
-            if (field.Type == TType.List)
-            {
-              List<double> _list1 = new List<double>();
-              TList _l2 = iprot.ReadListBegin();
-              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
-              {
-                _list1.Add(iprot.ReadDouble());
-              }
-              iprot.ReadListEnd();
-              ValueLvls = _list1;
             }
             else
             {
@@ -145,20 +123,6 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 2;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(DescLocKey);
-        oprot.WriteFieldEnd();
-      }
-      if (ValueLvls != null)
-      {
-        field.Name = "valueLvls";
-        field.Type = TType.List;
-        field.ID = 3;
-        oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
-        {
-          oprot.WriteDouble(_iter4);
-        }
-        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

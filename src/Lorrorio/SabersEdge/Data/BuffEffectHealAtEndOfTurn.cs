@@ -10,7 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<int> _valueLvls;
 
     public Isset __isset;
     [Serializable]
@@ -47,7 +47,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<int> ValueLvls
     {
       get
       {
@@ -60,9 +60,17 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// Heals the holder at the end of each of its turns.
+    /// </summary>
+    public override void OnEndOfTurn(BuffInfos infos)
+    {
+      infos.Character.ApplyHeal(new ActionInfos { Amount = SkillHelper.GetValueForLevel(ValueLvls, infos.Level), TextType = HealthTextComponent.TextType.Healing });
+    }
+
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueForLevel(ValueLvls, level));
     }
 
     public void Read(TProtocol iprot)
@@ -101,11 +109,11 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.List)
             {
-              List<double> _list1 = new List<double>();
+              List<int> _list1 = new List<int>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add(iprot.ReadDouble());
+                _list1.Add(iprot.ReadI32());
               }
               iprot.ReadListEnd();
               ValueLvls = _list1;
@@ -153,10 +161,10 @@ namespace Lorrorio.SabersEdge.Data
         field.Type = TType.List;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.I32, ValueLvls.Count));
+        foreach (int _iter4 in ValueLvls)
         {
-          oprot.WriteDouble(_iter4);
+          oprot.WriteI32(_iter4);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

@@ -10,6 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
+    private bool _onDamageReceived;
     private List<double> _valueLvls;
 
     public Isset __isset;
@@ -18,6 +19,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool onDamageReceived;
       public bool valueLvls;
     }
 
@@ -47,6 +49,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public bool OnDamageReceived
+    {
+      get
+      {
+        return _onDamageReceived;
+      }
+      set
+      {
+        __isset.onDamageReceived = true;
+        this._onDamageReceived = value;
+      }
+    }
+
     public List<double> ValueLvls
     {
       get
@@ -60,9 +75,28 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public override void OnApply(BuffInfos infos)
+    {
+      Apply(infos, 1);
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      Apply(infos, -1);
+    }
+
+    /// <summary>
+    /// Applies the effect (sign 1) or takes it back (sign -1).
+    /// </summary>
+    private void Apply(BuffInfos infos, int sign)
+    {
+      BuffModifiers modifiers = infos.Character.BuffModifiers;
+      modifiers.SetAoEMultiplierModifier(sign * (float)SkillHelper.GetValueForLevel(ValueLvls, infos.Level), OnDamageReceived);
+    }
+
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsPercValueForLevel(ValueLvls, level));
     }
 
     public void Read(TProtocol iprot)
@@ -99,6 +133,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
+            if (field.Type == TType.Bool)
+            {
+              OnDamageReceived = iprot.ReadBool();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
             if (field.Type == TType.List)
             {
               List<double> _list1 = new List<double>();
@@ -147,11 +191,17 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
+      field.Name = "onDamageReceived";
+      field.Type = TType.Bool;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteBool(OnDamageReceived);
+      oprot.WriteFieldEnd();
       if (ValueLvls != null)
       {
         field.Name = "valueLvls";
         field.Type = TType.List;
-        field.ID = 3;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
         foreach (double _iter4 in ValueLvls)

@@ -10,7 +10,9 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<AbilityType> _abilityTypes;
+    private List<int> _valueLvls;
+    private List<double> _multiplierLvls;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +20,9 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool abilityTypes;
       public bool valueLvls;
+      public bool multiplierLvls;
     }
 
     public string Id
@@ -47,7 +51,20 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<AbilityType> AbilityTypes
+    {
+      get
+      {
+        return _abilityTypes;
+      }
+      set
+      {
+        __isset.abilityTypes = true;
+        this._abilityTypes = value;
+      }
+    }
+
+    public List<int> ValueLvls
     {
       get
       {
@@ -60,9 +77,60 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public List<double> MultiplierLvls
+    {
+      get
+      {
+        return _multiplierLvls;
+      }
+      set
+      {
+        __isset.multiplierLvls = true;
+        this._multiplierLvls = value;
+      }
+    }
+
+    public override void OnApply(BuffInfos infos)
+    {
+      Apply(infos, 1);
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      Apply(infos, -1);
+    }
+
+    /// <summary>
+    /// Applies the effect (sign 1) or takes it back (sign -1).
+    /// </summary>
+    private void Apply(BuffInfos infos, int sign)
+    {
+      BuffModifiers modifiers = infos.Character.BuffModifiers;
+      int value = sign * SkillHelper.GetValueForLevel(ValueLvls, infos.Level);
+      foreach (AbilityType abilityType in AbilityTypes ?? new List<AbilityType>())
+      {
+        switch (abilityType)
+        {
+          case AbilityType.AttackMelee:
+            modifiers.UpdateMeleeAdditionalDamage(value);
+            break;
+          case AbilityType.AttackRanged:
+            modifiers.UpdateRangedAdditionalDamage(value);
+            break;
+          case AbilityType.Faction:
+            modifiers.UpdateFactionAdditionalDamage(value);
+            break;
+          case AbilityType.Special:
+            modifiers.UpdateSpecialAdditionalDamage(value);
+            break;
+        }
+      }
+      modifiers.UpdateGlobalDamageMultiplier(sign * (float)SkillHelper.GetValueForLevel(MultiplierLvls, infos.Level));
+    }
+
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueForLevel(ValueLvls, level));
     }
 
     public void Read(TProtocol iprot)
@@ -101,14 +169,48 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.List)
             {
-              List<double> _list1 = new List<double>();
+              List<AbilityType> _list1 = new List<AbilityType>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add(iprot.ReadDouble());
+                _list1.Add((AbilityType)iprot.ReadI32());
               }
               iprot.ReadListEnd();
-              ValueLvls = _list1;
+              AbilityTypes = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.List)
+            {
+              List<int> _list4 = new List<int>();
+              TList _l5 = iprot.ReadListBegin();
+              for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
+              {
+                _list4.Add(iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              ValueLvls = _list4;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.List)
+            {
+              List<double> _list7 = new List<double>();
+              TList _l8 = iprot.ReadListBegin();
+              for (int _i9 = 0; _i9 < _l8.Count; ++_i9)
+              {
+                _list7.Add(iprot.ReadDouble());
+              }
+              iprot.ReadListEnd();
+              MultiplierLvls = _list7;
             }
             else
             {
@@ -147,16 +249,44 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
+      if (AbilityTypes != null)
+      {
+        field.Name = "abilityTypes";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, AbilityTypes.Count));
+        foreach (AbilityType _iter10 in AbilityTypes)
+        {
+          oprot.WriteI32((int)_iter10);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
       if (ValueLvls != null)
       {
         field.Name = "valueLvls";
         field.Type = TType.List;
-        field.ID = 3;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.I32, ValueLvls.Count));
+        foreach (int _iter11 in ValueLvls)
         {
-          oprot.WriteDouble(_iter4);
+          oprot.WriteI32(_iter11);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (MultiplierLvls != null)
+      {
+        field.Name = "multiplierLvls";
+        field.Type = TType.List;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.Double, MultiplierLvls.Count));
+        foreach (double _iter12 in MultiplierLvls)
+        {
+          oprot.WriteDouble(_iter12);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

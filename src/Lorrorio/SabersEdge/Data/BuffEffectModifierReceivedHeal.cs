@@ -10,7 +10,8 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<int> _valueLvls;
+    private List<double> _multiplierLvls;
 
     public Isset __isset;
     [Serializable]
@@ -19,6 +20,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool id;
       public bool descLocKey;
       public bool valueLvls;
+      public bool multiplierLvls;
     }
 
     public string Id
@@ -47,7 +49,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<int> ValueLvls
     {
       get
       {
@@ -60,9 +62,42 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public List<double> MultiplierLvls
+    {
+      get
+      {
+        return _multiplierLvls;
+      }
+      set
+      {
+        __isset.multiplierLvls = true;
+        this._multiplierLvls = value;
+      }
+    }
+
+    public override void OnApply(BuffInfos infos)
+    {
+      Apply(infos, 1);
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      Apply(infos, -1);
+    }
+
+    /// <summary>
+    /// Applies the effect (sign 1) or takes it back (sign -1).
+    /// </summary>
+    private void Apply(BuffInfos infos, int sign)
+    {
+      BuffModifiers modifiers = infos.Character.BuffModifiers;
+      modifiers.UpdateAdditionalHealModifer(sign * SkillHelper.GetValueForLevel(ValueLvls, infos.Level));
+      modifiers.UpdateGlobalHealMultiplier(sign * (float)SkillHelper.GetValueForLevel(MultiplierLvls, infos.Level));
+    }
+
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueForLevel(ValueLvls, level));
     }
 
     public void Read(TProtocol iprot)
@@ -101,14 +136,31 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.List)
             {
-              List<double> _list1 = new List<double>();
+              List<int> _list1 = new List<int>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add(iprot.ReadDouble());
+                _list1.Add(iprot.ReadI32());
               }
               iprot.ReadListEnd();
               ValueLvls = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.List)
+            {
+              List<double> _list4 = new List<double>();
+              TList _l5 = iprot.ReadListBegin();
+              for (int _i6 = 0; _i6 < _l5.Count; ++_i6)
+              {
+                _list4.Add(iprot.ReadDouble());
+              }
+              iprot.ReadListEnd();
+              MultiplierLvls = _list4;
             }
             else
             {
@@ -153,10 +205,24 @@ namespace Lorrorio.SabersEdge.Data
         field.Type = TType.List;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.I32, ValueLvls.Count));
+        foreach (int _iter7 in ValueLvls)
         {
-          oprot.WriteDouble(_iter4);
+          oprot.WriteI32(_iter7);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (MultiplierLvls != null)
+      {
+        field.Name = "multiplierLvls";
+        field.Type = TType.List;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.Double, MultiplierLvls.Count));
+        foreach (double _iter8 in MultiplierLvls)
+        {
+          oprot.WriteDouble(_iter8);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

@@ -60,9 +60,28 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public override void OnApply(BuffInfos infos)
+    {
+      Apply(infos, 1);
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      Apply(infos, -1);
+    }
+
+    /// <summary>
+    /// Applies the effect (sign 1) or takes it back (sign -1).
+    /// </summary>
+    private void Apply(BuffInfos infos, int sign)
+    {
+      BuffModifiers modifiers = infos.Character.BuffModifiers;
+      modifiers.SetStatModifier(StatsType.ShieldRatio, sign > 0 ? (float)SkillHelper.GetValueForLevel(ValueLvls, infos.Level) : 0f);
+    }
+
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsPercValueForLevel(ValueLvls, level));
     }
 
     public void Read(TProtocol iprot)

@@ -10,7 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<int> _valueLvls;
 
     public Isset __isset;
     [Serializable]
@@ -47,7 +47,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<int> ValueLvls
     {
       get
       {
@@ -60,9 +60,28 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public override void OnApply(BuffInfos infos)
+    {
+      Apply(infos, 1);
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      Apply(infos, -1);
+    }
+
+    /// <summary>
+    /// Applies the effect (sign 1) or takes it back (sign -1).
+    /// </summary>
+    private void Apply(BuffInfos infos, int sign)
+    {
+      BuffModifiers modifiers = infos.Character.BuffModifiers;
+      modifiers.UpdateActionPointsRemoved(sign * SkillHelper.GetValueForLevel(ValueLvls, infos.Level));
+    }
+
     public override string GetDescription(int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsValueForLevel(ValueLvls, level));
     }
 
     public void Read(TProtocol iprot)
@@ -101,11 +120,11 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.List)
             {
-              List<double> _list1 = new List<double>();
+              List<int> _list1 = new List<int>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add(iprot.ReadDouble());
+                _list1.Add(iprot.ReadI32());
               }
               iprot.ReadListEnd();
               ValueLvls = _list1;
@@ -153,10 +172,10 @@ namespace Lorrorio.SabersEdge.Data
         field.Type = TType.List;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.I32, ValueLvls.Count));
+        foreach (int _iter4 in ValueLvls)
         {
-          oprot.WriteDouble(_iter4);
+          oprot.WriteI32(_iter4);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

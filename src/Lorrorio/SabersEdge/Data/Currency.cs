@@ -148,6 +148,7 @@ namespace Lorrorio.SabersEdge.Data
       int amount;
       return currency != null && CustomCurrencies != null && CustomCurrencies.TryGetValue(currency, out amount) ? amount : 0;
     }
+
     /// <summary>
     /// A new wallet holding both amounts, custom currencies added key by key.
     /// </summary>
@@ -169,6 +170,7 @@ namespace Lorrorio.SabersEdge.Data
       }
       return sum;
     }
+
     public bool HasMultiplayer
     {
       get

@@ -111,6 +111,7 @@ namespace Lorrorio.SabersEdge.Data
         return ToVector(LocalPositionXYZ);
       }
     }
+
     public UnityEngine.Vector3 LocalRotation
     {
       get
@@ -118,6 +119,7 @@ namespace Lorrorio.SabersEdge.Data
         return ToVector(LocalRotationXYZ);
       }
     }
+
     private static UnityEngine.Vector3 ToVector(List<double> xyz)
     {
       return xyz == null || xyz.Count < 3 ? UnityEngine.Vector3.zero : new UnityEngine.Vector3((float)xyz[0], (float)xyz[1], (float)xyz[2]);

@@ -96,6 +96,7 @@ namespace Lorrorio.SabersEdge.Data
         return TextGradientTop == null ? UnityEngine.Color.white : TextGradientTop.ToUnityColor();
       }
     }
+
     public UnityEngine.Color TextGradientColorBottom
     {
       get
@@ -103,6 +104,7 @@ namespace Lorrorio.SabersEdge.Data
         return TextGradientBottom == null ? UnityEngine.Color.white : TextGradientBottom.ToUnityColor();
       }
     }
+
     /// <summary>
     /// The character rarity colours, from the character configuration; null when the rarity has none.
     /// </summary>
@@ -123,6 +125,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       return configurations == null ? null : configurations.Find(c => c.RarityLevel == rarityLevel);
     }
+
     public UnityEngine.Color FrameColor
     {
       get

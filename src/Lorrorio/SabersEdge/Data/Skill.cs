@@ -223,6 +223,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       return characterLevel >= FocusUnlockLevel;
     }
+
     /// <summary>
     /// Runs the skill of a tile chain: each effect (those gated on a focus action only for a focus chain) on every
     /// character its targeting reaches.

@@ -9,6 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   public class SkillEffectTypeApplyBuff : SkillEffectTypeBase, TAbstractBase, TBase, IComponent, ISkillEffectType
   {
     private string _id;
+    private string _descLocKey;
     private string _buffDataId;
 
     public Isset __isset;
@@ -16,6 +17,7 @@ namespace Lorrorio.SabersEdge.Data
     public struct Isset
     {
       public bool id;
+      public bool descLocKey;
       public bool buffDataId;
     }
 
@@ -29,6 +31,19 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public string DescLocKey
+    {
+      get
+      {
+        return _descLocKey;
+      }
+      set
+      {
+        __isset.descLocKey = true;
+        this._descLocKey = value;
       }
     }
 
@@ -57,6 +72,25 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _buffData;
       }
+    }
+
+    /// <summary>
+    /// Puts a fresh buff of BuffData on the target.
+    /// </summary>
+    protected override void DefaultBehavior(BaseSkillInfos infos, CharacterComponent target)
+    {
+      var buff = new Buff(BuffData);
+      buff.Init(target, infos.Level);
+      target.BuffHandler.ApplyBuff(target, buff);
+    }
+
+    public override string GetDescription(string localizedTargeting, int level)
+    {
+      if (string.IsNullOrEmpty(DescLocKey))
+      {
+        return string.Empty;
+      }
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, BuffData == null || BuffData.BuffInfo == null ? string.Empty : BuffData.BuffInfo.GetName());
     }
 
     string ISkillEffectType.SkillName
@@ -97,6 +131,16 @@ namespace Lorrorio.SabersEdge.Data
           case 2:
             if (field.Type == TType.String)
             {
+              DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.String)
+            {
               BuffDataId = iprot.ReadString();
             }
             else
@@ -127,11 +171,20 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      if (DescLocKey != null)
+      {
+        field.Name = "descLocKey";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
       if (BuffDataId != null)
       {
         field.Name = "buffDataId";
         field.Type = TType.String;
-        field.ID = 2;
+        field.ID = 3;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(BuffDataId);
         oprot.WriteFieldEnd();

@@ -10,7 +10,6 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +17,6 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
-      public bool valueLvls;
     }
 
     public string Id
@@ -47,23 +45,20 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
-    {
-      get
-      {
-        return _valueLvls;
-      }
-      set
-      {
-        __isset.valueLvls = true;
-        this._valueLvls = value;
-      }
-    }
-
     public override string GetDescription(string localizedTargeting, int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      if (string.IsNullOrEmpty(DescLocKey))
+      {
+        return string.Empty;
+      }
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting);
     }
+
+    public override string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel)
+    {
+      return GetDescription(localizedTargeting, toLevel);
+    }
+
     string ISkillEffectType.SkillName
     {
       get
@@ -109,23 +104,6 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
-          case 3:
-            if (field.Type == TType.List)
-            {
-              List<double> _list1 = new List<double>();
-              TList _l2 = iprot.ReadListBegin();
-              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
-              {
-                _list1.Add(iprot.ReadDouble());
-              }
-              iprot.ReadListEnd();
-              ValueLvls = _list1;
-            }
-            else
-            {
-              TProtocolUtil.Skip(iprot, field.Type);
-            }
-            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -156,20 +134,6 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 2;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(DescLocKey);
-        oprot.WriteFieldEnd();
-      }
-      if (ValueLvls != null)
-      {
-        field.Name = "valueLvls";
-        field.Type = TType.List;
-        field.ID = 3;
-        oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
-        {
-          oprot.WriteDouble(_iter4);
-        }
-        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -10,7 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<int> _defenseLvls;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +18,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
-      public bool valueLvls;
+      public bool defenseLvls;
     }
 
     public string Id
@@ -47,23 +47,41 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<int> DefenseLvls
     {
       get
       {
-        return _valueLvls;
+        return _defenseLvls;
       }
       set
       {
-        __isset.valueLvls = true;
-        this._valueLvls = value;
+        __isset.defenseLvls = true;
+        this._defenseLvls = value;
       }
+    }
+
+    /// <summary>
+    /// Gives the target a fixed shield.
+    /// </summary>
+    protected override void DefaultBehavior(BaseSkillInfos infos, CharacterComponent target)
+    {
+      target.OnDefenseChanged(new ActionInfos { Amount = SkillHelper.GetValueForLevel(DefenseLvls, infos.Level) + target.BuffModifiers.GetAdditionalDefense(), TextType = HealthTextComponent.TextType.Defense });
     }
 
     public override string GetDescription(string localizedTargeting, int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      if (string.IsNullOrEmpty(DescLocKey))
+      {
+        return string.Empty;
+      }
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueForLevel(DefenseLvls, level));
     }
+
+    public override string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel)
+    {
+      return GetDescription(localizedTargeting, toLevel);
+    }
+
     string ISkillEffectType.SkillName
     {
       get
@@ -112,14 +130,14 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.List)
             {
-              List<double> _list1 = new List<double>();
+              List<int> _list1 = new List<int>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add(iprot.ReadDouble());
+                _list1.Add(iprot.ReadI32());
               }
               iprot.ReadListEnd();
-              ValueLvls = _list1;
+              DefenseLvls = _list1;
             }
             else
             {
@@ -158,16 +176,16 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
-      if (ValueLvls != null)
+      if (DefenseLvls != null)
       {
-        field.Name = "valueLvls";
+        field.Name = "defenseLvls";
         field.Type = TType.List;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.I32, DefenseLvls.Count));
+        foreach (int _iter4 in DefenseLvls)
         {
-          oprot.WriteDouble(_iter4);
+          oprot.WriteI32(_iter4);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

@@ -10,7 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<double> _powerModifierLvls;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +18,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
-      public bool valueLvls;
+      public bool powerModifierLvls;
     }
 
     public string Id
@@ -47,23 +47,43 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<double> PowerModifierLvls
     {
       get
       {
-        return _valueLvls;
+        return _powerModifierLvls;
       }
       set
       {
-        __isset.valueLvls = true;
-        this._valueLvls = value;
+        __isset.powerModifierLvls = true;
+        this._powerModifierLvls = value;
       }
+    }
+
+    /// <summary>
+    /// Heals the target by the caster's power for the chain.
+    /// </summary>
+    public override void OnSkill(SkillInfos infos, CharacterComponent target)
+    {
+      float power = SkillHelper.GetSkillPower(infos.Character, target, infos.AbilityType, infos.Force, (float)SkillHelper.GetValueForLevel(PowerModifierLvls, infos.Level));
+      int amount = (int)(power * (1f + target.BuffModifiers.GetGlobalHealMultiplier())) + target.BuffModifiers.GetAdditionalHeal();
+      target.ApplyHeal(new ActionInfos { Amount = amount, TextType = HealthTextComponent.TextType.Healing });
     }
 
     public override string GetDescription(string localizedTargeting, int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      if (string.IsNullOrEmpty(DescLocKey))
+      {
+        return string.Empty;
+      }
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsPercValueForLevel(PowerModifierLvls, level));
     }
+
+    public override string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel)
+    {
+      return GetDescription(localizedTargeting, toLevel);
+    }
+
     string ISkillEffectType.SkillName
     {
       get
@@ -119,7 +139,7 @@ namespace Lorrorio.SabersEdge.Data
                 _list1.Add(iprot.ReadDouble());
               }
               iprot.ReadListEnd();
-              ValueLvls = _list1;
+              PowerModifierLvls = _list1;
             }
             else
             {
@@ -158,14 +178,14 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
-      if (ValueLvls != null)
+      if (PowerModifierLvls != null)
       {
-        field.Name = "valueLvls";
+        field.Name = "powerModifierLvls";
         field.Type = TType.List;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.Double, PowerModifierLvls.Count));
+        foreach (double _iter4 in PowerModifierLvls)
         {
           oprot.WriteDouble(_iter4);
         }

@@ -10,7 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private List<double> _multiplierLvls;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +18,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
-      public bool valueLvls;
+      public bool multiplierLvls;
     }
 
     public string Id
@@ -47,23 +47,41 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public List<double> MultiplierLvls
     {
       get
       {
-        return _valueLvls;
+        return _multiplierLvls;
       }
       set
       {
-        __isset.valueLvls = true;
-        this._valueLvls = value;
+        __isset.multiplierLvls = true;
+        this._multiplierLvls = value;
       }
+    }
+
+    /// <summary>
+    /// Raises the heals the target receives in the current action.
+    /// </summary>
+    protected override void DefaultBehavior(BaseSkillInfos infos, CharacterComponent target)
+    {
+      target.BuffModifiers.UpdateGlobalHealMultiplier((float)SkillHelper.GetValueForLevel(MultiplierLvls, infos.Level));
     }
 
     public override string GetDescription(string localizedTargeting, int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      if (string.IsNullOrEmpty(DescLocKey))
+      {
+        return string.Empty;
+      }
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsPercValueForLevel(MultiplierLvls, level));
     }
+
+    public override string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel)
+    {
+      return GetDescription(localizedTargeting, toLevel);
+    }
+
     string ISkillEffectType.SkillName
     {
       get
@@ -119,7 +137,7 @@ namespace Lorrorio.SabersEdge.Data
                 _list1.Add(iprot.ReadDouble());
               }
               iprot.ReadListEnd();
-              ValueLvls = _list1;
+              MultiplierLvls = _list1;
             }
             else
             {
@@ -158,14 +176,14 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
-      if (ValueLvls != null)
+      if (MultiplierLvls != null)
       {
-        field.Name = "valueLvls";
+        field.Name = "multiplierLvls";
         field.Type = TType.List;
         field.ID = 3;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.Double, MultiplierLvls.Count));
+        foreach (double _iter4 in MultiplierLvls)
         {
           oprot.WriteDouble(_iter4);
         }
