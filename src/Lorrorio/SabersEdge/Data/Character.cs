@@ -849,7 +849,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnGameStart))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, null))
+        foreach (CharacterComponent target in GetTargets(infos, effect, null))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnGameStart(infos, target);
         }
@@ -860,7 +860,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnTurnStart))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, null))
+        foreach (CharacterComponent target in GetTargets(infos, effect, null))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnTurnStart(infos, target);
         }
@@ -871,7 +871,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnAttack))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, null))
+        foreach (CharacterComponent target in GetTargets(infos, effect, null))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnAttack(infos, target);
         }
@@ -882,7 +882,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnDefend))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, infos.Caster))
+        foreach (CharacterComponent target in GetTargets(infos, effect, infos.Caster))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnDefend(infos, target);
         }
@@ -893,7 +893,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnApplyDamage))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, null))
+        foreach (CharacterComponent target in GetTargets(infos, effect, null))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnApplyDamage(infos, target);
         }
@@ -904,7 +904,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnReceiveDamage))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, infos.Attacker))
+        foreach (CharacterComponent target in GetTargets(infos, effect, infos.Attacker))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnReceiveDamage(infos, target);
         }
@@ -915,7 +915,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnWillReceiveDamage))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, infos.Attacker))
+        foreach (CharacterComponent target in GetTargets(infos, effect, infos.Attacker))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnWillReceiveDamage(infos, target);
         }
@@ -931,17 +931,16 @@ namespace Lorrorio.SabersEdge.Data
     }
 
     /// <summary>
-    /// The characters an effect of the given targeting reaches from the character in infos (the opponent of the action
-    /// stands for the targeted enemy).
+    /// The characters an effect reaches from the character in infos (the opponent of the action stands for the targeted
+    /// enemy) and for which its activation conditions hold.
     /// </summary>
-    private static List<CharacterComponent> GetTargets(BaseSkillInfos infos, TargetingType targetingType, CharacterComponent opponent)
+    private static List<CharacterComponent> GetTargets(BaseSkillInfos infos, SkillEffect effect, CharacterComponent opponent)
     {
-      if (targetingType == TargetingType.Self || infos.StageManager == null)
-      {
-        return new List<CharacterComponent> { infos.Character };
-      }
-      return infos.StageManager.CommandManager.TargetController.GetTargetCellList(infos.Character.Cell, targetingType, opponent)
-        .Select(c => c.Content as CharacterComponent).Where(c => c != null).ToList();
+      List<CharacterComponent> targets = effect.TargetingType == TargetingType.Self || infos.StageManager == null
+        ? new List<CharacterComponent> { infos.Character }
+        : infos.StageManager.CommandManager.TargetController.GetTargetCellList(infos.Character.Cell, effect.TargetingType, opponent)
+          .Select(c => c.Content as CharacterComponent).Where(c => c != null).ToList();
+      return targets.Where(t => effect.ActivationConditions == null || effect.ActivationConditions.AreMet(infos, t)).ToList();
     }
 
     public void Read(TProtocol iprot)

@@ -225,8 +225,8 @@ namespace Lorrorio.SabersEdge.Data
     }
 
     /// <summary>
-    /// Runs the skill of a tile chain: each effect (those gated on a focus action only for a focus chain) on every
-    /// character its targeting reaches.
+    /// Runs the skill of a tile chain: each effect on every character its targeting reaches and for which the effect's
+    /// activation conditions hold.
     /// </summary>
     public void OnExecuteSkill(SkillInfos infos)
     {
@@ -237,8 +237,7 @@ namespace Lorrorio.SabersEdge.Data
       foreach (SkillEffect effect in SkillEffects)
       {
         SkillEffectTypeBase effectType = effect.SkillEffectType as SkillEffectTypeBase;
-        bool focusOnly = effect.ActivationConditions != null && effect.ActivationConditions.Conditions.Any(c => c is SkillEffectConditionFocusAction);
-        if (effectType == null || (focusOnly && !infos.IsFocus))
+        if (effectType == null)
         {
           continue;
         }
@@ -246,7 +245,7 @@ namespace Lorrorio.SabersEdge.Data
           ? new List<CharacterComponent> { infos.Character }
           : infos.StageManager.CommandManager.TargetController.GetTargetCellList(infos.Character.Cell, effect.TargetingType)
             .Select(c => c.Content as CharacterComponent).Where(c => c != null).ToList();
-        foreach (CharacterComponent target in targets)
+        foreach (CharacterComponent target in targets.Where(t => effect.ActivationConditions == null || effect.ActivationConditions.AreMet(infos, t)))
         {
           effectType.OnSkill(infos, target);
         }

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -9,6 +12,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
+    private List<AbilityType> _abilityTypes;
 
     public Isset __isset;
     [Serializable]
@@ -16,6 +20,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool abilityTypes;
     }
 
     public string Id
@@ -44,9 +49,34 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public List<AbilityType> AbilityTypes
+    {
+      get
+      {
+        return _abilityTypes;
+      }
+      set
+      {
+        __isset.abilityTypes = true;
+        this._abilityTypes = value;
+      }
+    }
+
     public string GetDescription()
     {
       return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds when the action is of one of the listed ability types.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      SkillInfos skill = infos as SkillInfos;
+      AttackInfos attack = infos as AttackInfos;
+      DefendInfos defend = infos as DefendInfos;
+      AbilityType abilityType = skill != null ? skill.AbilityType : attack != null ? attack.AbilityType : defend != null ? defend.AbilityType : AbilityType.None;
+      return AbilityTypes != null && AbilityTypes.Contains(abilityType);
     }
 
     public void Read(TProtocol iprot)
@@ -76,6 +106,23 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List)
+            {
+              List<AbilityType> _list1 = new List<AbilityType>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add((AbilityType)iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              AbilityTypes = _list1;
             }
             else
             {
@@ -112,6 +159,20 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 2;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      if (AbilityTypes != null)
+      {
+        field.Name = "abilityTypes";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, AbilityTypes.Count));
+        foreach (AbilityType _iter4 in AbilityTypes)
+        {
+          oprot.WriteI32((int)_iter4);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -9,6 +12,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
+    private string _buffInfoId;
 
     public Isset __isset;
     [Serializable]
@@ -16,6 +20,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool buffInfoId;
     }
 
     public string Id
@@ -44,9 +49,44 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string BuffInfoId
+    {
+      get
+      {
+        return _buffInfoId;
+      }
+      set
+      {
+        __isset.buffInfoId = true;
+        this._buffInfoId = value;
+      }
+    }
+
+    private BuffInfo _buffInfo;
+
+    public BuffInfo BuffInfo
+    {
+      get
+      {
+        if (_buffInfo == null)
+        {
+          _buffInfo = PartialHelper.GetComponent<BuffInfo>(BuffInfoId);
+        }
+        return _buffInfo;
+      }
+    }
+
     public string GetDescription()
     {
       return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds while the target carries the buff.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      return target.BuffHandler.ActiveBuffs.Any(b => !b.IsFinished() && b.Id == BuffInfoId);
     }
 
     public void Read(TProtocol iprot)
@@ -76,6 +116,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.String)
+            {
+              BuffInfoId = iprot.ReadString();
             }
             else
             {
@@ -112,6 +162,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 2;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      if (BuffInfoId != null)
+      {
+        field.Name = "buffInfoId";
+        field.Type = TType.String;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(BuffInfoId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

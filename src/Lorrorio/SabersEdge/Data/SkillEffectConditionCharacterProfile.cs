@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -9,6 +12,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
+    private string _profileId;
 
     public Isset __isset;
     [Serializable]
@@ -16,6 +20,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool profileId;
     }
 
     public string Id
@@ -44,9 +49,44 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string ProfileId
+    {
+      get
+      {
+        return _profileId;
+      }
+      set
+      {
+        __isset.profileId = true;
+        this._profileId = value;
+      }
+    }
+
+    private CharacterProfileInfo _profile;
+
+    public CharacterProfileInfo Profile
+    {
+      get
+      {
+        if (_profile == null)
+        {
+          _profile = PartialHelper.GetComponent<CharacterProfileInfo>(ProfileId);
+        }
+        return _profile;
+      }
+    }
+
     public string GetDescription()
     {
       return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds when the target's profile fits.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      return Profile != null && Profile.Matches(target.Character.Profile);
     }
 
     public void Read(TProtocol iprot)
@@ -76,6 +116,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.String)
+            {
+              ProfileId = iprot.ReadString();
             }
             else
             {
@@ -112,6 +162,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 2;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      if (ProfileId != null)
+      {
+        field.Name = "profileId";
+        field.Type = TType.String;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(ProfileId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -47,6 +50,16 @@ namespace Lorrorio.SabersEdge.Data
     public string GetDescription()
     {
       return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds for a focus action.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      SkillInfos skill = infos as SkillInfos;
+      AttackInfos attack = infos as AttackInfos;
+      return (skill != null && skill.IsFocus) || (attack != null && attack.IsFocus);
     }
 
     public void Read(TProtocol iprot)

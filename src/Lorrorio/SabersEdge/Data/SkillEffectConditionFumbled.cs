@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -47,6 +50,18 @@ namespace Lorrorio.SabersEdge.Data
     public string GetDescription()
     {
       return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds when the action is fumbled.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      AttackInfos attack = infos as AttackInfos;
+      DefendInfos defend = infos as DefendInfos;
+      ApplyDamageInfos applied = infos as ApplyDamageInfos;
+      ReceiveDamageInfos received = infos as ReceiveDamageInfos;
+      return (attack != null && attack.IsFumbled) || (defend != null && defend.IsFumbled) || (applied != null && applied.IsFumbled) || (received != null && received.IsFumbled);
     }
 
     public void Read(TProtocol iprot)

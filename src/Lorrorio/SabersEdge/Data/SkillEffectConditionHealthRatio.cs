@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -62,6 +65,15 @@ namespace Lorrorio.SabersEdge.Data
     public string GetDescription()
     {
       return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds while the target's health is at most HealthRatio of its maximum.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      Character character = target.Character;
+      return character.MaxHealth > 0 && (double)character.Health / character.MaxHealth <= HealthRatio;
     }
 
     public void Read(TProtocol iprot)

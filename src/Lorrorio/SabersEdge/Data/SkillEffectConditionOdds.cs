@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -62,6 +65,14 @@ namespace Lorrorio.SabersEdge.Data
     public string GetDescription()
     {
       return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds by chance, Odds of the time.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      return UnityEngine.Random.value < Odds;
     }
 
     public void Read(TProtocol iprot)

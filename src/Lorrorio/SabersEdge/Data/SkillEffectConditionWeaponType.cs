@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -9,6 +12,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
+    private List<string> _weaponTypeIds;
 
     public Isset __isset;
     [Serializable]
@@ -16,6 +20,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool weaponTypeIds;
     }
 
     public string Id
@@ -44,9 +49,45 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public List<string> WeaponTypeIds
+    {
+      get
+      {
+        return _weaponTypeIds;
+      }
+      set
+      {
+        __isset.weaponTypeIds = true;
+        this._weaponTypeIds = value;
+      }
+    }
+
+    private List<WeaponType> _weaponTypes;
+
+    public List<WeaponType> WeaponTypes
+    {
+      get
+      {
+        if (_weaponTypes == null)
+        {
+          _weaponTypes = PartialHelper.GetList<WeaponType>(WeaponTypeIds);
+        }
+        return _weaponTypes;
+      }
+    }
+
     public string GetDescription()
     {
       return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds when the acting character wields one of the listed weapon types.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      GearSetController gear = infos.Character.Character.GearSetController;
+      return WeaponTypeIds != null && ((gear.MeleeWeaponType != null && WeaponTypeIds.Contains(gear.MeleeWeaponType.Id)) || (gear.RangedWeaponType != null && WeaponTypeIds.Contains(gear.RangedWeaponType.Id)));
     }
 
     public void Read(TProtocol iprot)
@@ -76,6 +117,23 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List)
+            {
+              List<string> _list1 = new List<string>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadString());
+              }
+              iprot.ReadListEnd();
+              WeaponTypeIds = _list1;
             }
             else
             {
@@ -112,6 +170,20 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 2;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      if (WeaponTypeIds != null)
+      {
+        field.Name = "weaponTypeIds";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.String, WeaponTypeIds.Count));
+        foreach (string _iter4 in WeaponTypeIds)
+        {
+          oprot.WriteString(_iter4);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

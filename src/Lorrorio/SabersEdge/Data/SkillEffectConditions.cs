@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -56,6 +58,55 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _conditions;
       }
+    }
+
+    /// <summary>
+    /// True when every condition holds for the action in infos and the target.
+    /// </summary>
+    public bool AreMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      return Conditions == null || Conditions.All(c => IsMet(c, infos, target));
+    }
+
+    private static bool IsMet(ISkillEffectCondition condition, BaseSkillInfos infos, CharacterComponent target)
+    {
+      if (condition is SkillEffectConditionOdds)
+      {
+        return ((SkillEffectConditionOdds)condition).IsMet(infos, target);
+      }
+      if (condition is SkillEffectConditionCriticalHit)
+      {
+        return ((SkillEffectConditionCriticalHit)condition).IsMet(infos, target);
+      }
+      if (condition is SkillEffectConditionFumbled)
+      {
+        return ((SkillEffectConditionFumbled)condition).IsMet(infos, target);
+      }
+      if (condition is SkillEffectConditionFocusAction)
+      {
+        return ((SkillEffectConditionFocusAction)condition).IsMet(infos, target);
+      }
+      if (condition is SkillEffectConditionHealthRatio)
+      {
+        return ((SkillEffectConditionHealthRatio)condition).IsMet(infos, target);
+      }
+      if (condition is SkillEffectConditionAttackType)
+      {
+        return ((SkillEffectConditionAttackType)condition).IsMet(infos, target);
+      }
+      if (condition is SkillEffectConditionWeaponType)
+      {
+        return ((SkillEffectConditionWeaponType)condition).IsMet(infos, target);
+      }
+      if (condition is SkillEffectConditionBuffType)
+      {
+        return ((SkillEffectConditionBuffType)condition).IsMet(infos, target);
+      }
+      if (condition is SkillEffectConditionCharacterProfile)
+      {
+        return ((SkillEffectConditionCharacterProfile)condition).IsMet(infos, target);
+      }
+      return true;
     }
 
     public void Read(TProtocol iprot)
