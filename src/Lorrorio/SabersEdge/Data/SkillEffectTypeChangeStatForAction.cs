@@ -10,6 +10,8 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
+    private StatsType _statsType;
+    private List<double> _valueLvls;
 
     public Isset __isset;
     [Serializable]
@@ -17,6 +19,8 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool statsType;
+      public bool valueLvls;
     }
 
     public string Id
@@ -45,13 +49,47 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public StatsType StatsType
+    {
+      get
+      {
+        return _statsType;
+      }
+      set
+      {
+        __isset.statsType = true;
+        this._statsType = value;
+      }
+    }
+
+    public List<double> ValueLvls
+    {
+      get
+      {
+        return _valueLvls;
+      }
+      set
+      {
+        __isset.valueLvls = true;
+        this._valueLvls = value;
+      }
+    }
+
+    /// <summary>
+    /// Changes one stat ratio of the target for its current action.
+    /// </summary>
+    protected override void DefaultBehavior(BaseSkillInfos infos, CharacterComponent target)
+    {
+      target.BuffModifiers.SetStatModifier(StatsType, (float)SkillHelper.GetValueForLevel(ValueLvls, infos.Level));
+    }
+
     public override string GetDescription(string localizedTargeting, int level)
     {
       if (string.IsNullOrEmpty(DescLocKey))
       {
         return string.Empty;
       }
-      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting);
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsPercValueForLevel(ValueLvls, level));
     }
 
     public override string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel)
@@ -104,6 +142,33 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 3:
+            if (field.Type == TType.I32)
+            {
+              StatsType = (StatsType)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
+            if (field.Type == TType.List)
+            {
+              List<double> _list1 = new List<double>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadDouble());
+              }
+              iprot.ReadListEnd();
+              ValueLvls = _list1;
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -134,6 +199,26 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 2;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "statsType";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)StatsType);
+      oprot.WriteFieldEnd();
+      if (ValueLvls != null)
+      {
+        field.Name = "valueLvls";
+        field.Type = TType.List;
+        field.ID = 4;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
+        foreach (double _iter4 in ValueLvls)
+        {
+          oprot.WriteDouble(_iter4);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
