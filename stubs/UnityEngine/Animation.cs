@@ -45,8 +45,6 @@ namespace UnityEngine
 
         public WrapMode wrapMode { get; set; }
 
-        public bool playAutomatically { get; set; } = true;
-
         public AnimationClip clip
         {
             get { return _clip; }
@@ -137,23 +135,12 @@ namespace UnityEngine
                 state.time = 0f;
             }
         }
-
-        public bool IsPlaying(string name)
-        {
-            return isPlaying && _playing.name == name;
-        }
     }
 
     public struct AnimatorStateInfo
     {
         public int nameHash { get; internal set; }
         public float length { get; internal set; }
-        public float normalizedTime { get; internal set; }
-
-        public bool IsName(string name)
-        {
-            return Animator.StringToHash(name) == nameHash;
-        }
     }
 
     /// <summary>The animator: holds its parameters and the state last played; no state machine runs.</summary>
@@ -184,8 +171,6 @@ namespace UnityEngine
         public void ResetTrigger(int id) { _parameters[id] = false; }
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
         public void SetBool(int id, bool value) { _parameters[id] = value; }
-        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-        public bool GetBool(int id) { return Get<bool>(id); }
         public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
         public void SetFloat(int id, float value) { _parameters[id] = value; }
         public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
@@ -212,27 +197,12 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { nameHash = _stateHash, length = 0f, normalizedTime = 1f };
+            return new AnimatorStateInfo { nameHash = _stateHash, length = 0f };
         }
-    }
-
-    public class AudioClip : Object
-    {
-        public float length { get; set; }
     }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
     public class ParticleSystem : Component

@@ -23,8 +23,8 @@ namespace UnityEngine
         public static Action<string> SceneLoader;
 
         /// <summary>
-        /// Gives the asset at a Resources path (a prefab made with CreatePrefab), or null for none; other paths are
-        /// read as files under Assets/Resources.
+        /// Gives the prefab (made with CreatePrefab) at a path the game loads from Resources or from an asset bundle,
+        /// or null for none; then the path is read as a file (under Assets/Resources, or in the bundle's folder).
         /// </summary>
         public static Func<string, Object> ResourceLoader;
 
@@ -484,8 +484,6 @@ namespace UnityEngine
             if (!load.Additive)
             {
                 Application.loadedLevelName = load.Name;
-                Application.loadedLevel = level;
-                Time.levelLoadTime = Time.time;
             }
             // The scene's objects are all made before any of them gets Awake, as when Unity reads a scene.
             int firstNew = _objects.Count;
@@ -505,9 +503,12 @@ namespace UnityEngine
                     Building = false;
                 }
             }
-            foreach (GameObject go in _objects.GetRange(firstNew, _objects.Count - firstNew))
+            List<GameObject> created = _objects.GetRange(firstNew, _objects.Count - firstNew);
+            HashSet<GameObject> createdSet = new HashSet<GameObject>(created);
+            foreach (GameObject go in created)
             {
-                if (go.transform.parent == null && go.activeInHierarchy)
+                Transform parent = go.transform.parent;
+                if ((parent == null || !createdSet.Contains(parent.gameObject)) && go.activeInHierarchy)
                 {
                     Activate(go);
                 }
