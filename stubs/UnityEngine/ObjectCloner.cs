@@ -12,7 +12,7 @@ namespace UnityEngine
     /// and components point to the clone's, and lists/arrays of them are new lists with remapped elements.
     /// Fields of the stand-ins' own components (this engine, the plug-ins) are all copied. Other fields keep the values the constructor gives.
     /// </summary>
-    internal static class Cloner
+    internal static class ObjectCloner
     {
         internal static Transform TransformOf(Object obj)
         {
@@ -119,7 +119,7 @@ namespace UnityEngine
                 bool engineType = t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins";
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType))
                     {
                         continue;
                     }
