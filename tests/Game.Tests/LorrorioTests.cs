@@ -6,6 +6,9 @@ using Lorrorio.Localization;
 using UnityEngine;
 using Xunit;
 
+// The engine stand-in's frame loop and objects are process-wide, so tests that run frames must not run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Game.Tests
 {
     /// <summary>
