@@ -66,7 +66,7 @@ namespace UnityEngine
         }
     }
 
-    internal static class Coroutines
+    internal static class CoroutineRunner
     {
         private static readonly List<Coroutine> _running = new List<Coroutine>();
 
@@ -96,6 +96,7 @@ namespace UnityEngine
                 if (c.Stack.Count == 0)
                 {
                     Finish(c);
+                    ResumeWaiters(c);
                     return;
                 }
                 IEnumerator top = c.Stack.Peek();
@@ -130,6 +131,18 @@ namespace UnityEngine
                     c.WaitUntil = Time.time + seconds.Seconds;
                 }
                 return;
+            }
+        }
+
+        /// <summary>A coroutine that waited on one that has just run to its end goes on at once, as in Unity.</summary>
+        private static void ResumeWaiters(Coroutine finished)
+        {
+            foreach (Coroutine c in _running.ToArray())
+            {
+                if (!c.Done && ReferenceEquals(c.Wait, finished))
+                {
+                    Step(c);
+                }
             }
         }
 
@@ -241,7 +254,7 @@ namespace UnityEngine
     }
 
     /// <summary>Invoke / InvokeRepeating: calls a script method by name after a delay (scaled time).</summary>
-    internal static class Invokes
+    internal static class DelayedCalls
     {
         private sealed class Entry
         {
@@ -293,7 +306,7 @@ namespace UnityEngine
                 {
                     e.Time += Math.Max(e.RepeatRate, 0.0001f);
                 }
-                if (!Messages.Call(e.Owner, e.MethodName))
+                if (!ScriptMessages.Call(e.Owner, e.MethodName))
                 {
                     Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.MethodName + " couldn't be called.");
                 }

@@ -22,6 +22,12 @@ namespace UnityEngine
         /// <summary>Creates the root objects of the named scene when the game loads it.</summary>
         public static Action<string> SceneLoader;
 
+        /// <summary>
+        /// Gives the asset at a Resources path (a prefab made with CreatePrefab), or null for none; other paths are
+        /// read as files under Assets/Resources.
+        /// </summary>
+        public static Func<string, Object> ResourceLoader;
+
         /// <summary>Set once Application.Quit has been called and handled: the host stops running frames.</summary>
         public static bool QuitRequested { get; private set; }
 
@@ -45,15 +51,15 @@ namespace UnityEngine
                 if (!mb._destroyed && !mb._started && mb.isActiveAndEnabled)
                 {
                     mb._started = true;
-                    Messages.CallStart(mb);
+                    ScriptMessages.CallStart(mb);
                 }
             }
             RunCallback("FixedUpdate");
             RunCallback("Update");
-            Invokes.Run();
-            Coroutines.RunFrame();
+            DelayedCalls.Run();
+            CoroutineRunner.RunFrame();
             RunCallback("LateUpdate");
-            Coroutines.RunEndOfFrame();
+            CoroutineRunner.RunEndOfFrame();
             RunDestroyQueue();
             RunPendingLoad();
             if (Application._quitCalled && !_quitHandled)
@@ -63,7 +69,7 @@ namespace UnityEngine
                 {
                     if (!mb._destroyed)
                     {
-                        Messages.Call(mb, "OnApplicationQuit");
+                        ScriptMessages.Call(mb, "OnApplicationQuit");
                     }
                 }
                 PlayerPrefs.Save();
@@ -98,12 +104,14 @@ namespace UnityEngine
             _quitHandled = false;
             QuitRequested = false;
             Building = false;
-            Coroutines.Clear();
-            Invokes.Clear();
+            CoroutineRunner.Clear();
+            DelayedCalls.Clear();
             Time.Reset();
             Input.Reset();
             Application.Reset();
             PlayerPrefs.Reload();
+            Resources.Clear();
+            Social.Reset();
         }
 
         // ---- input and screen, fed by the host ----
@@ -133,6 +141,23 @@ namespace UnityEngine
             Input.QueueMove(position);
         }
 
+        /// <summary>
+        /// A prefab: a GameObject outside the scene (its scripts get no messages, lookups don't find it, scene
+        /// loads keep it) for the game to Instantiate. Children parented under it are part of it.
+        /// </summary>
+        public static GameObject CreatePrefab(string name)
+        {
+            GameObject prefab = new GameObject(name);
+            prefab._isAsset = true;
+            return prefab;
+        }
+
+        /// <summary>The Android back button (KeyCode.Escape) pressed in the next queued frame.</summary>
+        public static void Back()
+        {
+            Input.QueueBack();
+        }
+
         public static void SetScreen(int width, int height, float dpi)
         {
             Screen.width = width;
@@ -152,7 +177,7 @@ namespace UnityEngine
             List<GameObject> live = new List<GameObject>();
             foreach (GameObject go in _objects)
             {
-                if (!go._destroyed)
+                if (!go._destroyed && !go.transform.root.gameObject._isAsset)
                 {
                     live.Add(go);
                 }
@@ -278,7 +303,7 @@ namespace UnityEngine
                 if (mb != null && !mb._destroyed)
                 {
                     Disable(mb);
-                    Coroutines.StopAll(mb);
+                    CoroutineRunner.StopAll(mb);
                 }
             }
             foreach (Transform child in go.transform._children.ToArray())
@@ -293,7 +318,7 @@ namespace UnityEngine
         private static void Awake(MonoBehaviour mb)
         {
             mb._awoken = true;
-            Messages.Call(mb, "Awake");
+            ScriptMessages.Call(mb, "Awake");
         }
 
         private static void Enable(MonoBehaviour mb)
@@ -301,7 +326,7 @@ namespace UnityEngine
             if (!mb._enableCalled)
             {
                 mb._enableCalled = true;
-                Messages.Call(mb, "OnEnable");
+                ScriptMessages.Call(mb, "OnEnable");
             }
         }
 
@@ -310,7 +335,7 @@ namespace UnityEngine
             if (mb._enableCalled)
             {
                 mb._enableCalled = false;
-                Messages.Call(mb, "OnDisable");
+                ScriptMessages.Call(mb, "OnDisable");
             }
         }
 
@@ -320,7 +345,7 @@ namespace UnityEngine
             {
                 if (!mb._destroyed && mb._started && mb.isActiveAndEnabled)
                 {
-                    Messages.Call(mb, methodName);
+                    ScriptMessages.Call(mb, methodName);
                 }
             }
         }
@@ -405,11 +430,11 @@ namespace UnityEngine
             if (mb != null)
             {
                 Disable(mb);
-                Coroutines.StopAll(mb);
-                Invokes.Cancel(mb, null);
+                CoroutineRunner.StopAll(mb);
+                DelayedCalls.Cancel(mb, null);
                 if (mb._awoken)
                 {
-                    Messages.Call(mb, "OnDestroy");
+                    ScriptMessages.Call(mb, "OnDestroy");
                 }
                 _behaviours.Remove(mb);
             }
@@ -462,8 +487,11 @@ namespace UnityEngine
                 Application.loadedLevel = level;
                 Time.levelLoadTime = Time.time;
             }
+            // The scene's objects are all made before any of them gets Awake, as when Unity reads a scene.
+            int firstNew = _objects.Count;
             if (SceneLoader != null)
             {
+                Building = true;
                 try
                 {
                     SceneLoader(load.Name);
@@ -471,6 +499,17 @@ namespace UnityEngine
                 catch (Exception e)
                 {
                     Debug.LogException(e);
+                }
+                finally
+                {
+                    Building = false;
+                }
+            }
+            foreach (GameObject go in _objects.GetRange(firstNew, _objects.Count - firstNew))
+            {
+                if (go.transform.parent == null && go.activeInHierarchy)
+                {
+                    Activate(go);
                 }
             }
             load.Operation.Complete();
@@ -480,7 +519,7 @@ namespace UnityEngine
                 {
                     if (!mb._destroyed && mb.gameObject.activeInHierarchy)
                     {
-                        Messages.Call(mb, "OnLevelWasLoaded", level);
+                        ScriptMessages.Call(mb, "OnLevelWasLoaded", level);
                     }
                 }
             }
