@@ -39,14 +39,16 @@ public class AIAgent
     }
 
     /// <summary>
-    /// The chain for this turn, or null when the fighter has no usable tile type. Force is drawn
+    /// The chain for this turn, or null when the fighter has no usable tile type (as for the
+    /// player's tiles, a type whose ability a buff prevents is not usable). Force is drawn
     /// between the tuned minimum and maximum, both included; a chain at the maximum is a focus
     /// chain when focus is allowed.
     /// </summary>
     public ComboInfo ChooseCombo(bool focusAllowed)
     {
         List<TileWeight> usable = _character.Character.OffensiveSkills.TileDistribution
-            .Where(w => w.Weight > 0 && w.Type.Skill != null && IsAction(w.Type.AbilityType))
+            .Where(w => w.Weight > 0 && w.Type.Skill != null && IsAction(w.Type.AbilityType)
+                && _character.BuffModifiers.CanUseAbilityType(w.Type.AbilityType))
             .ToList();
         if (usable.Count == 0)
         {

@@ -7,7 +7,8 @@ using UnityEngine;
 /// <summary>
 /// The opponent's fighters. On an AI turn, Prepare lets the agent of the fighter whose turn it is
 /// choose its chain after a short pause, queues the resulting commands and ends the Idle stage
-/// state; a fighter with no agent or no usable chain skips its turn.
+/// state; a fighter with no agent or no usable chain skips its turn. Nothing is played once the
+/// game is over.
 /// </summary>
 public class AISquad
 {
@@ -55,6 +56,12 @@ public class AISquad
         yield return new WaitForSeconds(kThinkingTime);
 
         StageManager stageManager = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager;
+        _turnTask = null;
+        if (stageManager.IsGameOver)
+        {
+            yield break;
+        }
+
         CharacterComponent current = stageManager.PlayerManager.CurrentCharacter;
         AIAgent agent = _agents.Find(a => a.Character == current);
         ComboInfo combo = agent != null ? agent.ChooseCombo(_focusAllowed) : null;
@@ -66,7 +73,6 @@ public class AISquad
 
         CommandCrafter crafter = stageManager.CommandManager.CommandCrafter;
         stageManager.AddCommands(combo != null ? crafter.CreateCommands(combo) : crafter.SkipTurn());
-        _turnTask = null;
         EStageEvents.FinishStageState();
     }
 }
