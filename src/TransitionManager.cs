@@ -93,14 +93,16 @@ public class TransitionManager : IndestructibleSingletonBehaviour<TransitionMana
 
     /// <summary>
     /// The fight scene is loaded unless the current scene already hosts the fight: the fight
-    /// scene itself or the environment scene of a location.
+    /// scene itself or the environment scene of a location (none is known before the game data
+    /// is loaded).
     /// </summary>
     private static bool ShouldLoadFightScene(string currentScene)
     {
         if (currentScene == Scene.MainGameScene)
             return false;
 
-        return !DataManager.Instance.LocationDatabase.Locations.Any(l => l.Environment == currentScene);
+        LocationDatabase locationDatabase = DataManager.Instance.LocationDatabase;
+        return locationDatabase == null || !locationDatabase.Locations.Any(l => l.Environment == currentScene);
     }
 
     /// <summary>
