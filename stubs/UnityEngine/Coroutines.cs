@@ -25,10 +25,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     /// <summary>A yield instruction that keeps the coroutine waiting while keepWaiting is true.</summary>
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -66,7 +62,7 @@ namespace UnityEngine
         }
     }
 
-    internal static class Coroutines
+    internal static class CoroutineRunner
     {
         private static readonly List<Coroutine> _running = new List<Coroutine>();
 
@@ -78,7 +74,7 @@ namespace UnityEngine
             }
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             Coroutine c = new Coroutine { Owner = owner, Root = routine, MethodName = methodName };
@@ -96,6 +92,7 @@ namespace UnityEngine
                 if (c.Stack.Count == 0)
                 {
                     Finish(c);
+                    ResumeWaiters(c);
                     return;
                 }
                 IEnumerator top = c.Stack.Peek();
@@ -130,6 +127,18 @@ namespace UnityEngine
                     c.WaitUntil = Time.time + seconds.Seconds;
                 }
                 return;
+            }
+        }
+
+        /// <summary>A coroutine that waited on one that has just run to its end goes on at once, as in Unity.</summary>
+        private static void ResumeWaiters(Coroutine finished)
+        {
+            foreach (Coroutine c in _running.ToArray())
+            {
+                if (!c.Done && ReferenceEquals(c.Wait, finished))
+                {
+                    Step(c);
+                }
             }
         }
 
@@ -241,7 +250,7 @@ namespace UnityEngine
     }
 
     /// <summary>Invoke / InvokeRepeating: calls a script method by name after a delay (scaled time).</summary>
-    internal static class Invokes
+    internal static class DelayedCalls
     {
         private sealed class Entry
         {
@@ -293,7 +302,7 @@ namespace UnityEngine
                 {
                     e.Time += Math.Max(e.RepeatRate, 0.0001f);
                 }
-                if (!Messages.Call(e.Owner, e.MethodName))
+                if (!ScriptMessages.Call(e.Owner, e.MethodName))
                 {
                     Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.MethodName + " couldn't be called.");
                 }

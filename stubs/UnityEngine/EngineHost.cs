@@ -23,8 +23,8 @@ namespace UnityEngine
         public static Action<string> SceneLoader;
 
         /// <summary>
-        /// Gives the asset at a Resources path (a prefab made with CreatePrefab), or null for none; other paths are
-        /// read as files under Assets/Resources.
+        /// Gives the prefab (made with CreatePrefab) at a path the game loads from Resources or from an asset bundle,
+        /// or null for none; then the path is read as a file (under Assets/Resources, or in the bundle's folder).
         /// </summary>
         public static Func<string, Object> ResourceLoader;
 
@@ -51,15 +51,15 @@ namespace UnityEngine
                 if (!mb._destroyed && !mb._started && mb.isActiveAndEnabled)
                 {
                     mb._started = true;
-                    Messages.CallStart(mb);
+                    ScriptMessages.CallStart(mb);
                 }
             }
             RunCallback("FixedUpdate");
             RunCallback("Update");
-            Invokes.Run();
-            Coroutines.RunFrame();
+            DelayedCalls.Run();
+            CoroutineRunner.RunFrame();
             RunCallback("LateUpdate");
-            Coroutines.RunEndOfFrame();
+            CoroutineRunner.RunEndOfFrame();
             RunDestroyQueue();
             RunPendingLoad();
             if (Application._quitCalled && !_quitHandled)
@@ -69,7 +69,7 @@ namespace UnityEngine
                 {
                     if (!mb._destroyed)
                     {
-                        Messages.Call(mb, "OnApplicationQuit");
+                        ScriptMessages.Call(mb, "OnApplicationQuit");
                     }
                 }
                 PlayerPrefs.Save();
@@ -104,13 +104,14 @@ namespace UnityEngine
             _quitHandled = false;
             QuitRequested = false;
             Building = false;
-            Coroutines.Clear();
-            Invokes.Clear();
+            CoroutineRunner.Clear();
+            DelayedCalls.Clear();
             Time.Reset();
             Input.Reset();
             Application.Reset();
             PlayerPrefs.Reload();
             Resources.Clear();
+            Social.Reset();
         }
 
         // ---- input and screen, fed by the host ----
@@ -149,6 +150,12 @@ namespace UnityEngine
             GameObject prefab = new GameObject(name);
             prefab._isAsset = true;
             return prefab;
+        }
+
+        /// <summary>The Android back button (KeyCode.Escape) pressed in the next queued frame.</summary>
+        public static void Back()
+        {
+            Input.QueueBack();
         }
 
         public static void SetScreen(int width, int height, float dpi)
@@ -296,7 +303,7 @@ namespace UnityEngine
                 if (mb != null && !mb._destroyed)
                 {
                     Disable(mb);
-                    Coroutines.StopAll(mb);
+                    CoroutineRunner.StopAll(mb);
                 }
             }
             foreach (Transform child in go.transform._children.ToArray())
@@ -311,7 +318,7 @@ namespace UnityEngine
         private static void Awake(MonoBehaviour mb)
         {
             mb._awoken = true;
-            Messages.Call(mb, "Awake");
+            ScriptMessages.Call(mb, "Awake");
         }
 
         private static void Enable(MonoBehaviour mb)
@@ -319,7 +326,7 @@ namespace UnityEngine
             if (!mb._enableCalled)
             {
                 mb._enableCalled = true;
-                Messages.Call(mb, "OnEnable");
+                ScriptMessages.Call(mb, "OnEnable");
             }
         }
 
@@ -328,7 +335,7 @@ namespace UnityEngine
             if (mb._enableCalled)
             {
                 mb._enableCalled = false;
-                Messages.Call(mb, "OnDisable");
+                ScriptMessages.Call(mb, "OnDisable");
             }
         }
 
@@ -338,7 +345,7 @@ namespace UnityEngine
             {
                 if (!mb._destroyed && mb._started && mb.isActiveAndEnabled)
                 {
-                    Messages.Call(mb, methodName);
+                    ScriptMessages.Call(mb, methodName);
                 }
             }
         }
@@ -423,11 +430,11 @@ namespace UnityEngine
             if (mb != null)
             {
                 Disable(mb);
-                Coroutines.StopAll(mb);
-                Invokes.Cancel(mb, null);
+                CoroutineRunner.StopAll(mb);
+                DelayedCalls.Cancel(mb, null);
                 if (mb._awoken)
                 {
-                    Messages.Call(mb, "OnDestroy");
+                    ScriptMessages.Call(mb, "OnDestroy");
                 }
                 _behaviours.Remove(mb);
             }
@@ -477,8 +484,6 @@ namespace UnityEngine
             if (!load.Additive)
             {
                 Application.loadedLevelName = load.Name;
-                Application.loadedLevel = level;
-                Time.levelLoadTime = Time.time;
             }
             // The scene's objects are all made before any of them gets Awake, as when Unity reads a scene.
             int firstNew = _objects.Count;
@@ -498,9 +503,12 @@ namespace UnityEngine
                     Building = false;
                 }
             }
-            foreach (GameObject go in _objects.GetRange(firstNew, _objects.Count - firstNew))
+            List<GameObject> created = _objects.GetRange(firstNew, _objects.Count - firstNew);
+            HashSet<GameObject> createdSet = new HashSet<GameObject>(created);
+            foreach (GameObject go in created)
             {
-                if (go.transform.parent == null && go.activeInHierarchy)
+                Transform parent = go.transform.parent;
+                if ((parent == null || !createdSet.Contains(parent.gameObject)) && go.activeInHierarchy)
                 {
                     Activate(go);
                 }
@@ -512,7 +520,7 @@ namespace UnityEngine
                 {
                     if (!mb._destroyed && mb.gameObject.activeInHierarchy)
                     {
-                        Messages.Call(mb, "OnLevelWasLoaded", level);
+                        ScriptMessages.Call(mb, "OnLevelWasLoaded", level);
                     }
                 }
             }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>Base of every engine object. A destroyed object compares equal to null and converts to false.</summary>
+#pragma warning disable CS0660, CS0661 // == is Unity's null check; Equals stays reference equality
     public class Object
     {
         private string _name = "";
@@ -15,11 +16,6 @@ namespace UnityEngine
         {
             get { return _name; }
             set { _name = value ?? ""; }
-        }
-
-        public int GetInstanceID()
-        {
-            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
         public static implicit operator bool(Object obj)
@@ -43,20 +39,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public override bool Equals(object other)
-        {
-            if (other is Object o)
-            {
-                return this == o;
-            }
-            return other == null && IsNull(this);
-        }
-
-        public override int GetHashCode()
-        {
-            return GetInstanceID();
-        }
-
         private static bool IsNull(Object obj)
         {
             return ReferenceEquals(obj, null) || obj._destroyed;
@@ -66,18 +48,18 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null);
+            return ObjectCloner.Clone(original, null);
         }
 
         public static Object Instantiate(Object original, Transform parent)
         {
-            return Cloner.Clone(original, parent);
+            return ObjectCloner.Clone(original, parent);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Cloner.Clone(original, null);
-            Transform t = Cloner.TransformOf(clone);
+            Object clone = ObjectCloner.Clone(original, null);
+            Transform t = ObjectCloner.TransformOf(clone);
             if (t != null)
             {
                 t.position = position;
@@ -88,12 +70,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null);
+            return (T)ObjectCloner.Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Cloner.Clone(original, parent);
+            return (T)ObjectCloner.Clone(original, parent);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -111,15 +93,6 @@ namespace UnityEngine
             EngineHost.QueueDestroy(obj, 0f);
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            if (IsNull(obj))
-            {
-                return;
-            }
-            EngineHost.QueueDestroy(obj, t);
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             if (IsNull(obj))
@@ -129,14 +102,9 @@ namespace UnityEngine
             EngineHost.DestroyNow(obj);
         }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            DestroyImmediate(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
-            Transform t = Cloner.TransformOf(target);
+            Transform t = ObjectCloner.TransformOf(target);
             if (t != null)
             {
                 t.root.gameObject._dontDestroyOnLoad = true;

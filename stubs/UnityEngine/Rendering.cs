@@ -1,6 +1,7 @@
 // Part of the stand-in for the Unity engine (UnityEngine.dll): renderers, materials, textures, sprites, camera,
 // render and quality settings. They hold the values set on them; nothing is drawn.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -21,12 +22,6 @@ namespace UnityEngine
         {
             get { return _material ?? (_material = new Material()); }
             set { _material = value; }
-        }
-
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
         }
 
         public Material[] materials
@@ -64,9 +59,17 @@ namespace UnityEngine
 
     public class Material : Object
     {
+        private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
+
         public Color color { get; set; } = Color.white;
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
+        public int renderQueue { get; set; } = -1;
+
+        public void SetTexture(string propertyName, Texture value) { _properties[propertyName] = value; }
+        public void SetFloat(string propertyName, float value) { _properties[propertyName] = value; }
+        public void SetTextureOffset(string propertyName, Vector2 value) { _properties[propertyName + "_ST.offset"] = value; }
+        public void SetTextureScale(string propertyName, Vector2 value) { _properties[propertyName + "_ST.scale"] = value; }
     }
 
     public class Texture : Object
@@ -129,6 +132,16 @@ namespace UnityEngine
             get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
         }
 
+        /// <summary>A stable id for this machine and user (a hash of their names, as hex).</summary>
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+                return Convert.ToHexString(hash).ToLowerInvariant();
+            }
+        }
+
         public static int graphicsMemorySize
         {
             get { return 0; }
@@ -164,7 +177,7 @@ namespace UnityEngine
                 foreach (Object o in EngineHost.FindLive(typeof(Camera)))
                 {
                     Camera camera = (Camera)o;
-                    if (camera.enabled && camera.CompareTag("MainCamera"))
+                    if (camera.enabled && camera.tag == "MainCamera")
                     {
                         return camera;
                     }
@@ -175,11 +188,9 @@ namespace UnityEngine
 
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public int cullingMask { get; set; } = -1;
-        public float depth { get; set; }
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
         public int pixelWidth
@@ -201,7 +212,7 @@ namespace UnityEngine
         /// <summary>Half the height and half the width of the view at distance 1 (perspective) or of the view (orthographic).</summary>
         private Vector2 HalfExtents(float distance)
         {
-            float halfHeight = orthographic ? orthographicSize : distance * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfHeight = orthographic ? orthographicSize : distance * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             return new Vector2(halfHeight * aspect, halfHeight);
         }
 
