@@ -8,13 +8,15 @@ namespace Lorrorio.SabersEdge.Data
   public class RefreshCostInfo : TAbstractBase, TBase, IComponent
   {
     private string _id;
-    private int _soulstonesCostPerUse;
+    private QuestType _questType;
+    private List<int> _soulstonesCostPerUse;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool questType;
       public bool soulstonesCostPerUse;
     }
 
@@ -31,7 +33,20 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public int SoulstonesCostPerUse
+    public QuestType QuestType
+    {
+      get
+      {
+        return _questType;
+      }
+      set
+      {
+        __isset.questType = true;
+        this._questType = value;
+      }
+    }
+
+    public List<int> SoulstonesCostPerUse
     {
       get
       {
@@ -70,7 +85,24 @@ namespace Lorrorio.SabersEdge.Data
           case 2:
             if (field.Type == TType.I32)
             {
-              SoulstonesCostPerUse = iprot.ReadI32();
+              QuestType = (QuestType)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List)
+            {
+              List<int> _list1 = new List<int>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add(iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              SoulstonesCostPerUse = _list1;
             }
             else
             {
@@ -100,12 +132,26 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      field.Name = "soulstonesCostPerUse";
+      field.Name = "questType";
       field.Type = TType.I32;
       field.ID = 2;
       oprot.WriteFieldBegin(field);
-      oprot.WriteI32(SoulstonesCostPerUse);
+      oprot.WriteI32((int)QuestType);
       oprot.WriteFieldEnd();
+      if (SoulstonesCostPerUse != null)
+      {
+        field.Name = "soulstonesCostPerUse";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, SoulstonesCostPerUse.Count));
+        foreach (int _iter4 in SoulstonesCostPerUse)
+        {
+          oprot.WriteI32(_iter4);
+        }
+        oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class SkillEffectTypeApplyBuff : TAbstractBase, TBase, IComponent
+  public class SkillEffectTypeApplyBuff : SkillEffectTypeBase, TAbstractBase, TBase, IComponent, ISkillEffectType
   {
     private string _id;
     private string _buffDataId;
@@ -55,6 +56,18 @@ namespace Lorrorio.SabersEdge.Data
           _buffData = PartialHelper.GetComponent<BuffData>(BuffDataId);
         }
         return _buffData;
+      }
+    }
+
+    string ISkillEffectType.SkillName
+    {
+      get
+      {
+        return SkillName;
+      }
+      set
+      {
+        SkillName = value;
       }
     }
 

@@ -8,18 +8,20 @@ namespace Lorrorio.SabersEdge.Data
   public class SpecialType : TAbstractBase, TBase, IComponent
   {
     private string _id;
-    private string _tileTypeId;
+    private ETileTypeId _tileType;
     private string _vfxTargetPrefab;
     private string _vfxCastPrefab;
+    private string _vfxCentralTargetPrefab;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
-      public bool tileTypeId;
+      public bool tileType;
       public bool vfxTargetPrefab;
       public bool vfxCastPrefab;
+      public bool vfxCentralTargetPrefab;
     }
 
     public string Id
@@ -35,16 +37,16 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public string TileTypeId
+    public ETileTypeId TileType
     {
       get
       {
-        return _tileTypeId;
+        return _tileType;
       }
       set
       {
-        __isset.tileTypeId = true;
-        this._tileTypeId = value;
+        __isset.tileType = true;
+        this._tileType = value;
       }
     }
 
@@ -74,17 +76,16 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    private TileType _tileType;
-
-    public TileType TileType
+    public string VfxCentralTargetPrefab
     {
       get
       {
-        if (_tileType == null)
-        {
-          _tileType = PartialHelper.GetComponent<TileType>(TileTypeId);
-        }
-        return _tileType;
+        return _vfxCentralTargetPrefab;
+      }
+      set
+      {
+        __isset.vfxCentralTargetPrefab = true;
+        this._vfxCentralTargetPrefab = value;
       }
     }
 
@@ -112,9 +113,9 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 2:
-            if (field.Type == TType.String)
+            if (field.Type == TType.I32)
             {
-              TileTypeId = iprot.ReadString();
+              TileType = (ETileTypeId)iprot.ReadI32();
             }
             else
             {
@@ -135,6 +136,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               VfxCastPrefab = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 5:
+            if (field.Type == TType.String)
+            {
+              VfxCentralTargetPrefab = iprot.ReadString();
             }
             else
             {
@@ -164,15 +175,12 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
-      if (TileTypeId != null)
-      {
-        field.Name = "tileTypeId";
-        field.Type = TType.String;
-        field.ID = 2;
-        oprot.WriteFieldBegin(field);
-        oprot.WriteString(TileTypeId);
-        oprot.WriteFieldEnd();
-      }
+      field.Name = "tileType";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)TileType);
+      oprot.WriteFieldEnd();
       if (VfxTargetPrefab != null)
       {
         field.Name = "vfxTargetPrefab";
@@ -189,6 +197,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(VfxCastPrefab);
+        oprot.WriteFieldEnd();
+      }
+      if (VfxCentralTargetPrefab != null)
+      {
+        field.Name = "vfxCentralTargetPrefab";
+        field.Type = TType.String;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(VfxCentralTargetPrefab);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
