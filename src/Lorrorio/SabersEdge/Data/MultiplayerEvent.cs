@@ -245,9 +245,12 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// The event this one is an occurrence of; an event sent without one is its own master.
+    /// </summary>
     public override string MasterEventId {
       get {
-        return Master_event_id;
+        return string.IsNullOrEmpty(Master_event_id) ? EventId : Master_event_id;
       }
     }
 
