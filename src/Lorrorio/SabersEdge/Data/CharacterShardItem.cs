@@ -59,8 +59,9 @@ namespace Lorrorio.SabersEdge.Data
     private Character _character;
 
     /// <summary>
-    /// The Character that StaticId names, found once in the game data.
+    /// The Character that StaticId names, found once in the game data; not part of the item's own fields.
     /// </summary>
+    [Newtonsoft.Json.JsonIgnore]
     public Character Character {
       get {
         if (_character == null) {

@@ -59,8 +59,9 @@ namespace Lorrorio.SabersEdge.Data
     private WeaponType _weaponType;
 
     /// <summary>
-    /// The WeaponType that WeaponTypeId names, found once in the game data.
+    /// The WeaponType that WeaponTypeId names, found once in the game data; not part of the item's own fields.
     /// </summary>
+    [Newtonsoft.Json.JsonIgnore]
     public WeaponType WeaponType {
       get {
         if (_weaponType == null) {

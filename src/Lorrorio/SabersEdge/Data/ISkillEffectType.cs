@@ -7,6 +7,8 @@ namespace Lorrorio.SabersEdge.Data
     {
         string SkillName { get; set; }
 
+        string GetDescription(string localizedTargeting, int level);
+
         string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel);
     }
 }

@@ -222,8 +222,9 @@ namespace Lorrorio.SabersEdge.Data
     private Reward _gift;
 
     /// <summary>
-    /// The Reward that GiftId names, found once in the game data.
+    /// The Reward that GiftId names, found once in the game data; not part of the item's own fields.
     /// </summary>
+    [Newtonsoft.Json.JsonIgnore]
     public Reward Gift {
       get {
         if (_gift == null) {

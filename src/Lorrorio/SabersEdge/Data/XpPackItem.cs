@@ -47,8 +47,9 @@ namespace Lorrorio.SabersEdge.Data
     private XpPack _xpPack;
 
     /// <summary>
-    /// The XpPack that StaticId names, found once in the game data.
+    /// The XpPack that StaticId names, found once in the game data; not part of the item's own fields.
     /// </summary>
+    [Newtonsoft.Json.JsonIgnore]
     public XpPack XpPack {
       get {
         if (_xpPack == null) {
