@@ -1,19 +1,24 @@
 using System;
 using System.Collections.Generic;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class BuffEffectCannotBeBuffed : TAbstractBase, TBase, IComponent
+  public class BuffEffectCannotBeBuffed : BuffEffectBase, TBase, IBuffEffect
   {
     private string _id;
+    private string _descLocKey;
+    private BuffConnotation _buffConnotation;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool descLocKey;
+      public bool buffConnotation;
     }
 
     public string Id
@@ -27,6 +32,47 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public string DescLocKey
+    {
+      get
+      {
+        return _descLocKey;
+      }
+      set
+      {
+        __isset.descLocKey = true;
+        this._descLocKey = value;
+      }
+    }
+
+    public BuffConnotation BuffConnotation
+    {
+      get
+      {
+        return _buffConnotation;
+      }
+      set
+      {
+        __isset.buffConnotation = true;
+        this._buffConnotation = value;
+      }
+    }
+
+    public override void OnApply(BuffInfos infos)
+    {
+      infos.Character.BuffModifiers.SetCannotBeBuffed(true, BuffConnotation);
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      infos.Character.BuffModifiers.SetCannotBeBuffed(false, BuffConnotation);
+    }
+
+    public override string GetDescription(int level)
+    {
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +92,26 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32)
+            {
+              BuffConnotation = (BuffConnotation)iprot.ReadI32();
             }
             else
             {
@@ -75,6 +141,21 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      if (DescLocKey != null)
+      {
+        field.Name = "descLocKey";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "buffConnotation";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)BuffConnotation);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }

@@ -1,19 +1,24 @@
 using System;
 using System.Collections.Generic;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class BuffEffectCannotBeTargeted : TAbstractBase, TBase, IComponent
+  public class BuffEffectCannotBeTargeted : BuffEffectBase, TBase, IBuffEffect
   {
     private string _id;
+    private string _descLocKey;
+    private List<AbilityType> _abilityTypes;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool descLocKey;
+      public bool abilityTypes;
     }
 
     public string Id
@@ -27,6 +32,53 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public string DescLocKey
+    {
+      get
+      {
+        return _descLocKey;
+      }
+      set
+      {
+        __isset.descLocKey = true;
+        this._descLocKey = value;
+      }
+    }
+
+    public List<AbilityType> AbilityTypes
+    {
+      get
+      {
+        return _abilityTypes;
+      }
+      set
+      {
+        __isset.abilityTypes = true;
+        this._abilityTypes = value;
+      }
+    }
+
+    public override void OnApply(BuffInfos infos)
+    {
+      foreach (AbilityType abilityType in AbilityTypes)
+      {
+        infos.Character.BuffModifiers.SetCannotBeTargetedByAbilityType(true, abilityType);
+      }
+    }
+
+    public override void OnRemove(BuffInfos infos)
+    {
+      foreach (AbilityType abilityType in AbilityTypes)
+      {
+        infos.Character.BuffModifiers.SetCannotBeTargetedByAbilityType(false, abilityType);
+      }
+    }
+
+    public override string GetDescription(int level)
+    {
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +98,33 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.List)
+            {
+              List<AbilityType> _list1 = new List<AbilityType>();
+              TList _l2 = iprot.ReadListBegin();
+              for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
+              {
+                _list1.Add((AbilityType)iprot.ReadI32());
+              }
+              iprot.ReadListEnd();
+              AbilityTypes = _list1;
             }
             else
             {
@@ -73,6 +152,29 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (DescLocKey != null)
+      {
+        field.Name = "descLocKey";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      if (AbilityTypes != null)
+      {
+        field.Name = "abilityTypes";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteListBegin(new TList(TType.I32, AbilityTypes.Count));
+        foreach (AbilityType _iter4 in AbilityTypes)
+        {
+          oprot.WriteI32((int)_iter4);
+        }
+        oprot.WriteListEnd();
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -11,6 +11,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _titleLocKey;
     private string _gachaPortrait;
     private string _cameoPortrait;
+    private string _prefabPath;
 
     public Isset __isset;
     [Serializable]
@@ -20,6 +21,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool titleLocKey;
       public bool gachaPortrait;
       public bool cameoPortrait;
+      public bool prefabPath;
     }
 
     public string Id
@@ -72,6 +74,40 @@ namespace Lorrorio.SabersEdge.Data
         __isset.cameoPortrait = true;
         this._cameoPortrait = value;
       }
+    }
+
+    public string PrefabPath
+    {
+      get
+      {
+        return _prefabPath;
+      }
+      set
+      {
+        __isset.prefabPath = true;
+        this._prefabPath = value;
+      }
+    }
+
+    /// <summary>
+    /// The character's model for a fight.
+    /// </summary>
+    public UnityEngine.GameObject LoadCharacterModel()
+    {
+      return LoadModel(PrefabPath);
+    }
+
+    /// <summary>
+    /// The character's model for the menus.
+    /// </summary>
+    public UnityEngine.GameObject LoadCharacterModelMenu()
+    {
+      return LoadModel(PrefabPath + "_menu");
+    }
+
+    private static UnityEngine.GameObject LoadModel(string path)
+    {
+      return Lorrorio.AssetBundles.ContentProvider.Instance.LoadBundledAsset(Lorrorio.AssetBundles.BundleDependencies.Characters, path, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject;
     }
 
     public void Read(TProtocol iprot)
@@ -127,6 +163,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 5:
+            if (field.Type == TType.String)
+            {
+              PrefabPath = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -175,6 +221,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(CameoPortrait);
+        oprot.WriteFieldEnd();
+      }
+      if (PrefabPath != null)
+      {
+        field.Name = "prefabPath";
+        field.Type = TType.String;
+        field.ID = 5;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(PrefabPath);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

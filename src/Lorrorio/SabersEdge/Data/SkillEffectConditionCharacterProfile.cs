@@ -1,19 +1,26 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class SkillEffectConditionCharacterProfile : TAbstractBase, TBase, IComponent
+  public class SkillEffectConditionCharacterProfile : TAbstractBase, TBase, IComponent, ISkillEffectCondition
   {
     private string _id;
+    private string _descLocKey;
+    private string _profileId;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool descLocKey;
+      public bool profileId;
     }
 
     public string Id
@@ -27,6 +34,59 @@ namespace Lorrorio.SabersEdge.Data
         __isset.id = true;
         this._id = value;
       }
+    }
+
+    public string DescLocKey
+    {
+      get
+      {
+        return _descLocKey;
+      }
+      set
+      {
+        __isset.descLocKey = true;
+        this._descLocKey = value;
+      }
+    }
+
+    public string ProfileId
+    {
+      get
+      {
+        return _profileId;
+      }
+      set
+      {
+        __isset.profileId = true;
+        this._profileId = value;
+      }
+    }
+
+    private CharacterProfileInfo _profile;
+
+    public CharacterProfileInfo Profile
+    {
+      get
+      {
+        if (_profile == null)
+        {
+          _profile = PartialHelper.GetComponent<CharacterProfileInfo>(ProfileId);
+        }
+        return _profile;
+      }
+    }
+
+    public string GetDescription()
+    {
+      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : Lorrorio.Localization.Localization.GetString(DescLocKey);
+    }
+
+    /// <summary>
+    /// Holds when the target's profile fits.
+    /// </summary>
+    public bool IsMet(BaseSkillInfos infos, CharacterComponent target)
+    {
+      return Profile != null && Profile.Matches(target.Character.Profile);
     }
 
     public void Read(TProtocol iprot)
@@ -46,6 +106,26 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              DescLocKey = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.String)
+            {
+              ProfileId = iprot.ReadString();
             }
             else
             {
@@ -73,6 +153,24 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (DescLocKey != null)
+      {
+        field.Name = "descLocKey";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(DescLocKey);
+        oprot.WriteFieldEnd();
+      }
+      if (ProfileId != null)
+      {
+        field.Name = "profileId";
+        field.Type = TType.String;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(ProfileId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

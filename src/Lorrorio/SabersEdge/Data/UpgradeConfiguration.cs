@@ -8,8 +8,8 @@ namespace Lorrorio.SabersEdge.Data
   public class UpgradeConfiguration : TAbstractBase, TBase, IComponent
   {
     private string _id;
-    private double _delayBeforeBatchUpgrades;
-    private double _delayBetweenBatchUpgrades;
+    private float _delayBeforeBatchUpgrades;
+    private float _delayBetweenBatchUpgrades;
     private int _commonUpgradeCost;
     private int _uncommonUpgradeCost;
     private int _rareUpgradeCost;
@@ -43,7 +43,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double DelayBeforeBatchUpgrades
+    public float DelayBeforeBatchUpgrades
     {
       get
       {
@@ -56,7 +56,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double DelayBetweenBatchUpgrades
+    public float DelayBetweenBatchUpgrades
     {
       get
       {
@@ -134,6 +134,28 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// The upgrade cost of gear of the given rarity; 0 for a rarity that cannot be upgraded.
+    /// </summary>
+    public int GetXpRequiredForUpgradingGear(RarityLevel rarityLevel)
+    {
+      switch (rarityLevel)
+      {
+        case RarityLevel.Common:
+          return CommonUpgradeCost;
+        case RarityLevel.Uncommon:
+          return UncommonUpgradeCost;
+        case RarityLevel.Rare:
+          return RareUpgradeCost;
+        case RarityLevel.Epic:
+          return EpicUpgradeCost;
+        case RarityLevel.Legendary:
+          return LegendaryUpgradeCost;
+        default:
+          return 0;
+      }
+    }
+
     public void Read(TProtocol iprot)
     {
       TField field;
@@ -160,7 +182,7 @@ namespace Lorrorio.SabersEdge.Data
           case 2:
             if (field.Type == TType.Double)
             {
-              DelayBeforeBatchUpgrades = iprot.ReadDouble();
+              DelayBeforeBatchUpgrades = (float)iprot.ReadDouble();
             }
             else
             {
@@ -170,7 +192,7 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.Double)
             {
-              DelayBetweenBatchUpgrades = iprot.ReadDouble();
+              DelayBetweenBatchUpgrades = (float)iprot.ReadDouble();
             }
             else
             {
