@@ -111,6 +111,7 @@ namespace UnityEngine
             Application.Reset();
             PlayerPrefs.Reload();
             Resources.Clear();
+            Social.Reset();
         }
 
         // ---- input and screen, fed by the host ----
@@ -149,6 +150,12 @@ namespace UnityEngine
             GameObject prefab = new GameObject(name);
             prefab._isAsset = true;
             return prefab;
+        }
+
+        /// <summary>The Android back button (KeyCode.Escape) pressed in the next queued frame.</summary>
+        public static void Back()
+        {
+            Input.QueueBack();
         }
 
         public static void SetScreen(int width, int height, float dpi)
