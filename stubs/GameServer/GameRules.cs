@@ -1,0 +1,198 @@
+// Stand-in for the game's server (not the maker's code): the rules the server applies, all read
+// from the game data file: the server clock, energy regeneration, paying a cost (406 when it can't
+// be paid) and granting a reward into an account.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Data;
+
+namespace GameServer
+{
+    public class GameRules
+    {
+        public static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        public GameRules(GameData data)
+        {
+            Data = data;
+        }
+
+        public GameData Data { get; private set; }
+
+        public GameConfiguration Configuration
+        {
+            get { return Data.GameConfigurations[0]; }
+        }
+
+        /// <summary>
+        /// The server clock in milliseconds since the Unix epoch, the form the profile stores.
+        /// </summary>
+        public static double Now
+        {
+            get { return (DateTime.UtcNow - Epoch).TotalMilliseconds; }
+        }
+
+        public static string NowIso
+        {
+            get { return DateTime.UtcNow.ToString("o"); }
+        }
+
+        /// <summary>
+        /// The data component with this id; 404 when the data has none.
+        /// </summary>
+        public T Find<T>(string id) where T : class, IComponent
+        {
+            T found = ComponentManager.Instance.GetComponent<T>(id);
+            if (found == null)
+                throw new Refusal(404, typeof(T).Name + " " + id + " unknown");
+            return found;
+        }
+
+        public PlayerItem NewPlayer(ServiceRequestInit request)
+        {
+            Currency start = Configuration.DefaultCurrency;
+            return new PlayerItem
+            {
+                InGameCurrency = new Currency(start.Doubloons, start.Stones, start.Energy, start.CustomCurrencies == null ? null : new Dictionary<CustomCurrency, int>(start.CustomCurrencies)),
+                EnergyLastUpdated = Now,
+                TimeZone = request.TimeZone,
+                SwrveUserId = request.SwrveUserId,
+                Platform = request.Platform,
+                EncounterCompletions = new Dictionary<string, EncounterCompletion>(),
+                DailyBountyCompletionTimestamps = new Dictionary<string, double>(),
+                FreeLootProgress = new List<FreeLootProgress>(),
+                Subscriptions = new Dictionary<string, ActiveSubscriptionInfo>()
+            };
+        }
+
+        public int Rank(Account account)
+        {
+            return account.Player.ProgressionItem != null ? account.Player.ProgressionItem.Rank : PlayerProgressionItem.Default.Rank;
+        }
+
+        /// <summary>
+        /// Brings the energy up to date as the client counts it: one point per regeneration period
+        /// since EnergyLastUpdated, up to the rank's maximum; at the maximum the clock restarts.
+        /// </summary>
+        public void RegenerateEnergy(Account account)
+        {
+            PlayerItem player = account.Player;
+            RankConfiguration rank = Configuration.RewardsConfiguration.Ranks.FirstOrDefault(r => r.Rank == Rank(account));
+            int max = rank != null ? rank.MaxEnergyValue : 0;
+            double period = Configuration.GameplayConfiguration.EnergyRegenerationRateInSeconds * 1000.0;
+            double now = Now;
+            if (player.InGameCurrency.Energy >= max || period <= 0)
+            {
+                player.EnergyLastUpdated = now;
+                return;
+            }
+            int ticks = (int)Math.Floor((now - player.EnergyLastUpdated) / period);
+            if (ticks <= 0)
+                return;
+            player.InGameCurrency.Energy = Math.Min(max, player.InGameCurrency.Energy + ticks);
+            player.EnergyLastUpdated = player.InGameCurrency.Energy >= max ? now : player.EnergyLastUpdated + ticks * period;
+        }
+
+        /// <summary>
+        /// Takes the cost from the account's currency, or refuses with the status given when any
+        /// part of it (custom currencies too) is more than the account holds.
+        /// </summary>
+        public void Pay(Account account, Currency cost, int refusal = 406)
+        {
+            if (cost == null)
+                return;
+            RegenerateEnergy(account);
+            Currency wallet = account.Player.InGameCurrency;
+            var custom = wallet.CustomCurrencies != null ? new Dictionary<CustomCurrency, int>(wallet.CustomCurrencies) : new Dictionary<CustomCurrency, int>();
+            foreach (KeyValuePair<CustomCurrency, int> due in cost.CustomCurrencies ?? new Dictionary<CustomCurrency, int>())
+            {
+                int held;
+                if (due.Value > 0 && (!custom.TryGetValue(due.Key, out held) || held < due.Value))
+                    throw new Refusal(refusal, "not enough " + due.Key.Id);
+                custom[due.Key] -= due.Value;
+            }
+            if (cost.Doubloons > wallet.Doubloons || cost.Stones > wallet.Stones || cost.Energy > wallet.Energy
+                || cost.Doubloons < 0 || cost.Stones < 0 || cost.Energy < 0)
+                throw new Refusal(refusal, "not enough currency");
+            bool wasFull = wallet.Energy >= MaxEnergy(account);
+            account.Player.InGameCurrency = new Currency(wallet.Doubloons - cost.Doubloons, wallet.Stones - cost.Stones, wallet.Energy - cost.Energy, custom);
+            if (wasFull && cost.Energy > 0)
+                account.Player.EnergyLastUpdated = Now;
+        }
+
+        public int MaxEnergy(Account account)
+        {
+            RankConfiguration rank = Configuration.RewardsConfiguration.Ranks.FirstOrDefault(r => r.Rank == Rank(account));
+            return rank != null ? rank.MaxEnergyValue : 0;
+        }
+
+        /// <summary>
+        /// Puts a reward into the account: its currency, character shards (unlocking the character
+        /// when the reward says so), gear and XP packs. Random loot is not rolled. No reward
+        /// grants nothing.
+        /// </summary>
+        public RewardItem Grant(Account account, Reward reward)
+        {
+            reward = reward ?? new Reward { Currency = new Currency() };
+            var granted = new RewardItem
+            {
+                Reward = reward,
+                Currency = reward.Currency,
+                CharacterShardItems = new List<CharacterShardItem>(),
+                GearItems = new List<GearItem>(),
+                XpPacksItems = new List<XpPackItem>()
+            };
+            account.Player.InGameCurrency = account.Player.InGameCurrency + reward.Currency;
+            foreach (RewardCharacter shard in reward.RewardCharacters ?? new List<RewardCharacter>())
+            {
+                CharacterItem character = account.Characters.FirstOrDefault(c => c.StaticId == shard.CharacterId);
+                if (character == null)
+                    character = AddCharacter(account, shard.Character, false);
+                character.Shards += shard.ShardsQuantity;
+                if (shard.Unlock && character.CrewState == CharacterCrewState.Locked)
+                    character.CrewState = CharacterCrewState.InCrew;
+                granted.CharacterShardItems.Add(new CharacterShardItem { StaticId = shard.CharacterId, Shards = shard.ShardsQuantity, Unlock = shard.Unlock });
+            }
+            foreach (RewardGear gear in reward.RewardGears ?? new List<RewardGear>())
+            {
+                GearItem held = account.Gears.FirstOrDefault(g => g.WeaponTypeId == gear.WeaponTypeId && g.Rarity == gear.Rarity);
+                if (held == null)
+                    account.Gears.Add(held = account.Register(new GearItem { WeaponTypeId = gear.WeaponTypeId, Rarity = gear.Rarity }));
+                held.Quantity++;
+                granted.GearItems.Add(new GearItem { WeaponTypeId = gear.WeaponTypeId, Rarity = gear.Rarity, Quantity = 1 });
+            }
+            foreach (RewardXpPack pack in reward.RewardXpPacks ?? new List<RewardXpPack>())
+            {
+                XpPackItem held = account.XpPacks.FirstOrDefault(x => x.StaticId == pack.XpPackId);
+                if (held == null)
+                    account.XpPacks.Add(held = account.Register(new XpPackItem { StaticId = pack.XpPackId }));
+                held.Quantity += pack.Quantity;
+                granted.XpPacksItems.Add(new XpPackItem { StaticId = pack.XpPackId, Quantity = pack.Quantity });
+            }
+            return granted;
+        }
+
+        public CharacterItem AddCharacter(Account account, Character character, bool inCrew)
+        {
+            CharacterItem item = account.Register(new CharacterItem
+            {
+                StaticId = character.Id,
+                Level = 1,
+                Rarity = character.Rarity,
+                CrewState = inCrew ? CharacterCrewState.InCrew : CharacterCrewState.Locked,
+                CurrentGearSetProgression = new List<bool>()
+            });
+            account.Characters.Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// Whether two server times (ms) fall on the same UTC day.
+        /// </summary>
+        public static bool SameDay(double a, double b)
+        {
+            return Epoch.AddMilliseconds(a).Date == Epoch.AddMilliseconds(b).Date;
+        }
+    }
+}
