@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
@@ -13,13 +14,14 @@ namespace Lorrorio.SabersEdge.Data
     private string _customCurrencyId;
     private LootCategory _lootCategory;
     private string _previewTextureName;
-    private string _visual;
+    private LootPackVisual _visual;
     private int _gridIndex;
     private List<string> _defaultOptionIds;
     private List<string> _reengagementOptionIds;
     private string _specialOptionId;
     private bool _visible;
     private List<string> _previewContentIds;
+    private string _lootTableId;
 
     public Isset __isset;
     [Serializable]
@@ -38,6 +40,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool specialOptionId;
       public bool visible;
       public bool previewContentIds;
+      public bool lootTableId;
     }
 
     public string Id
@@ -118,7 +121,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public string Visual
+    public LootPackVisual Visual
     {
       get
       {
@@ -209,6 +212,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string LootTableId
+    {
+      get
+      {
+        return _lootTableId;
+      }
+      set
+      {
+        __isset.lootTableId = true;
+        this._lootTableId = value;
+      }
+    }
+
     private LocalizationInfo _localizationInfo;
 
     public LocalizationInfo LocalizationInfo
@@ -235,6 +251,36 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _customCurrency;
       }
+    }
+
+    private LootTable _lootTable;
+
+    public LootTable LootTable
+    {
+      get
+      {
+        if (_lootTable == null)
+        {
+          _lootTable = PartialHelper.GetComponent<LootTable>(LootTableId);
+        }
+        return _lootTable;
+      }
+    }
+
+    /// <summary>
+    /// True when opening this pack can give the character.
+    /// </summary>
+    public bool YieldsCharacter(Character character)
+    {
+      return LootTable != null && LootTable.YieldsCharacter(character);
+    }
+
+    /// <summary>
+    /// True when opening this pack can give gear of the weapon type.
+    /// </summary>
+    public bool YieldsItem(WeaponType weaponType)
+    {
+      return LootTable != null && LootTable.YieldsItem(weaponType);
     }
 
     public void Read(TProtocol iprot)
@@ -311,9 +357,9 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 7:
-            if (field.Type == TType.String)
+            if (field.Type == TType.I32)
             {
-              Visual = iprot.ReadString();
+              Visual = (LootPackVisual)iprot.ReadI32();
             }
             else
             {
@@ -401,6 +447,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 14:
+            if (field.Type == TType.String)
+            {
+              LootTableId = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -466,15 +522,12 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(PreviewTextureName);
         oprot.WriteFieldEnd();
       }
-      if (Visual != null)
-      {
-        field.Name = "visual";
-        field.Type = TType.String;
-        field.ID = 7;
-        oprot.WriteFieldBegin(field);
-        oprot.WriteString(Visual);
-        oprot.WriteFieldEnd();
-      }
+      field.Name = "visual";
+      field.Type = TType.I32;
+      field.ID = 7;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)Visual);
+      oprot.WriteFieldEnd();
       field.Name = "gridIndex";
       field.Type = TType.I32;
       field.ID = 8;
@@ -536,6 +589,15 @@ namespace Lorrorio.SabersEdge.Data
           oprot.WriteString(_iter12);
         }
         oprot.WriteListEnd();
+        oprot.WriteFieldEnd();
+      }
+      if (LootTableId != null)
+      {
+        field.Name = "lootTableId";
+        field.Type = TType.String;
+        field.ID = 14;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(LootTableId);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();

@@ -1,19 +1,22 @@
 using System;
 using System.Collections.Generic;
+using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
   [Serializable]
-  public class SkillEffectTypeForceTargetForTurn : TAbstractBase, TBase, IComponent
+  public class SkillEffectTypeForceTargetForTurn : SkillEffectTypeBase, TAbstractBase, TBase, IComponent, ISkillEffectType
   {
     private string _id;
+    private string _descLocKey;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool descLocKey;
     }
 
     public string Id
@@ -26,6 +29,53 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public string DescLocKey
+    {
+      get
+      {
+        return _descLocKey;
+      }
+      set
+      {
+        __isset.descLocKey = true;
+        this._descLocKey = value;
+      }
+    }
+
+    /// <summary>
+    /// Makes the target the one its enemies must aim at.
+    /// </summary>
+    protected override void DefaultBehavior(BaseSkillInfos infos, CharacterComponent target)
+    {
+      target.BuffModifiers.SetForcedTarget(true);
+    }
+
+    public override string GetDescription(string localizedTargeting, int level)
+    {
+      if (string.IsNullOrEmpty(DescLocKey))
+      {
+        return string.Empty;
+      }
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting);
+    }
+
+    public override string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel)
+    {
+      return GetDescription(localizedTargeting, toLevel);
+    }
+
+    string ISkillEffectType.SkillName
+    {
+      get
+      {
+        return SkillName;
+      }
+      set
+      {
+        SkillName = value;
       }
     }
 
@@ -46,6 +96,16 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String)
+            {
+              DescLocKey = iprot.ReadString();
             }
             else
             {
@@ -73,6 +133,15 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(Id);
+        oprot.WriteFieldEnd();
+      }
+      if (DescLocKey != null)
+      {
+        field.Name = "descLocKey";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
