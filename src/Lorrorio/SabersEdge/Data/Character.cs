@@ -475,11 +475,11 @@ namespace Lorrorio.SabersEdge.Data
 
     public bool IsMultiplayer { get; private set; }
 
-    public int Health { get; private set; }
+    public int Health { get; set; }
 
     public int MaxHealth { get; private set; }
 
-    public int Defence { get; private set; }
+    public int Defence { get; set; }
 
     public int MaxDefence { get; private set; }
 

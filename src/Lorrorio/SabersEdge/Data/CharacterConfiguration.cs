@@ -9,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private int _characterSpeedMax;
-    private double _characterMinSpeedRatio;
+    private float _characterMinSpeedRatio;
     private List<string> _rarityLevelIds;
 
     public Isset __isset;
@@ -48,7 +48,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public double CharacterMinSpeedRatio
+    public float CharacterMinSpeedRatio
     {
       get
       {
@@ -124,7 +124,7 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.Double)
             {
-              CharacterMinSpeedRatio = iprot.ReadDouble();
+              CharacterMinSpeedRatio = (float)iprot.ReadDouble();
             }
             else
             {

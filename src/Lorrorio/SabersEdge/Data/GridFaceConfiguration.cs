@@ -9,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private int _seed;
-    private List<ETileTypeId> _forcedTypes;
+    private List<int> _forcedTypes;
 
     public Isset __isset;
     [Serializable]
@@ -46,7 +46,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<ETileTypeId> ForcedTypes
+    public List<int> ForcedTypes
     {
       get
       {
@@ -95,11 +95,11 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.List)
             {
-              List<ETileTypeId> _list1 = new List<ETileTypeId>();
+              List<int> _list1 = new List<int>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add((ETileTypeId)iprot.ReadI32());
+                _list1.Add(iprot.ReadI32());
               }
               iprot.ReadListEnd();
               ForcedTypes = _list1;
@@ -145,9 +145,9 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 3;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.I32, ForcedTypes.Count));
-        foreach (ETileTypeId _iter4 in ForcedTypes)
+        foreach (int _iter4 in ForcedTypes)
         {
-          oprot.WriteI32((int)_iter4);
+          oprot.WriteI32(_iter4);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();

@@ -9,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _typeId;
-    private float _weight;
+    private int _weight;
 
     public Isset __isset;
     [Serializable]
@@ -46,7 +46,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public float Weight
+    public int Weight
     {
       get
       {
@@ -107,9 +107,9 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
-            if (field.Type == TType.Double)
+            if (field.Type == TType.I32)
             {
-              Weight = (float)iprot.ReadDouble();
+              Weight = iprot.ReadI32();
             }
             else
             {
@@ -149,10 +149,10 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteFieldEnd();
       }
       field.Name = "weight";
-      field.Type = TType.Double;
+      field.Type = TType.I32;
       field.ID = 3;
       oprot.WriteFieldBegin(field);
-      oprot.WriteDouble(Weight);
+      oprot.WriteI32(Weight);
       oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
