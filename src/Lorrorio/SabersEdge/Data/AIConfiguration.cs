@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private AIDifficulty _defaultDifficulty;
 
+    [Newtonsoft.Json.JsonIgnore]
     public AIDifficulty DefaultDifficulty
     {
       get
@@ -90,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private ActionModifiers _defaultActionModifiers;
 
+    [Newtonsoft.Json.JsonIgnore]
     public ActionModifiers DefaultActionModifiers
     {
       get
@@ -104,6 +106,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private AIDifficulty _multiplayerDifficulty;
 
+    [Newtonsoft.Json.JsonIgnore]
     public AIDifficulty MultiplayerDifficulty
     {
       get

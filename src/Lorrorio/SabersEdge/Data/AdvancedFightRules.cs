@@ -122,6 +122,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<FightConditionCharacter> _fightConditions;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<FightConditionCharacter> FightConditions
     {
       get
@@ -136,6 +137,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<IFightRule> _fightRules;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<IFightRule> FightRules
     {
       get

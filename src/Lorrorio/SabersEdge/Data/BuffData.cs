@@ -121,6 +121,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private BuffInfo _buffInfo;
 
+    [Newtonsoft.Json.JsonIgnore]
     public BuffInfo BuffInfo
     {
       get
@@ -135,6 +136,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<IBuffEffect> _buffEffectDatas;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<IBuffEffect> BuffEffectDatas
     {
       get

@@ -263,6 +263,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterProfileInfo _profile;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterProfileInfo Profile
     {
       get
@@ -277,6 +278,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LocalizationInfo _localization;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LocalizationInfo Localization
     {
       get
@@ -291,6 +293,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private OffensiveSkills _offensiveSkills;
 
+    [Newtonsoft.Json.JsonIgnore]
     public OffensiveSkills OffensiveSkills
     {
       get
@@ -305,6 +308,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CombatStats _baseStats;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CombatStats BaseStats
     {
       get
@@ -319,6 +323,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CombatStats _statsPerLevel;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CombatStats StatsPerLevel
     {
       get
@@ -333,6 +338,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<CharacterSkin> _characterSkins;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<CharacterSkin> CharacterSkins
     {
       get
@@ -347,6 +353,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<GearSet> _gearSets;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<GearSet> GearSets
     {
       get
@@ -361,6 +368,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterUpgradeRequirements _characterUpgradeRequirements;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterUpgradeRequirements CharacterUpgradeRequirements
     {
       get
@@ -375,6 +383,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<Skill> _traitSkills;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<Skill> TraitSkills
     {
       get

@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<RarityLevelConfiguration> _rarityLevels;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<RarityLevelConfiguration> RarityLevels
     {
       get

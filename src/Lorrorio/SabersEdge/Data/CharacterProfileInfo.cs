@@ -106,6 +106,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Faction _faction;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Faction Faction
     {
       get
@@ -120,6 +121,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterClass _class;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterClass Class
     {
       get
@@ -134,6 +136,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterType _typeMain;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterType TypeMain
     {
       get
@@ -148,6 +151,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterType _typeSecondary;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterType TypeSecondary
     {
       get

@@ -110,6 +110,7 @@ namespace Lorrorio.SabersEdge.Data
       CustomCurrencies = customCurrencies == null ? new Dictionary<CustomCurrency, int>() : new Dictionary<CustomCurrency, int>(customCurrencies);
     }
 
+    [Newtonsoft.Json.JsonIgnore]
     public int Automaton
     {
       get
@@ -118,6 +119,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    [Newtonsoft.Json.JsonIgnore]
     public int Medals
     {
       get
@@ -171,6 +173,7 @@ namespace Lorrorio.SabersEdge.Data
       return sum;
     }
 
+    [Newtonsoft.Json.JsonIgnore]
     public bool HasMultiplayer
     {
       get

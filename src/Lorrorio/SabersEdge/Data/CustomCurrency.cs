@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CurrencyVisual _currencyVisual;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CurrencyVisual CurrencyVisual
     {
       get

@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private DailyBountyData _finalDailyBounty;
 
+    [Newtonsoft.Json.JsonIgnore]
     public DailyBountyData FinalDailyBounty
     {
       get
@@ -90,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<DailyBountyData> _dailyBountiesDatas;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<DailyBountyData> DailyBountiesDatas
     {
       get

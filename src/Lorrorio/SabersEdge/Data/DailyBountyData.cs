@@ -121,6 +121,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private IDailyBountyTypeData _dailyBountyType;
 
+    [Newtonsoft.Json.JsonIgnore]
     public IDailyBountyTypeData DailyBountyType
     {
       get
@@ -135,6 +136,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Reward _reward;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Reward Reward
     {
       get

@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<DialogueElement> _startDialogue;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<DialogueElement> StartDialogue
     {
       get
@@ -90,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<DialogueElement> _battleDialogue;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<DialogueElement> BattleDialogue
     {
       get
@@ -104,6 +106,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<DialogueElement> _endDialogue;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<DialogueElement> EndDialogue
     {
       get

@@ -258,6 +258,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<Enemy> _enemies;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<Enemy> Enemies
     {
       get
@@ -272,6 +273,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<AIDifficulty> _enemyDifficulties;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<AIDifficulty> EnemyDifficulties
     {
       get
@@ -286,6 +288,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<Enemy> _reinforcements;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<Enemy> Reinforcements
     {
       get
@@ -300,6 +303,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Dialogue _dialogue;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Dialogue Dialogue
     {
       get
@@ -314,6 +318,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Reward _reward;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Reward Reward
     {
       get
@@ -328,6 +333,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<Character> _forcedCharacters;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<Character> ForcedCharacters
     {
       get

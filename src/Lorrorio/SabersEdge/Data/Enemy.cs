@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Character _character;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Character Character
     {
       get
@@ -94,6 +95,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private ActionModifiers _actionModifiers;
 
+    [Newtonsoft.Json.JsonIgnore]
     public ActionModifiers ActionModifiers
     {
       get

@@ -166,6 +166,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<BannerAsset> _bannerAssets;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<BannerAsset> BannerAssets
     {
       get

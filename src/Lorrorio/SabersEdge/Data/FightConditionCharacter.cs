@@ -92,6 +92,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<FightConditionCharacterTypeRarityMin> _rarityMins;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<FightConditionCharacterTypeRarityMin> RarityMins
     {
       get
@@ -106,6 +107,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<FightConditionCharacterTypeProfile> _profiles;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<FightConditionCharacterTypeProfile> Profiles
     {
       get
@@ -120,6 +122,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<FightConditionCharacterTypeId> _characterTypes;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<FightConditionCharacterTypeId> CharacterTypes
     {
       get

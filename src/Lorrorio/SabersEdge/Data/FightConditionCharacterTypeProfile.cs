@@ -46,6 +46,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterProfileInfo _profile;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterProfileInfo Profile
     {
       get

@@ -91,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private BuffData _buffData;
 
+    [Newtonsoft.Json.JsonIgnore]
     public BuffData BuffData
     {
       get

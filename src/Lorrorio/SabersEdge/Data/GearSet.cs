@@ -92,6 +92,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<GearSetRequirement> _gearSetRequirements;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<GearSetRequirement> GearSetRequirements
     {
       get
@@ -106,6 +107,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CombatStats _bonusCombatStats;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CombatStats BonusCombatStats
     {
       get

@@ -91,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private WeaponType _weaponType;
 
+    [Newtonsoft.Json.JsonIgnore]
     public WeaponType WeaponType
     {
       get
@@ -105,6 +106,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CombatStats _bonusCombatStats;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CombatStats BonusCombatStats
     {
       get

@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<GridFaceConfiguration> _faceConfigurations;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<GridFaceConfiguration> FaceConfigurations
     {
       get

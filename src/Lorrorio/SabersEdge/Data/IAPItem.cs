@@ -241,6 +241,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Reward _reward;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Reward Reward
     {
       get
@@ -255,6 +256,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private IAPVisual _iAPVisual;
 
+    [Newtonsoft.Json.JsonIgnore]
     public IAPVisual IAPVisual
     {
       get
@@ -269,6 +271,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Subscription _subscription;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Subscription Subscription
     {
       get

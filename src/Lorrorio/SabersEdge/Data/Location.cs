@@ -106,6 +106,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LocalizationInfo _localization;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LocalizationInfo Localization
     {
       get

@@ -227,6 +227,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LocalizationInfo _localizationInfo;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LocalizationInfo LocalizationInfo
     {
       get
@@ -241,6 +242,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CustomCurrency _customCurrency;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CustomCurrency CustomCurrency
     {
       get
@@ -255,6 +257,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LootTable _lootTable;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LootTable LootTable
     {
       get

@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Reward _reward;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Reward Reward
     {
       get
@@ -90,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LocalizationInfo _localizationInfo;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LocalizationInfo LocalizationInfo
     {
       get

@@ -107,6 +107,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<LootTypeWeight> _lootTypeWeights;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<LootTypeWeight> LootTypeWeights
     {
       get
@@ -121,6 +122,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<RarityLevelLootWeight> _rarityLevelLootWeights;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<RarityLevelLootWeight> RarityLevelLootWeights
     {
       get
@@ -135,6 +137,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<WeaponTypeLootWeight> _weaponTypeLootWeights;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<WeaponTypeLootWeight> WeaponTypeLootWeights
     {
       get
@@ -149,6 +152,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<CharacterLootWeight> _characterLootWeights;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<CharacterLootWeight> CharacterLootWeights
     {
       get
@@ -163,6 +167,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<XpPackLootWeight> _xpPackLootWeights;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<XpPackLootWeight> XpPackLootWeights
     {
       get

@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private QuestEntityData _questEntityData;
 
+    [Newtonsoft.Json.JsonIgnore]
     public QuestEntityData QuestEntityData
     {
       get
@@ -90,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<MultiplayerEventCostData> _costs;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<MultiplayerEventCostData> Costs
     {
       get
@@ -104,6 +106,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<MultiplayerEventRewardData> _multiplayerEventRewardDatas;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<MultiplayerEventRewardData> MultiplayerEventRewardDatas
     {
       get

@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Reward _reward;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Reward Reward
     {
       get

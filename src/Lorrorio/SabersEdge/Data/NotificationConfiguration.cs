@@ -121,6 +121,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private NotificationDescription _energyNotification;
 
+    [Newtonsoft.Json.JsonIgnore]
     public NotificationDescription EnergyNotification
     {
       get
@@ -135,6 +136,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private NotificationDescription _freeLootNotification;
 
+    [Newtonsoft.Json.JsonIgnore]
     public NotificationDescription FreeLootNotification
     {
       get
@@ -149,6 +151,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<NotificationDescription> _comebackNotifications;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<NotificationDescription> ComebackNotifications
     {
       get

@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<TileWeight> _tileDistribution;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<TileWeight> TileDistribution
     {
       get
@@ -75,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private SpecialType _specialType;
 
+    [Newtonsoft.Json.JsonIgnore]
     public SpecialType SpecialType
     {
       get

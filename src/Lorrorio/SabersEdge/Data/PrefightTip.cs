@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterProfileInfo _characterProfileInfo;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterProfileInfo CharacterProfileInfo
     {
       get

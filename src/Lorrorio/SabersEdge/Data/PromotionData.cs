@@ -122,6 +122,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private IAPItem _iAPItem;
 
+    [Newtonsoft.Json.JsonIgnore]
     public IAPItem IAPItem
     {
       get
@@ -136,6 +137,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<PromotionTrigger> _triggers;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<PromotionTrigger> Triggers
     {
       get

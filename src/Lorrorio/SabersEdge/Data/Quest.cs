@@ -122,6 +122,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<Encounter> _encounters;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<Encounter> Encounters
     {
       get
@@ -136,6 +137,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private AdvancedFightRules _advancedFightRules;
 
+    [Newtonsoft.Json.JsonIgnore]
     public AdvancedFightRules AdvancedFightRules
     {
       get

@@ -121,6 +121,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LocalizationInfo _localization;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LocalizationInfo Localization
     {
       get
@@ -135,6 +136,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Reward _reward;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Reward Reward
     {
       get

@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LocalizationInfo _localization;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LocalizationInfo Localization
     {
       get

@@ -122,6 +122,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<RewardCharacter> _rewardCharacters;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<RewardCharacter> RewardCharacters
     {
       get
@@ -136,6 +137,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<RewardGear> _rewardGears;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<RewardGear> RewardGears
     {
       get
@@ -150,6 +152,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<RewardXpPack> _rewardXpPacks;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<RewardXpPack> RewardXpPacks
     {
       get
@@ -164,6 +167,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<RewardRandom> _rewardRandoms;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<RewardRandom> RewardRandoms
     {
       get

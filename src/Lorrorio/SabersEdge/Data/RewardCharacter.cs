@@ -91,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Character _character;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Character Character
     {
       get

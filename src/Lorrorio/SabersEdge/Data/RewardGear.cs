@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private WeaponType _weaponType;
 
+    [Newtonsoft.Json.JsonIgnore]
     public WeaponType WeaponType
     {
       get

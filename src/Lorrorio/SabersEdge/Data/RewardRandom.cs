@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LootTable _lootTable;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LootTable LootTable
     {
       get

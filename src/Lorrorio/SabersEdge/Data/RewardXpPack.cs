@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private XpPack _xpPack;
 
+    [Newtonsoft.Json.JsonIgnore]
     public XpPack XpPack
     {
       get

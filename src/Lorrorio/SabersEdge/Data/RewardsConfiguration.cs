@@ -122,6 +122,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<RankConfiguration> _ranks;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<RankConfiguration> Ranks
     {
       get
@@ -136,6 +137,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<RefreshCostInfo> _refreshCostInfos;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<RefreshCostInfo> RefreshCostInfos
     {
       get
@@ -150,6 +152,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private ExoticCurrencyConfiguration _exoticDoubloonConfiguration;
 
+    [Newtonsoft.Json.JsonIgnore]
     public ExoticCurrencyConfiguration ExoticDoubloonConfiguration
     {
       get
@@ -164,6 +167,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private ExoticCurrencyConfiguration _exoticStoneConfiguration;
 
+    [Newtonsoft.Json.JsonIgnore]
     public ExoticCurrencyConfiguration ExoticStoneConfiguration
     {
       get
@@ -178,6 +182,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<Reward> _dailyRewards;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<Reward> DailyRewards
     {
       get

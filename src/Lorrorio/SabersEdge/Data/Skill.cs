@@ -153,6 +153,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private SkillLevelsInfo _skillLevelsInfo;
 
+    [Newtonsoft.Json.JsonIgnore]
     public SkillLevelsInfo SkillLevelsInfo
     {
       get
@@ -167,6 +168,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<SkillEffect> _skillEffects;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<SkillEffect> SkillEffects
     {
       get
@@ -181,6 +183,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<SkillEffect> _skillLevelEffects;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<SkillEffect> SkillLevelEffects
     {
       get

@@ -91,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private ISkillEffectType _skillEffectType;
 
+    [Newtonsoft.Json.JsonIgnore]
     public ISkillEffectType SkillEffectType
     {
       get
@@ -105,6 +106,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private SkillEffectConditions _activationConditions;
 
+    [Newtonsoft.Json.JsonIgnore]
     public SkillEffectConditions ActivationConditions
     {
       get

@@ -64,6 +64,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private BuffInfo _buffInfo;
 
+    [Newtonsoft.Json.JsonIgnore]
     public BuffInfo BuffInfo
     {
       get

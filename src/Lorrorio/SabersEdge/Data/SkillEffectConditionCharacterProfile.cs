@@ -64,6 +64,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterProfileInfo _profile;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterProfileInfo Profile
     {
       get

@@ -64,6 +64,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<WeaponType> _weaponTypes;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<WeaponType> WeaponTypes
     {
       get

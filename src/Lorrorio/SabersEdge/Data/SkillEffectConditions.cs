@@ -48,6 +48,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<ISkillEffectCondition> _conditions;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<ISkillEffectCondition> Conditions
     {
       get

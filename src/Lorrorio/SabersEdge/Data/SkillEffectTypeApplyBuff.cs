@@ -62,6 +62,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private BuffData _buffData;
 
+    [Newtonsoft.Json.JsonIgnore]
     public BuffData BuffData
     {
       get

@@ -46,6 +46,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<Reward> _rewards;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<Reward> Rewards
     {
       get

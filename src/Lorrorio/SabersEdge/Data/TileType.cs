@@ -151,6 +151,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Skill _skill;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Skill Skill
     {
       get

@@ -61,6 +61,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private TileType _type;
 
+    [Newtonsoft.Json.JsonIgnore]
     public TileType Type
     {
       get

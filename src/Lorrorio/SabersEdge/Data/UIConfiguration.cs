@@ -91,6 +91,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<StatsTypeInfo> _statsTypeInfos;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<StatsTypeInfo> StatsTypeInfos
     {
       get

@@ -166,6 +166,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private WeaponTypeLevelVisual _weaponTypeLevelVisual;
 
+    [Newtonsoft.Json.JsonIgnore]
     public WeaponTypeLevelVisual WeaponTypeLevelVisual
     {
       get

@@ -46,6 +46,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<GearVisual> _visuals;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<GearVisual> Visuals
     {
       get
