@@ -93,30 +93,13 @@ namespace Lorrorio.SabersEdge.Data
     }
 
     /// <summary>
-    /// Adds another reward to this one: its currency is added to this currency and its items are
-    /// appended. A null reward adds nothing.
+    /// Adds the items of another reward (character shards, gear, XP packs) to this one's. Its currency
+    /// stays its own: the currency counters take each reward's currency apart (CurrencyUpdateComponent).
+    /// A null reward adds nothing.
     /// </summary>
     public void Add(RewardItem other) {
       if (other == null) {
         return;
-      }
-      if (other.Currency != null) {
-        if (Currency == null) {
-          Currency = new Currency();
-        }
-        Currency.Doubloons += other.Currency.Doubloons;
-        Currency.Stones += other.Currency.Stones;
-        Currency.Energy += other.Currency.Energy;
-        if (other.Currency.CustomCurrencies != null) {
-          if (Currency.CustomCurrencies == null) {
-            Currency.CustomCurrencies = new Dictionary<CustomCurrency, int>();
-          }
-          foreach (KeyValuePair<CustomCurrency, int> custom in other.Currency.CustomCurrencies) {
-            int count;
-            Currency.CustomCurrencies.TryGetValue(custom.Key, out count);
-            Currency.CustomCurrencies[custom.Key] = count + custom.Value;
-          }
-        }
       }
       if (other.CharacterShardItems != null) {
         CharacterShardItems = (CharacterShardItems ?? new List<CharacterShardItem>()).Concat(other.CharacterShardItems).ToList();
