@@ -28,10 +28,6 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody : Component
-    {
-    }
-
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
@@ -46,7 +42,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
@@ -131,16 +126,6 @@ namespace UnityEngine
         public float y { get; set; }
         public float width { get; set; }
         public float height { get; set; }
-
-        public float xMin { get { return x; } }
-        public float yMin { get { return y; } }
-        public float xMax { get { return x + width; } }
-        public float yMax { get { return y + height; } }
-
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
     }
 
     /// <summary>A set of layers as a bit mask. Layer names get numbers as they are first asked for (after Unity's built-in ones).</summary>
@@ -176,11 +161,6 @@ namespace UnityEngine
                 index = _names.Count - 1;
             }
             return index;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < _names.Count ? _names[layer] : "";
         }
     }
 }

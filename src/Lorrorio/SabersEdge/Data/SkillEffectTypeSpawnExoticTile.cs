@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorrorio.Core;
 using Lorrorio.SabersEdge.Skills;
 using Thrift.Protocol;
 
@@ -10,7 +12,8 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
-    private List<double> _valueLvls;
+    private ETileTypeId _exoticTileId;
+    private List<int> _quantityLvls;
 
     public Isset __isset;
     [Serializable]
@@ -18,7 +21,8 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
-      public bool valueLvls;
+      public bool exoticTileId;
+      public bool quantityLvls;
     }
 
     public string Id
@@ -47,23 +51,66 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public List<double> ValueLvls
+    public ETileTypeId ExoticTileId
     {
       get
       {
-        return _valueLvls;
+        return _exoticTileId;
       }
       set
       {
-        __isset.valueLvls = true;
-        this._valueLvls = value;
+        __isset.exoticTileId = true;
+        this._exoticTileId = value;
+      }
+    }
+
+    public List<int> QuantityLvls
+    {
+      get
+      {
+        return _quantityLvls;
+      }
+      set
+      {
+        __isset.quantityLvls = true;
+        this._quantityLvls = value;
+      }
+    }
+
+    /// <summary>
+    /// Turns random tiles of the target's grid face into the exotic tile.
+    /// </summary>
+    protected override void DefaultBehavior(BaseSkillInfos infos, CharacterComponent target)
+    {
+      TileType tileType = DataManager.Instance.TileTypeDatabase.GetTypeById(ExoticTileId);
+      if (tileType == null || target.GridFace == null)
+      {
+        return;
+      }
+      List<SlotComponent> slots = target.GridFace.SlotComponents.SelectMany(row => row).Where(s => !s.IsEmpty && !s.Tile.TileType.IsExotic).ToList();
+      for (int quantity = SkillHelper.GetValueForLevel(QuantityLvls, infos.Level); quantity > 0 && slots.Count > 0; --quantity)
+      {
+        // A random tile of the target's face becomes the exotic tile.
+        SlotComponent slot = slots[UnityEngine.Random.Range(0, slots.Count)];
+        slots.Remove(slot);
+        new Task(SkillHelper.ConsumeAndReplaceAnimated(target, slot, tileType, infos.StageManager, null));
       }
     }
 
     public override string GetDescription(string localizedTargeting, int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      if (string.IsNullOrEmpty(DescLocKey))
+      {
+        return string.Empty;
+      }
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueForLevel(QuantityLvls, level));
     }
+
+    public override string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel)
+    {
+      return GetDescription(localizedTargeting, toLevel);
+    }
+
     string ISkillEffectType.SkillName
     {
       get
@@ -110,16 +157,26 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
+            if (field.Type == TType.I32)
+            {
+              ExoticTileId = (ETileTypeId)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
             if (field.Type == TType.List)
             {
-              List<double> _list1 = new List<double>();
+              List<int> _list1 = new List<int>();
               TList _l2 = iprot.ReadListBegin();
               for (int _i3 = 0; _i3 < _l2.Count; ++_i3)
               {
-                _list1.Add(iprot.ReadDouble());
+                _list1.Add(iprot.ReadI32());
               }
               iprot.ReadListEnd();
-              ValueLvls = _list1;
+              QuantityLvls = _list1;
             }
             else
             {
@@ -158,16 +215,22 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
-      if (ValueLvls != null)
+      field.Name = "exoticTileId";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)ExoticTileId);
+      oprot.WriteFieldEnd();
+      if (QuantityLvls != null)
       {
-        field.Name = "valueLvls";
+        field.Name = "quantityLvls";
         field.Type = TType.List;
-        field.ID = 3;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
-        foreach (double _iter4 in ValueLvls)
+        oprot.WriteListBegin(new TList(TType.I32, QuantityLvls.Count));
+        foreach (int _iter4 in QuantityLvls)
         {
-          oprot.WriteDouble(_iter4);
+          oprot.WriteI32(_iter4);
         }
         oprot.WriteListEnd();
         oprot.WriteFieldEnd();
