@@ -4,10 +4,13 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the background music and the tile connection loop. Music tracks are prefabs of the
-/// Music pool, spawned under the registered audio parent; only one track plays at a time.
+/// Music pool, spawned under the registered audio parent; only one track plays at a time. It lives
+/// for the whole session, so the music goes on across scene loads.
 /// </summary>
-public class AudioManager : SingletonBehaviour<AudioManager>
+public class AudioManager : IndestructibleSingletonBehaviour<AudioManager>
 {
+    const string RegistryId = "AudioManager";
+
     /// <summary>
     /// World music prefabs are named after the region, e.g. Prefab_Music_World_Caribbean.
     /// </summary>
@@ -29,6 +32,16 @@ public class AudioManager : SingletonBehaviour<AudioManager>
     public static bool Exists
     {
         get { return FindObjectOfType<AudioManager>() != null; }
+    }
+
+    protected override void OnSingletonAwake()
+    {
+        base.OnSingletonAwake();
+
+        // The audio boot step looks for this id; an instance created on first use registers
+        // itself so that no second manager is made.
+        if (GetComponent<RegisterComponent>() == null)
+            gameObject.AddComponent<RegisterComponent>().Id = RegistryId;
     }
 
     /// <summary>
