@@ -148,6 +148,7 @@ namespace Lorrorio.SabersEdge.Data
       int amount;
       return currency != null && CustomCurrencies != null && CustomCurrencies.TryGetValue(currency, out amount) ? amount : 0;
     }
+
     /// <summary>
     /// A new wallet holding both amounts, custom currencies added key by key.
     /// </summary>
@@ -168,6 +169,14 @@ namespace Lorrorio.SabersEdge.Data
         }
       }
       return sum;
+    }
+
+    public bool HasMultiplayer
+    {
+      get
+      {
+        return Medals > 0;
+      }
     }
 
     public void Read(TProtocol iprot)
