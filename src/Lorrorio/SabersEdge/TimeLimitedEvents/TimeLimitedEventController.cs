@@ -70,7 +70,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
             for (int i = 0; i < eventGroups.MultiplayerEventList.Count; i++)
             {
                 MultiplayerEvent oldMPEvent = eventGroups.MultiplayerEventList[i];
-                MultiplayerEventJoiner.JoinEvent(oldMPEvent, eventGroups.MultiplayerEventList);
+                MultiplayerEventJoiner.JoinEvent(oldMPEvent, eventGroups.MultiplayerEventList, false);
             }
 
             // A joined id that is missing from the current list is taken as ended, and its reward
