@@ -74,6 +74,14 @@ namespace Lorrorio.SabersEdge.Data
 			_events.RemoveAll(e => e.EventId == eventId);
 		}
 
+		/// <summary>
+		/// The ids of the events held that have expired; they stay held until RemoveEvent.
+		/// </summary>
+		public List<string> ExtractExpiredEventIds()
+		{
+			return _events.Where(e => e.HasExpired).Select(e => e.EventId).ToList();
+		}
+
 		public DateTime? GetEndDateForEvent(string valueId)
 		{
 			// Checks all events, including inactive ones, and uses the first match. Null means no
