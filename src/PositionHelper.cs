@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,6 @@ public static class PositionHelper
     /// </summary>
     public static float GetEulerYAngleFromDirection(Vector3 direction)
     {
-        return Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;
+        return (float)Math.Atan2(direction.x, direction.z) * Mathf.Rad2Deg;
     }
 }

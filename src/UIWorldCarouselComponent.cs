@@ -150,7 +150,10 @@ public class UIWorldCarouselComponent : MonoBehaviour
     private void Update()
     {
         if (!_isDragging)
-            _position = Mathf.MoveTowards(_position, _targetIndex, _settleSpeed * Time.deltaTime);
+        {
+            float step = _settleSpeed * Time.deltaTime;
+            _position = Mathf.Abs(_targetIndex - _position) <= step ? _targetIndex : _position + (_targetIndex > _position ? step : -step);
+        }
 
         if (_pivot != null)
             _pivot.localRotation = Quaternion.Euler(0f, -_position * _anglePerRegion, 0f);
