@@ -31,6 +31,7 @@ public class UIPopup : MonoBehaviour
     /// </summary>
     [SerializeField] protected GameObject _blocker;
 
+    private bool _opened;
     private bool _closeOnClick;
     private bool _pausedGame;
     private float _timeScaleBeforePause = 1f;
@@ -39,6 +40,15 @@ public class UIPopup : MonoBehaviour
     public event Action LeftButtonClicked;
     public event Action RightButtonClicked;
     public event Action CloseButtonClicked;
+
+    /// <summary>
+    /// The popup starts hidden, unless it was opened before its first frame.
+    /// </summary>
+    private void Start()
+    {
+        if (!_opened)
+            SetActive(_root != null ? _root : gameObject, false);
+    }
 
     /// <summary>
     /// Opens with one centre button.
@@ -88,6 +98,7 @@ public class UIPopup : MonoBehaviour
 
     public void Close()
     {
+        _opened = false;
         ResumeGame();
         SetActive(_randomEncounterIcon, false);
         SetActive(_root != null ? _root : gameObject, false);
@@ -136,6 +147,7 @@ public class UIPopup : MonoBehaviour
             _pausedGame = true;
         }
 
+        _opened = true;
         OnOpen();
         SetActive(_root != null ? _root : gameObject, true);
     }
