@@ -36,7 +36,8 @@ public class UITabController : MonoBehaviour
     /// </summary>
     public void Initialize(string[] tabText, bool[] tabEnabled, bool selectFirstTab = true)
     {
-        Clear();
+        // The listeners stay: a screen may subscribe once and show other tabs later.
+        RemoveTabs();
 
         float width = _totalWidth > 0f && tabText.Length > 0 ? _totalWidth / tabText.Length : -1f;
         for (int i = 0; i < tabText.Length; i++)
@@ -100,9 +101,16 @@ public class UITabController : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes the tabs; the TabSelected listeners stay.
+    /// Removes the tabs and the listeners of both events; a screen opening again subscribes anew.
     /// </summary>
     public void Clear()
+    {
+        RemoveTabs();
+        _tabSelected.RemoveAllListeners();
+        _disabledTabClicked.RemoveAllListeners();
+    }
+
+    private void RemoveTabs()
     {
         foreach (UITab tab in _tabs)
         {
