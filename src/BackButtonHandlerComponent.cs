@@ -6,10 +6,10 @@ using UnityEngine;
 /// Routes the device's back button (Escape on Android) to the screen or popup opened last: each
 /// one adds itself when it opens and removes itself when it closes, and a press goes only to the
 /// most recently added listener still present. While disabled (loading, tutorials, animations)
-/// presses are ignored. It lives for the whole session: a screen that disables it before a scene
-/// change (the prefight) is matched by one that enables it again in the next scene (game over).
+/// presses are ignored. Each scene has its own (made on first use), so a scene starts with the
+/// back button enabled, whatever the previous scene left (the title's loading disables it).
 /// </summary>
-public class BackButtonHandlerComponent : IndestructibleSingletonBehaviour<BackButtonHandlerComponent>
+public class BackButtonHandlerComponent : SingletonBehaviour<BackButtonHandlerComponent>
 {
     List<IBackButtonListener> _listeners = new List<IBackButtonListener>();
     bool _enabled = true;
