@@ -185,22 +185,16 @@ namespace Lorrorio.SabersEdge.Store
 			_onFundsResult = onResult;
 
 			Currency owned = DataManager.Instance.CurrentPlayer.Inventory.Currency;
-			if (cost.Energy > 0 && (cost.Energy > owned.Energy || (cost.Doubloons <= owned.Doubloons && cost.Stones <= owned.Stones)))
-			{
+			bool lacksAny = cost.Energy > owned.Energy || cost.Doubloons > owned.Doubloons || cost.Stones > owned.Stones;
+
+			if (cost.Energy > 0 && (cost.Energy > owned.Energy || !lacksAny))
 				AskForEnergy();
-			}
-			else if (cost.Doubloons > 0 && (cost.Doubloons > owned.Doubloons || cost.Stones <= owned.Stones))
-			{
+			else if (cost.Doubloons > 0 && (cost.Doubloons > owned.Doubloons || !lacksAny))
 				AskForDoubloons(Math.Max(1, cost.Doubloons - owned.Doubloons));
-			}
 			else if (cost.Stones > 0)
-			{
 				AskForStones(Math.Max(1, cost.Stones - owned.Stones));
-			}
 			else
-			{
 				Answer(InsufficientFundsResult.Error);
-			}
 		}
 
 		private void AskForEnergy()
