@@ -107,11 +107,7 @@ namespace UnityEngine
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-
-
         public static string loadedLevelName { get; internal set; } = "";
-
-        public static int loadedLevel { get; internal set; }
 
         /// <summary>Opens a URL: there is no browser here, so it is only logged.</summary>
         public static void OpenURL(string url)
@@ -156,7 +152,6 @@ namespace UnityEngine
         {
             _quitCalled = false;
             loadedLevelName = "";
-            loadedLevel = 0;
         }
     }
 
@@ -174,8 +169,6 @@ namespace UnityEngine
         {
             get { return _isDone ? 1f : 0f; }
         }
-
-
 
         internal void Complete()
         {

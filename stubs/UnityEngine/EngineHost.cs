@@ -484,7 +484,6 @@ namespace UnityEngine
             if (!load.Additive)
             {
                 Application.loadedLevelName = load.Name;
-                Application.loadedLevel = level;
             }
             // The scene's objects are all made before any of them gets Awake, as when Unity reads a scene.
             int firstNew = _objects.Count;
@@ -504,9 +503,12 @@ namespace UnityEngine
                     Building = false;
                 }
             }
-            foreach (GameObject go in _objects.GetRange(firstNew, _objects.Count - firstNew))
+            List<GameObject> created = _objects.GetRange(firstNew, _objects.Count - firstNew);
+            HashSet<GameObject> createdSet = new HashSet<GameObject>(created);
+            foreach (GameObject go in created)
             {
-                if (go.transform.parent == null && go.activeInHierarchy)
+                Transform parent = go.transform.parent;
+                if ((parent == null || !createdSet.Contains(parent.gameObject)) && go.activeInHierarchy)
                 {
                     Activate(go);
                 }

@@ -53,7 +53,6 @@ namespace UnityEngine
             get { return new Vector3(0f, 0f, -1f); }
         }
 
-
         public static int touchCount
         {
             get { return _touches.Count; }
@@ -199,9 +198,7 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
         public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
         public static bool autorotateToLandscapeLeft { get; set; } = true;
         public static bool autorotateToLandscapeRight { get; set; } = true;
-        public static bool fullScreen { get; set; } = true;
     }
 }
