@@ -1,0 +1,608 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Serialization;
+
+namespace GameDataGenerator
+{
+    /// <summary>
+    /// Builds the smallest game data that lets the game boot, show the world map, open the store and the daily
+    /// bounties and play one fight, through the game's own Data classes, and writes it with their Write (Thrift
+    /// binary): MarcoTransfer.bin.txt and DesignConfiguration.bin.txt, into the Data bundle folder (read by
+    /// RemoteDataService) and into Assets/Data/Design (read by LocalDataService). Records name each other by id.
+    /// Run from the repo root: dotnet run --project Assets/Data/Design/Generator
+    /// </summary>
+    public static class Program
+    {
+        // Player characters: the crew ids the tutorial looks for (LoginController).
+        private const string CaptainId = "bbeb0f22-7324-4ac5-8c2c-4c41771f5949";
+        private const string GunnerId = "61e0d655-a345-4513-bcb1-597cc71be93a";
+        private const string BrigandId = "Character_Brigand";
+
+        // Tutorial scenario types LoginController looks up by id, in progress order.
+        private static readonly string[] TutorialScenarioIds =
+        {
+            "28da0a7e-ab58-4619-a767-3d153b488700",
+            "4d36e7f1-b8cd-46a6-827d-5cf83f37bd4d",
+            "3006dcf2-1ec7-48b1-b4a0-38f25f1edde0",
+            "31a9d886-fe4a-4282-8ff8-11a12c400588",
+            "4e895d98-9447-4b9c-9253-a10064b6f030"
+        };
+
+        public static void Main(string[] args)
+        {
+            string root = args.Length > 0 ? args[0] : ".";
+            GameData data = BuildGameData();
+            var transfer = new MarcoTransfer { Components = data, Entities = new List<Entity>() };
+            var design = new DesignConfiguration
+            {
+                Id = "DesignConfiguration_Default",
+                XpForNextLevel = new List<int> { 100, 250, 500, 900, 1400, 2000, 2800, 3800, 5000 },
+                ReputationPointsForRank = new List<int> { 0, 100, 300, 600, 1000, 1500, 2100, 2800, 3600, 4500 }
+            };
+
+            foreach (string folder in new[] { "Assets/StreamingAssets/AssetBundles/data", "Assets/Data/Design" })
+            {
+                string path = Path.Combine(root, folder);
+                Directory.CreateDirectory(path);
+                File.WriteAllBytes(Path.Combine(path, "MarcoTransfer.bin.txt"), ThriftSerializer.Encode(transfer, ThriftFormat.Binary));
+                File.WriteAllBytes(Path.Combine(path, "DesignConfiguration.bin.txt"), ThriftSerializer.Encode(design, ThriftFormat.Binary));
+                Console.WriteLine("Wrote " + path);
+            }
+        }
+
+        private static GameData BuildGameData()
+        {
+            var data = new GameData();
+            // Every table is present, empty when the jobs need nothing in it: the loaders enumerate them.
+            foreach (PropertyInfo property in typeof(GameData).GetProperties())
+            {
+                if (property.CanWrite && property.PropertyType.IsGenericType && property.PropertyType.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    property.SetValue(data, Activator.CreateInstance(property.PropertyType));
+                }
+            }
+
+            AddConfigurations(data);
+            AddCurrencies(data);
+            AddTilesAndSkills(data);
+            AddCharacters(data);
+            AddWorld(data);
+            AddLoot(data);
+            AddStore(data);
+            AddDailyBounties(data);
+            return data;
+        }
+
+        private static void AddConfigurations(GameData data)
+        {
+            data.GameConfigurations.Add(new GameConfiguration
+            {
+                Id = "GameConfiguration_Default",
+                DefaultCharacterIds = new List<string> { CaptainId, GunnerId },
+                DefaultCurrencyId = "Currency_Start",
+                GameplayConfigurationId = "GameplayConfiguration_Default",
+                CharacterConfigurationId = "CharacterConfiguration_Default",
+                GearConfigurationId = "GearConfiguration_Default",
+                CommandConfigurationId = "CommandConfiguration_Default",
+                AiConfigurationId = "AIConfiguration_Default",
+                RewardConfigurationId = "RewardsConfiguration_Default",
+                EncounterConfigurationId = "EncounterConfiguration_Default",
+                RandomEncounterConfigurationId = "RandomEncounterConfiguration_Default",
+                EnvironmentConfigurationId = "EnvironmentsConfiguration_Default",
+                NotificationConfigurationId = "NotificationConfiguration_Default",
+                UnlockConfigurationId = "UnlockConfiguration_Default",
+                UpgradeConfigurationId = "UpgradeConfiguration_Default",
+                StoreConfigurationId = "StoreConfiguration_Default",
+                NotifiersConfigurationId = "NotifiersConfiguration_Default",
+                UiConfigurationId = "UIConfiguration_Default",
+                MainQuestIds = new List<string> { "Quest_Main_01" },
+                StoneCurrencyVisualId = "CurrencyVisual_Stones",
+                DoubloonCurrencyVisualId = "CurrencyVisual_Doubloons",
+                EnergyCurrencyVisualId = "CurrencyVisual_Energy",
+                AutomatonCustomCurrencyId = "CustomCurrency_Automaton",
+                MultiplayerCurrencyIds = new List<string>()
+            });
+            data.GameplayConfigurations.Add(new GameplayConfiguration
+            {
+                Id = "GameplayConfiguration_Default",
+                EnergyRegenerationRateInSeconds = 300,
+                EnergyHardCap = 200,
+                EnergyRegenerationValue = 1,
+                MaxExoticTilesPerGame = 0,
+                MaxExoticTilesPerBoard = 0,
+                MaxBuffsAtSameTime = 4,
+                MaxFocusTilesPerGrid = 0,
+                SpeedUpMultiplier = 2
+            });
+            data.CharacterConfigurations.Add(new CharacterConfiguration
+            {
+                Id = "CharacterConfiguration_Default",
+                CharacterSpeedMax = 100,
+                CharacterMinSpeedRatio = 0.5,
+                RarityLevelIds = new List<string> { "RarityLevel_Common", "RarityLevel_Rare" }
+            });
+            data.RarityLevelConfigurations.Add(Rarity("RarityLevel_Common", RarityLevel.Common));
+            data.RarityLevelConfigurations.Add(Rarity("RarityLevel_Rare", RarityLevel.Rare));
+            data.GearConfigurations.Add(new GearConfiguration
+            {
+                Id = "GearConfiguration_Default",
+                RarityLevelIds = new List<string> { "RarityLevel_Common", "RarityLevel_Rare" },
+                UnequippedGearLimit = 50
+            });
+            data.CommandConfigurations.Add(new CommandConfiguration
+            {
+                Id = "CommandConfiguration_Default",
+                DamagePowVariance = 0.1,
+                DamagePowVarianceMinRegulator = 0.9,
+                DamagePowVarianceMaxRegulator = 1.1,
+                MeleeAttackChainBonusModifier = 0.1,
+                MeleeAttackMaxChainBonus = 1,
+                RangedAttackChainBonusModifier = 0.1,
+                RangedAttackMaxChainBonus = 1,
+                FactionChainBonusModifier = 0.1,
+                FactionMaxModifier = 1,
+                SpecialChainBonusModifier = 0.1,
+                SpecialMaxModifier = 1,
+                CriticalHitModifier = 1.5,
+                FumbleHitModifier = 0.5,
+                EffectTurnCounter = 2,
+                LifeDrainHealRatio = 0.5,
+                ExoticHealPercentage = 0.2,
+                ExoticXenolithDamage = 50,
+                FactionModifiers = new List<double> { 1, 1.25, 0.75 },
+                ChainLengthForce2 = 3,
+                ChainLengthForce3 = 5
+            });
+            data.AIConfigurations.Add(new AIConfiguration
+            {
+                Id = "AIConfiguration_Default",
+                DefaultDifficultyId = "AIDifficulty_Default",
+                DefaultActionModifiersId = "ActionModifiers_Default",
+                MultiplayerDifficultyId = "AIDifficulty_Default"
+            });
+            data.AIDifficulties.Add(new AIDifficulty { Id = "AIDifficulty_Default", MinChainForce = 1, MaxChainForce = 2 });
+            data.ActionModifiers.Add(new ActionModifiers { Id = "ActionModifiers_Default" });
+            data.RewardsConfigurations.Add(new RewardsConfiguration
+            {
+                Id = "RewardsConfiguration_Default",
+                RankIds = new List<string> { "Rank_1", "Rank_2" },
+                RefreshCostInfoIds = new List<string>(),
+                DailyRewardIds = new List<string> { "Reward_Daily_1" },
+                LootIncentivePopupMaxAliveChar = 1
+            });
+            data.RankConfigurations.Add(new RankConfiguration { Id = "Rank_1", Rank = 1, LocalizationId = "UI_Rank_1", RewardId = "Reward_Rank", CharacterLevelCap = 10, EncounterLevelCap = 10, MaxEnergyValue = 30 });
+            data.RankConfigurations.Add(new RankConfiguration { Id = "Rank_2", Rank = 2, LocalizationId = "UI_Rank_2", RewardId = "Reward_Rank", CharacterLevelCap = 20, EncounterLevelCap = 20, MaxEnergyValue = 35 });
+            data.EncounterConfigurations.Add(new EncounterConfiguration
+            {
+                Id = "EncounterConfiguration_Default",
+                MaxCharacters = 3,
+                PlayerPositions = new List<Point> { new Point { X = 0, Y = 0 }, new Point { X = 1, Y = 0 }, new Point { X = 2, Y = 0 } },
+                MediumDifficultyStrengthRatio = 1.2,
+                HardDifficultyStrengthRatio = 1.5
+            });
+            data.RandomEncounterConfigurations.Add(new RandomEncounterConfiguration
+            {
+                Id = "RandomEncounterConfiguration_Default",
+                RandomEncounterQuantity = 0,
+                MinRandomEnemies = 1,
+                MaxRandomEnemies = 1,
+                EnergyCost = 1,
+                RandomEncounterTitlesIds = new List<string>()
+            });
+            data.EnvironmentsConfigurations.Add(new EnvironmentsConfiguration { Id = "EnvironmentsConfiguration_Default", CrewBRDFTexture = "Tex_BRDF_Crew", PrefightBRDFTexture = "Tex_BRDF_Prefight" });
+            data.NotificationConfigurations.Add(new NotificationConfiguration
+            {
+                Id = "NotificationConfiguration_Default",
+                ComebackNotificationIds = new List<string>(),
+                RateThisAppCharacterLevels = new List<int>(),
+                WorldBannerDuration = 3,
+                FacebookReminderSessionCooldown = 5
+            });
+            data.UnlockConfigurations.Add(new UnlockConfiguration
+            {
+                Id = "UnlockConfiguration_Default",
+                RegionIds = new Dictionary<string, RegionType> { { "Region_Caribbean", RegionType.Caribbean } },
+                CharacterIds = new Dictionary<string, string>(),
+                FactionIds = new Dictionary<string, string>(),
+                DefaultAIDifficultyIds = new List<string> { "AIDifficulty_Default" },
+                RandomEncounterRank = 99,
+                MultiplayerRank = 99,
+                EventsRank = 99,
+                ExoticRank = 99,
+                FocusRank = 99,
+                DailyBountiesRank = 1,
+                ForgeRank = 99,
+                WorldTravelRank = 99,
+                MessageBoxRank = 1,
+                SideQuestRank = 99,
+                DailyQuestRank = 99,
+                PromotionRank = 99
+            });
+            data.UpgradeConfigurations.Add(new UpgradeConfiguration { Id = "UpgradeConfiguration_Default", DelayBeforeBatchUpgrades = 0.5f, DelayBetweenBatchUpgrades = 0.1f, CommonUpgradeCost = 10, UncommonUpgradeCost = 20, RareUpgradeCost = 40, EpicUpgradeCost = 80, LegendaryUpgradeCost = 160 });
+            data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1 });
+            data.NotifiersConfigurations.Add(new NotifiersConfiguration { Id = "NotifiersConfiguration_Default" });
+            data.UiConfigurations.Add(new UIConfiguration { Id = "UIConfiguration_Default", TooltipPressDelay = 0.5f, TooltipPressScreenWidthRatioSensibility = 0.05f, HealthSeparatorValue = 100, StatsTypeInfoIds = new List<string> { "StatsTypeInfo_Health" } });
+            data.StatsTypeInfos.Add(new StatsTypeInfo { Id = "StatsTypeInfo_Health", StatsType = StatsType.Health, StatLocKey = "UI_Stat_Health", SpriteName = "Icon_Health" });
+            data.LoadingTips.Add(new LoadingTips
+            {
+                Id = "LoadingTips_Default",
+                CameoPortraitPaths = new List<string> { "Tex_Cameo_Captain" },
+                TipLocalizationKeys = new List<string> { "UI_LoadingTip_01" }
+            });
+            for (int i = 0; i < TutorialScenarioIds.Length; i++)
+            {
+                data.ScenarioTypes.Add(new ScenarioType { Id = TutorialScenarioIds[i], Name = "Tutorial_" + (i + 1), ProgressIndex = i });
+            }
+        }
+
+        private static RarityLevelConfiguration Rarity(string id, RarityLevel rarity)
+        {
+            var white = new Color { R = 255, G = 255, B = 255, A = 255 };
+            return new RarityLevelConfiguration { Id = id, RarityLevel = rarity, TextGradientTop = white, TextGradientBottom = white, Frame = white };
+        }
+
+        private static void AddCurrencies(GameData data)
+        {
+            data.CurrencyVisuals.Add(new CurrencyVisual { Id = "CurrencyVisual_Stones", NameLoc = "UI_Currency_Stones", Rarity = RarityLevel.Common, TinyIconName = "Icon_Stones", SmallIconName = "Icon_Stones", LargeIconName = "Icon_Stones" });
+            data.CurrencyVisuals.Add(new CurrencyVisual { Id = "CurrencyVisual_Doubloons", NameLoc = "UI_Currency_Doubloons", Rarity = RarityLevel.Common, TinyIconName = "Icon_Doubloons", SmallIconName = "Icon_Doubloons", LargeIconName = "Icon_Doubloons" });
+            data.CurrencyVisuals.Add(new CurrencyVisual { Id = "CurrencyVisual_Energy", NameLoc = "UI_Currency_Energy", Rarity = RarityLevel.Common, TinyIconName = "Icon_Energy", SmallIconName = "Icon_Energy", LargeIconName = "Icon_Energy" });
+            data.CurrencyVisuals.Add(new CurrencyVisual { Id = "CurrencyVisual_Automaton", NameLoc = "UI_Currency_Automaton", Rarity = RarityLevel.Common, TinyIconName = "Icon_Automaton", SmallIconName = "Icon_Automaton", LargeIconName = "Icon_Automaton" });
+            data.CustomCurrencies.Add(new CustomCurrency { Id = "CustomCurrency_Automaton", TrackingName = "automaton", CurrencyVisualId = "CurrencyVisual_Automaton" });
+            data.Currencies.Add(new Currency(500, 50, 30) { Id = "Currency_Start" });
+        }
+
+        private static void AddTilesAndSkills(GameData data)
+        {
+            // Tiles: a melee and a ranged attack, and a heal special.
+            data.TileTypes.Add(Tile("TileType_Sword", ETileTypeId.ATTACK_SWORD, AbilityType.AttackMelee, TargetingType.TargetedEnemy, "Skill_Attack_Melee", true));
+            data.TileTypes.Add(Tile("TileType_Pistol", ETileTypeId.ATTACK_PISTOL, AbilityType.AttackRanged, TargetingType.TargetedEnemy, "Skill_Attack_Ranged", true));
+            data.TileTypes.Add(Tile("TileType_Heal", ETileTypeId.SPECIAL_HEAL, AbilityType.Special, TargetingType.AllAllies, "Skill_Special_Heal", false));
+            data.SpecialTypes.Add(new SpecialType { Id = "SpecialType_Heal", TileType = ETileTypeId.SPECIAL_HEAL, VfxTargetPrefab = "VFX_Heal_Target", VfxCastPrefab = "VFX_Heal_Cast", VfxCentralTargetPrefab = "VFX_Heal_Target" });
+            data.TileWeights.Add(new TileWeight { Id = "TileWeight_Sword", TypeId = "TileType_Sword", Weight = 3 });
+            data.TileWeights.Add(new TileWeight { Id = "TileWeight_Pistol", TypeId = "TileType_Pistol", Weight = 3 });
+            data.TileWeights.Add(new TileWeight { Id = "TileWeight_Heal", TypeId = "TileType_Heal", Weight = 1 });
+            data.OffensiveSkills.Add(new OffensiveSkills
+            {
+                Id = "OffensiveSkills_Default",
+                TileDistributionIds = new List<string> { "TileWeight_Sword", "TileWeight_Pistol", "TileWeight_Heal" },
+                SpecialTypeId = "SpecialType_Heal"
+            });
+
+            data.SkillLevelsInfos.Add(new SkillLevelsInfo
+            {
+                Id = "SkillLevelsInfo_Default",
+                MaxLevel = 2,
+                CharacterLevelRequirements = new List<int> { 1, 5 },
+                Costs = new List<Currency> { new Currency(0, 0, 0), new Currency(100, 0, 0) }
+            });
+            data.Skills.Add(Skill("Skill_Attack_Melee", "SkillEffect_Melee"));
+            data.Skills.Add(Skill("Skill_Attack_Ranged", "SkillEffect_Ranged"));
+            data.Skills.Add(Skill("Skill_Special_Heal", "SkillEffect_Heal"));
+            data.Skills.Add(Skill("Skill_Trait_Rally", "SkillEffect_Rally"));
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Melee", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Ranged", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Heal", SkillEffectTypeId = "SkillEffectType_Heal", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnGameStart });
+            data.SkillEffectTypesDamage.Add(new SkillEffectTypeDamage
+            {
+                Id = "SkillEffectType_Damage",
+                DescLocKey = "Skill_Damage_Desc",
+                PowerModifierLvls = new List<double> { 1, 1.1 },
+                FocusModiferLvls = new List<double> { 1, 1 },
+                ApplyFactionModifier = true
+            });
+            data.SkillEffectTypesHeal.Add(new SkillEffectTypeHeal { Id = "SkillEffectType_Heal", DescLocKey = "Skill_Heal_Desc", ValueLvls = new List<double> { 0.2, 0.25 } });
+            data.SkillEffectTypesApplyBuff.Add(new SkillEffectTypeApplyBuff { Id = "SkillEffectType_ApplyRally", BuffDataId = "Buff_Rally" });
+
+            // The buff the captain's trait gives the crew: more melee power for two turns.
+            data.BuffInfos.Add(new BuffInfo { Id = "BuffInfo_Rally", NameLocKey = "Buff_Rally_Name", HudSpriteName = "Icon_Buff_Rally", BuffConnotation = BuffConnotation.Positive, IsStackable = false });
+            data.BuffDatas.Add(new BuffData
+            {
+                Id = "Buff_Rally",
+                BuffInfoId = "BuffInfo_Rally",
+                BuffEffectDataIds = new List<string> { "BuffEffect_Rally_Melee" },
+                RemoveOnAbility = new List<AbilityType>(),
+                TurnDurationLvls = new List<int> { 2, 3 }
+            });
+            data.BuffEffectsModifierStat.Add(new BuffEffectModifierStat
+            {
+                Id = "BuffEffect_Rally_Melee",
+                DescLocKey = "Buff_Rally_Desc",
+                ValueLvls = new List<double> { 0.1, 0.15 },
+                StatsTypes = new List<StatsType> { StatsType.AttackMelee },
+                ValueIsPercentage = true,
+                CharacterProfileInfoIds = new List<string>()
+            });
+        }
+
+        private static TileType Tile(string id, ETileTypeId typeId, AbilityType ability, TargetingType targeting, string skillId, bool isAttack)
+        {
+            return new TileType
+            {
+                Id = id,
+                TypeId = typeId,
+                AbilityType = ability,
+                TargetingType = targeting,
+                SkillId = skillId,
+                Connection = new Color { R = 255, G = 255, B = 255, A = 255 },
+                Prefab = "Gameplay/Prefabs/Tiles/Prefab_" + id,
+                IsAttack = isAttack,
+                IsExotic = false
+            };
+        }
+
+        private static Skill Skill(string id, string effectId)
+        {
+            return new Skill
+            {
+                Id = id,
+                NameLocKey = id + "_Name",
+                DescLocKey = id + "_Desc",
+                UpgradeTitleLocKey = id + "_Upgrade",
+                SkillIcon = "Icon_" + id,
+                SkillLevelsInfoId = "SkillLevelsInfo_Default",
+                SkillEffectIds = new List<string> { effectId },
+                SkillLevelEffectIds = new List<string>(),
+                FocusUnlockLevel = 99
+            };
+        }
+
+        private static void AddCharacters(GameData data)
+        {
+            data.Factions.Add(new Faction
+            {
+                Id = "Faction_Pirates",
+                LocalizationId = "Faction_Pirates_Name",
+                LargeIconName = "Icon_Faction_Pirates",
+                MediumIconName = "Icon_Faction_Pirates",
+                SmallIconName = "Icon_Faction_Pirates",
+                FlagPrefab = "Environments/Prefabs/Prefab_Flag_Pirates",
+                FactionStrengthModifiers = new Dictionary<string, double> { { "Faction_Pirates", 1 } }
+            });
+            data.CharacterClasses.Add(new CharacterClass { Id = "CharacterClass_Fighter", LocalizationKey = "CharacterClass_Fighter" });
+            data.CharacterTypes.Add(new CharacterType { Id = "CharacterType_Human", LocalizationKey = "CharacterType_Human" });
+            data.CharacterProfileInfos.Add(new CharacterProfileInfo
+            {
+                Id = "Profile_Pirate",
+                FactionId = "Faction_Pirates",
+                ClassId = "CharacterClass_Fighter",
+                TypeMainId = "CharacterType_Human",
+                TypeSecondaryId = "CharacterType_Human",
+                Gender = Gender.Male
+            });
+            data.CharacterUpgradeRequirements.Add(new CharacterUpgradeRequirements { Id = "UpgradeRequirements_Default", Unlock = 10, RarityUpgradeShards = new List<int> { 20, 50, 100 } });
+            data.CombatStats.Add(new CombatStats { Id = "Stats_Per_Level", Melee = 2, Ranged = 2, Special = 1, Faction = 1, Health = 10 });
+            AddWeapon(data, "WeaponType_Sword", GearType.Melee, "Weapon_Sword_01");
+            AddWeapon(data, "WeaponType_Pistol", GearType.Range, "Weapon_Pistol_01");
+
+            AddCharacter(data, CaptainId, "Captain", RarityLevel.Rare, 14, 8, 260, new List<string> { "Skill_Trait_Rally" });
+            AddCharacter(data, GunnerId, "Gunner", RarityLevel.Common, 8, 14, 220, new List<string>());
+            AddCharacter(data, BrigandId, "Brigand", RarityLevel.Common, 10, 6, 200, new List<string>());
+        }
+
+        private static void AddWeapon(GameData data, string id, GearType gearType, string visualId)
+        {
+            data.GearVisuals.Add(new GearVisual { Id = visualId, Name = visualId, RarityLevel = RarityLevel.Common, LocalizationId = visualId + "_Name", Icon = "Icon_" + visualId, Prefab = "Weapons/Prefabs/Prefab_" + visualId });
+            data.WeaponTypeLevelVisuals.Add(new WeaponTypeLevelVisual { Id = id + "_Visuals", VisualIds = new List<string> { visualId } });
+            data.WeaponTypes.Add(new WeaponType
+            {
+                Id = id,
+                Name = id,
+                IconAtlas = "Atlas_Weapons",
+                FilterIcon = "Icon_" + id,
+                GearType = gearType,
+                AnimationId = 0,
+                WeaponTypeLevelVisualId = id + "_Visuals",
+                VfxAttackPrefabs = new List<string>(),
+                VfxHitPrefabs = new List<string>()
+            });
+        }
+
+        private static void AddCharacter(GameData data, string id, string name, RarityLevel rarity, int melee, int ranged, int health, List<string> traits)
+        {
+            string key = "Character_" + name;
+            data.LocalizationInfos.Add(new LocalizationInfo { Id = key + "_Loc", Name = key + "_Name", Description = key + "_Desc" });
+            data.CombatStats.Add(new CombatStats
+            {
+                Id = key + "_BaseStats",
+                Melee = melee,
+                Ranged = ranged,
+                Special = 10,
+                Faction = 5,
+                Health = health,
+                HealingRatio = 1,
+                ShieldRatio = 1,
+                CriticalHitRatio = 0.05,
+                FumbleHitRatio = 0.05,
+                SpeedAtStart = 10,
+                SpeedRatio = 1,
+                ModifierPOW = 1
+            });
+            data.CharacterSkins.Add(new CharacterSkin
+            {
+                Id = key + "_Skin",
+                TitleLocKey = key + "_Skin_Title",
+                GachaPortrait = "Tex_Gacha_" + name,
+                CameoPortrait = "Tex_Cameo_" + name,
+                PrefabPath = "Characters/Prefabs/Prefab_" + name
+            });
+            data.GearSets.Add(new GearSet { Id = key + "_GearSet_1", SkinIndex = 0, GearSetRequirementIds = new List<string>(), TraitsIndexes = new List<int> { 0 } });
+            data.Characters.Add(new Character
+            {
+                Id = id,
+                Name = name,
+                Rarity = rarity,
+                ProfileId = "Profile_Pirate",
+                LocalizationId = key + "_Loc",
+                OffensiveSkillsId = "OffensiveSkills_Default",
+                BaseStatsId = key + "_BaseStats",
+                StatsPerLevelId = "Stats_Per_Level",
+                CharacterSkinIds = new List<string> { key + "_Skin" },
+                GearSetIds = new List<string> { key + "_GearSet_1" },
+                CharacterUpgradeRequirementsId = "UpgradeRequirements_Default",
+                HealthBarHeight = 2,
+                EquipmentScale = 1,
+                StartWithRangedWeapon = ranged > melee,
+                IsAvailable = true,
+                TraitSkillIds = traits
+            });
+        }
+
+        private static void AddWorld(GameData data)
+        {
+            data.Regions.Add(new Region { Id = "Region_Caribbean", Type = RegionType.Caribbean, LocalizationId = "Region_Caribbean_Name", Prefab = "scn_worldmap_caribbean" });
+            data.Locations.Add(new Location { Id = "Location_Harbour", Name = "Location_Harbour", Region = RegionType.Caribbean, Environment = "scn_r01_s01_v01_day", LocalizationId = "Location_Harbour_Name" });
+            data.Locations.Add(new Location { Id = "Location_Cove", Name = "Location_Cove", Region = RegionType.Caribbean, Environment = "scn_r01_s02_v01_day", LocalizationId = "Location_Cove_Name" });
+
+            data.Enemies.Add(new Enemy { Id = "Enemy_Brigand", CharacterId = BrigandId, BehaviorType = BehaviorType.Default, ActionModifiersId = "ActionModifiers_Default" });
+            data.Encounters.Add(Encounter("Encounter_Harbour_01", "Asset_Encounter_Default", new List<string> { "Enemy_Brigand" }));
+            data.Encounters.Add(Encounter("Encounter_Cove_01", "Encounter_Cove_01", new List<string> { "Enemy_Brigand", "Enemy_Brigand" }));
+            data.Rewards.Add(new Reward { Id = "Reward_Encounter", Currency = new Currency(50, 0, 0), Count = 1 });
+
+            data.Quests.Add(new Quest
+            {
+                Id = "Quest_Main_01",
+                Name = "Quest_Main_01",
+                Type = QuestType.Main,
+                EncounterIds = new List<string> { "Encounter_Harbour_01", "Encounter_Cove_01" },
+                RankRequirement = 1
+            });
+            data.QuestEntitiesData.Add(new QuestEntityData
+            {
+                Id = "QuestEntity_Main_01",
+                TitleId = "Quest_Main_01_Title",
+                DescriptionId = "Quest_Main_01_Desc",
+                CharacterPortraitName = "Tex_Cameo_Captain",
+                LocationIds = new List<string> { "Location_Harbour", "Location_Cove" },
+                QuestIds = new List<string> { "Quest_Main_01" },
+                GoToWorldRegionId = "Region_Caribbean",
+                QuestType = QuestType.Main
+            });
+            data.GridConfigurations.Add(new GridConfiguration { Id = "GridConfiguration_Default", Seed = 1, FaceConfigurationIds = new List<string> { "GridFace_Default" } });
+            data.GridFaceConfigurations.Add(new GridFaceConfiguration { Id = "GridFace_Default", Seed = 1, ForcedTypes = new List<ETileTypeId>() });
+        }
+
+        private static Encounter Encounter(string id, string name, List<string> enemyIds)
+        {
+            var positions = new List<Point>();
+            var difficulties = new List<string>();
+            for (int i = 0; i < enemyIds.Count; i++)
+            {
+                positions.Add(new Point { X = i, Y = 1 });
+                difficulties.Add("AIDifficulty_Default");
+            }
+            return new Encounter
+            {
+                Id = id,
+                Name = name,
+                TitleId = id + "_Title",
+                Type = QuestType.Main,
+                EnemyIds = enemyIds,
+                EnemyPositions = positions,
+                EnemyDifficultyIds = difficulties,
+                ReinforcementIds = new List<string>(),
+                EnergyCost = 5,
+                SimulationCost = 1,
+                LevelRating = 1,
+                RewardId = "Reward_Encounter",
+                ForcedCharacterIds = new List<string>(),
+                IsBossBattle = false
+            };
+        }
+
+        private static void AddLoot(GameData data)
+        {
+            data.LootTypeWeights.Add(new LootTypeWeight { Id = "LootTypeWeight_Shards", Type = LootType.CharacterShards, Weight = 1 });
+            data.RarityLevelLootWeights.Add(new RarityLevelLootWeight { Id = "RarityLootWeight_Common", Rarity = RarityLevel.Common, Weight = 1 });
+            data.CharacterLootWeight.Add(new CharacterLootWeight { Id = "CharacterLootWeight_Gunner", CharacterId = GunnerId, Weight = 1 });
+            data.LootTables.Add(new LootTable
+            {
+                Id = "LootTable_Standard",
+                LootTypeWeightIds = new List<string> { "LootTypeWeight_Shards" },
+                RarityLevelLootWeightIds = new List<string> { "RarityLootWeight_Common" },
+                WeaponTypeLootWeightIds = new List<string>(),
+                CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Gunner" },
+                XpPackLootWeightIds = new List<string>()
+            });
+            data.LocalizationInfos.Add(new LocalizationInfo { Id = "LootPack_Standard_Loc", Name = "LootPack_Standard_Name", Description = "LootPack_Standard_Desc" });
+            data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_Standard_1", Cost = new Currency(100, 0, 0), RewardId = "Reward_LootPack", LocalizationInfoId = "LootPack_Standard_Loc" });
+            data.Rewards.Add(new Reward { Id = "Reward_LootPack", Count = 1 });
+            data.LootPacks.Add(new LootPack
+            {
+                Id = "LootPack_Standard",
+                Name = "LootPack_Standard",
+                LocalizationInfoId = "LootPack_Standard_Loc",
+                LootCategory = LootCategory.Standard,
+                PreviewTextureName = "Tex_Gacha_Gunner",
+                GridIndex = 0,
+                DefaultOptionIds = new List<string> { "LootPackOption_Standard_1" },
+                ReengagementOptionIds = new List<string>(),
+                Visible = true,
+                PreviewContentIds = new List<string>(),
+                LootTableId = "LootTable_Standard"
+            });
+        }
+
+        private static void AddStore(GameData data)
+        {
+            data.Rewards.Add(new Reward { Id = "Reward_Stones_Small", Currency = new Currency(0, 100, 0), Count = 1 });
+            data.Rewards.Add(new Reward { Id = "Reward_Rank", Currency = new Currency(100, 10, 0), Count = 1 });
+            data.Rewards.Add(new Reward { Id = "Reward_Daily_1", Currency = new Currency(100, 0, 0), Count = 1 });
+            data.Rewards.Add(new Reward { Id = "Reward_Bounty", Currency = new Currency(50, 0, 0), Count = 1 });
+            data.Rewards.Add(new Reward { Id = "Reward_Bounties_Final", Currency = new Currency(0, 10, 0), Count = 1 });
+            data.IAPVisuals.Add(new IAPVisual { Id = "IAPVisual_Stones_Small", PackName = "IAP_Stones_Small_Name", SortIndex = 0, PackIconCurrencySprite = "Icon_Stones", PackIconGearVisuals = new List<string>() });
+            data.IAPItems.Add(new IAPItem
+            {
+                Id = "IAP_Stones_Small",
+                Name = "IAP_Stones_Small",
+                SKU = "stones_small",
+                Type = IAPType.StonePack,
+                CurrencyCost = new Currency(0, 0, 0),
+                RewardId = "Reward_Stones_Small",
+                IAPVisualId = "IAPVisual_Stones_Small",
+                TrackingPrice = "0.99",
+                TrackingCurrencyCode = "USD",
+                CanOnlyBePurchasedOnce = false,
+                VisibleInPromotion = false
+            });
+            // Rewards a client may claim with /reward/request: the one the IAP grants.
+            data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Stones_Small" });
+        }
+
+        private static void AddDailyBounties(GameData data)
+        {
+            data.DailyBountyTypeWinQuestDatas.Add(new DailyBountyTypeWinQuestData { Id = "DailyBountyType_WinMain", QuestTypes = new List<QuestType> { QuestType.Main } });
+            data.DailyBountyTypeCompleteBountiesDatas.Add(new DailyBountyTypeCompleteBountiesData { Id = "DailyBountyType_CompleteAll" });
+            data.DailyBountyDatas.Add(new DailyBountyData
+            {
+                Id = "DailyBounty_WinMain",
+                NameLocKey = "DailyBounty_WinMain_Name",
+                DescLocKey = "DailyBounty_WinMain_Desc",
+                Count = 1,
+                DailyBountyTypeId = "DailyBountyType_WinMain",
+                ShowMe = DailyBountyShowMe.MainQuestMenu,
+                RewardId = "Reward_Bounty"
+            });
+            data.DailyBountyDatas.Add(new DailyBountyData
+            {
+                Id = "DailyBounty_Final",
+                NameLocKey = "DailyBounty_Final_Name",
+                DescLocKey = "DailyBounty_Final_Desc",
+                Count = 1,
+                DailyBountyTypeId = "DailyBountyType_CompleteAll",
+                ShowMe = DailyBountyShowMe.None,
+                RewardId = "Reward_Bounties_Final"
+            });
+            data.DailyBountiesDatas.Add(new DailyBountiesData
+            {
+                Id = "DailyBounties_Rank1",
+                RankRequirement = 1,
+                FinalDailyBountyId = "DailyBounty_Final",
+                DailyBountyDataIds = new List<string> { "DailyBounty_WinMain" }
+            });
+        }
+    }
+}
