@@ -173,8 +173,10 @@ namespace GameDataGenerator
                 DailyRewardIds = new List<string> { "Reward_Daily_1" },
                 LootIncentivePopupMaxAliveChar = 1
             });
-            data.RankConfigurations.Add(new RankConfiguration { Id = "Rank_1", Rank = 1, LocalizationId = "UI_Rank_1", RewardId = "Reward_Rank", CharacterLevelCap = 10, EncounterLevelCap = 10, MaxEnergyValue = 30 });
-            data.RankConfigurations.Add(new RankConfiguration { Id = "Rank_2", Rank = 2, LocalizationId = "UI_Rank_2", RewardId = "Reward_Rank", CharacterLevelCap = 20, EncounterLevelCap = 20, MaxEnergyValue = 35 });
+            data.LocalizationInfos.Add(Loc("Rank_1"));
+            data.LocalizationInfos.Add(Loc("Rank_2"));
+            data.RankConfigurations.Add(new RankConfiguration { Id = "Rank_1", Rank = 1, LocalizationId = "Rank_1_Loc", RewardId = "Reward_Rank", CharacterLevelCap = 10, EncounterLevelCap = 10, MaxEnergyValue = 30 });
+            data.RankConfigurations.Add(new RankConfiguration { Id = "Rank_2", Rank = 2, LocalizationId = "Rank_2_Loc", RewardId = "Reward_Rank", CharacterLevelCap = 20, EncounterLevelCap = 20, MaxEnergyValue = 35 });
             data.EncounterConfigurations.Add(new EncounterConfiguration
             {
                 Id = "EncounterConfiguration_Default",
@@ -236,6 +238,12 @@ namespace GameDataGenerator
             {
                 data.ScenarioTypes.Add(new ScenarioType { Id = TutorialScenarioIds[i], Name = "Tutorial_" + (i + 1), ProgressIndex = i });
             }
+        }
+
+        /// <summary>The names of a record shown on screen: the keys key_Name and key_Desc, under the id key_Loc.</summary>
+        private static LocalizationInfo Loc(string key)
+        {
+            return new LocalizationInfo { Id = key + "_Loc", Name = key + "_Name", Description = key + "_Desc" };
         }
 
         private static RarityLevelConfiguration Rarity(string id, RarityLevel rarity)
@@ -352,10 +360,11 @@ namespace GameDataGenerator
 
         private static void AddCharacters(GameData data)
         {
+            data.LocalizationInfos.Add(Loc("Faction_Pirates"));
             data.Factions.Add(new Faction
             {
                 Id = "Faction_Pirates",
-                LocalizationId = "Faction_Pirates_Name",
+                LocalizationId = "Faction_Pirates_Loc",
                 LargeIconName = "Icon_Faction_Pirates",
                 MediumIconName = "Icon_Faction_Pirates",
                 SmallIconName = "Icon_Faction_Pirates",
@@ -385,7 +394,8 @@ namespace GameDataGenerator
 
         private static void AddWeapon(GameData data, string id, GearType gearType, string visualId)
         {
-            data.GearVisuals.Add(new GearVisual { Id = visualId, Name = visualId, RarityLevel = RarityLevel.Common, LocalizationId = visualId + "_Name", Icon = "Icon_" + visualId, Prefab = "Weapons/Prefabs/Prefab_" + visualId });
+            data.LocalizationInfos.Add(Loc(visualId));
+            data.GearVisuals.Add(new GearVisual { Id = visualId, Name = visualId, RarityLevel = RarityLevel.Common, LocalizationId = visualId + "_Loc", Icon = "Icon_" + visualId, Prefab = "Weapons/Prefabs/Prefab_" + visualId });
             data.WeaponTypeLevelVisuals.Add(new WeaponTypeLevelVisual { Id = id + "_Visuals", VisualIds = new List<string> { visualId } });
             data.WeaponTypes.Add(new WeaponType
             {
@@ -404,7 +414,7 @@ namespace GameDataGenerator
         private static void AddCharacter(GameData data, string id, string name, RarityLevel rarity, int melee, int ranged, int health, List<string> traits)
         {
             string key = "Character_" + name;
-            data.LocalizationInfos.Add(new LocalizationInfo { Id = key + "_Loc", Name = key + "_Name", Description = key + "_Desc" });
+            data.LocalizationInfos.Add(Loc(key));
             data.CombatStats.Add(new CombatStats
             {
                 Id = key + "_BaseStats",
@@ -453,9 +463,12 @@ namespace GameDataGenerator
 
         private static void AddWorld(GameData data)
         {
-            data.Regions.Add(new Region { Id = "Region_Caribbean", Type = RegionType.Caribbean, LocalizationId = "Region_Caribbean_Name", Prefab = "scn_worldmap_caribbean" });
-            data.Locations.Add(new Location { Id = "Location_Harbour", Name = "Location_Harbour", Region = RegionType.Caribbean, Environment = "scn_r01_s01_v01_day", LocalizationId = "Location_Harbour_Name" });
-            data.Locations.Add(new Location { Id = "Location_Cove", Name = "Location_Cove", Region = RegionType.Caribbean, Environment = "scn_r01_s02_v01_day", LocalizationId = "Location_Cove_Name" });
+            data.LocalizationInfos.Add(Loc("Region_Caribbean"));
+            data.LocalizationInfos.Add(Loc("Location_Harbour"));
+            data.LocalizationInfos.Add(Loc("Location_Cove"));
+            data.Regions.Add(new Region { Id = "Region_Caribbean", Type = RegionType.Caribbean, LocalizationId = "Region_Caribbean_Loc", Prefab = "scn_worldmap_caribbean" });
+            data.Locations.Add(new Location { Id = "Location_Harbour", Name = "Location_Harbour", Region = RegionType.Caribbean, Environment = "scn_r01_s01_v01_day", LocalizationId = "Location_Harbour_Loc" });
+            data.Locations.Add(new Location { Id = "Location_Cove", Name = "Location_Cove", Region = RegionType.Caribbean, Environment = "scn_r01_s02_v01_day", LocalizationId = "Location_Cove_Loc" });
 
             data.Enemies.Add(new Enemy { Id = "Enemy_Brigand", CharacterId = BrigandId, BehaviorType = BehaviorType.Default, ActionModifiersId = "ActionModifiers_Default" });
             data.Encounters.Add(Encounter("Encounter_Harbour_01", "Asset_Encounter_Default", new List<string> { "Enemy_Brigand" }));
@@ -527,7 +540,7 @@ namespace GameDataGenerator
                 CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Gunner" },
                 XpPackLootWeightIds = new List<string>()
             });
-            data.LocalizationInfos.Add(new LocalizationInfo { Id = "LootPack_Standard_Loc", Name = "LootPack_Standard_Name", Description = "LootPack_Standard_Desc" });
+            data.LocalizationInfos.Add(Loc("LootPack_Standard"));
             data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_Standard_1", Cost = new Currency(100, 0, 0), RewardId = "Reward_LootPack", LocalizationInfoId = "LootPack_Standard_Loc" });
             data.Rewards.Add(new Reward { Id = "Reward_LootPack", Count = 1 });
             data.LootPacks.Add(new LootPack
