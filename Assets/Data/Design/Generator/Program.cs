@@ -51,7 +51,21 @@ namespace GameDataGenerator
                 File.WriteAllBytes(Path.Combine(path, "DesignConfiguration.bin.txt"), ThriftSerializer.Encode(design, ThriftFormat.Binary));
                 Console.WriteLine("Wrote " + path);
             }
+
+            // The textures the data names, as blank placeholders in the Textures bundle.
+            string textures = Path.Combine(root, "Assets/StreamingAssets/AssetBundles/textures");
+            Directory.CreateDirectory(textures);
+            foreach (string texture in TextureNames)
+            {
+                File.WriteAllBytes(Path.Combine(textures, texture + ".png"), BlankPng);
+            }
         }
+
+        private static readonly List<string> TextureNames = new List<string> { "Tex_BRDF_Crew", "Tex_BRDF_Prefight" };
+
+        /// <summary>A 1x1 transparent PNG.</summary>
+        private static readonly byte[] BlankPng = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGBgAAAABQABpfZFQAAAAABJRU5ErkJggg==");
 
         private static GameData BuildGameData()
         {
@@ -431,6 +445,8 @@ namespace GameDataGenerator
                 SpeedRatio = 1,
                 ModifierPOW = 1
             });
+            TextureNames.Add("Tex_Gacha_" + name);
+            TextureNames.Add("Tex_Cameo_" + name);
             data.CharacterSkins.Add(new CharacterSkin
             {
                 Id = key + "_Skin",
