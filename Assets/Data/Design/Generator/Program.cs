@@ -223,7 +223,7 @@ namespace GameDataGenerator
                 RegionIds = new Dictionary<string, RegionType> { { "Region_Caribbean", RegionType.Caribbean } },
                 CharacterIds = new Dictionary<string, string>(),
                 FactionIds = new Dictionary<string, string>(),
-                DefaultAIDifficultyIds = new List<string> { "AIDifficulty_Default" },
+                DefaultAIDifficultyIds = new List<string> { "UnlockAIDifficulty_Harbour" },
                 RandomEncounterRank = 99,
                 MultiplayerRank = 99,
                 EventsRank = 99,
@@ -237,6 +237,7 @@ namespace GameDataGenerator
                 DailyQuestRank = 99,
                 PromotionRank = 99
             });
+            data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = "Encounter_Harbour_01", AiDifficultyId = "AIDifficulty_Default" });
             data.UpgradeConfigurations.Add(new UpgradeConfiguration { Id = "UpgradeConfiguration_Default", DelayBeforeBatchUpgrades = 0.5f, DelayBetweenBatchUpgrades = 0.1f, CommonUpgradeCost = 10, UncommonUpgradeCost = 20, RareUpgradeCost = 40, EpicUpgradeCost = 80, LegendaryUpgradeCost = 160 });
             data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1 });
             data.NotifiersConfigurations.Add(new NotifiersConfiguration { Id = "NotifiersConfiguration_Default" });
@@ -582,7 +583,7 @@ namespace GameDataGenerator
             data.Rewards.Add(new Reward { Id = "Reward_Daily_1", Currency = new Currency(100, 0, 0), Count = 1 });
             data.Rewards.Add(new Reward { Id = "Reward_Bounty", Currency = new Currency(50, 0, 0), Count = 1 });
             data.Rewards.Add(new Reward { Id = "Reward_Bounties_Final", Currency = new Currency(0, 10, 0), Count = 1 });
-            data.IAPVisuals.Add(new IAPVisual { Id = "IAPVisual_Stones_Small", PackName = "IAP_Stones_Small_Name", SortIndex = 0, PackIconCurrencySprite = "Icon_Stones", PackIconGearVisuals = new List<string>() });
+            data.IAPVisuals.Add(new IAPVisual { Id = "IAPVisual_Stones_Small", PackName = "IAP_Stones_Small_Name", BannerColor = new Color { R = 255, G = 255, B = 255, A = 255 }, SortIndex = 0, PackIconCurrencySprite = "Icon_Stones", PackIconGearVisuals = new List<string>() });
             data.IAPItems.Add(new IAPItem
             {
                 Id = "IAP_Stones_Small",
