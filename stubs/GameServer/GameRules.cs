@@ -13,12 +13,18 @@ namespace GameServer
     {
         public static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-        public GameRules(GameData data)
+        public GameRules(GameData data, DesignConfiguration design)
         {
             Data = data;
+            Design = design;
         }
 
         public GameData Data { get; private set; }
+
+        /// <summary>
+        /// The level and rank curves.
+        /// </summary>
+        public DesignConfiguration Design { get; private set; }
 
         public GameConfiguration Configuration
         {

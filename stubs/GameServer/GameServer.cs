@@ -44,7 +44,8 @@ namespace GameServer
 
         public void Start()
         {
-            _rules = new GameRules(new GameDataFile().Read(_dataPath));
+            string design = Path.Combine(Path.GetDirectoryName(_dataPath), "DesignConfiguration.bin.txt");
+            _rules = new GameRules(new GameDataFile().Read(_dataPath), GameSerializer.Decode<DesignConfiguration>(File.ReadAllBytes(design), SerializationFormat.ThriftBinary));
             _routes = new Routes(_rules, this);
             _listener.Prefixes.Add(RootUrl + "/");
             _listener.Start();
