@@ -13,6 +13,8 @@ namespace GameServer
     {
         public static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
+        private readonly Random _random = new Random();
+
         public GameRules(GameData data, DesignConfiguration design)
         {
             Data = data;
@@ -84,8 +86,7 @@ namespace GameServer
         public void RegenerateEnergy(Account account)
         {
             PlayerItem player = account.Player;
-            RankConfiguration rank = Configuration.RewardsConfiguration.Ranks.FirstOrDefault(r => r.Rank == Rank(account));
-            int max = rank != null ? rank.MaxEnergyValue : 0;
+            int max = MaxEnergy(account);
             double period = Configuration.GameplayConfiguration.EnergyRegenerationRateInSeconds * 1000.0;
             double now = Now;
             if (player.InGameCurrency.Energy >= max || period <= 0)
@@ -135,8 +136,9 @@ namespace GameServer
 
         /// <summary>
         /// Puts a reward into the account: its currency, character shards (unlocking the character
-        /// when the reward says so), gear and XP packs. Random loot is not rolled. No reward
-        /// grants nothing.
+        /// when the reward says so), gear and XP packs. Random loot is drawn from its loot
+        /// table's weights: a gear of a drawn weapon type and rarity, or a shard of a drawn character.
+        /// No reward grants nothing.
         /// </summary>
         public RewardItem Grant(Account account, Reward reward)
         {
@@ -151,22 +153,29 @@ namespace GameServer
             };
             account.Player.InGameCurrency = account.Player.InGameCurrency + reward.Currency;
             foreach (RewardCharacter shard in reward.RewardCharacters ?? new List<RewardCharacter>())
-            {
-                CharacterItem character = account.Characters.FirstOrDefault(c => c.StaticId == shard.CharacterId);
-                if (character == null)
-                    character = AddCharacter(account, shard.Character, false);
-                character.Shards += shard.ShardsQuantity;
-                if (shard.Unlock && character.CrewState == CharacterCrewState.Locked)
-                    character.CrewState = CharacterCrewState.InCrew;
-                granted.CharacterShardItems.Add(new CharacterShardItem { StaticId = shard.CharacterId, Shards = shard.ShardsQuantity, Unlock = shard.Unlock });
-            }
+                GrantShards(account, granted, shard.Character, shard.ShardsQuantity, shard.Unlock);
             foreach (RewardGear gear in reward.RewardGears ?? new List<RewardGear>())
+                GrantGear(account, granted, gear.WeaponTypeId, gear.Rarity);
+            foreach (RewardRandom random in reward.RewardRandoms ?? new List<RewardRandom>())
             {
-                GearItem held = account.Gears.FirstOrDefault(g => g.WeaponTypeId == gear.WeaponTypeId && g.Rarity == gear.Rarity);
-                if (held == null)
-                    account.Gears.Add(held = account.Register(new GearItem { WeaponTypeId = gear.WeaponTypeId, Rarity = gear.Rarity }));
-                held.Quantity++;
-                granted.GearItems.Add(new GearItem { WeaponTypeId = gear.WeaponTypeId, Rarity = gear.Rarity, Quantity = 1 });
+                LootTable table = random.LootTable;
+                for (int i = 0; table != null && i < random.Quantity; i++)
+                {
+                    LootTypeWeight type = Pick(table.LootTypeWeights, w => w.Weight);
+                    if (type != null && type.Type == LootType.CharacterShards)
+                    {
+                        CharacterLootWeight character = Pick(table.CharacterLootWeights, w => w.Weight);
+                        if (character != null)
+                            GrantShards(account, granted, character.Character, 1, false);
+                    }
+                    else if (type != null)
+                    {
+                        WeaponTypeLootWeight weapon = Pick(table.WeaponTypeLootWeights, w => w.Weight);
+                        RarityLevelLootWeight rarity = Pick(table.RarityLevelLootWeights, w => w.Weight);
+                        if (weapon != null && rarity != null)
+                            GrantGear(account, granted, weapon.WeaponTypeId, rarity.Rarity);
+                    }
+                }
             }
             foreach (RewardXpPack pack in reward.RewardXpPacks ?? new List<RewardXpPack>())
             {
@@ -177,6 +186,42 @@ namespace GameServer
                 granted.XpPacksItems.Add(new XpPackItem { StaticId = pack.XpPackId, Quantity = pack.Quantity });
             }
             return granted;
+        }
+
+        private void GrantShards(Account account, RewardItem granted, Character character, int shards, bool unlock)
+        {
+            CharacterItem held = account.Characters.FirstOrDefault(c => c.StaticId == character.Id) ?? AddCharacter(account, character, false);
+            held.Shards += shards;
+            if (unlock && held.CrewState == CharacterCrewState.Locked)
+                held.CrewState = CharacterCrewState.InCrew;
+            granted.CharacterShardItems.Add(new CharacterShardItem { StaticId = character.Id, Shards = shards, Unlock = unlock });
+        }
+
+        private static void GrantGear(Account account, RewardItem granted, string weaponTypeId, RarityLevel rarity)
+        {
+            GearItem held = account.Gears.FirstOrDefault(g => g.WeaponTypeId == weaponTypeId && g.Rarity == rarity);
+            if (held == null)
+                account.Gears.Add(held = account.Register(new GearItem { WeaponTypeId = weaponTypeId, Rarity = rarity }));
+            held.Quantity++;
+            granted.GearItems.Add(new GearItem { WeaponTypeId = weaponTypeId, Rarity = rarity, Quantity = 1 });
+        }
+
+        /// <summary>
+        /// One of the entries, drawn with the odds of their weights; null when there is none.
+        /// </summary>
+        private T Pick<T>(List<T> entries, Func<T, double> weight) where T : class
+        {
+            double total = entries == null ? 0 : entries.Sum(weight);
+            if (total <= 0)
+                return null;
+            double draw = _random.NextDouble() * total;
+            foreach (T entry in entries)
+            {
+                draw -= weight(entry);
+                if (draw < 0)
+                    return entry;
+            }
+            return entries.Last();
         }
 
         public CharacterItem AddCharacter(Account account, Character character, bool inCrew)
