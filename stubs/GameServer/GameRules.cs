@@ -64,6 +64,8 @@ namespace GameServer
             {
                 InGameCurrency = new Currency(start.Doubloons, start.Stones, start.Energy, start.CustomCurrencies == null ? null : new Dictionary<CustomCurrency, int>(start.CustomCurrencies)),
                 EnergyLastUpdated = Now,
+                TrackingItem = PlayerTrackingItem.Default,
+                ProgressionItem = PlayerProgressionItem.Default,
                 TimeZone = request.TimeZone,
                 SwrveUserId = request.SwrveUserId,
                 Platform = request.Platform,
@@ -76,7 +78,7 @@ namespace GameServer
 
         public int Rank(Account account)
         {
-            return account.Player.ProgressionItem != null ? account.Player.ProgressionItem.Rank : PlayerProgressionItem.Default.Rank;
+            return account.Player.ProgressionItem.Rank;
         }
 
         /// <summary>
@@ -135,12 +137,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Puts a reward into the account: its currency, character shards (unlocking the character
-        /// when the reward says so), gear and XP packs. Random loot is drawn from its loot
+        /// Puts a reward into the account: its currency, character shards unless left out (unlocking
+        /// the character when the reward says so), gear and XP packs. Random loot is drawn from its loot
         /// table's weights: a gear of a drawn weapon type and rarity, or a shard of a drawn character.
         /// No reward grants nothing.
         /// </summary>
-        public RewardItem Grant(Account account, Reward reward)
+        public RewardItem Grant(Account account, Reward reward, bool withCharacters = true)
         {
             reward = reward ?? new Reward { Currency = new Currency() };
             var granted = new RewardItem
@@ -152,7 +154,7 @@ namespace GameServer
                 XpPacksItems = new List<XpPackItem>()
             };
             account.Player.InGameCurrency = account.Player.InGameCurrency + reward.Currency;
-            foreach (RewardCharacter shard in reward.RewardCharacters ?? new List<RewardCharacter>())
+            foreach (RewardCharacter shard in withCharacters && reward.RewardCharacters != null ? reward.RewardCharacters : new List<RewardCharacter>())
                 GrantShards(account, granted, shard.Character, shard.ShardsQuantity, shard.Unlock);
             foreach (RewardGear gear in reward.RewardGears ?? new List<RewardGear>())
                 GrantGear(account, granted, gear.WeaponTypeId, gear.Rarity);

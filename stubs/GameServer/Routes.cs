@@ -107,7 +107,7 @@ namespace GameServer
         {
             if (progression == null)
                 return;
-            PlayerProgressionItem held = account.Player.ProgressionItem ?? PlayerProgressionItem.Default;
+            PlayerProgressionItem held = account.Player.ProgressionItem;
             progression.Rank = held.Rank;
             progression.Reputation = held.Reputation;
             account.Player.ProgressionItem = progression;
@@ -161,7 +161,7 @@ namespace GameServer
             RewardItem reward = _rules.Grant(account, null);
             if (request.Rating > 0)
             {
-                reward = _rules.Grant(account, encounter.Reward);
+                reward = GrantEncounterReward(account, encounter);
                 if (request.Bonus != null)
                     account.Player.InGameCurrency = account.Player.InGameCurrency + new Currency(Math.Max(0, request.Bonus.Doubloons), Math.Max(0, request.Bonus.Stones), 0);
                 Completion(account, encounter).Rating = Math.Max(Completion(account, encounter).Rating, request.Rating);
@@ -178,7 +178,7 @@ namespace GameServer
             if (Completion(account, encounter).Rating <= 0)
                 throw new Refusal(412, "only an encounter won before can be simulated");
             _rules.Pay(account, new Currency(0, encounter.SimulationCost, encounter.EnergyCost));
-            RewardItem reward = _rules.Grant(account, encounter.Reward);
+            RewardItem reward = GrantEncounterReward(account, encounter);
             return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward };
         }
 
@@ -198,8 +198,21 @@ namespace GameServer
             _rules.Pay(account, new Currency(0, prices.SoulstonesCostPerUse[Math.Min(completion.RewardCharacterRefreshCountToday, prices.SoulstonesCostPerUse.Count - 1)], 0));
             completion.RewardCharacterRefreshCountToday++;
             completion.LastRewardCharacterRefreshTimestamp = GameRules.Now;
-            completion.LastRewardCharacterLootTimestamp = 0;
             return account.Profile;
+        }
+
+        /// <summary>
+        /// The encounter's reward; its character shards only once a server day, unless the
+        /// reward was refreshed since they were taken (the client's IsCharacterShardCollected).
+        /// </summary>
+        private RewardItem GrantEncounterReward(Account account, Encounter encounter)
+        {
+            EncounterCompletion completion = Completion(account, encounter);
+            bool collected = GameRules.SameDay(completion.LastRewardCharacterLootTimestamp, GameRules.Now)
+                && completion.LastRewardCharacterRefreshTimestamp < completion.LastRewardCharacterLootTimestamp;
+            if (!collected && encounter.Reward != null && encounter.Reward.RewardCharacters != null && encounter.Reward.RewardCharacters.Count > 0)
+                completion.LastRewardCharacterLootTimestamp = GameRules.Now;
+            return _rules.Grant(account, encounter.Reward, !collected);
         }
 
         private static EncounterCompletion Completion(Account account, Encounter encounter)
