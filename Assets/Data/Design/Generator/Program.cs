@@ -401,6 +401,9 @@ namespace GameDataGenerator
             data.CombatStats.Add(new CombatStats { Id = "Stats_Per_Level", Melee = 2, Ranged = 2, Special = 1, Faction = 1, Health = 10 });
             AddWeapon(data, "WeaponType_Sword", GearType.Melee, "Weapon_Sword_01");
             AddWeapon(data, "WeaponType_Pistol", GearType.Range, "Weapon_Pistol_01");
+            // The weapons a character's first gear set wields (the fight shows them).
+            data.GearSetRequirements.Add(new GearSetRequirement { Id = "GearRequirement_Sword", WeaponTypeId = "WeaponType_Sword", RarityLevel = RarityLevel.Common, Quantity = 1 });
+            data.GearSetRequirements.Add(new GearSetRequirement { Id = "GearRequirement_Pistol", WeaponTypeId = "WeaponType_Pistol", RarityLevel = RarityLevel.Common, Quantity = 1 });
 
             AddCharacter(data, CaptainId, "Captain", RarityLevel.Rare, 14, 8, 260, new List<string> { "Skill_Trait_Rally" });
             AddCharacter(data, GunnerId, "Gunner", RarityLevel.Common, 8, 14, 220, new List<string>());
@@ -419,6 +422,7 @@ namespace GameDataGenerator
                 IconAtlas = "Atlas_Weapons",
                 FilterIcon = "Icon_" + id,
                 GearType = gearType,
+                WieldingType = WieldingType.RightHanded,
                 AnimationId = 0,
                 WeaponTypeLevelVisualId = id + "_Visuals",
                 VfxAttackPrefabs = new List<string>(),
@@ -456,7 +460,7 @@ namespace GameDataGenerator
                 CameoPortrait = "Tex_Cameo_" + name,
                 PrefabPath = "Characters/Prefabs/Prefab_" + name
             });
-            data.GearSets.Add(new GearSet { Id = key + "_GearSet_1", SkinIndex = 0, GearSetRequirementIds = new List<string>(), TraitsIndexes = new List<int> { 0 } });
+            data.GearSets.Add(new GearSet { Id = key + "_GearSet_1", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword", "GearRequirement_Pistol" }, TraitsIndexes = new List<int> { 0 } });
             data.Characters.Add(new Character
             {
                 Id = id,
