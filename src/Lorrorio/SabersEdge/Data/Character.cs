@@ -263,6 +263,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterProfileInfo _profile;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterProfileInfo Profile
     {
       get
@@ -277,6 +278,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private LocalizationInfo _localization;
 
+    [Newtonsoft.Json.JsonIgnore]
     public LocalizationInfo Localization
     {
       get
@@ -291,6 +293,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private OffensiveSkills _offensiveSkills;
 
+    [Newtonsoft.Json.JsonIgnore]
     public OffensiveSkills OffensiveSkills
     {
       get
@@ -305,6 +308,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CombatStats _baseStats;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CombatStats BaseStats
     {
       get
@@ -319,6 +323,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CombatStats _statsPerLevel;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CombatStats StatsPerLevel
     {
       get
@@ -333,6 +338,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<CharacterSkin> _characterSkins;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<CharacterSkin> CharacterSkins
     {
       get
@@ -347,6 +353,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<GearSet> _gearSets;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<GearSet> GearSets
     {
       get
@@ -361,6 +368,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private CharacterUpgradeRequirements _characterUpgradeRequirements;
 
+    [Newtonsoft.Json.JsonIgnore]
     public CharacterUpgradeRequirements CharacterUpgradeRequirements
     {
       get
@@ -375,6 +383,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private List<Skill> _traitSkills;
 
+    [Newtonsoft.Json.JsonIgnore]
     public List<Skill> TraitSkills
     {
       get
@@ -475,11 +484,11 @@ namespace Lorrorio.SabersEdge.Data
 
     public bool IsMultiplayer { get; private set; }
 
-    public int Health { get; private set; }
+    public int Health { get; set; }
 
     public int MaxHealth { get; private set; }
 
-    public int Defence { get; private set; }
+    public int Defence { get; set; }
 
     public int MaxDefence { get; private set; }
 
@@ -849,7 +858,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnGameStart))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, null))
+        foreach (CharacterComponent target in GetTargets(infos, effect, null))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnGameStart(infos, target);
         }
@@ -860,7 +869,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnTurnStart))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, null))
+        foreach (CharacterComponent target in GetTargets(infos, effect, null))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnTurnStart(infos, target);
         }
@@ -871,7 +880,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnAttack))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, null))
+        foreach (CharacterComponent target in GetTargets(infos, effect, null))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnAttack(infos, target);
         }
@@ -882,7 +891,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnDefend))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, infos.Caster))
+        foreach (CharacterComponent target in GetTargets(infos, effect, infos.Caster))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnDefend(infos, target);
         }
@@ -893,7 +902,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnApplyDamage))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, null))
+        foreach (CharacterComponent target in GetTargets(infos, effect, null))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnApplyDamage(infos, target);
         }
@@ -904,7 +913,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnReceiveDamage))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, infos.Attacker))
+        foreach (CharacterComponent target in GetTargets(infos, effect, infos.Attacker))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnReceiveDamage(infos, target);
         }
@@ -915,7 +924,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       foreach (SkillEffect effect in GetTraitEffects(SkillTrigger.OnWillReceiveDamage))
       {
-        foreach (CharacterComponent target in GetTargets(infos, effect.TargetingType, infos.Attacker))
+        foreach (CharacterComponent target in GetTargets(infos, effect, infos.Attacker))
         {
           ((SkillEffectTypeBase)effect.SkillEffectType).OnWillReceiveDamage(infos, target);
         }
@@ -931,17 +940,16 @@ namespace Lorrorio.SabersEdge.Data
     }
 
     /// <summary>
-    /// The characters an effect of the given targeting reaches from the character in infos (the opponent of the action
-    /// stands for the targeted enemy).
+    /// The characters an effect reaches from the character in infos (the opponent of the action stands for the targeted
+    /// enemy) and for which its activation conditions hold.
     /// </summary>
-    private static List<CharacterComponent> GetTargets(BaseSkillInfos infos, TargetingType targetingType, CharacterComponent opponent)
+    private static List<CharacterComponent> GetTargets(BaseSkillInfos infos, SkillEffect effect, CharacterComponent opponent)
     {
-      if (targetingType == TargetingType.Self || infos.StageManager == null)
-      {
-        return new List<CharacterComponent> { infos.Character };
-      }
-      return infos.StageManager.CommandManager.TargetController.GetTargetCellList(infos.Character.Cell, targetingType, opponent)
-        .Select(c => c.Content as CharacterComponent).Where(c => c != null).ToList();
+      List<CharacterComponent> targets = effect.TargetingType == TargetingType.Self || infos.StageManager == null
+        ? new List<CharacterComponent> { infos.Character }
+        : infos.StageManager.CommandManager.TargetController.GetTargetCellList(infos.Character.Cell, effect.TargetingType, opponent)
+          .Select(c => c.Content as CharacterComponent).Where(c => c != null).ToList();
+      return targets.Where(t => effect.ActivationConditions == null || effect.ActivationConditions.AreMet(infos, t)).ToList();
     }
 
     public void Read(TProtocol iprot)

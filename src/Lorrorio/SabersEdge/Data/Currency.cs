@@ -110,6 +110,7 @@ namespace Lorrorio.SabersEdge.Data
       CustomCurrencies = customCurrencies == null ? new Dictionary<CustomCurrency, int>() : new Dictionary<CustomCurrency, int>(customCurrencies);
     }
 
+    [Newtonsoft.Json.JsonIgnore]
     public int Automaton
     {
       get
@@ -118,6 +119,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    [Newtonsoft.Json.JsonIgnore]
     public int Medals
     {
       get
@@ -148,6 +150,7 @@ namespace Lorrorio.SabersEdge.Data
       int amount;
       return currency != null && CustomCurrencies != null && CustomCurrencies.TryGetValue(currency, out amount) ? amount : 0;
     }
+
     /// <summary>
     /// A new wallet holding both amounts, custom currencies added key by key.
     /// </summary>
@@ -169,6 +172,8 @@ namespace Lorrorio.SabersEdge.Data
       }
       return sum;
     }
+
+    [Newtonsoft.Json.JsonIgnore]
     public bool HasMultiplayer
     {
       get

@@ -10,6 +10,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _descLocKey;
+    private StatsType _statsType;
     private List<double> _valueLvls;
 
     public Isset __isset;
@@ -18,6 +19,7 @@ namespace Lorrorio.SabersEdge.Data
     {
       public bool id;
       public bool descLocKey;
+      public bool statsType;
       public bool valueLvls;
     }
 
@@ -47,6 +49,19 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public StatsType StatsType
+    {
+      get
+      {
+        return _statsType;
+      }
+      set
+      {
+        __isset.statsType = true;
+        this._statsType = value;
+      }
+    }
+
     public List<double> ValueLvls
     {
       get
@@ -60,10 +75,28 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// Changes one stat ratio of the target for its current action.
+    /// </summary>
+    protected override void DefaultBehavior(BaseSkillInfos infos, CharacterComponent target)
+    {
+      target.BuffModifiers.SetStatModifier(StatsType, (float)SkillHelper.GetValueForLevel(ValueLvls, infos.Level));
+    }
+
     public override string GetDescription(string localizedTargeting, int level)
     {
-      return string.IsNullOrEmpty(DescLocKey) ? string.Empty : string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsValueDiff(ValueLvls, level, level));
+      if (string.IsNullOrEmpty(DescLocKey))
+      {
+        return string.Empty;
+      }
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting, SkillHelper.GetAbsPercValueForLevel(ValueLvls, level));
     }
+
+    public override string GetLevelDiffDescription(string localizedTargeting, int fromLevel, int toLevel)
+    {
+      return GetDescription(localizedTargeting, toLevel);
+    }
+
     string ISkillEffectType.SkillName
     {
       get
@@ -110,6 +143,16 @@ namespace Lorrorio.SabersEdge.Data
             }
             break;
           case 3:
+            if (field.Type == TType.I32)
+            {
+              StatsType = (StatsType)iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 4:
             if (field.Type == TType.List)
             {
               List<double> _list1 = new List<double>();
@@ -158,11 +201,17 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(DescLocKey);
         oprot.WriteFieldEnd();
       }
+      field.Name = "statsType";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)StatsType);
+      oprot.WriteFieldEnd();
       if (ValueLvls != null)
       {
         field.Name = "valueLvls";
         field.Type = TType.List;
-        field.ID = 3;
+        field.ID = 4;
         oprot.WriteFieldBegin(field);
         oprot.WriteListBegin(new TList(TType.Double, ValueLvls.Count));
         foreach (double _iter4 in ValueLvls)
