@@ -12,14 +12,14 @@ using UnityEngine;
 public class AIAgent
 {
     private readonly CharacterComponent _character;
-    private readonly int _behavior;
+    private readonly BehaviorType _behavior;
     private readonly ActionModifiers _actionModifiers;
     private AIDifficulty _difficulty;
 
     /// <summary>
     /// Without a difficulty, the configured default difficulty is used.
     /// </summary>
-    public AIAgent(CharacterComponent character, int behavior, ActionModifiers actionModifiers, AIDifficulty difficulty)
+    public AIAgent(CharacterComponent character, BehaviorType behavior, ActionModifiers actionModifiers, AIDifficulty difficulty)
     {
         _character = character;
         _behavior = behavior;

@@ -5,7 +5,7 @@ using Lorrorio.SabersEdge.Data;
 /// </summary>
 public class AIReinforcement
 {
-    public AIReinforcement(Character character, int behavior)
+    public AIReinforcement(Character character, BehaviorType behavior)
     {
         Character = character;
         Behavior = behavior;
@@ -13,5 +13,5 @@ public class AIReinforcement
 
     public Character Character { get; private set; }
 
-    public int Behavior { get; private set; }
+    public BehaviorType Behavior { get; private set; }
 }

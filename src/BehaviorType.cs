@@ -2,7 +2,7 @@
 /// The behaviour profiles an AI fighter can play with, as the ids that an encounter's enemies and
 /// reinforcements carry in the game data; multiplayer opponents play the Default profile.
 /// </summary>
-public static class BehaviorType
+public enum BehaviorType
 {
-    public const int Default = 0;
+    Default = 0
 }

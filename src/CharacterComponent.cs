@@ -3,6 +3,7 @@ using Color = UnityEngine.Color;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Lorrorio.AssetBundles;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
@@ -256,7 +257,7 @@ public class CharacterComponent : MonoBehaviour, IBoardCellContent {
 
 		// The colour is applied to the helpers in both the start effect and the continuous effect.
 		ParticleColorHelper[] comp = particleObject.GetComponentsInChildren<ParticleColorHelper>();
-		comp = comp.Concat (_comboFX.GetComponentsInChildren<ParticleColorHelper> ());
+		comp = comp.Concat (_comboFX.GetComponentsInChildren<ParticleColorHelper> ()).ToArray();
 		foreach (ParticleColorHelper c in comp)
 			c.ChangeColor (fxColor);		
 	}

@@ -22,7 +22,7 @@ public class ConnectionInfo
 	int _gridSpecialTilesCount;
 	int _gridDefenseTilesCount;
 
-    public ConnectionInfo( CharacterComponent character, TileType type, int force)
+    public ConnectionInfo( CharacterComponent character, TileType type, int force = 0)
     {
         _character = character;
         _force = force;

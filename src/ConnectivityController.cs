@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Lorrorio.Core;
@@ -79,7 +80,7 @@ public class ConnectivityController
         // During an auto combo a scene start or focus loss leaves the chain alone.
         if (!_inAutoCombo)
         {
-            if (sceneEvent.Type == SceneEventType.IngameStart || sceneEvent.Type == SceneEventType.ApplicationUnfocused)
+            if (sceneEvent.Type == SceneEventType.SceneOpen || sceneEvent.Type == SceneEventType.ApplicationUnfocused)
             {
                 Clear();
             }

@@ -139,29 +139,29 @@ public class GameOverComponent : MonoBehaviour
 		// any end screen is shown.
 		yield return new WaitForSeconds(kDelayBeforeScreen);
 
-		GridFaceComponent[] faces = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager.GridManager.GetAllFaces();
+		GridFaceComponent[] faces = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager.GridManager.GridComponent.Faces;
 		
 		foreach (GridFaceComponent face in faces)
 		{
-			face.HighlightFace(false);
+			face.Enable(false);
 		}
 		
-		foreach (CharacterComponent characterComp in RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager.CharacterManager.CharactersOnStage)
+		foreach (CharacterComponent characterComp in RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager.PlayerManager.PlayerCharacters)
 		{
-			characterComp.Highlight(false);
+			characterComp.SetActive(false);
 		}
 		
-		foreach (CharacterComponent characterComp in RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager.CharacterManager.EnemiesOnStage)
+		foreach (CharacterComponent characterComp in RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager.PlayerManager.EnemyCharacters)
 		{
-			characterComp.Highlight(false);
+			characterComp.SetActive(false);
 		}
 		
-		foreach (Lorrorio.SabersEdge.ReinforcementReserveController.ReinforcementContainer spawner in RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager.PlayerManager.ReinforcementReserve.ReserveController.Containers)
+		foreach (CharacterComponent spawner in RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager.PlayerManager.ReinforcementCharacters)
 		{
 			// A reserve container can be empty, and its Spawner can be missing.
-			if (spawner != null && spawner.Spawner != null)
+			if (spawner != null)
 			{
-				spawner.Spawner.SetHighlighted(false);
+				spawner.SetActive(false);
 			}
 		}
 

@@ -264,7 +264,7 @@ public class SlotComponent : MonoBehaviour {
 	public void FingerDown(int fingerIndex)
 	{
 		// Drags only start and update while the grid is in INIT_CLEAR.
-		if (_gridManager.GridState == GridManager.State.INIT_CLEAR) {
+		if (_gridManager.GridState == GridState.Idle) {
 			_dragFingerId = fingerIndex;
 			EConnectivityEvents.TileDragStarted(this);
 		}		
@@ -272,7 +272,7 @@ public class SlotComponent : MonoBehaviour {
 	
 	public void Drag(int fingerIndex)
 	{
-		if (_gridManager.GridState != GridManager.State.INIT_CLEAR) {
+		if (_gridManager.GridState != GridState.Idle) {
 			return;
 		}
 

@@ -35,7 +35,7 @@ public class StageStateBattleDialogue : StageStateBase
 			};
 
 			questPopup.OnDialogOver += finishDialogue;
-			questPopup.ShowDialog(TransitionManager.Instance.Encounter, DialogueType.Battle);
+			questPopup.ShowDialog(TransitionManager.Instance.Encounter, Lorrorio.SabersEdge.Data.DialogueType.Battle);
 		}
 		else
 		{

@@ -37,7 +37,7 @@ public class StageStateUpdateSpeeds : StageStateBase {
         foreach (var c in allActiveCharacters) {
             // Speed ratio is base plus buff modifier, scaled by the multiplier bonus and never
             // below the configured minimum; e.g. (2 + 1) * 1.5 = 4.5.
-            var speedRatio = UnityEngine.Mathf.Max(minSpeedRatio, (c.Character.GetCombatStats().SpeedRatio + c.BuffModifiers.GetSpeedRatioModifier())*(1f + c.BuffModifiers.GetCombatStatsMultiplierBonus(null).SpeedRatio));
+            var speedRatio = UnityEngine.Mathf.Max(minSpeedRatio, (float)((c.Character.GetCombatStats().SpeedRatio + c.BuffModifiers.GetSpeedRatioModifier())*(1f + c.BuffModifiers.GetCombatStatsMultiplierBonus(null).SpeedRatio)));
             // Steps needed to reach max, rounded up; e.g. max 100, current 10, ratio 4.5 gives
             // ceil(20) = 20.
             var speedNeededToMax = speedRatio == 0 ? int.MaxValue : UnityEngine.Mathf.CeilToInt((maxSpeed - c.Character.CurrentSpeed)/speedRatio);
@@ -54,7 +54,7 @@ public class StageStateUpdateSpeeds : StageStateBase {
         // Every character advances by the same number of steps, the fewest any of them needs, so
         // at least one reaches the maximum.
         foreach (CharacterComponent c in allActiveCharacters) {
-            var speedRatio = UnityEngine.Mathf.Max(minSpeedRatio, (c.Character.GetCombatStats().SpeedRatio + c.BuffModifiers.GetSpeedRatioModifier()) * (1f + c.BuffModifiers.GetCombatStatsMultiplierBonus(null).SpeedRatio));
+            var speedRatio = UnityEngine.Mathf.Max(minSpeedRatio, (float)((c.Character.GetCombatStats().SpeedRatio + c.BuffModifiers.GetSpeedRatioModifier()) * (1f + c.BuffModifiers.GetCombatStatsMultiplierBonus(null).SpeedRatio)));
             c.Character.CurrentSpeed += UnityEngine.Mathf.CeilToInt(minSpeedNeeded * speedRatio);
             c.HealthComponent.CharacterHUD.UpdateSpeed(true);
         }

@@ -161,8 +161,8 @@ public class TargetController {
         return hasTarget;
     }
 
-    public void TargetCellOnStage(BoardCell cell, Color color, bool isDefending, bool isEmpty) {
-        cell.ActivateTarget(color, isDefending, isEmpty);
+    public void TargetCellOnStage(BoardCell cell, Color color, bool isDefending = false, bool deadCharTarget = false) {
+        cell.ActivateTarget(color, isDefending, deadCharTarget);
     }
 
     public void CancelTargetingOnStage() {

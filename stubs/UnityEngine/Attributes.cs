@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
     /// <summary>Makes a private field serialized: Instantiate copies it.</summary>
-    [AttributeUsage(AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public sealed class SerializeField : Attribute
     {
     }

@@ -134,16 +134,16 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    private List<IBuffEffect> _buffEffectDatas;
+    private List<BuffEffectBase> _buffEffectDatas;
 
     [Newtonsoft.Json.JsonIgnore]
-    public List<IBuffEffect> BuffEffectDatas
+    public List<BuffEffectBase> BuffEffectDatas
     {
       get
       {
         if (_buffEffectDatas == null)
         {
-          _buffEffectDatas = PartialHelper.GetList<IBuffEffect>(BuffEffectDataIds);
+          _buffEffectDatas = PartialHelper.GetList<BuffEffectBase>(BuffEffectDataIds);
         }
         return _buffEffectDatas;
       }

@@ -9,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _characterId;
-    private int _behaviorType;
+    private BehaviorType _behaviorType;
     private string _actionModifiersId;
 
     public Isset __isset;
@@ -48,7 +48,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public int BehaviorType
+    public BehaviorType BehaviorType
     {
       get
       {
@@ -148,7 +148,7 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.I32)
             {
-              BehaviorType = iprot.ReadI32();
+              BehaviorType = (BehaviorType)iprot.ReadI32();
             }
             else
             {
@@ -201,7 +201,7 @@ namespace Lorrorio.SabersEdge.Data
       field.Type = TType.I32;
       field.ID = 3;
       oprot.WriteFieldBegin(field);
-      oprot.WriteI32(BehaviorType);
+      oprot.WriteI32((int)BehaviorType);
       oprot.WriteFieldEnd();
       if (ActionModifiersId != null)
       {

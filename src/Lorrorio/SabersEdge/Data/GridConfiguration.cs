@@ -72,6 +72,10 @@ namespace Lorrorio.SabersEdge.Data
         }
         return _faceConfigurations;
       }
+      set
+      {
+        _faceConfigurations = value;
+      }
     }
 
     public void Read(TProtocol iprot)

@@ -310,7 +310,7 @@ namespace Lorrorio.SabersEdge.Data
 			
 			// Polls every frame until the grid leaves None or Disabled; tiles are only replaced on
 			// an active grid.
-			while (infos.StageManager.GridManager.GridState == GridState.None || infos.StageManager.GridManager.GridState == GridState.Disabled)
+			while (infos.StageManager.GridManager.GridState == GridState.Disabled)
 			{
 				yield return null;
 			}
@@ -319,7 +319,7 @@ namespace Lorrorio.SabersEdge.Data
 			{
 				yield break;
 			}
-			SkillHelper.ShowTraitActionText(infos.Character, SkillName);
+			SkillHelper.ShowTraitActionText(infos.Character, SkillName, true);
 			List<SlotComponent> slots = new List<SlotComponent>();
 			
 			for (int i = 0; i < infos.Character.GridFace.SlotComponents.Length; i++)
@@ -357,7 +357,7 @@ namespace Lorrorio.SabersEdge.Data
 			
 			if (total > 0)
 			{
-				SFXEvent.SendSFXPrefabEvent(SFXEventType.SFXNormalSound, SFXEvent.SFXKeys.TILE_CONSUME.name, null);
+				new SFXEvent(SFXEventType.SFXNormalSound, "Tile_Consume", null).SendSFXEvent();
 			}
 			
 			// Waits until every started replacement has reported back, so the edge checks below
