@@ -7,9 +7,10 @@ public static class NGUIScrollviewHelper
 {
     /// <summary>
     /// Scrolls at once (no spring) so that the target stands at the centre of the scroll view's
-    /// panel, along the axes the view scrolls on, then keeps the content within its bounds.
+    /// panel, along the axes the view scrolls on, then keeps the content within its bounds. The
+    /// offset (scroll view units) moves the centred point away from the target.
     /// </summary>
-    public static void CenterOnTargetInstantly(UIScrollView scrollView, Transform target)
+    public static void CenterOnTargetInstantly(this UIScrollView scrollView, Transform target, float offsetX = 0f, float offsetY = 0f)
     {
         if (scrollView == null || target == null || scrollView.panel == null)
             return;
@@ -19,7 +20,7 @@ public static class NGUIScrollviewHelper
 
         Vector3 targetPosition = scrollView.transform.InverseTransformPoint(target.position);
         Vector3 centerPosition = scrollView.transform.InverseTransformPoint(panelCenter);
-        Vector3 localOffset = targetPosition - centerPosition;
+        Vector3 localOffset = targetPosition + new Vector3(offsetX, offsetY, 0f) - centerPosition;
 
         bool horizontal = scrollView.movement != UIScrollView.Movement.Vertical;
         bool vertical = scrollView.movement != UIScrollView.Movement.Horizontal;

@@ -32,7 +32,7 @@ public class RetreiveMessagesBootStep : BaseBootStep
         // _popupShown is already true.
         if (!_popupShown)
         {
-            _messageBoxController.MessageService.GetUserMessages(OnMessagesReceived);
+            ((IMessageBoxController)_messageBoxController).MessageService.GetUserMessages(OnMessagesReceived);
         }
         else
         {

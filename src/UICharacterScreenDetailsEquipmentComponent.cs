@@ -247,7 +247,7 @@ public class UICharacterScreenDetailsEquipmentComponent : MonoBehaviour
 	        {
 	        	_attributes.Add(AttributeSpawner.SpawnCharacterSkinAttribute(_character, characterSkin, false, _characterAttributePrefab));
 	        }
-	        _attributes.AddRange(AttributeSpawner.SpawnTraitsAttributes(_character, _character.NextGearSetTraits.Where(t => !previousTraits.Contains(t)).ToList(), _characterAttributePrefab));
+	        _attributes.AddRange(AttributeSpawner.SpawnTraitsAttributes(_character, _character.NextGearSetTraits.Where(t => !previousTraits.Contains(t)).ToList(), _characterAttributePrefab, true, false));
 	        _attributes.AddRange(AttributeSpawner.SpawnCombatStatsAttributes(_character, nextGearSet.BonusCombatStats, _characterAttributePrefab));
 	    }
 

@@ -13,7 +13,7 @@ using Color = UnityEngine.Color;
 /// </summary>
 public class UIDailyBountiesCellView : MonoBehaviour
 {
-    public event Action<UIDailyBountiesCellView> OnBountyClaimed = (a) => { };
+    public Action<UIDailyBountiesCellView> OnBountyClaimed = (a) => { };
 
     [SerializeField]
     UILabel _progressionLabel;
@@ -49,6 +49,26 @@ public class UIDailyBountiesCellView : MonoBehaviour
     public DailyBounty DailyBounty
     {
         get { return _bounty; }
+        set { _bounty = value; }
+    }
+
+    /// <summary>
+    /// Fills the cell from DailyBounty, keeping the go button state SetClaimButtonEnabled set.
+    /// </summary>
+    public void Init()
+    {
+        Initialize(_bounty, false, _showMeButton.isEnabled);
+    }
+
+    /// <summary>
+    /// A fight has ended: the bounty's progress may have moved, so the cell is filled again.
+    /// </summary>
+    public void OnFactionMatchedAgainstFinished()
+    {
+        if (_bounty != null)
+        {
+            Init();
+        }
     }
 
     public void Initialize(DailyBounty bounty, bool darkOverlay, bool showGoButtons)

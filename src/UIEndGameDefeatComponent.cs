@@ -113,7 +113,7 @@ public class UIEndGameDefeatComponent : MonoBehaviour
         _isMultiplayer = multiplayerInfo != null;
         if (_isMultiplayer)
         {
-            _multiplayerStep.InitMultiplayerRewards(multiplayerInfo);
+            _multiplayerStep.InitMultiplayerRewards(multiplayerInfo, null, null, false);
         }
     }
 

@@ -165,7 +165,7 @@ public class UIPowerIndicator : MonoBehaviour
 					// A slot in column 0 continues onto the face to the east and any other slot
 					// onto the face to the west; the new slot sits in the opposite edge column on
 					// the same row.
-					var faceSide = currentSlot.Index.X == 0 ? BoardDirection.EBoardDirection.East : BoardDirection.EBoardDirection.West;
+					var faceSide = currentSlot.Index.X == 0 ? BoardDirection.EBoardDirection.LEFT : BoardDirection.EBoardDirection.RIGHT;
 					var newFaceContacted = gameplayManager.GridManager.GridComponent.GetAdjacentFace(currentSlot.Face, faceSide);
 					var newSlotX = currentSlot.Index.X == 0 ? GameplayConfig.GRID_SIZE - 1 : 0;
 					var newSlot = newFaceContacted.GetSlotAt(newSlotX, currentSlot.Index.Y);

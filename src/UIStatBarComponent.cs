@@ -168,7 +168,7 @@ public class UIStatBarComponent : UIStatSimpleBarComponent
 	/// <summary>
 	/// forceStatValue only changes the shown text; the bar still uses stat.
 	/// </summary>
-	public void SetStat(float stat, bool instant, bool overiddeStatValue = false, int forceStatValue = 0, bool allowOverflow = false)
+	public void SetStat(float stat, bool instant = true, bool overiddeStatValue = false, int forceStatValue = 0, bool allowOverflow = false)
 	{
 		StopProgress();
 		_currentStat = stat;

@@ -424,7 +424,7 @@ namespace Lorrorio.SabersEdge
         {
             // Only the character-shard part of the reward is spawned. When it yields nothing,
             // _characterShardReward stays as it was.
-            List<UIRewardComponent> rewardViews = RewardSpawner.SpawnRewardViews(_encounter.Reward, _rewardPrefab.transform, RewardSpawner.Filter.CharacterOnly, collected: isCharacterCollected);
+            List<UIRewardComponent> rewardViews = RewardSpawner.SpawnRewardViews(_encounter.Reward, _rewardPrefab.transform, RewardSpawner.Filter.CharacterOnly, characterCollected: isCharacterCollected);
 
             if (rewardViews.Count > 0)
             {
@@ -571,7 +571,7 @@ namespace Lorrorio.SabersEdge
 
             // The rank and reputation are captured before the server call. This lets analytics and
             // the rank-up message compare against the values from before the automated run.
-            var rewards = new PlayerEncounterRewardsInfo.ReputationRewards();
+            var rewards = new global::PlayerEncounterRewardsInfo.ReputationRewards();
             rewards.PreviousRank = DataManager.Instance.CurrentPlayer.Progression.Rank;
             rewards.PreviousReputation = DataManager.Instance.CurrentPlayer.Progression.Reputation;
 

@@ -379,7 +379,7 @@ namespace Lorrorio.SabersEdge
                     Transform instance = PoolManager.Pools[Pools.WorldUI].Spawn(_cellPrefab);
                     instance.ReParent(_table.transform);
                     UIQuestNavigationCellView cell = instance.GetComponent<UIQuestNavigationCellView>();
-                    cell.Initialize(encounter, encounterStartIndex + i, i);
+                    cell.Initialize(encounter, encounterStartIndex + i, i, false);
                     cell.OnButtonClicked += OnCellButtonClicked;
                     cell.OnServerCall += OnServerCall;
                     cell.ParentTable = _table;

@@ -6,6 +6,8 @@ public abstract class UIRect : MonoBehaviour
     public class AnchorPoint
     {
         public Transform target;
+        /// <summary>Pixel offset from the target's side.</summary>
+        public int absolute;
     }
 
     public AnchorPoint bottomAnchor = new AnchorPoint();

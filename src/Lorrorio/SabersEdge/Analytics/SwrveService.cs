@@ -128,7 +128,7 @@ namespace Lorrorio.SabersEdge.Analytics
                         var storeView = UnityEngine.Object.FindObjectOfType<StoreView>();
                         if (storeView != null)
                         {
-                            storeView.StoreEventDispatcher.OnIAPItemClicked.Invoke(iap);
+                            ((IStoreView)storeView).StoreEventDispatcher.OnIAPItemClicked.Invoke(iap);
                         }
                     }
                 }
@@ -155,7 +155,7 @@ namespace Lorrorio.SabersEdge.Analytics
                             var storeView = UnityEngine.Object.FindObjectOfType<StoreView>();
                             if (storeView != null)
                             {
-                                storeView.StoreEventDispatcher.OnOpenStoreClicked.Invoke(StoreTab.Promotions, null);
+                                ((IStoreView)storeView).StoreEventDispatcher.OnOpenStoreClicked.Invoke(StoreTab.Promotions, null);
                             }
                         }
                     }

@@ -99,8 +99,8 @@ namespace Lorrorio.SabersEdge.MessageBox
             friendViewGo.ReParent(_friendViewAnchor);
             _friendView = friendViewGo.GetComponent<FriendItemView>();
             // The dispatcher is set before Friend, so the card has it once the friend is assigned.
-            _friendView.FriendEventDispatcher = _friendEventDispatcher;
-            _friendView.Friend = friend;
+            ((IFriendItemView)_friendView).FriendEventDispatcher = _friendEventDispatcher;
+            ((IFriendItemView)_friendView).Friend = friend;
 
             _messageRoot.SetActive(_composeType == ComposeType.Text);
             _giftRoot.SetActive(_composeType == ComposeType.Gift);

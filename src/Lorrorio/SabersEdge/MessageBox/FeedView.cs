@@ -91,8 +91,8 @@ namespace Lorrorio.SabersEdge.MessageBox
             view.ReParent(_grid.transform);
 
             var item = view.GetComponent<MessageItemView>();
-            item.FeedEventDispatcher = _feedEventDispatcher;
-            item.FightEventDispatcher = _fightEventDispatcher;
+            ((IMessageItemView)item).FeedEventDispatcher = _feedEventDispatcher;
+            ((IMessageItemView)item).FightEventDispatcher = _fightEventDispatcher;
             item.Init(message);
 
             return item;

@@ -60,8 +60,8 @@ namespace Lorrorio.SabersEdge.MessageBox
                 Transform friendViewGo = Instantiate(_friendItemViewPrefab) as Transform;
                 friendViewGo.ReParent(_grid.transform);
                 var friendView = friendViewGo.GetComponent<FriendItemView>();
-                friendView.FriendEventDispatcher = _friendEventDispatcher;
-                friendView.Friend = friend;
+                ((IFriendItemView)friendView).FriendEventDispatcher = _friendEventDispatcher;
+                ((IFriendItemView)friendView).Friend = friend;
                 _friendViews.Add(friendView);
             }
             _grid.Reposition();

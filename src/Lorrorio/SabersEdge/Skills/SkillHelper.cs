@@ -104,7 +104,7 @@ public static class SkillHelper
     /// 40, force 3, modifier 0.5 and cap 1.2 give 40 x 1.2 x powerModifier. Ability types not
     /// listed leave everything at 0, so the power is 0.
     /// </summary>
-    public static float GetSkillPower(CharacterComponent character, CharacterComponent target, AbilityType abilityType, int force, float powerModifier)
+    public static float GetSkillPower(CharacterComponent character, CharacterComponent target, AbilityType abilityType, int force, float powerModifier = 1f)
     {
         CombatStats combatStats = character.Character.GetCombatStats();
 
@@ -239,7 +239,7 @@ public static class SkillHelper
         return displayString;
     }
 
-    public static string GetDescriptionFormated(Skill skill, int level, bool isFocus, int unlockLevel)
+    public static string GetDescriptionFormated(Skill skill, int level, bool isFocus, int unlockLevel = -1)
     {
         string displayString = skill.GetDescription();
 
