@@ -9,7 +9,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private string _characterId;
-    private BehaviorType _behaviorType;
+    private int _behaviorType;
     private string _actionModifiersId;
 
     public Isset __isset;
@@ -48,7 +48,7 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
-    public BehaviorType BehaviorType
+    public int BehaviorType
     {
       get
       {
@@ -76,6 +76,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private Character _character;
 
+    [Newtonsoft.Json.JsonIgnore]
     public Character Character
     {
       get
@@ -94,6 +95,7 @@ namespace Lorrorio.SabersEdge.Data
 
     private ActionModifiers _actionModifiers;
 
+    [Newtonsoft.Json.JsonIgnore]
     public ActionModifiers ActionModifiers
     {
       get
@@ -146,7 +148,7 @@ namespace Lorrorio.SabersEdge.Data
           case 3:
             if (field.Type == TType.I32)
             {
-              BehaviorType = (BehaviorType)iprot.ReadI32();
+              BehaviorType = iprot.ReadI32();
             }
             else
             {
@@ -199,7 +201,7 @@ namespace Lorrorio.SabersEdge.Data
       field.Type = TType.I32;
       field.ID = 3;
       oprot.WriteFieldBegin(field);
-      oprot.WriteI32((int)BehaviorType);
+      oprot.WriteI32(BehaviorType);
       oprot.WriteFieldEnd();
       if (ActionModifiersId != null)
       {
