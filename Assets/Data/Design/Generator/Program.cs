@@ -135,7 +135,7 @@ namespace GameDataGenerator
             {
                 Id = "CharacterConfiguration_Default",
                 CharacterSpeedMax = 100,
-                CharacterMinSpeedRatio = 0.5,
+                CharacterMinSpeedRatio = 0.5f,
                 RarityLevelIds = new List<string> { "RarityLevel_Common", "RarityLevel_Rare" }
             });
             data.RarityLevelConfigurations.Add(Rarity("RarityLevel_Common", RarityLevel.Common));
@@ -317,7 +317,7 @@ namespace GameDataGenerator
                 FocusModiferLvls = new List<double> { 1, 1 },
                 ApplyFactionModifier = true
             });
-            data.SkillEffectTypesHeal.Add(new SkillEffectTypeHeal { Id = "SkillEffectType_Heal", DescLocKey = "Skill_Heal_Desc", ValueLvls = new List<double> { 0.2, 0.25 } });
+            data.SkillEffectTypesHeal.Add(new SkillEffectTypeHeal { Id = "SkillEffectType_Heal", DescLocKey = "Skill_Heal_Desc", PowerModifierLvls = new List<double> { 0.2, 0.25 } });
             data.SkillEffectTypesApplyBuff.Add(new SkillEffectTypeApplyBuff { Id = "SkillEffectType_ApplyRally", BuffDataId = "Buff_Rally" });
 
             // The buff the captain's trait gives the crew: more melee power for two turns.
@@ -516,7 +516,7 @@ namespace GameDataGenerator
                 QuestType = QuestType.Main
             });
             data.GridConfigurations.Add(new GridConfiguration { Id = "GridConfiguration_Default", Seed = 1, FaceConfigurationIds = new List<string> { "GridFace_Default" } });
-            data.GridFaceConfigurations.Add(new GridFaceConfiguration { Id = "GridFace_Default", Seed = 1, ForcedTypes = new List<ETileTypeId>() });
+            data.GridFaceConfigurations.Add(new GridFaceConfiguration { Id = "GridFace_Default", Seed = 1, ForcedTypes = new List<int>() });
         }
 
         private static Encounter Encounter(string id, string name, List<string> enemyIds)
