@@ -32,7 +32,9 @@ namespace Game.Tests
         [Fact]
         public void ShippedGameDataLoadsThroughTheBootStepAndAnswersLookups()
         {
+            // As RegisterServices does: the first registration stays.
             ServiceLocator.Register<IDataService>(new RemoteDataService());
+            Assert.IsType<RemoteDataService>(ServiceLocator.Get<IDataService>());
             new Task(ContentProvider.Instance.Init());
             DataManager.Instance.Reset();
 
