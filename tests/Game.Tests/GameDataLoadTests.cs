@@ -50,7 +50,7 @@ namespace Game.Tests
             Assert.Equal(260, captain.BaseStats.Health);
             Assert.NotEmpty(captain.OffensiveSkills.TileDistribution);
 
-            Encounter encounter = data.QuestDatabase.Quests.SelectMany(q => q.Encounters).Single(e => e.Id == "Encounter_Harbour_01");
+            Encounter encounter = data.QuestDatabase.Quests.SelectMany(q => q.Encounters).Single(e => e.Id == "8b0ab686-efdf-4643-8110-bfb2d48d03b7");
             Assert.Equal("Asset_Encounter_Default", encounter.Name);
             Assert.Equal("Quest_Main_01", data.QuestDatabase.GetQuestForEncounter(encounter).Id);
             Assert.Equal("Character_Brigand", encounter.Enemies.Single().Character.Id);

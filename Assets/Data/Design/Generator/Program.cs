@@ -21,6 +21,10 @@ namespace GameDataGenerator
         private const string GunnerId = "61e0d655-a345-4513-bcb1-597cc71be93a";
         private const string BrigandId = "Character_Brigand";
 
+        // The first two encounters are the tutorial fights LoginController starts for a new crew.
+        private const string HarbourEncounterId = "8b0ab686-efdf-4643-8110-bfb2d48d03b7";
+        private const string CoveEncounterId = "2a3e3fe8-560d-4cd7-8927-c2c73cdcbf73";
+
         // Tutorial scenario types LoginController looks up by id, in progress order.
         private static readonly string[] TutorialScenarioIds =
         {
@@ -237,7 +241,7 @@ namespace GameDataGenerator
                 DailyQuestRank = 99,
                 PromotionRank = 99
             });
-            data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = "Encounter_Harbour_01", AiDifficultyId = "AIDifficulty_Default" });
+            data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = HarbourEncounterId, AiDifficultyId = "AIDifficulty_Default" });
             data.UpgradeConfigurations.Add(new UpgradeConfiguration { Id = "UpgradeConfiguration_Default", DelayBeforeBatchUpgrades = 0.5f, DelayBetweenBatchUpgrades = 0.1f, CommonUpgradeCost = 10, UncommonUpgradeCost = 20, RareUpgradeCost = 40, EpicUpgradeCost = 80, LegendaryUpgradeCost = 160 });
             data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1 });
             data.NotifiersConfigurations.Add(new NotifiersConfiguration { Id = "NotifiersConfiguration_Default" });
@@ -492,8 +496,8 @@ namespace GameDataGenerator
             data.Locations.Add(new Location { Id = "Location_Cove", Name = "Location_Cove", Region = RegionType.Caribbean, Environment = "scn_r01_s02_v01_day", LocalizationId = "Location_Cove_Loc" });
 
             data.Enemies.Add(new Enemy { Id = "Enemy_Brigand", CharacterId = BrigandId, BehaviorType = BehaviorType.Default, ActionModifiersId = "ActionModifiers_Default" });
-            data.Encounters.Add(Encounter("Encounter_Harbour_01", "Asset_Encounter_Default", new List<string> { "Enemy_Brigand" }));
-            data.Encounters.Add(Encounter("Encounter_Cove_01", "Encounter_Cove_01", new List<string> { "Enemy_Brigand", "Enemy_Brigand" }));
+            data.Encounters.Add(Encounter(HarbourEncounterId, "Asset_Encounter_Default", "Encounter_Harbour_01_Title", new List<string> { "Enemy_Brigand" }));
+            data.Encounters.Add(Encounter(CoveEncounterId, "Encounter_Cove_01", "Encounter_Cove_01_Title", new List<string> { "Enemy_Brigand", "Enemy_Brigand" }));
             data.Rewards.Add(new Reward { Id = "Reward_Encounter", Currency = new Currency(50, 0, 0), Count = 1 });
 
             data.Quests.Add(new Quest
@@ -501,7 +505,7 @@ namespace GameDataGenerator
                 Id = "Quest_Main_01",
                 Name = "Quest_Main_01",
                 Type = QuestType.Main,
-                EncounterIds = new List<string> { "Encounter_Harbour_01", "Encounter_Cove_01" },
+                EncounterIds = new List<string> { HarbourEncounterId, CoveEncounterId },
                 RankRequirement = 1
             });
             data.QuestEntitiesData.Add(new QuestEntityData
@@ -519,7 +523,7 @@ namespace GameDataGenerator
             data.GridFaceConfigurations.Add(new GridFaceConfiguration { Id = "GridFace_Default", Seed = 1, ForcedTypes = new List<int>() });
         }
 
-        private static Encounter Encounter(string id, string name, List<string> enemyIds)
+        private static Encounter Encounter(string id, string name, string titleId, List<string> enemyIds)
         {
             var positions = new List<Point>();
             var difficulties = new List<string>();
@@ -532,7 +536,7 @@ namespace GameDataGenerator
             {
                 Id = id,
                 Name = name,
-                TitleId = id + "_Title",
+                TitleId = titleId,
                 Type = QuestType.Main,
                 EnemyIds = enemyIds,
                 EnemyPositions = positions,
