@@ -35,6 +35,13 @@ namespace GameDataGenerator
             "4e895d98-9447-4b9c-9253-a10064b6f030"
         };
 
+        // The textures the data names (the characters add theirs), shipped as blank placeholders.
+        private static readonly List<string> TextureNames = new List<string> { "Tex_BRDF_Crew", "Tex_BRDF_Prefight" };
+
+        /// <summary>A 1x1 transparent PNG.</summary>
+        private static readonly byte[] BlankPng = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGBgAAAABQABpfZFQAAAAABJRU5ErkJggg==");
+
         public static void Main(string[] args)
         {
             string root = args.Length > 0 ? args[0] : ".";
@@ -64,12 +71,6 @@ namespace GameDataGenerator
                 File.WriteAllBytes(Path.Combine(textures, texture + ".png"), BlankPng);
             }
         }
-
-        private static readonly List<string> TextureNames = new List<string> { "Tex_BRDF_Crew", "Tex_BRDF_Prefight" };
-
-        /// <summary>A 1x1 transparent PNG.</summary>
-        private static readonly byte[] BlankPng = Convert.FromBase64String(
-            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGBgAAAABQABpfZFQAAAAABJRU5ErkJggg==");
 
         private static GameData BuildGameData()
         {
