@@ -125,7 +125,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The file as a TextAsset (or a Texture2D named after it when a texture is asked for); with no such file,
+        /// The file as a TextAsset (or a Texture2D named after it when a texture is asked for or the file is a PNG image); with no such file,
         /// the prefab the host gives for that path (EngineHost.ResourceLoader).
         /// </summary>
         public Object LoadAsset(string name, Type type)
@@ -136,7 +136,8 @@ namespace UnityEngine
                 Object prefab = EngineHost.ResourceLoader == null ? null : EngineHost.ResourceLoader(name);
                 return prefab != null && type.IsInstanceOfType(prefab) ? prefab : null;
             }
-            if (type.IsAssignableFrom(typeof(TextAsset)))
+            bool isImage = asset.bytes.Length > 3 && asset.bytes[1] == 'P' && asset.bytes[2] == 'N' && asset.bytes[3] == 'G';
+            if (!isImage && type.IsAssignableFrom(typeof(TextAsset)))
             {
                 return asset;
             }

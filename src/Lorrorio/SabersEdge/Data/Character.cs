@@ -419,6 +419,7 @@ namespace Lorrorio.SabersEdge.Data
       StatsPerLevelId = character.StatsPerLevelId;
       CharacterSkinIds = character.CharacterSkinIds;
       GearSetIds = character.GearSetIds;
+      TraitSkillIds = character.TraitSkillIds;
       CharacterUpgradeRequirementsId = character.CharacterUpgradeRequirementsId;
       HealthBarHeight = character.HealthBarHeight;
       EquipmentScale = character.EquipmentScale;
