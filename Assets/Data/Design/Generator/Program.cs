@@ -21,6 +21,10 @@ namespace GameDataGenerator
         private const string GunnerId = "61e0d655-a345-4513-bcb1-597cc71be93a";
         private const string BrigandId = "Character_Brigand";
 
+        // The first two encounters are the tutorial fights LoginController starts for a new crew.
+        private const string HarbourEncounterId = "8b0ab686-efdf-4643-8110-bfb2d48d03b7";
+        private const string CoveEncounterId = "2a3e3fe8-560d-4cd7-8927-c2c73cdcbf73";
+
         // Tutorial scenario types LoginController looks up by id, in progress order.
         private static readonly string[] TutorialScenarioIds =
         {
@@ -30,6 +34,13 @@ namespace GameDataGenerator
             "31a9d886-fe4a-4282-8ff8-11a12c400588",
             "4e895d98-9447-4b9c-9253-a10064b6f030"
         };
+
+        // The textures the data names (the characters add theirs), shipped as blank placeholders.
+        private static readonly List<string> TextureNames = new List<string> { "Tex_BRDF_Crew", "Tex_BRDF_Prefight" };
+
+        /// <summary>A 1x1 transparent PNG.</summary>
+        private static readonly byte[] BlankPng = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGBgAAAABQABpfZFQAAAAABJRU5ErkJggg==");
 
         public static void Main(string[] args)
         {
@@ -60,12 +71,6 @@ namespace GameDataGenerator
                 File.WriteAllBytes(Path.Combine(textures, texture + ".png"), BlankPng);
             }
         }
-
-        private static readonly List<string> TextureNames = new List<string> { "Tex_BRDF_Crew", "Tex_BRDF_Prefight" };
-
-        /// <summary>A 1x1 transparent PNG.</summary>
-        private static readonly byte[] BlankPng = Convert.FromBase64String(
-            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGBgAAAABQABpfZFQAAAAABJRU5ErkJggg==");
 
         private static GameData BuildGameData()
         {
@@ -135,7 +140,7 @@ namespace GameDataGenerator
             {
                 Id = "CharacterConfiguration_Default",
                 CharacterSpeedMax = 100,
-                CharacterMinSpeedRatio = 0.5,
+                CharacterMinSpeedRatio = 0.5f,
                 RarityLevelIds = new List<string> { "RarityLevel_Common", "RarityLevel_Rare" }
             });
             data.RarityLevelConfigurations.Add(Rarity("RarityLevel_Common", RarityLevel.Common));
@@ -237,7 +242,7 @@ namespace GameDataGenerator
                 DailyQuestRank = 99,
                 PromotionRank = 99
             });
-            data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = "Encounter_Harbour_01", AiDifficultyId = "AIDifficulty_Default" });
+            data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = HarbourEncounterId, AiDifficultyId = "AIDifficulty_Default" });
             data.UpgradeConfigurations.Add(new UpgradeConfiguration { Id = "UpgradeConfiguration_Default", DelayBeforeBatchUpgrades = 0.5f, DelayBetweenBatchUpgrades = 0.1f, CommonUpgradeCost = 10, UncommonUpgradeCost = 20, RareUpgradeCost = 40, EpicUpgradeCost = 80, LegendaryUpgradeCost = 160 });
             data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1 });
             data.NotifiersConfigurations.Add(new NotifiersConfiguration { Id = "NotifiersConfiguration_Default" });
@@ -317,7 +322,7 @@ namespace GameDataGenerator
                 FocusModiferLvls = new List<double> { 1, 1 },
                 ApplyFactionModifier = true
             });
-            data.SkillEffectTypesHeal.Add(new SkillEffectTypeHeal { Id = "SkillEffectType_Heal", DescLocKey = "Skill_Heal_Desc", ValueLvls = new List<double> { 0.2, 0.25 } });
+            data.SkillEffectTypesHeal.Add(new SkillEffectTypeHeal { Id = "SkillEffectType_Heal", DescLocKey = "Skill_Heal_Desc", PowerModifierLvls = new List<double> { 0.2, 0.25 } });
             data.SkillEffectTypesApplyBuff.Add(new SkillEffectTypeApplyBuff { Id = "SkillEffectType_ApplyRally", BuffDataId = "Buff_Rally" });
 
             // The buff the captain's trait gives the crew: more melee power for two turns.
@@ -401,6 +406,9 @@ namespace GameDataGenerator
             data.CombatStats.Add(new CombatStats { Id = "Stats_Per_Level", Melee = 2, Ranged = 2, Special = 1, Faction = 1, Health = 10 });
             AddWeapon(data, "WeaponType_Sword", GearType.Melee, "Weapon_Sword_01");
             AddWeapon(data, "WeaponType_Pistol", GearType.Range, "Weapon_Pistol_01");
+            // The weapons a character's first gear set wields (the fight shows them).
+            data.GearSetRequirements.Add(new GearSetRequirement { Id = "GearRequirement_Sword", WeaponTypeId = "WeaponType_Sword", RarityLevel = RarityLevel.Common, Quantity = 1 });
+            data.GearSetRequirements.Add(new GearSetRequirement { Id = "GearRequirement_Pistol", WeaponTypeId = "WeaponType_Pistol", RarityLevel = RarityLevel.Common, Quantity = 1 });
 
             AddCharacter(data, CaptainId, "Captain", RarityLevel.Rare, 14, 8, 260, new List<string> { "Skill_Trait_Rally" });
             AddCharacter(data, GunnerId, "Gunner", RarityLevel.Common, 8, 14, 220, new List<string>());
@@ -419,6 +427,7 @@ namespace GameDataGenerator
                 IconAtlas = "Atlas_Weapons",
                 FilterIcon = "Icon_" + id,
                 GearType = gearType,
+                WieldingType = WieldingType.RightHanded,
                 AnimationId = 0,
                 WeaponTypeLevelVisualId = id + "_Visuals",
                 VfxAttackPrefabs = new List<string>(),
@@ -456,7 +465,7 @@ namespace GameDataGenerator
                 CameoPortrait = "Tex_Cameo_" + name,
                 PrefabPath = "Characters/Prefabs/Prefab_" + name
             });
-            data.GearSets.Add(new GearSet { Id = key + "_GearSet_1", SkinIndex = 0, GearSetRequirementIds = new List<string>(), TraitsIndexes = new List<int> { 0 } });
+            data.GearSets.Add(new GearSet { Id = key + "_GearSet_1", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword", "GearRequirement_Pistol" }, TraitsIndexes = new List<int> { 0 } });
             data.Characters.Add(new Character
             {
                 Id = id,
@@ -488,8 +497,8 @@ namespace GameDataGenerator
             data.Locations.Add(new Location { Id = "Location_Cove", Name = "Location_Cove", Region = RegionType.Caribbean, Environment = "scn_r01_s02_v01_day", LocalizationId = "Location_Cove_Loc" });
 
             data.Enemies.Add(new Enemy { Id = "Enemy_Brigand", CharacterId = BrigandId, BehaviorType = BehaviorType.Default, ActionModifiersId = "ActionModifiers_Default" });
-            data.Encounters.Add(Encounter("Encounter_Harbour_01", "Asset_Encounter_Default", new List<string> { "Enemy_Brigand" }));
-            data.Encounters.Add(Encounter("Encounter_Cove_01", "Encounter_Cove_01", new List<string> { "Enemy_Brigand", "Enemy_Brigand" }));
+            data.Encounters.Add(Encounter(HarbourEncounterId, "Asset_Encounter_Default", "Encounter_Harbour_01_Title", new List<string> { "Enemy_Brigand" }));
+            data.Encounters.Add(Encounter(CoveEncounterId, "Encounter_Cove_01", "Encounter_Cove_01_Title", new List<string> { "Enemy_Brigand", "Enemy_Brigand" }));
             data.Rewards.Add(new Reward { Id = "Reward_Encounter", Currency = new Currency(50, 0, 0), Count = 1 });
 
             data.Quests.Add(new Quest
@@ -497,7 +506,7 @@ namespace GameDataGenerator
                 Id = "Quest_Main_01",
                 Name = "Quest_Main_01",
                 Type = QuestType.Main,
-                EncounterIds = new List<string> { "Encounter_Harbour_01", "Encounter_Cove_01" },
+                EncounterIds = new List<string> { HarbourEncounterId, CoveEncounterId },
                 RankRequirement = 1
             });
             data.QuestEntitiesData.Add(new QuestEntityData
@@ -512,10 +521,10 @@ namespace GameDataGenerator
                 QuestType = QuestType.Main
             });
             data.GridConfigurations.Add(new GridConfiguration { Id = "GridConfiguration_Default", Seed = 1, FaceConfigurationIds = new List<string> { "GridFace_Default" } });
-            data.GridFaceConfigurations.Add(new GridFaceConfiguration { Id = "GridFace_Default", Seed = 1, ForcedTypes = new List<ETileTypeId>() });
+            data.GridFaceConfigurations.Add(new GridFaceConfiguration { Id = "GridFace_Default", Seed = 1, ForcedTypes = new List<int>() });
         }
 
-        private static Encounter Encounter(string id, string name, List<string> enemyIds)
+        private static Encounter Encounter(string id, string name, string titleId, List<string> enemyIds)
         {
             var positions = new List<Point>();
             var difficulties = new List<string>();
@@ -528,7 +537,7 @@ namespace GameDataGenerator
             {
                 Id = id,
                 Name = name,
-                TitleId = id + "_Title",
+                TitleId = titleId,
                 Type = QuestType.Main,
                 EnemyIds = enemyIds,
                 EnemyPositions = positions,
