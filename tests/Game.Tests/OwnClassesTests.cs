@@ -41,7 +41,7 @@ namespace Game.Tests
 
             Assert.Same(tracker.gameObject, RegisterComponent.GetGameObject("TimeTracker"));
             Assert.Same(tracker, RegisterComponent.GetComponent<TimeTracker>("TimeTracker"));
-            Assert.Single(UnityEngine.Object.FindObjectsOfType<TimeTracker>());
+            Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(TimeTracker)));
             Assert.Null(RegisterComponent.GetGameObject("Popup"));
 
             // An inactive object is found too; a destroyed one no longer is.
