@@ -79,7 +79,7 @@ public class ConnectivityController
         // During an auto combo a scene start or focus loss leaves the chain alone.
         if (!_inAutoCombo)
         {
-            if (sceneEvent.Type == SceneEventType.IngameStart || sceneEvent.Type == SceneEventType.ApplicationUnfocused)
+            if (sceneEvent.Type == SceneEventType.SceneOpen || sceneEvent.Type == SceneEventType.ApplicationUnfocused)
             {
                 Clear();
             }
