@@ -66,7 +66,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            _server.Kill();
+            _server.Kill(true);
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
             BuildInfo.RefreshConfiguration().MoveNext();
