@@ -371,7 +371,7 @@ namespace GameServer
                 throw new Refusal(412, "event still running");
             if (!account.Claims.Add("event:" + eventId))
                 throw new Refusal(409, "already claimed");
-            MultiplayerEventRewardData bracket = joined.Data.MultiplayerEventRewardDatas.OrderBy(r => r.MaxPercentRanking).FirstOrDefault(r => joined.PercentileRank <= r.MaxPercentRanking);
+            MultiplayerEventRewardData bracket = (joined.Data != null && joined.Data.MultiplayerEventRewardDatas != null ? joined.Data.MultiplayerEventRewardDatas : new List<MultiplayerEventRewardData>()).OrderBy(r => r.MaxPercentRanking).FirstOrDefault(r => joined.PercentileRank <= r.MaxPercentRanking);
             if (bracket != null)
                 Send(account, MessageType.MultiplayerParticipationReward, bracket.RewardId, new MultiplayerEventStatus { EventName = joined.EventId, Score = joined.Score, Rank = joined.Rank, PercentileRank = joined.PercentileRank });
         }
