@@ -1,6 +1,6 @@
 /// <summary>
 /// The states of a fighter, one per CharacterState* class; CharacterStateMachine maps each value to
-/// its state (Healed has a class but no entry there). A new character starts in Idle.
+/// its state. A new character starts in Idle.
 /// </summary>
 public enum CharacterState
 {
@@ -13,5 +13,4 @@ public enum CharacterState
     Moving,
     SwitchingWeapon,
     ActionPreparation,
-    Healed,
 }

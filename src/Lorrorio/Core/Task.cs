@@ -21,7 +21,6 @@ namespace Lorrorio.Core
 
         private readonly IEnumerator _coroutine;
         private bool _running;
-        private bool _paused;
         private bool _stopped;
 
         public Task(IEnumerator coroutine) : this(coroutine, true)
@@ -46,15 +45,6 @@ namespace Lorrorio.Core
             get { return _running; }
         }
 
-        /// <summary>
-        /// A paused task keeps its place and does not step until unpaused.
-        /// </summary>
-        public bool Paused
-        {
-            get { return _paused; }
-            set { _paused = value; }
-        }
-
         public void Start()
         {
             _running = true;
@@ -75,11 +65,7 @@ namespace Lorrorio.Core
             IEnumerator enumerator = _coroutine;
             while (_running)
             {
-                if (_paused)
-                {
-                    yield return null;
-                }
-                else if (enumerator != null && enumerator.MoveNext())
+                if (enumerator != null && enumerator.MoveNext())
                 {
                     yield return enumerator.Current;
                 }

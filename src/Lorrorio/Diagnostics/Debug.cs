@@ -5,14 +5,5 @@ namespace Lorrorio.Diagnostics
     /// </summary>
     public static class Debug
     {
-        public static void Log(string message)
-        {
-            UnityEngine.Debug.Log(message);
-        }
-
-        public static void LogError(string message)
-        {
-            UnityEngine.Debug.LogError(message);
-        }
     }
 }

@@ -6,7 +6,6 @@ namespace Lorrorio.Http
     /// </summary>
     public enum NativeRequestOptions
     {
-        None,
         ForceNative
     }
 }

@@ -8,13 +8,8 @@ namespace Lorrorio.Unity.Debugger
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public class CommandButtonAttribute : Attribute
     {
-        public readonly string Path;
-        public readonly string Command;
-
         public CommandButtonAttribute(string path, string command)
         {
-            Path = path;
-            Command = command;
         }
     }
 }

@@ -9,13 +9,8 @@ namespace Lorrorio.Unity.Debugger
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public class CommandLineAttribute : Attribute
     {
-        public readonly string Name;
-        public readonly string Description;
-
         public CommandLineAttribute(string name, string description)
         {
-            Name = name;
-            Description = description;
         }
     }
 }

@@ -4,8 +4,7 @@ using UnityEngine;
 namespace Lorrorio.Unity.Debugger
 {
     /// <summary>
-    /// The debug UI's console: it attaches itself to UnityConsoleAppender, keeps the latest lines
-    /// and runs typed commands through the Debugger, showing their answers.
+    /// The debug UI's console: it attaches itself to UnityConsoleAppender and keeps the latest lines.
     /// </summary>
     public class GUIConsole : MonoBehaviour, IConsole
     {
@@ -30,12 +29,6 @@ namespace Lorrorio.Unity.Debugger
             {
                 _lines.RemoveAt(0);
             }
-        }
-
-        public void Submit(string commandLine)
-        {
-            Log(new ConsoleEvent(commandLine, string.Empty, ConsoleEventType.Input));
-            Log(new ConsoleEvent(Debugger.Execute(commandLine), string.Empty, ConsoleEventType.Output));
         }
     }
 }
