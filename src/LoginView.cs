@@ -46,12 +46,6 @@ public class LoginView : MonoBehaviour
         }
 
         UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
-        if (popup == null)
-        {
-            Debug.LogError("LoginView: login failed and there is no popup to retry from");
-            return;
-        }
-
         System.Action onRetry = null;
         onRetry = () =>
         {

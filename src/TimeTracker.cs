@@ -71,17 +71,11 @@ public class TimeTracker : IndestructibleSingletonBehaviour<TimeTracker>
 
     /// <summary>
     /// Sets the server time from an ISO 8601 date ("2015-06-01T12:30:00.000Z"); from now on
-    /// ServerTime runs on from it. An unreadable date leaves the clock as it was.
+    /// ServerTime runs on from it.
     /// </summary>
     public void SetServerTimeISO(string serverTimeISO)
     {
-        DateTimeOffset serverTime;
-        if (string.IsNullOrEmpty(serverTimeISO)
-            || !DateTimeOffset.TryParse(serverTimeISO, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out serverTime))
-        {
-            UnityEngine.Debug.LogWarning("TimeTracker: unreadable server time '" + serverTimeISO + "'");
-            return;
-        }
+        DateTimeOffset serverTime = DateTimeOffset.Parse(serverTimeISO, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal);
 
         _serverTimeAtSync = serverTime.UtcDateTime;
         _sinceSync = Stopwatch.StartNew();

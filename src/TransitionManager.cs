@@ -77,10 +77,7 @@ public class TransitionManager : IndestructibleSingletonBehaviour<TransitionMana
     {
         Location location = GetEnvironmentLocation(Encounter);
         if (location == null || string.IsNullOrEmpty(location.Environment))
-        {
-            Debug.LogWarning("TransitionManager: no environment to load for the encounter");
             yield break;
-        }
 
         // An environment scene opened on its own is already there.
         if (Application.loadedLevelName == location.Environment)

@@ -48,10 +48,7 @@ public class URLImage : MonoBehaviour
             yield break;
 
         if (!string.IsNullOrEmpty(www.error))
-        {
-            Debug.LogWarning("URLImage: could not load " + url + ": " + www.error);
             yield break;
-        }
 
         Texture.mainTexture = www.texture;
     }
