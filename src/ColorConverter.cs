@@ -7,21 +7,12 @@ using UnityEngine;
 public static class ColorConverter
 {
     /// <summary>
-    /// "RRGGBB" or "RRGGBBAA" (an optional leading '#' is skipped) to a colour; without alpha the
-    /// colour is opaque. A malformed value gives opaque magenta, the usual "missing" colour.
+    /// "RRGGBB" or "RRGGBBAA" to a colour; without alpha the
+    /// colour is opaque.
     /// </summary>
     public static Color HexToRGB(string hex)
     {
-        if (hex == null)
-            return new Color(1f, 0f, 1f, 1f);
-
-        hex = hex.TrimStart('#');
-        uint value;
-        if ((hex.Length != 6 && hex.Length != 8)
-            || !uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value))
-        {
-            return new Color(1f, 0f, 1f, 1f);
-        }
+        uint value = uint.Parse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
 
         if (hex.Length == 6)
             value = (value << 8) | 0xFF;
