@@ -25,13 +25,10 @@ public class Sequence
     private readonly bool _withFlow;
     private int _flowIndex;
 
-    public Sequence(string id, bool withFlow)
+    public Sequence(bool withFlow)
     {
-        Id = id;
         _withFlow = withFlow;
     }
-
-    public string Id { get; private set; }
 
     public bool IsRunning { get; private set; }
 

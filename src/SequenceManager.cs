@@ -26,7 +26,7 @@ public class SequenceManager
     /// </summary>
     public void CreateSequence(string sequenceID, bool withFlow)
     {
-        _sequences[sequenceID] = new Sequence(sequenceID, withFlow);
+        _sequences[sequenceID] = new Sequence(withFlow);
     }
 
     public void AddActionToSequence(string sequenceID, string trigger, Sequence.SequenceOperation operation, object[] paramObject = null)
