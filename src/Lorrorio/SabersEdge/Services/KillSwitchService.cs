@@ -21,12 +21,6 @@ namespace Lorrorio.SabersEdge.Services
 		void IKillSwitchService.RequestKillSwitch(Action<KillSwitchResult> onComplete)
 		{
 			string url = BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameKillswitch, ConfiguredItem.app);
-			if (string.IsNullOrEmpty(url))
-			{
-				onComplete(KillSwitchResult.Error);
-				return;
-			}
-
 			IHttpRequest request = _httpFactory.Create(url, HttpMethod.GET, null, null, NativeRequestOptions.ForceNative, BuildInfo.ClientUnityAppHttpRequestTimeoutInMilliseconds);
 			request.Send(response => onComplete(ReadKillSwitch(response)));
 		}
