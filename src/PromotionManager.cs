@@ -80,7 +80,7 @@ public class PromotionManager : IndestructibleSingletonBehaviour<PromotionManage
     /// </summary>
     public void AddPromotion(Promotion promotion, bool show)
     {
-        if (promotion == null || promotion.Data == null || _promotions.Any(p => p.Data.Id == promotion.Data.Id))
+        if (_promotions.Any(p => p.Data.Id == promotion.Data.Id))
             return;
 
         _promotions.Add(promotion);
@@ -99,7 +99,7 @@ public class PromotionManager : IndestructibleSingletonBehaviour<PromotionManage
     /// </summary>
     public void SetPromotionBought(Promotion promotion)
     {
-        if (promotion != null && promotion.Data != null && promotion.Data.IAPItem != null && promotion.Data.IAPItem.CanOnlyBePurchasedOnce)
+        if (promotion.Data.IAPItem != null && promotion.Data.IAPItem.CanOnlyBePurchasedOnce)
             _promotions.Remove(promotion);
     }
 
@@ -108,9 +108,6 @@ public class PromotionManager : IndestructibleSingletonBehaviour<PromotionManage
     /// </summary>
     public void ShowPromotion(Promotion promotion, bool openedFromButton)
     {
-        if (promotion == null)
-            return;
-
         promotion.SetDisplayed();
         Track(promotion);
 
@@ -142,9 +139,6 @@ public class PromotionManager : IndestructibleSingletonBehaviour<PromotionManage
 
     public Promotion GetPromotionFromIAP(IAPItem item)
     {
-        if (item == null)
-            return null;
-
         return _promotions.FirstOrDefault(p => p.Data.IAPItem != null && p.Data.IAPItem.Id == item.Id);
     }
 

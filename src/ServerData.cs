@@ -32,9 +32,6 @@ public static class ServerData
 
         foreach (ServerItem serverItem in inventory)
         {
-            if (serverItem == null)
-                continue;
-
             switch (serverItem.Type)
             {
                 case CharacterType:
@@ -56,7 +53,7 @@ public static class ServerData
     /// </summary>
     public static void Parse(IEnumerable<ServerItem> inventory, PlayerItem profile)
     {
-        if (inventory == null || profile == null)
+        if (inventory == null)
             return;
 
         List<CharacterItem> characters;

@@ -18,9 +18,6 @@ public static class TooltipHelper
     /// </summary>
     public static void SetScale(Transform root, TooltipInfo tooltipInfo)
     {
-        if (root == null || tooltipInfo == null)
-            return;
-
         float scale = 1f;
         if (tooltipInfo.MaxForce > 0f)
             scale = Mathf.Lerp(MinForceScale, 1f, Mathf.Clamp01(tooltipInfo.Force / tooltipInfo.MaxForce));

@@ -181,10 +181,6 @@ namespace Lorrorio.Unity.BuildTools
         private static Dictionary<string, string> ReadSettings()
         {
             TextAsset file = Resources.Load<TextAsset>(SettingsResource);
-            if (file == null)
-            {
-                throw new InvalidOperationException("The build settings file Resources/" + SettingsResource + " is missing");
-            }
 
             var settings = new Dictionary<string, string>();
             foreach (string rawLine in file.text.Split('\n'))
