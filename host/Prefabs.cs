@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using Lorrorio.Boot;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>The prefabs the game loads by path, from Resources or an asset bundle (EngineHost.ResourceLoader).</summary>
+    public static class Prefabs
+    {
+        private static readonly Dictionary<string, GameObject> _made = new Dictionary<string, GameObject>();
+
+        public static Object Load(string path)
+        {
+            GameObject prefab;
+            if (!_made.TryGetValue(path, out prefab))
+            {
+                prefab = Make(path);
+                if (prefab != null)
+                {
+                    Blank.Fill(prefab);
+                }
+                _made[path] = prefab;
+            }
+            return prefab;
+        }
+
+        /// <summary>A prefab root: outside the scene, its scripts get no messages until it is instantiated.</summary>
+        public static GameObject Create(string name)
+        {
+            return EngineHost.CreatePrefab(name);
+        }
+
+        private static GameObject Make(string path)
+        {
+            GameObject prefab = Create(path.Substring(path.LastIndexOf('/') + 1));
+            switch (path)
+            {
+                case "Tech/Prefabs/Boot/Prefab_LoadingScreen":
+                    LoadingScreenComponent screen = prefab.AddComponent<LoadingScreenComponent>();
+                    screen.LoadingRoot = Blank.Child("LoadingRoot", prefab.transform);
+                    screen.LoadingRoot.AddComponent<UIButton>();
+                    break;
+                case "Tech/Prefabs/Boot/Prefab_TimeTracker":
+                    prefab.AddComponent<TimeTracker>();
+                    break;
+                case "Tech/Prefabs/Audio/Prefab_AudioManager":
+                    prefab.AddComponent<AudioManager>();
+                    break;
+                case "Tech/Prefabs/Audio/Prefab_SFXController":
+                    prefab.AddComponent<SFXManager>();
+                    Blank.Registered(prefab, "SFXController");
+                    break;
+                case "Tech/Prefabs/Audio/MasterAudio":
+                    prefab.AddComponent<MasterAudio>();
+                    Blank.Registered(prefab, CRegistryKey.MasterAudio);
+                    break;
+                case "Tech/Prefabs/WorldData":
+                    prefab.AddComponent<WorldDataComponent>();
+                    break;
+                default:
+                    return null;
+            }
+            return prefab;
+        }
+
+        internal static void Clear()
+        {
+            _made.Clear();
+        }
+    }
+}

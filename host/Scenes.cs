@@ -1,0 +1,112 @@
+using Lorrorio.Boot;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.MessageBox;
+using Lorrorio.SabersEdge.Notifier;
+using Lorrorio.SabersEdge.Social;
+using Lorrorio.SabersEdge.Store;
+using Lorrorio.SabersEdge.TimeLimitedEvents;
+using Lorrorio.SabersEdge.WorldMap;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The scenes the game loads, each with the root objects the code looks up in it (EngineHost.SceneLoader).
+    /// A name that is no scene listed here is a region's scene (Region.Prefab), loaded into the world map.
+    /// </summary>
+    public static class Scenes
+    {
+        public const string First = "BootScene";
+
+        public static void Load(string name)
+        {
+            switch (name)
+            {
+                case First:
+                    Blank.Make<BootScene>("BootScene");
+                    break;
+                case Scene.LoginScene:
+                    Boot(BootComponent.BootProcedures.Start);
+                    Blank.Make<LoginView>("LoginView");
+                    Popups();
+                    break;
+                case Scene.AudioScene:
+                    Blank.Registered(Blank.Make<MasterAudio>("MasterAudio").gameObject, CRegistryKey.MasterAudio);
+                    Blank.Registered(Blank.Child("AudioParent", null), CRegistryKey.AudioParent);
+                    break;
+                case Scene.WorldGameScene:
+                    Boot(BootComponent.BootProcedures.WorldOverview);
+                    Popups();
+                    World();
+                    break;
+                case Scene.WorldLoaderScene:
+                    Boot(BootComponent.BootProcedures.WorldLoader);
+                    break;
+                case Scene.GatchaIntroScene:
+                case Scene.GatchaScene:
+                    Blank.Registered(Blank.Child(name, null), name);
+                    break;
+                default:
+                    Blank.Registered(Blank.Child(name, null), "Region");
+                    break;
+            }
+            Blank.FillMade();
+        }
+
+        private static void Boot(BootComponent.BootProcedures procedure)
+        {
+            Blank.Make<BootComponent>("_BootStep").BootProcedureType = procedure;
+        }
+
+        private static void Popups()
+        {
+            Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup");
+            Blank.Make<UIPopupConnectionError>("PopupConnectionError");
+        }
+
+        /// <summary>The world map: its contexts and the views and components they look up.</summary>
+        private static void World()
+        {
+            GameObject camera = Blank.Child("Main Camera", null);
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraDrag>();
+
+            Transform ui = Blank.Child("UI Root", null).transform;
+            StoreContext store = Blank.Make<StoreContext>("StoreContext", ui);
+            GameObject fundsPopup = Prefabs.Create("Prefab_InsufficientFundsPopup");
+            Blank.Make<InsufficientFundsPopupView>("View", fundsPopup.transform);
+            Blank.Set(store, "_insufficientFundsPopupPrefab", fundsPopup);
+            Blank.Make<StoreView>("StoreView", ui);
+
+            Blank.Make<TimeLimitedEventContext>("TimeLimitedEventContext", ui);
+            Blank.Make<UIWorldBannerComponent>("Banner", ui);
+            Blank.Make<NotifierContext>("NotifierContext", ui);
+            Blank.Make<NotifierView>("NotifierView", ui);
+            Blank.Make<NotifierController>("NotifierController", ui);
+
+            Blank.Registered(Blank.Make<MessageBoxContext>("MessageBoxContext", ui).gameObject, CRegistryKey.MessageBox);
+            Blank.Make<MessageBoxView>("MessageBoxView", ui);
+            Blank.Make<FeedView>("FeedView", ui);
+            Blank.Make<FriendListView>("FriendListView", ui);
+            Blank.Make<ComposeView>("ComposeView", ui);
+            Blank.Make<MessagePopupView>("MessagePopupView", ui);
+
+            Blank.Make<WorldMapContext>("WorldMapContext", ui);
+            Blank.Make<UIMainMenuComponent>("MainMenu", ui);
+            Blank.Registered(Blank.Make<UIWorldOverviewMenuComponent>("WorldOverviewMenu", ui).gameObject, CRegistryKey.WorldOverviewMenu);
+            Blank.Make<UIGatchaComponent>("Gatcha", ui);
+            Blank.Make<UICharacterScreenComponent>("CharacterScreen", ui);
+            Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui);
+            Blank.Make<UIMessageBoxComponent>("MessageBox", ui);
+            Blank.Make<UIPrefightScreenComponent>("Prefight", ui);
+            Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
+            Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);
+            Blank.Make<UIMultiplayerEventView>("MultiplayerEvent", ui);
+            Blank.Registered(Blank.Make<UIWorldMapEventListener>("UIWorldMapEventListener", ui).gameObject, "UIWorldMapEventListener");
+            Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
+            Blank.Make<UIPromotionButtonView>("PromotionButton", ui);
+            Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui);
+        }
+    }
+}
