@@ -7,8 +7,8 @@ public static class NGUIScrollviewHelper
 {
     /// <summary>
     /// Scrolls at once (no spring) so that the target stands at the centre of the scroll view's
-    /// panel, along the axes the view scrolls on, then keeps the content within its bounds. The
-    /// offset (scroll view units) moves the centred point away from the target.
+    /// panel, moved by the offset (panel units), along the axes the view scrolls on; then keeps
+    /// the content within its bounds.
     /// </summary>
     public static void CenterOnTargetInstantly(this UIScrollView scrollView, Transform target, float offsetX = 0f, float offsetY = 0f)
     {
@@ -20,7 +20,7 @@ public static class NGUIScrollviewHelper
 
         Vector3 targetPosition = scrollView.transform.InverseTransformPoint(target.position);
         Vector3 centerPosition = scrollView.transform.InverseTransformPoint(panelCenter);
-        Vector3 localOffset = targetPosition + new Vector3(offsetX, offsetY, 0f) - centerPosition;
+        Vector3 localOffset = targetPosition - centerPosition - new Vector3(offsetX, offsetY, 0f);
 
         bool horizontal = scrollView.movement != UIScrollView.Movement.Vertical;
         bool vertical = scrollView.movement != UIScrollView.Movement.Horizontal;
