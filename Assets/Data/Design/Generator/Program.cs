@@ -91,6 +91,7 @@ namespace GameDataGenerator
             AddLoot(data);
             AddStore(data);
             AddDailyBounties(data);
+            AddAchievements(data);
             return data;
         }
 
@@ -641,6 +642,20 @@ namespace GameDataGenerator
                 FinalDailyBountyId = "DailyBounty_Final",
                 DailyBountyDataIds = new List<string> { "DailyBounty_WinMain" }
             });
+        }
+
+        /// <summary>The achievements AchievementTracker looks up by id (each group's steps need more completions).</summary>
+        private static void AddAchievements(GameData data)
+        {
+            var groups = new Dictionary<string, int> { { "battle", 5 }, { "character", 4 }, { "forging", 4 }, { "grid", 3 }, { "loot", 3 }, { "multiplayer", 5 }, { "progression", 4 }, { "story", 8 } };
+            foreach (KeyValuePair<string, int> group in groups)
+            {
+                for (int step = 1; step <= group.Value; step++)
+                {
+                    string id = "achievement_" + group.Key + "_" + step;
+                    data.AchievementsData.Add(new AchievementData { Id = id, AchievementName = id, GoogleID = id, AmazonID = id, IosID = id, TargetCompletions = step * 10 });
+                }
+            }
         }
     }
 }
