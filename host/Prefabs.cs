@@ -57,6 +57,11 @@ namespace Host
                 case "Tech/Prefabs/WorldData":
                     prefab.AddComponent<WorldDataComponent>();
                     break;
+                case "Tech/Prefabs/Prefab_board":
+                    prefab.AddComponent<Board>();
+                    break;
+                case "Environments/Prefabs/Prefab_CharacterPlacement":
+                    break;
                 default:
                     return null;
             }

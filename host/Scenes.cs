@@ -39,6 +39,11 @@ namespace Host
                     Popups();
                     World();
                     break;
+                case Scene.MainGameScene:
+                    Boot(BootComponent.BootProcedures.MainGame);
+                    Popups();
+                    Fight();
+                    break;
                 case Scene.WorldLoaderScene:
                     Boot(BootComponent.BootProcedures.WorldLoader);
                     break;
@@ -47,7 +52,11 @@ namespace Host
                     Blank.Registered(Blank.Child(name, null), name);
                     break;
                 default:
-                    Blank.Registered(Blank.Child(name, null), "Region");
+                    // A region's world map scene registers its root; an encounter's environment scene holds nothing the code looks up.
+                    if (DataManager.Instance.RegionDatabase.Regions.Exists(region => region.Prefab == name))
+                    {
+                        Blank.Registered(Blank.Child(name, null), "Region");
+                    }
                     break;
             }
             Blank.FillMade();
@@ -62,6 +71,25 @@ namespace Host
         {
             Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup");
             Blank.Make<UIPopupConnectionError>("PopupConnectionError");
+        }
+
+        /// <summary>The fight: the gameplay manager, the fight UI and the end of game screens.</summary>
+        private static void Fight()
+        {
+            GameObject camera = Blank.Child("Main Camera", null);
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            GameObject stageCamera = Blank.Make<StageCameraComponent>("StageCamera").gameObject;
+            stageCamera.tag = "Stage_Camera";
+            stageCamera.AddComponent<Camera>();
+            Blank.Make<TacticalCameraComponent>("TacticalCamera", stageCamera.transform);
+            Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject.tag = "Stage_Camera_Anchor";
+            Blank.Make<GameplayManager>("GameplayManager");
+            Transform ui = Blank.Registered(Blank.Child("UI", null), "UI").transform;
+            Blank.Registered(Blank.Make<UIFightHeaderComponent>("FightHeader", ui).gameObject, "FightHeader");
+            Blank.Registered(Blank.Make<UIBaseOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
+            Blank.Make<GameOverComponent>("GameOver", ui);
+            Blank.Registered(Blank.Make<UIInGameText>("InGameText", ui).gameObject, "InGameText");
         }
 
         /// <summary>The world map: its contexts and the views and components they look up.</summary>
