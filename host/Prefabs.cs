@@ -58,8 +58,23 @@ namespace Host
                     prefab.AddComponent<WorldDataComponent>();
                     break;
                 case "Tech/Prefabs/Prefab_board":
-                    prefab.AddComponent<Board>();
+                    prefab.tag = Board.BOARD_TAG;
+                    Board board = prefab.AddComponent<Board>();
+                    board.BoardCellPrefab = Create("Prefab_BoardCell");
+                    board.BoardCellPrefab.AddComponent<BoardCell>();
+                    Blank.Fill(board.BoardCellPrefab);
+                    // The cell anchors, named in column-major order (2 rows of 4 columns), and the bench seats.
+                    board.BoardCellAnchorsPrefab = Create("Prefab_BoardCellAnchors");
+                    for (int i = 0; i < 8; i++)
+                    {
+                        Blank.Child("Anchor_" + i, board.BoardCellAnchorsPrefab.transform);
+                    }
+                    for (int i = 0; i < 4; i++)
+                    {
+                        Blank.Child("Bench_" + i, board.BoardCellAnchorsPrefab.transform).tag = "Bench";
+                    }
                     break;
+                case "GUI/Prefabs/Prefab_Target":
                 case "Environments/Prefabs/Prefab_CharacterPlacement":
                     break;
                 default:

@@ -8,9 +8,10 @@ namespace Lorrorio.SabersEdge.Data
     /// Registry of every piece of game data by id: the data service registers each table of the
     /// bundle once it is read, and the data classes find the pieces they refer to by id here.
     /// Different tables may use the same id, so one id can hold several components of different
-    /// types; a lookup returns the one of the type asked for.
+    /// types; a lookup returns the one of the type asked for. The data is read once, at login, so
+    /// the registry outlives scene loads.
     /// </summary>
-    public class ComponentManager : SingletonBehaviour<ComponentManager>
+    public class ComponentManager : IndestructibleSingletonBehaviour<ComponentManager>
     {
         private readonly Dictionary<string, List<IComponent>> _components = new Dictionary<string, List<IComponent>>();
 
