@@ -75,10 +75,27 @@ namespace Host
                     }
                     break;
                 case "GUI/Prefabs/Prefab_Target":
+                    break;
+                case "Gameplay/Prefabs/Prefab_Character_HUD":
+                    prefab.AddComponent<UICharacterHUDComponent>();
+                    break;
+                case "GUI/Prefabs/Prefab_Character_Health":
+                    prefab.AddComponent<CharacterHealthComponent>();
+                    break;
                 case "Environments/Prefabs/Prefab_CharacterPlacement":
+                    Blank.Registered(Blank.Child("PlayerCharactersHolder", prefab.transform), "PlayerCharactersHolder");
+                    Blank.Registered(Blank.Child("AICharactersHolder", prefab.transform), "AICharactersHolder");
                     break;
                 default:
-                    return null;
+                    // A character's model (CharacterSkin.PrefabPath).
+                    if (!path.StartsWith("Characters/Prefabs/"))
+                    {
+                        return null;
+                    }
+                    prefab.AddComponent<CharacterComponent>();
+                    prefab.AddComponent<CharacterAnimatorComponent>();
+                    Blank.Child("ParticleAnchor", prefab.transform);
+                    break;
             }
             return prefab;
         }

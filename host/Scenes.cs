@@ -86,6 +86,9 @@ namespace Host
             Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject.tag = "Stage_Camera_Anchor";
             Blank.Make<GameplayManager>("GameplayManager");
             Transform ui = Blank.Registered(Blank.Child("UI", null), "UI").transform;
+            ui.gameObject.AddComponent<UIRoot>();
+            Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera");
+            Blank.Registered(Blank.Make<Camera>("GameUICamera", ui).gameObject, "GameUICamera");
             Blank.Registered(Blank.Make<UIFightHeaderComponent>("FightHeader", ui).gameObject, "FightHeader");
             Blank.Registered(Blank.Make<UIBaseOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
             Blank.Make<GameOverComponent>("GameOver", ui);
