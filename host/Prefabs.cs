@@ -75,6 +75,20 @@ namespace Host
                     }
                     break;
                 case "GUI/Prefabs/Prefab_Target":
+                case "Gameplay/Prefabs/Prefab_Puzzle_BG":
+                case "Gameplay/Prefabs/Prefab_GridParent":
+                case "Gameplay/Prefabs/GridAnimatedElements/Prefab_Intro3DCube":
+                case "Gameplay/Prefabs/GridAnimatedElements/Prefab_Intro3DCubeTop":
+                    break;
+                case "Gameplay/Prefabs/Prefab_GameSceneGrid":
+                    prefab.AddComponent<GridComponent>();
+                    Blank.Child("GridAnimator", prefab.transform).AddComponent<GridAnimatorComponent>();
+                    break;
+                case "Gameplay/Prefabs/Prefab_Slot":
+                    prefab.AddComponent<SlotComponent>();
+                    break;
+                case "GUI/Prefabs/Prefab_HUD_Anchors":
+                    prefab.AddComponent<HUDAnchorsComponent>();
                     break;
                 case "Gameplay/Prefabs/Prefab_Character_HUD":
                     prefab.AddComponent<UICharacterHUDComponent>();

@@ -93,6 +93,7 @@ namespace Host
             Blank.Registered(Blank.Make<UIBaseOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
             Blank.Make<GameOverComponent>("GameOver", ui);
             Blank.Registered(Blank.Make<UIInGameText>("InGameText", ui).gameObject, "InGameText");
+            Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
         }
 
         /// <summary>The world map: its contexts and the views and components they look up.</summary>
