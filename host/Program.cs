@@ -32,7 +32,7 @@ namespace Host
                 frame++;
             }
             Console.WriteLine("Host: stopped at frame " + frame + " in " + Application.loadedLevelName
-                + (EngineHost.QuitRequested ? " (the game quit)" : " (frame limit)")
+                + (cancelled ? " (Ctrl+C)" : EngineHost.QuitRequested ? " (the game quit)" : " (frame limit)")
                 + (GameHost.Tapped ? ", loading screen tapped away" : ""));
             return 0;
         }
