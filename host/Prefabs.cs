@@ -87,6 +87,10 @@ namespace Host
                 case "Gameplay/Prefabs/Prefab_Slot":
                     prefab.AddComponent<SlotComponent>();
                     break;
+                case "Prefab_SkillTileIconsInfo":
+                    prefab.AddComponent<SkillTileIconsInfo>();
+                    Blank.Registered(prefab, "SkillTileIconsInfo");
+                    break;
                 case "GUI/Prefabs/Prefab_HUD_Anchors":
                     prefab.AddComponent<HUDAnchorsComponent>();
                     break;
@@ -101,6 +105,15 @@ namespace Host
                     Blank.Registered(Blank.Child("AICharactersHolder", prefab.transform), "AICharactersHolder");
                     break;
                 default:
+                    // A tile (TileType.Prefab).
+                    if (path.StartsWith("Gameplay/Prefabs/Tiles/"))
+                    {
+                        prefab.AddComponent<GameplayTileComponent>();
+                        prefab.AddComponent<Animation>();
+                        Blank.Child("BG", prefab.transform).AddComponent<SpriteRenderer>();
+                        Blank.Child("Icon", prefab.transform).AddComponent<SpriteRenderer>();
+                        break;
+                    }
                     // A character's model (CharacterSkin.PrefabPath).
                     if (!path.StartsWith("Characters/Prefabs/"))
                     {

@@ -85,6 +85,14 @@ namespace Host
             Blank.Make<TacticalCameraComponent>("TacticalCamera", stageCamera.transform);
             Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject.tag = "Stage_Camera_Anchor";
             Blank.Make<GameplayManager>("GameplayManager");
+            // The fight's spawn pools, with the effects the code spawns from them by name.
+            Pool(Pools.InGameUI, "Prefab_Text", "Prefab_StunInGame");
+            Pool(Pools.Tile, "Prefab_FocusFX", "Prefab_LinkFX", "Prefab_ClearingFX");
+            Pool(Pools.VFXGrid, "Prefab_FX_Grid_Combo_0");
+            foreach (string pool in new[] { Pools.WorldUI, Pools.Prop, Pools.VFXAttack, Pools.VFXHit, Pools.VFXSpecial, Pools.VFXExotic })
+            {
+                Pool(pool);
+            }
             Transform ui = Blank.Registered(Blank.Child("UI", null), "UI").transform;
             ui.gameObject.AddComponent<UIRoot>();
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera");
@@ -94,6 +102,16 @@ namespace Host
             Blank.Make<GameOverComponent>("GameOver", ui);
             Blank.Registered(Blank.Make<UIInGameText>("InGameText", ui).gameObject, "InGameText");
             Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
+        }
+
+        private static void Pool(string name, params string[] prefabs)
+        {
+            PathologicalGames.SpawnPool pool = Blank.Make<PathologicalGames.SpawnPool>(name + "Pool");
+            pool.poolName = name;
+            foreach (string prefab in prefabs)
+            {
+                pool.prefabs.Add(Prefabs.Create(prefab).transform);
+            }
         }
 
         /// <summary>The world map: its contexts and the views and components they look up.</summary>
