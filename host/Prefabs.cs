@@ -30,6 +30,15 @@ namespace Host
             return EngineHost.CreatePrefab(name);
         }
 
+        /// <summary>A prefab holding T, its serialized fields filled.</summary>
+        public static GameObject With<T>(string name) where T : Component
+        {
+            GameObject prefab = Create(name);
+            prefab.AddComponent<T>();
+            Blank.Fill(prefab);
+            return prefab;
+        }
+
         private static GameObject Make(string path)
         {
             GameObject prefab = Create(path.Substring(path.LastIndexOf('/') + 1));
@@ -74,11 +83,8 @@ namespace Host
                         Blank.Child("Bench_" + i, board.BoardCellAnchorsPrefab.transform).tag = "Bench";
                     }
                     break;
-                case "GUI/Prefabs/Prefab_Target":
-                case "Gameplay/Prefabs/Prefab_Puzzle_BG":
-                case "Gameplay/Prefabs/Prefab_GridParent":
                 case "Gameplay/Prefabs/GridAnimatedElements/Prefab_Intro3DCube":
-                case "Gameplay/Prefabs/GridAnimatedElements/Prefab_Intro3DCubeTop":
+                    prefab.AddComponent<Animator>();
                     break;
                 case "Gameplay/Prefabs/Prefab_GameSceneGrid":
                     prefab.AddComponent<GridComponent>();
@@ -114,10 +120,10 @@ namespace Host
                         Blank.Child("Icon", prefab.transform).AddComponent<SpriteRenderer>();
                         break;
                     }
-                    // A character's model (CharacterSkin.PrefabPath).
+                    // A character's model (CharacterSkin.PrefabPath); any other prefab is a blank object (effects).
                     if (!path.StartsWith("Characters/Prefabs/"))
                     {
-                        return null;
+                        return prefab.name.StartsWith("Prefab_") ? prefab : null;
                     }
                     prefab.AddComponent<CharacterComponent>();
                     prefab.AddComponent<CharacterAnimatorComponent>();

@@ -86,9 +86,9 @@ namespace Host
             Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject.tag = "Stage_Camera_Anchor";
             Blank.Make<GameplayManager>("GameplayManager");
             // The fight's spawn pools, with the effects the code spawns from them by name.
-            Pool(Pools.InGameUI, "Prefab_Text", "Prefab_StunInGame");
-            Pool(Pools.Tile, "Prefab_FocusFX", "Prefab_LinkFX", "Prefab_ClearingFX");
-            Pool(Pools.VFXGrid, "Prefab_FX_Grid_Combo_0");
+            Pool(Pools.InGameUI, Prefabs.Create("Prefab_Text"), Prefabs.Create("Prefab_StunInGame"));
+            Pool(Pools.Tile, Prefabs.With<FocusComponent>("Prefab_FocusFX"), Prefabs.With<LinkComponent>("Prefab_LinkFX"), Prefabs.With<ClearingComponent>("Prefab_ClearingFX"));
+            Pool(Pools.VFXGrid, Prefabs.Create("Prefab_FX_Grid_Combo_0"));
             foreach (string pool in new[] { Pools.WorldUI, Pools.Prop, Pools.VFXAttack, Pools.VFXHit, Pools.VFXSpecial, Pools.VFXExotic })
             {
                 Pool(pool);
@@ -104,13 +104,13 @@ namespace Host
             Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
         }
 
-        private static void Pool(string name, params string[] prefabs)
+        private static void Pool(string name, params GameObject[] prefabs)
         {
             PathologicalGames.SpawnPool pool = Blank.Make<PathologicalGames.SpawnPool>(name + "Pool");
             pool.poolName = name;
-            foreach (string prefab in prefabs)
+            foreach (GameObject prefab in prefabs)
             {
-                pool.prefabs.Add(Prefabs.Create(prefab).transform);
+                pool.prefabs.Add(prefab.transform);
             }
         }
 

@@ -119,5 +119,13 @@ namespace Lorrorio.SabersEdge.Data
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
+
+    /// <summary>
+    /// "Point(X: 1, Y: 2)": a tile is named after its slot's point, and the grid reads the
+    /// coordinates back from that name.
+    /// </summary>
+    public override string ToString() {
+      return "Point(X: " + X + ", Y: " + Y + ")";
+    }
   }
 }
