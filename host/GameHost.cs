@@ -25,6 +25,7 @@ namespace Host
             EngineHost.ResourceLoader = Prefabs.Load;
             EngineHost.SetScreen(1080, 1920, 420);
             Application.LoadLevel(Scenes.First);
+            Tapped = false;
             _clock.Restart();
         }
 

@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using GalaSoft.MvvmLight.Messaging;
 using Host;
+using Lorrorio.SabersEdge.Events;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
@@ -12,6 +14,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The start as host/ runs it: from BootScene, against the game server stand-in in a child process.
+    /// A new guest's crew is sent to its first fight (the tutorial), so the boots are the login
+    /// scene's and the fight scene's, the second ending on the loading screen's tap.
     /// </summary>
     public class BootTests : IDisposable
     {
@@ -57,13 +61,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BootSceneLogsANewGuestInLoadsTheGameDataAndTakesItToItsFirstFight()
+        public void BootSceneLogsANewGuestInLoadsTheGameDataAndBootsItsFirstFightUpToTheTap()
         {
+            int bootsCompleted = 0;
+            Messenger.Default.Register<BootEvent>(this, e => bootsCompleted += e.Type == BootEventType.BootCompleted ? 1 : 0);
             GameHost.Start();
-            for (int frame = 0; frame < 1800 && Application.loadedLevelName != Scene.MainGameScene; frame++)
+            for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
             {
                 GameHost.Frame();
             }
+            Messenger.Default.Unregister<BootEvent>(this);
 
             Assert.NotNull(DataManager.Instance.Account);
             Assert.True(DataManager.Instance.Account.Is_new);
@@ -71,6 +78,8 @@ namespace Game.Tests
             Assert.True(DataManager.Instance.DataLoaded);
             Assert.Equal(Scene.MainGameScene, Application.loadedLevelName);
             Assert.Equal(TutorialEncounterId, TransitionManager.Instance.Encounter.Id);
+            Assert.Equal(2, bootsCompleted);
+            Assert.True(GameHost.Tapped);
         }
     }
 }
