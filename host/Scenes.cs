@@ -12,7 +12,7 @@ namespace Host
 {
     /// <summary>
     /// The scenes the game loads, each with the root objects the code looks up in it (EngineHost.SceneLoader).
-    /// A name that is no scene listed here is a region's scene (Region.Prefab), loaded into the world map.
+    /// Any other name is a region's world map scene (Region.Prefab) or an encounter's environment (Location.Environment).
     /// </summary>
     public static class Scenes
     {
