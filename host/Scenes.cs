@@ -124,9 +124,7 @@ namespace Host
 
             Transform ui = Blank.Child("UI Root", null).transform;
             StoreContext store = Blank.Make<StoreContext>("StoreContext", ui);
-            GameObject fundsPopup = Prefabs.Create("Prefab_InsufficientFundsPopup");
-            Blank.Make<InsufficientFundsPopupView>("View", fundsPopup.transform);
-            Blank.Set(store, "_insufficientFundsPopupPrefab", fundsPopup);
+            Blank.Set(store, "_insufficientFundsPopupPrefab", Prefabs.With<InsufficientFundsPopupView>("Prefab_InsufficientFundsPopup"));
             Blank.Make<StoreView>("StoreView", ui);
 
             Blank.Make<TimeLimitedEventContext>("TimeLimitedEventContext", ui);
@@ -144,7 +142,10 @@ namespace Host
 
             Blank.Make<WorldMapContext>("WorldMapContext", ui);
             Blank.Make<UIMainMenuComponent>("MainMenu", ui);
-            Blank.Registered(Blank.Make<UIWorldOverviewMenuComponent>("WorldOverviewMenu", ui).gameObject, CRegistryKey.WorldOverviewMenu);
+            GameObject worldOverviewMenu = Blank.Registered(Blank.Make<UIWorldOverviewMenuComponent>("WorldOverviewMenu", ui).gameObject, CRegistryKey.WorldOverviewMenu);
+            worldOverviewMenu.AddComponent<BoxCollider>();
+            Blank.Registered(Blank.Make<UIWorldCarouselComponent>("WorldOverviewCarousel", ui).gameObject, "WorldOverviewCarousel");
+            Pool(Pools.WorldUI);
             Blank.Make<UIGatchaComponent>("Gatcha", ui);
             Blank.Make<UICharacterScreenComponent>("CharacterScreen", ui);
             Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui);

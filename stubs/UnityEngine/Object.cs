@@ -127,9 +127,13 @@ namespace UnityEngine
             return (T)FindObjectOfType(typeof(T));
         }
 
+        /// <summary>As in Unity, the array is of the type asked for, so callers may cast it (as UILocalize[]).</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
-            return new List<Object>(EngineHost.FindLive(type)).ToArray();
+            List<Object> found = new List<Object>(EngineHost.FindLive(type));
+            Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(typed);
+            return typed;
         }
 
         internal Object ShallowCopy()
