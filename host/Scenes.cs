@@ -128,6 +128,7 @@ namespace Host
             Blank.Make<StoreView>("StoreView", ui);
 
             Blank.Make<TimeLimitedEventContext>("TimeLimitedEventContext", ui);
+            Blank.Make<WorldDataComponent>("WorldData");
             Blank.Make<UIWorldBannerComponent>("Banner", ui);
             Blank.Make<NotifierContext>("NotifierContext", ui);
             Blank.Make<NotifierView>("NotifierView", ui);
