@@ -1,0 +1,141 @@
+using System.Collections.Generic;
+using Lorrorio.Boot;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>The prefabs the game loads by path, from Resources or an asset bundle (EngineHost.ResourceLoader).</summary>
+    public static class Prefabs
+    {
+        private static readonly Dictionary<string, GameObject> _made = new Dictionary<string, GameObject>();
+
+        public static Object Load(string path)
+        {
+            GameObject prefab;
+            if (!_made.TryGetValue(path, out prefab))
+            {
+                prefab = Make(path);
+                if (prefab != null)
+                {
+                    Blank.Fill(prefab);
+                }
+                _made[path] = prefab;
+            }
+            return prefab;
+        }
+
+        /// <summary>A prefab root: outside the scene, its scripts get no messages until it is instantiated.</summary>
+        public static GameObject Create(string name)
+        {
+            return EngineHost.CreatePrefab(name);
+        }
+
+        /// <summary>A prefab holding T, its serialized fields filled.</summary>
+        public static GameObject With<T>(string name) where T : Component
+        {
+            GameObject prefab = Create(name);
+            prefab.AddComponent<T>();
+            Blank.Fill(prefab);
+            return prefab;
+        }
+
+        private static GameObject Make(string path)
+        {
+            GameObject prefab = Create(path.Substring(path.LastIndexOf('/') + 1));
+            switch (path)
+            {
+                case "Tech/Prefabs/Boot/Prefab_LoadingScreen":
+                    LoadingScreenComponent screen = prefab.AddComponent<LoadingScreenComponent>();
+                    screen.LoadingRoot = Blank.Child("LoadingRoot", prefab.transform);
+                    screen.LoadingRoot.AddComponent<UIButton>();
+                    break;
+                case "Tech/Prefabs/Boot/Prefab_TimeTracker":
+                    prefab.AddComponent<TimeTracker>();
+                    break;
+                case "Tech/Prefabs/Audio/Prefab_AudioManager":
+                    prefab.AddComponent<AudioManager>();
+                    break;
+                case "Tech/Prefabs/Audio/Prefab_SFXController":
+                    prefab.AddComponent<SFXManager>();
+                    Blank.Registered(prefab, "SFXController");
+                    break;
+                case "Tech/Prefabs/Audio/MasterAudio":
+                    prefab.AddComponent<MasterAudio>();
+                    Blank.Registered(prefab, CRegistryKey.MasterAudio);
+                    break;
+                case "Tech/Prefabs/WorldData":
+                    prefab.AddComponent<WorldDataComponent>();
+                    break;
+                case "Tech/Prefabs/Prefab_board":
+                    prefab.tag = Board.BOARD_TAG;
+                    Board board = prefab.AddComponent<Board>();
+                    board.BoardCellPrefab = Create("Prefab_BoardCell");
+                    board.BoardCellPrefab.AddComponent<BoardCell>();
+                    Blank.Fill(board.BoardCellPrefab);
+                    // The cell anchors, named in column-major order (2 rows of 4 columns), and the bench seats.
+                    board.BoardCellAnchorsPrefab = Create("Prefab_BoardCellAnchors");
+                    for (int i = 0; i < 8; i++)
+                    {
+                        Blank.Child("Anchor_" + i, board.BoardCellAnchorsPrefab.transform);
+                    }
+                    for (int i = 0; i < 4; i++)
+                    {
+                        Blank.Child("Bench_" + i, board.BoardCellAnchorsPrefab.transform).tag = "Bench";
+                    }
+                    break;
+                case "Gameplay/Prefabs/GridAnimatedElements/Prefab_Intro3DCube":
+                    prefab.AddComponent<Animator>();
+                    break;
+                case "Gameplay/Prefabs/Prefab_GameSceneGrid":
+                    prefab.AddComponent<GridComponent>();
+                    Blank.Child("GridAnimator", prefab.transform).AddComponent<GridAnimatorComponent>();
+                    break;
+                case "Gameplay/Prefabs/Prefab_Slot":
+                    prefab.AddComponent<SlotComponent>();
+                    break;
+                case "Prefab_SkillTileIconsInfo":
+                    prefab.AddComponent<SkillTileIconsInfo>();
+                    Blank.Registered(prefab, "SkillTileIconsInfo");
+                    break;
+                case "GUI/Prefabs/Prefab_HUD_Anchors":
+                    prefab.AddComponent<HUDAnchorsComponent>();
+                    break;
+                case "Gameplay/Prefabs/Prefab_Character_HUD":
+                    prefab.AddComponent<UICharacterHUDComponent>();
+                    break;
+                case "GUI/Prefabs/Prefab_Character_Health":
+                    prefab.AddComponent<CharacterHealthComponent>();
+                    break;
+                case "Environments/Prefabs/Prefab_CharacterPlacement":
+                    Blank.Registered(Blank.Child("PlayerCharactersHolder", prefab.transform), "PlayerCharactersHolder");
+                    Blank.Registered(Blank.Child("AICharactersHolder", prefab.transform), "AICharactersHolder");
+                    break;
+                default:
+                    // A tile (TileType.Prefab).
+                    if (path.StartsWith("Gameplay/Prefabs/Tiles/"))
+                    {
+                        prefab.AddComponent<GameplayTileComponent>();
+                        prefab.AddComponent<Animation>();
+                        Blank.Child("BG", prefab.transform).AddComponent<SpriteRenderer>();
+                        Blank.Child("Icon", prefab.transform).AddComponent<SpriteRenderer>();
+                        break;
+                    }
+                    // A character's model (CharacterSkin.PrefabPath); any other prefab is a blank object (effects).
+                    if (!path.StartsWith("Characters/Prefabs/"))
+                    {
+                        return prefab.name.StartsWith("Prefab_") ? prefab : null;
+                    }
+                    prefab.AddComponent<CharacterComponent>();
+                    prefab.AddComponent<CharacterAnimatorComponent>();
+                    Blank.Child("ParticleAnchor", prefab.transform);
+                    break;
+            }
+            return prefab;
+        }
+
+        internal static void Clear()
+        {
+            _made.Clear();
+        }
+    }
+}

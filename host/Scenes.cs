@@ -1,0 +1,164 @@
+using Lorrorio.Boot;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.MessageBox;
+using Lorrorio.SabersEdge.Notifier;
+using Lorrorio.SabersEdge.Social;
+using Lorrorio.SabersEdge.Store;
+using Lorrorio.SabersEdge.TimeLimitedEvents;
+using Lorrorio.SabersEdge.WorldMap;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The scenes the game loads, each with the root objects the code looks up in it (EngineHost.SceneLoader).
+    /// Any other name is a region's world map scene (Region.Prefab) or an encounter's environment (Location.Environment).
+    /// </summary>
+    public static class Scenes
+    {
+        public const string First = "BootScene";
+
+        public static void Load(string name)
+        {
+            switch (name)
+            {
+                case First:
+                    Blank.Make<BootScene>("BootScene");
+                    break;
+                case Scene.LoginScene:
+                    Boot(BootComponent.BootProcedures.Start);
+                    Blank.Make<LoginView>("LoginView");
+                    Popups();
+                    break;
+                case Scene.AudioScene:
+                    Blank.Registered(Blank.Make<MasterAudio>("MasterAudio").gameObject, CRegistryKey.MasterAudio);
+                    Blank.Registered(Blank.Child("AudioParent", null), CRegistryKey.AudioParent);
+                    break;
+                case Scene.WorldGameScene:
+                    Boot(BootComponent.BootProcedures.WorldOverview);
+                    Popups();
+                    World();
+                    break;
+                case Scene.MainGameScene:
+                    Boot(BootComponent.BootProcedures.MainGame);
+                    Popups();
+                    Fight();
+                    break;
+                case Scene.WorldLoaderScene:
+                    Boot(BootComponent.BootProcedures.WorldLoader);
+                    break;
+                case Scene.GatchaIntroScene:
+                case Scene.GatchaScene:
+                    Blank.Registered(Blank.Child(name, null), name);
+                    break;
+                default:
+                    // A region's world map scene registers its root; an encounter's environment scene holds nothing the code looks up.
+                    if (DataManager.Instance.RegionDatabase.Regions.Exists(region => region.Prefab == name))
+                    {
+                        Blank.Registered(Blank.Child(name, null), "Region");
+                    }
+                    break;
+            }
+            Blank.FillMade();
+        }
+
+        private static void Boot(BootComponent.BootProcedures procedure)
+        {
+            Blank.Make<BootComponent>("_BootStep").BootProcedureType = procedure;
+        }
+
+        private static void Popups()
+        {
+            Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup");
+            Blank.Make<UIPopupConnectionError>("PopupConnectionError");
+        }
+
+        /// <summary>The fight: the gameplay manager, the fight UI and the end of game screens.</summary>
+        private static void Fight()
+        {
+            GameObject camera = Blank.Child("Main Camera", null);
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            GameObject stageCamera = Blank.Make<StageCameraComponent>("StageCamera").gameObject;
+            stageCamera.tag = "Stage_Camera";
+            stageCamera.AddComponent<Camera>();
+            Blank.Make<TacticalCameraComponent>("TacticalCamera", stageCamera.transform);
+            Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject.tag = "Stage_Camera_Anchor";
+            Blank.Make<GameplayManager>("GameplayManager");
+            // The fight's spawn pools, with the effects the code spawns from them by name.
+            Pool(Pools.InGameUI, Prefabs.Create("Prefab_Text"), Prefabs.Create("Prefab_StunInGame"));
+            Pool(Pools.Tile, Prefabs.With<FocusComponent>("Prefab_FocusFX"), Prefabs.With<LinkComponent>("Prefab_LinkFX"), Prefabs.With<ClearingComponent>("Prefab_ClearingFX"));
+            Pool(Pools.VFXGrid, Prefabs.Create("Prefab_FX_Grid_Combo_0"));
+            foreach (string pool in new[] { Pools.WorldUI, Pools.Prop, Pools.VFXAttack, Pools.VFXHit, Pools.VFXSpecial, Pools.VFXExotic })
+            {
+                Pool(pool);
+            }
+            Transform ui = Blank.Registered(Blank.Child("UI", null), "UI").transform;
+            ui.gameObject.AddComponent<UIRoot>();
+            Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera");
+            Blank.Registered(Blank.Make<Camera>("GameUICamera", ui).gameObject, "GameUICamera");
+            Blank.Registered(Blank.Make<UIFightHeaderComponent>("FightHeader", ui).gameObject, "FightHeader");
+            Blank.Registered(Blank.Make<UIBaseOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
+            Blank.Make<GameOverComponent>("GameOver", ui);
+            Blank.Registered(Blank.Make<UIInGameText>("InGameText", ui).gameObject, "InGameText");
+            Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
+        }
+
+        private static void Pool(string name, params GameObject[] prefabs)
+        {
+            PathologicalGames.SpawnPool pool = Blank.Make<PathologicalGames.SpawnPool>(name + "Pool");
+            pool.poolName = name;
+            foreach (GameObject prefab in prefabs)
+            {
+                pool.prefabs.Add(prefab.transform);
+            }
+        }
+
+        /// <summary>The world map: its contexts and the views and components they look up.</summary>
+        private static void World()
+        {
+            GameObject camera = Blank.Child("Main Camera", null);
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.AddComponent<CameraDrag>();
+
+            Transform ui = Blank.Child("UI Root", null).transform;
+            StoreContext store = Blank.Make<StoreContext>("StoreContext", ui);
+            Blank.Set(store, "_insufficientFundsPopupPrefab", Prefabs.With<InsufficientFundsPopupView>("Prefab_InsufficientFundsPopup"));
+            Blank.Make<StoreView>("StoreView", ui);
+
+            Blank.Make<TimeLimitedEventContext>("TimeLimitedEventContext", ui);
+            Blank.Make<WorldDataComponent>("WorldData");
+            Blank.Make<UIWorldBannerComponent>("Banner", ui);
+            Blank.Make<NotifierContext>("NotifierContext", ui);
+            Blank.Make<NotifierView>("NotifierView", ui);
+            Blank.Make<NotifierController>("NotifierController", ui);
+
+            Blank.Registered(Blank.Make<MessageBoxContext>("MessageBoxContext", ui).gameObject, CRegistryKey.MessageBox);
+            Blank.Make<MessageBoxView>("MessageBoxView", ui);
+            Blank.Make<FeedView>("FeedView", ui);
+            Blank.Make<FriendListView>("FriendListView", ui);
+            Blank.Make<ComposeView>("ComposeView", ui);
+            Blank.Make<MessagePopupView>("MessagePopupView", ui);
+
+            Blank.Make<WorldMapContext>("WorldMapContext", ui);
+            Blank.Make<UIMainMenuComponent>("MainMenu", ui);
+            GameObject worldOverviewMenu = Blank.Registered(Blank.Make<UIWorldOverviewMenuComponent>("WorldOverviewMenu", ui).gameObject, CRegistryKey.WorldOverviewMenu);
+            worldOverviewMenu.AddComponent<BoxCollider>();
+            Blank.Registered(Blank.Make<UIWorldCarouselComponent>("WorldOverviewCarousel", ui).gameObject, "WorldOverviewCarousel");
+            Pool(Pools.WorldUI);
+            Blank.Make<UIGatchaComponent>("Gatcha", ui);
+            Blank.Make<UICharacterScreenComponent>("CharacterScreen", ui);
+            Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui);
+            Blank.Make<UIMessageBoxComponent>("MessageBox", ui);
+            Blank.Make<UIPrefightScreenComponent>("Prefight", ui);
+            Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
+            Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);
+            Blank.Make<UIMultiplayerEventView>("MultiplayerEvent", ui);
+            Blank.Registered(Blank.Make<UIWorldMapEventListener>("UIWorldMapEventListener", ui).gameObject, "UIWorldMapEventListener");
+            Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
+            Blank.Make<UIPromotionButtonView>("PromotionButton", ui);
+            Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui);
+        }
+    }
+}
