@@ -10,11 +10,6 @@ namespace UnityEngine
         private readonly string _className;
         private readonly object _value;
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            _className = className;
-        }
-
         internal AndroidJavaObject(string className, object value)
         {
             _className = className;

@@ -1,5 +1,5 @@
-// Part of the stand-in for the Unity engine (UnityEngine.dll): Animation, Animator, audio and particles.
-// They hold the values set on them; nothing moves or sounds. A played clip counts as playing for its length in game time.
+// Part of the stand-in for the Unity engine (UnityEngine.dll): Animation, Animator and particles.
+// They hold the values set on them; nothing moves. A played clip counts as playing for its length in game time.
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Clamp = 1,
         Loop = 2,
         PingPong = 4,
         ClampForever = 8
@@ -23,7 +22,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
         public float speed { get; set; } = 1f;
         public float time { get; set; }
@@ -83,7 +81,7 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip clip, string newName)
         {
-            _states[newName] = new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode };
+            _states[newName] = new AnimationState { clip = clip, wrapMode = clip.wrapMode };
         }
 
         public AnimationClip GetClip(string name)
@@ -120,14 +118,6 @@ namespace UnityEngine
             _playing = null;
         }
 
-        public void Stop(string name)
-        {
-            if (_playing != null && _playing.name == name)
-            {
-                _playing = null;
-            }
-        }
-
         public void Rewind()
         {
             foreach (AnimationState state in _states.Values)
@@ -149,8 +139,6 @@ namespace UnityEngine
         private readonly Dictionary<int, object> _parameters = new Dictionary<int, object>();
         private int _stateHash;
 
-        public float speed { get; set; } = 1f;
-
         /// <summary>A hash of a state or parameter name (FNV-1a: equal names give equal hashes).</summary>
         public static int StringToHash(string name)
         {
@@ -167,17 +155,14 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { _parameters[id] = true; }
-        public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
         public void ResetTrigger(int id) { _parameters[id] = false; }
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
         public void SetBool(int id, bool value) { _parameters[id] = value; }
         public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
         public void SetFloat(int id, float value) { _parameters[id] = value; }
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
         public float GetFloat(int id) { return Get<float>(id); }
         public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
         public void SetInteger(int id, int value) { _parameters[id] = value; }
-        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
         public int GetInteger(int id) { return Get<int>(id); }
 
         private T Get<T>(int id)
@@ -186,23 +171,15 @@ namespace UnityEngine
             return _parameters.TryGetValue(id, out value) && value is T ? (T)value : default(T);
         }
 
-        public void Play(string stateName) { Play(StringToHash(stateName)); }
-        public void Play(string stateName, int layer) { Play(StringToHash(stateName)); }
         public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName)); }
         public void Play(int stateNameHash) { _stateHash = stateNameHash; }
-        public void Play(int stateNameHash, int layer) { _stateHash = stateNameHash; }
         public void Play(int stateNameHash, int layer, float normalizedTime) { _stateHash = stateNameHash; }
         public void CrossFade(string stateName, float transitionDuration) { Play(StringToHash(stateName)); }
-        public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo { nameHash = _stateHash, length = 0f };
         }
-    }
-
-    public class AudioSource : Behaviour
-    {
     }
 
     public class ParticleSystem : Component
@@ -212,13 +189,9 @@ namespace UnityEngine
         public float startDelay { get; set; }
         public float time { get; set; }
         public bool enableEmission { get; set; } = true;
-        public bool loop { get; set; } = true;
-        public bool isPlaying { get; private set; }
 
         public void Play() { Play(true); }
-        public void Play(bool withChildren) { isPlaying = true; time = 0f; }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { isPlaying = false; }
+        public void Play(bool withChildren) { time = 0f; }
         public void Clear() { Clear(true); }
         public void Clear(bool withChildren) { time = 0f; }
     }

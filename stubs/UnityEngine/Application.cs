@@ -8,29 +8,22 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
         WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
+        Android = 11
     }
 
     public enum NetworkReachability
     {
         NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
         ReachableViaLocalAreaNetwork = 2
     }
 
     public enum SystemLanguage
     {
-        Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7,
-        Danish = 8, Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15,
-        Greek = 16, Hebrew = 17, Hungarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22,
-        Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29,
-        Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36,
-        Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
+        Chinese = 6, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23, Portuguese = 28,
+        Russian = 30, Spanish = 34, Unknown = 42
     }
 
     /// <summary>
@@ -47,16 +40,6 @@ namespace UnityEngine
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.Android; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
         }
 
         /// <summary>The package name: Unity's default, as no player settings are shipped.</summary>
@@ -132,11 +115,6 @@ namespace UnityEngine
             return EngineHost.RequestLoad(name, false);
         }
 
-        public static void LoadLevelAdditive(string name)
-        {
-            EngineHost.RequestLoad(name, true);
-        }
-
         public static AsyncOperation LoadLevelAdditiveAsync(string name)
         {
             return EngineHost.RequestLoad(name, true);
@@ -155,7 +133,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>An operation finishing over frames (scene loads, asset bundle loads): isDone and progress.</summary>
+    /// <summary>An operation finishing over frames (scene loads, asset bundle loads): isDone.</summary>
     public class AsyncOperation : YieldInstruction
     {
         private bool _isDone;
@@ -163,11 +141,6 @@ namespace UnityEngine
         public bool isDone
         {
             get { return _isDone; }
-        }
-
-        public float progress
-        {
-            get { return _isDone ? 1f : 0f; }
         }
 
         internal void Complete()

@@ -114,11 +114,6 @@ namespace UnityEngine
             return Directory.Exists(path) ? new AssetBundle(path) : null;
         }
 
-        public bool Contains(string name)
-        {
-            return TextAsset.FromFile(_folder, name) != null;
-        }
-
         public Object LoadAsset(string name)
         {
             return LoadAsset(name, typeof(Object));
@@ -143,14 +138,9 @@ namespace UnityEngine
             }
             if (type.IsAssignableFrom(typeof(Texture2D)))
             {
-                return new Texture2D(0, 0) { name = asset.name };
+                return new Texture2D { name = asset.name };
             }
             return null;
-        }
-
-        public T LoadAsset<T>(string name) where T : Object
-        {
-            return (T)LoadAsset(name, typeof(T));
         }
 
         public void Unload(bool unloadAllLoadedObjects)

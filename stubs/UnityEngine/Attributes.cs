@@ -17,38 +17,28 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class SpaceAttribute : Attribute
     {
-        public readonly float height;
-
         public SpaceAttribute()
         {
-            height = 8f;
         }
 
         public SpaceAttribute(float height)
         {
-            this.height = height;
         }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class TooltipAttribute : Attribute
     {
-        public readonly string tooltip;
-
         public TooltipAttribute(string tooltip)
         {
-            this.tooltip = tooltip;
         }
     }
 
@@ -66,16 +56,6 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent)
         {
             Types = new[] { requiredComponent };
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            Types = new[] { requiredComponent, requiredComponent2 };
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            Types = new[] { requiredComponent, requiredComponent2, requiredComponent3 };
         }
     }
 }

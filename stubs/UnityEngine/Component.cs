@@ -84,27 +84,6 @@ namespace UnityEngine
         {
             return _gameObject.GetComponentInParent<T>();
         }
-
-        public void SendMessage(string methodName)
-        {
-            _gameObject.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            _gameObject.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            _gameObject.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            _gameObject.BroadcastMessage(methodName, parameter, options);
-        }
-
     }
 
     /// <summary>A component that can be enabled and disabled.</summary>

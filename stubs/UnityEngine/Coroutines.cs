@@ -49,7 +49,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour Owner;
-        internal IEnumerator Root;
         internal string MethodName;
         internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
         internal object Wait;
@@ -77,7 +76,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine { Owner = owner, Root = routine, MethodName = methodName };
+            Coroutine c = new Coroutine { Owner = owner, MethodName = methodName };
             c.Stack.Push(routine);
             _running.Add(c);
             Step(c);
@@ -202,25 +201,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in _running.ToArray())
-            {
-                if (c.Owner == owner && c.Root == routine)
-                {
-                    Finish(c);
-                }
-            }
-        }
-
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && routine.Owner == owner)
-            {
-                Finish(routine);
-            }
-        }
-
         internal static void Stop(MonoBehaviour owner, string methodName)
         {
             foreach (Coroutine c in _running.ToArray())
@@ -249,7 +229,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Invoke / InvokeRepeating: calls a script method by name after a delay (scaled time).</summary>
+    /// <summary>Invoke: calls a script method by name after a delay (scaled time).</summary>
     internal static class DelayedCalls
     {
         private sealed class Entry
@@ -257,24 +237,18 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public string MethodName;
             public float Time;
-            public float RepeatRate;
         }
 
         private static readonly List<Entry> _entries = new List<Entry>();
 
-        internal static void Add(MonoBehaviour owner, string methodName, float delay, float repeatRate)
+        internal static void Add(MonoBehaviour owner, string methodName, float delay)
         {
-            _entries.Add(new Entry { Owner = owner, MethodName = methodName, Time = UnityEngine.Time.time + delay, RepeatRate = repeatRate });
+            _entries.Add(new Entry { Owner = owner, MethodName = methodName, Time = UnityEngine.Time.time + delay });
         }
 
-        internal static void Cancel(MonoBehaviour owner, string methodName)
+        internal static void Cancel(MonoBehaviour owner)
         {
-            _entries.RemoveAll(e => ReferenceEquals(e.Owner, owner) && (methodName == null || e.MethodName == methodName));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            return _entries.Exists(e => ReferenceEquals(e.Owner, owner) && (methodName == null || e.MethodName == methodName));
+            _entries.RemoveAll(e => ReferenceEquals(e.Owner, owner));
         }
 
         internal static void Run()
@@ -294,14 +268,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (e.RepeatRate < 0f)
-                {
-                    _entries.Remove(e);
-                }
-                else
-                {
-                    e.Time += Math.Max(e.RepeatRate, 0.0001f);
-                }
+                _entries.Remove(e);
                 if (!ScriptMessages.Call(e.Owner, e.MethodName))
                 {
                     Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.MethodName + " couldn't be called.");

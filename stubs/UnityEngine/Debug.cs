@@ -20,17 +20,7 @@ namespace UnityEngine
             Write(LogType.Log, message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write(LogType.Log, message);
-        }
-
         public static void LogWarning(object message)
-        {
-            Write(LogType.Warning, message);
-        }
-
-        public static void LogWarning(object message, Object context)
         {
             Write(LogType.Warning, message);
         }
@@ -40,17 +30,7 @@ namespace UnityEngine
             Write(LogType.Error, message);
         }
 
-        public static void LogError(object message, Object context)
-        {
-            Write(LogType.Error, message);
-        }
-
         public static void LogException(Exception exception)
-        {
-            Write(LogType.Exception, exception);
-        }
-
-        public static void LogException(Exception exception, Object context)
         {
             Write(LogType.Exception, exception);
         }

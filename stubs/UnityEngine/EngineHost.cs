@@ -7,7 +7,7 @@ namespace UnityEngine
     /// <summary>
     /// What Unity's player does around the scripts: keeps the live objects, calls the script messages
     /// (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy) and runs coroutines, delayed calls,
-    /// deferred destruction and scene loads, one Frame call per frame. The host feeds input and screen size,
+    /// deferred destruction and scene loads, one Frame call per frame. The host sets the screen size,
     /// gives each loaded scene its root objects through SceneLoader, and stops when QuitRequested is set.
     /// </summary>
     public static class EngineHost
@@ -44,7 +44,6 @@ namespace UnityEngine
                 return;
             }
             Time.Advance(dt);
-            Input.BeginFrame();
 
             foreach (MonoBehaviour mb in _behaviours.ToArray())
             {
@@ -107,39 +106,13 @@ namespace UnityEngine
             CoroutineRunner.Clear();
             DelayedCalls.Clear();
             Time.Reset();
-            Input.Reset();
             Application.Reset();
             PlayerPrefs.Reload();
             Resources.Clear();
             Social.Reset();
         }
 
-        // ---- input and screen, fed by the host ----
-
-        /// <summary>A tap at a screen position: pressed in the next frame, released in the one after.</summary>
-        public static void Tap(Vector2 position)
-        {
-            Input.QueuePress(position);
-            Input.QueueRelease(position);
-        }
-
-        /// <summary>A finger (and the mouse) pressed at a screen position in the next queued frame.</summary>
-        public static void Press(Vector2 position)
-        {
-            Input.QueuePress(position);
-        }
-
-        /// <summary>The finger (and the mouse) released at a screen position in the next queued frame.</summary>
-        public static void Release(Vector2 position)
-        {
-            Input.QueueRelease(position);
-        }
-
-        /// <summary>The finger (and the mouse) moved to a screen position in the next queued frame.</summary>
-        public static void Move(Vector2 position)
-        {
-            Input.QueueMove(position);
-        }
+        // ---- prefabs and screen, given by the host ----
 
         /// <summary>
         /// A prefab: a GameObject outside the scene (its scripts get no messages, lookups don't find it, scene
@@ -150,12 +123,6 @@ namespace UnityEngine
             GameObject prefab = new GameObject(name);
             prefab._isAsset = true;
             return prefab;
-        }
-
-        /// <summary>The Android back button (KeyCode.Escape) pressed in the next queued frame.</summary>
-        public static void Back()
-        {
-            Input.QueueBack();
         }
 
         public static void SetScreen(int width, int height, float dpi)
@@ -431,7 +398,7 @@ namespace UnityEngine
             {
                 Disable(mb);
                 CoroutineRunner.StopAll(mb);
-                DelayedCalls.Cancel(mb, null);
+                DelayedCalls.Cancel(mb);
                 if (mb._awoken)
                 {
                     ScriptMessages.Call(mb, "OnDestroy");

@@ -27,14 +27,6 @@ namespace UnityEngine
             EngineHost.Register(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
-        }
-
         public Transform transform
         {
             get { return _transform; }
@@ -82,7 +74,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
 
         // ---- components ----
@@ -212,11 +203,6 @@ namespace UnityEngine
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)

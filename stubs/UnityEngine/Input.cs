@@ -1,5 +1,4 @@
-// Part of the stand-in for the Unity engine (UnityEngine.dll): Input (touches and mouse, fed by the host) and Screen.
-using System.Collections.Generic;
+// Part of the stand-in for the Unity engine (UnityEngine.dll): Input (touches, mouse and keys: none come here) and Screen.
 
 namespace UnityEngine
 {
@@ -14,7 +13,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -25,28 +23,13 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    /// <summary>
-    /// One finger and the back button, fed by the host one step per frame (press, move, release, back: see EngineHost).
-    /// The mouse follows the finger, as on a touch device.
-    /// </summary>
+    /// <summary>The device's touch screen, mouse and back button: nothing feeds them here, so no touch or press ever comes.</summary>
     public static class Input
     {
-        private enum StepKind
+        public static Vector3 mousePosition
         {
-            Press,
-            Move,
-            Release,
-            Back
+            get { return Vector3.zero; }
         }
-
-        private static readonly Queue<KeyValuePair<StepKind, Vector2>> _steps = new Queue<KeyValuePair<StepKind, Vector2>>();
-        private static readonly List<Touch> _touches = new List<Touch>();
-        private static bool _mouseHeld;
-        private static bool _mouseDown;
-        private static bool _mouseUp;
-        private static bool _backDown;
-
-        public static Vector3 mousePosition { get; private set; }
 
         public static Vector3 acceleration
         {
@@ -55,132 +38,43 @@ namespace UnityEngine
 
         public static int touchCount
         {
-            get { return _touches.Count; }
+            get { return 0; }
         }
 
         public static Touch[] touches
         {
-            get { return _touches.ToArray(); }
+            get { return new Touch[0]; }
         }
 
         public static Touch GetTouch(int index)
         {
-            return _touches[index];
+            return touches[index];
         }
 
-        /// <summary>Only the Android back button (KeyCode.Escape) exists on the device.</summary>
         public static bool GetKeyDown(KeyCode key)
         {
-            return key == KeyCode.Escape && _backDown;
+            return false;
         }
 
         public static bool GetMouseButton(int button)
         {
-            return button == 0 && _mouseHeld;
+            return false;
         }
 
         public static bool GetMouseButtonDown(int button)
         {
-            return button == 0 && _mouseDown;
+            return false;
         }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return button == 0 && _mouseUp;
-        }
-
-        internal static void QueuePress(Vector2 position)
-        {
-            _steps.Enqueue(new KeyValuePair<StepKind, Vector2>(StepKind.Press, position));
-        }
-
-        internal static void QueueMove(Vector2 position)
-        {
-            _steps.Enqueue(new KeyValuePair<StepKind, Vector2>(StepKind.Move, position));
-        }
-
-        internal static void QueueRelease(Vector2 position)
-        {
-            _steps.Enqueue(new KeyValuePair<StepKind, Vector2>(StepKind.Release, position));
-        }
-
-        internal static void QueueBack()
-        {
-            _steps.Enqueue(new KeyValuePair<StepKind, Vector2>(StepKind.Back, Vector2.zero));
-        }
-
-        /// <summary>Ages last frame's touch and applies the next queued step.</summary>
-        internal static void BeginFrame()
-        {
-            _mouseDown = false;
-            _mouseUp = false;
-            _backDown = false;
-            if (_touches.Count > 0)
-            {
-                Touch touch = _touches[0];
-                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
-                {
-                    _touches.Clear();
-                }
-                else
-                {
-                    touch.phase = TouchPhase.Stationary;
-                    _touches[0] = touch;
-                }
-            }
-            if (_steps.Count == 0)
-            {
-                return;
-            }
-            KeyValuePair<StepKind, Vector2> step = _steps.Dequeue();
-            if (step.Key == StepKind.Back)
-            {
-                _backDown = true;
-                return;
-            }
-            Vector2 position = step.Value;
-            Touch next = new Touch { fingerId = 0, position = position };
-            switch (step.Key)
-            {
-                case StepKind.Press:
-                    next.phase = TouchPhase.Began;
-                    _mouseDown = true;
-                    _mouseHeld = true;
-                    break;
-                case StepKind.Move:
-                    next.phase = TouchPhase.Moved;
-                    break;
-                default:
-                    next.phase = TouchPhase.Ended;
-                    _mouseUp = true;
-                    _mouseHeld = false;
-                    break;
-            }
-            _touches.Clear();
-            _touches.Add(next);
-            mousePosition = position;
-        }
-
-        internal static void Reset()
-        {
-            _steps.Clear();
-            _touches.Clear();
-            _mouseHeld = false;
-            _mouseDown = false;
-            _mouseUp = false;
-            _backDown = false;
-            mousePosition = Vector3.zero;
+            return false;
         }
     }
 
     public enum ScreenOrientation
     {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
+        Portrait = 1
     }
 
     public static class SleepTimeout

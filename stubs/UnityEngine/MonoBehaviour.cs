@@ -33,46 +33,21 @@ namespace UnityEngine
             return CoroutineRunner.Start(this, (IEnumerator)method.Invoke(this, null), methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            CoroutineRunner.Stop(this, routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            CoroutineRunner.Stop(this, routine);
-        }
-
         public void StopCoroutine(string methodName)
         {
             CoroutineRunner.Stop(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            CoroutineRunner.StopAll(this);
         }
 
         // ---- delayed calls ----
 
         public void Invoke(string methodName, float time)
         {
-            DelayedCalls.Add(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            DelayedCalls.Add(this, methodName, time, repeatRate);
+            DelayedCalls.Add(this, methodName, time);
         }
 
         public void CancelInvoke()
         {
-            DelayedCalls.Cancel(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            DelayedCalls.Cancel(this, methodName);
+            DelayedCalls.Cancel(this);
         }
     }
 }

@@ -48,17 +48,12 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return ObjectCloner.Clone(original, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return ObjectCloner.Clone(original, parent);
+            return ObjectCloner.Clone(original);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = ObjectCloner.Clone(original, null);
+            Object clone = ObjectCloner.Clone(original);
             Transform t = ObjectCloner.TransformOf(clone);
             if (t != null)
             {
@@ -70,12 +65,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)ObjectCloner.Clone(original, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)ObjectCloner.Clone(original, parent);
+            return (T)ObjectCloner.Clone(original);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object

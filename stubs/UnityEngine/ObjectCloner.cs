@@ -25,7 +25,7 @@ namespace UnityEngine
             return c == null ? null : c.transform;
         }
 
-        internal static Object Clone(Object original, Transform parent)
+        internal static Object Clone(Object original)
         {
             if (original == null)
             {
@@ -54,10 +54,6 @@ namespace UnityEngine
                     }
                 }
                 clone.name = source.gameObject.name + "(Clone)";
-                if (parent != null)
-                {
-                    clone.transform.SetParent(parent, false);
-                }
             }
             finally
             {

@@ -15,7 +15,6 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
     }
 
@@ -31,8 +30,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
 
         public Transform transform
         {
@@ -44,12 +41,6 @@ namespace UnityEngine
     {
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            hitInfo = default(RaycastHit);
-            return false;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default(RaycastHit);
             return false;

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// Key/value preferences, read from persistentDataPath/PlayerPrefs.txt on first use and written by Save
-    /// (and when the application quits). One line a key: type (i, f or s), key and value, tab-separated and escaped.
+    /// (and when the application quits). One line a key: type (i or s), key and value, tab-separated and escaped.
     /// </summary>
     public static class PlayerPrefs
     {
@@ -43,41 +43,15 @@ namespace UnityEngine
             Values[key] = value;
         }
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
         public static int GetInt(string key, int defaultValue)
         {
             object value;
             return Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Values[key] = value;
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object value;
-            return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
-        }
-
         public static void SetString(string key, string value)
         {
             Values[key] = value ?? "";
-        }
-
-        public static string GetString(string key)
-        {
-            return GetString(key, "");
         }
 
         public static string GetString(string key, string defaultValue)
@@ -96,7 +70,7 @@ namespace UnityEngine
             StringBuilder text = new StringBuilder();
             foreach (KeyValuePair<string, object> pair in _values)
             {
-                string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+                string type = pair.Value is int ? "i" : "s";
                 string value = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
                 text.Append(type).Append('\t').Append(Uri.EscapeDataString(pair.Key)).Append('\t').Append(Uri.EscapeDataString(value)).Append('\n');
             }
@@ -129,9 +103,6 @@ namespace UnityEngine
                 {
                     case "i":
                         values[key] = int.Parse(value, CultureInfo.InvariantCulture);
-                        break;
-                    case "f":
-                        values[key] = float.Parse(value, CultureInfo.InvariantCulture);
                         break;
                     default:
                         values[key] = value;

@@ -51,10 +51,6 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public static Shader Find(string name)
-        {
-            return new Shader { name = name };
-        }
     }
 
     public class Material : Object
@@ -63,7 +59,6 @@ namespace UnityEngine
 
         public Color color { get; set; } = Color.white;
         public Shader shader { get; set; }
-        public Texture mainTexture { get; set; }
         public int renderQueue { get; set; } = -1;
 
         public void SetTexture(string propertyName, Texture value) { _properties[propertyName] = value; }
@@ -74,17 +69,10 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
     }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
     }
 
     public class Sprite : Object
@@ -93,8 +81,6 @@ namespace UnityEngine
 
     public enum FogMode
     {
-        Linear = 1,
-        Exponential = 2,
         ExponentialSquared = 3
     }
 

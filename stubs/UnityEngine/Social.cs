@@ -5,23 +5,13 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IUserProfile
+    public interface ILocalUser
     {
-        string userName { get; }
-        string id { get; }
-    }
-
-    public interface ILocalUser : IUserProfile
-    {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 
     public interface IAchievement
     {
-        string id { get; set; }
-        double percentCompleted { get; set; }
-        bool completed { get; }
     }
 
     /// <summary>A social service (achievements and sign-in), as set in Social.Active.</summary>
@@ -37,9 +27,6 @@ namespace UnityEngine.SocialPlatforms
     internal sealed class LocalPlatform : ISocialPlatform, ILocalUser
     {
         public ILocalUser localUser { get { return this; } }
-        public bool authenticated { get { return false; } }
-        public string userName { get { return ""; } }
-        public string id { get { return ""; } }
 
         public void Authenticate(Action<bool> callback)
         {

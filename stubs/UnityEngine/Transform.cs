@@ -73,11 +73,6 @@ namespace UnityEngine
             set { rotation = Quaternion.LookRotation(value); }
         }
 
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
@@ -97,11 +92,6 @@ namespace UnityEngine
         public void Rotate(Vector3 eulerAngles)
         {
             _localRotation = _localRotation * Quaternion.Euler(eulerAngles);
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
         }
 
         public void LookAt(Vector3 worldPosition)

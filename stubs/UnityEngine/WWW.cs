@@ -9,13 +9,12 @@ namespace UnityEngine
 {
     /// <summary>
     /// Fetches a URL in the background: http(s) to a loopback host through HttpClient (other hosts are refused:
-    /// nothing leaves this machine), file:// URLs and plain paths from disk. A coroutine yielding it resumes once isDone.
+    /// nothing leaves this machine), file:// URLs and plain paths from disk. A coroutine yielding it resumes once it is done.
     /// </summary>
     public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient _client = new HttpClient();
         private volatile bool _isDone;
-        private byte[] _bytes = new byte[0];
         private string _error;
 
         public WWW(string url) : this(url, null)
@@ -30,16 +29,6 @@ namespace UnityEngine
 
         public string url { get; private set; }
 
-        public bool isDone
-        {
-            get { return _isDone; }
-        }
-
-        public float progress
-        {
-            get { return _isDone ? 1f : 0f; }
-        }
-
         public override bool keepWaiting
         {
             get { return !_isDone; }
@@ -51,20 +40,10 @@ namespace UnityEngine
             get { return _isDone ? _error : null; }
         }
 
-        public byte[] bytes
-        {
-            get { return _isDone ? _bytes : new byte[0]; }
-        }
-
-        public string text
-        {
-            get { return _isDone ? System.Text.Encoding.UTF8.GetString(_bytes) : ""; }
-        }
-
         /// <summary>A texture for the downloaded image (nothing is decoded: it only carries the URL as its name).</summary>
         public Texture2D texture
         {
-            get { return new Texture2D(0, 0) { name = url }; }
+            get { return new Texture2D { name = url }; }
         }
 
         public static string EscapeURL(string s)
@@ -84,11 +63,7 @@ namespace UnityEngine
                 if (!Uri.TryCreate(address, UriKind.Absolute, out uri) || uri.IsFile)
                 {
                     string path = uri != null && uri.IsFile ? uri.LocalPath : address;
-                    if (File.Exists(path))
-                    {
-                        _bytes = await File.ReadAllBytesAsync(path);
-                    }
-                    else
+                    if (!File.Exists(path))
                     {
                         _error = "Couldn't open file " + path;
                     }
@@ -102,7 +77,6 @@ namespace UnityEngine
                     HttpResponseMessage response = postData == null
                         ? await _client.GetAsync(uri)
                         : await _client.PostAsync(uri, new ByteArrayContent(postData));
-                    _bytes = await response.Content.ReadAsByteArrayAsync();
                     if (!response.IsSuccessStatusCode)
                     {
                         _error = (int)response.StatusCode + " " + response.ReasonPhrase;

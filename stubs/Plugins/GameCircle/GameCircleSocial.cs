@@ -17,21 +17,6 @@ public class GameCircleSocial : ISocialPlatform, ILocalUser
         get { return this; }
     }
 
-    public bool authenticated
-    {
-        get { return false; }
-    }
-
-    public string userName
-    {
-        get { return ""; }
-    }
-
-    public string id
-    {
-        get { return ""; }
-    }
-
     public void Authenticate(Action<bool> callback)
     {
         if (callback != null)

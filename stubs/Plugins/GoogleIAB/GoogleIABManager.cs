@@ -30,27 +30,11 @@ public static class GoogleIABManager
         }
     }
 
-    internal static void PurchaseSucceeded(GooglePurchase purchase)
-    {
-        if (purchaseSucceededEvent != null)
-        {
-            purchaseSucceededEvent(purchase);
-        }
-    }
-
     internal static void PurchaseFailed(string error, int response)
     {
         if (purchaseFailedEvent != null)
         {
             purchaseFailedEvent(error, response);
-        }
-    }
-
-    internal static void ConsumePurchaseSucceeded(GooglePurchase purchase)
-    {
-        if (consumePurchaseSucceededEvent != null)
-        {
-            consumePurchaseSucceededEvent(purchase);
         }
     }
 

@@ -3,7 +3,6 @@ public class GooglePurchase
 {
     public enum GooglePurchaseState
     {
-        Purchased,
     }
 
     public string productId;

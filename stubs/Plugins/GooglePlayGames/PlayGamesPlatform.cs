@@ -19,21 +19,6 @@ namespace GooglePlayGames
             get { return this; }
         }
 
-        public bool authenticated
-        {
-            get { return false; }
-        }
-
-        public string userName
-        {
-            get { return ""; }
-        }
-
-        public string id
-        {
-            get { return ""; }
-        }
-
         public bool IsAuthenticated()
         {
             return false;

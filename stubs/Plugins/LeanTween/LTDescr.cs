@@ -60,12 +60,6 @@ public class LTDescr
         return this;
     }
 
-    public LTDescr setOnComplete(Action<object> onComplete)
-    {
-        onCompleteObject = onComplete;
-        return this;
-    }
-
     public LTDescr setOnCompleteParam(object onCompleteParam)
     {
         this.onCompleteParam = onCompleteParam;

@@ -1,7 +1,6 @@
 // Stand-in for LeanTween's (Dented Pixel) LeanTweenType: the easing curves the game names.
 public enum LeanTweenType
 {
-    notUsed,
     linear,
     easeOutQuad,
     easeInOutQuad,

@@ -6,8 +6,6 @@ public class UIButtonColor : MonoBehaviour
     public enum State
     {
         Normal,
-        Hover,
-        Pressed,
         Disabled,
     }
 

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's (Tasharen) UIEventTrigger: runs its lists on the press and release messages.
-// The host presses with gameObject.SendMessage("OnPress", true) and releases with false, as NGUI's UICamera does.
+// Stand-in for NGUI's (Tasharen) UIEventTrigger: holds the press and release lists the game registers.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,12 +6,4 @@ public class UIEventTrigger : MonoBehaviour
 {
     public List<EventDelegate> onPress = new List<EventDelegate>();
     public List<EventDelegate> onRelease = new List<EventDelegate>();
-
-    public void OnPress(bool pressed)
-    {
-        if (enabled)
-        {
-            EventDelegate.Execute(pressed ? onPress : onRelease);
-        }
-    }
 }

@@ -6,13 +6,6 @@ public class UIGrid : MonoBehaviour
 {
     public delegate void OnReposition();
 
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
@@ -59,7 +52,7 @@ public class UIGrid : MonoBehaviour
         return index < list.size ? list[index] : null;
     }
 
-    /// <summary>Puts each child in its cell: rows to the right and down (or columns down and right), maxPerLine to a line.</summary>
+    /// <summary>Puts each child in its cell: rows to the right and down, maxPerLine to a line.</summary>
     public void Reposition()
     {
         repositionNow = false;
@@ -70,9 +63,7 @@ public class UIGrid : MonoBehaviour
         {
             Transform child = list[i];
             float z = child.localPosition.z;
-            child.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, z)
-                : new Vector3(cellWidth * y, -cellHeight * x, z);
+            child.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
             if (++x >= maxPerLine && maxPerLine > 0)
             {
                 x = 0;

@@ -66,24 +66,9 @@ namespace PathologicalGames
             return instance;
         }
 
-        public Transform Spawn(GameObject prefab)
-        {
-            return Spawn(prefab != null ? prefab.transform : null, transform);
-        }
-
-        public Transform Spawn(GameObject prefab, Transform parent)
-        {
-            return Spawn(prefab != null ? prefab.transform : null, parent);
-        }
-
         public Transform Spawn(Component prefab)
         {
             return Spawn(prefab != null ? prefab.transform : null, transform);
-        }
-
-        public Transform Spawn(Component prefab, Transform parent)
-        {
-            return Spawn(prefab != null ? prefab.transform : null, parent);
         }
 
         public Transform Spawn(string prefabName)
