@@ -16,22 +16,14 @@ namespace UnityEngine
             _value = value;
         }
 
-        /// <summary>java.util.Locale: getCountry, getLanguage, toString, from the machine's culture.</summary>
+        /// <summary>java.util.Locale: getCountry, from the machine's culture.</summary>
         public T Call<T>(string methodName, params object[] args)
         {
             CultureInfo culture = _value as CultureInfo;
-            if (_className == "java.util.Locale" && culture != null)
+            if (_className == "java.util.Locale" && culture != null && methodName == "getCountry")
             {
                 string country = culture.Name.Contains("-") ? new RegionInfo(culture.Name).TwoLetterISORegionName : "";
-                switch (methodName)
-                {
-                    case "getCountry":
-                        return (T)(object)country;
-                    case "getLanguage":
-                        return (T)(object)culture.TwoLetterISOLanguageName;
-                    case "toString":
-                        return (T)(object)(country.Length == 0 ? culture.TwoLetterISOLanguageName : culture.TwoLetterISOLanguageName + "_" + country);
-                }
+                return (T)(object)country;
             }
             throw new Exception("java.lang.NoSuchMethodError: " + _className + "." + methodName);
         }

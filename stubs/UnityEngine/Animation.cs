@@ -16,8 +16,8 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        public float length { get; set; }
-        public WrapMode wrapMode { get; set; }
+        public float length { get; }
+        public WrapMode wrapMode { get; }
     }
 
     public class AnimationState
@@ -185,8 +185,8 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public Color startColor { get; set; } = Color.white;
-        public float duration { get; set; } = 5f;
-        public float startDelay { get; set; }
+        public float duration { get; } = 5f;
+        public float startDelay { get; }
         public float time { get; set; }
         public bool enableEmission { get; set; } = true;
 

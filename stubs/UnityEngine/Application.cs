@@ -88,7 +88,7 @@ namespace UnityEngine
             }
         }
 
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static NetworkReachability internetReachability { get; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static string loadedLevelName { get; internal set; } = "";
 

@@ -40,7 +40,6 @@ namespace UnityEngine
         public string tag
         {
             get { return _gameObject.tag; }
-            set { _gameObject.tag = value; }
         }
 
         // Unity 4 shortcut properties to the usual components.

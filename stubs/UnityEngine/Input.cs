@@ -18,9 +18,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
+        public int fingerId { get; }
+        public Vector2 position { get; }
+        public TouchPhase phase { get; }
     }
 
     /// <summary>The device's touch screen, mouse and back button: nothing feeds them here, so no touch or press ever comes.</summary>

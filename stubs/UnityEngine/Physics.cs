@@ -29,7 +29,7 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Collider collider { get; internal set; }
+        public Collider collider { get; }
 
         public Transform transform
         {
@@ -68,7 +68,6 @@ namespace UnityEngine
         public Vector3 direction
         {
             get { return _direction; }
-            set { _direction = value.normalized; }
         }
 
         public Vector3 GetPoint(float distance)

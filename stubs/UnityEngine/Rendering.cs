@@ -27,7 +27,6 @@ namespace UnityEngine
         public Material[] materials
         {
             get { return _materials ?? (_materials = new[] { material }); }
-            set { _materials = value; }
         }
     }
 
@@ -58,7 +57,7 @@ namespace UnityEngine
         private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
 
         public Color color { get; set; } = Color.white;
-        public Shader shader { get; set; }
+        public Shader shader { get; }
         public int renderQueue { get; set; } = -1;
 
         public void SetTexture(string propertyName, Texture value) { _properties[propertyName] = value; }
@@ -154,8 +153,6 @@ namespace UnityEngine
     /// </summary>
     public class Camera : Behaviour
     {
-        private float _aspect = -1f;
-
         public static Camera main
         {
             get
@@ -173,7 +170,7 @@ namespace UnityEngine
         }
 
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
+        public float nearClipPlane { get; } = 0.3f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public int cullingMask { get; set; } = -1;
@@ -191,8 +188,7 @@ namespace UnityEngine
 
         public float aspect
         {
-            get { return _aspect > 0f ? _aspect : pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; }
-            set { _aspect = value; }
+            get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; }
         }
 
         /// <summary>Half the height and half the width of the view at distance 1 (perspective) or of the view (orthographic).</summary>

@@ -70,7 +70,6 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
         }
 
         public Vector3 TransformPoint(Vector3 point)

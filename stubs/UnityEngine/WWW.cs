@@ -13,7 +13,8 @@ namespace UnityEngine
     /// </summary>
     public class WWW : CustomYieldInstruction, IDisposable
     {
-        private static readonly HttpClient _client = new HttpClient();
+        // No proxy and no redirects: a request can only reach the loopback host it names.
+        private static readonly HttpClient _client = new HttpClient(new HttpClientHandler { UseProxy = false, AllowAutoRedirect = false });
         private volatile bool _isDone;
         private string _error;
 

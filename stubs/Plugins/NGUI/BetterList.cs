@@ -15,7 +15,6 @@ public class BetterList<T>
     public T this[int i]
     {
         get { return _items[i]; }
-        set { _items[i] = value; }
     }
 
     public void Add(T item)
