@@ -1,4 +1,4 @@
-// Stand-in for the Swrve Unity SDK's RawReceipt: a receipt kept as the store gave it.
+// Stand-in for the Swrve Unity SDK's RawReceipt: a receipt made from the store's text. Nothing reads it here, so none is kept.
 namespace Swrve.IAP
 {
     public class RawReceipt : IapReceipt
