@@ -15,7 +15,6 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
     }
 
@@ -30,9 +29,7 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
+        public Collider collider { get; }
 
         public Transform transform
         {
@@ -44,12 +41,6 @@ namespace UnityEngine
     {
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            hitInfo = default(RaycastHit);
-            return false;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default(RaycastHit);
             return false;
@@ -77,7 +68,6 @@ namespace UnityEngine
         public Vector3 direction
         {
             get { return _direction; }
-            set { _direction = value.normalized; }
         }
 
         public Vector3 GetPoint(float distance)
