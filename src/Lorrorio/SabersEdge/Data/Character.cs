@@ -618,6 +618,7 @@ namespace Lorrorio.SabersEdge.Data
       Shards = item.Shards;
       GearSetLevel = item.GearSetLevel;
       CurrentGearSetProgression = item.CurrentGearSetProgression;
+      ServerItem = ((IServerSyncable)item).ServerItem ?? ServerItem;
       if (player != null && !(player is AIPlayer))
       {
         SetAsMainPlayer();
