@@ -118,6 +118,57 @@ namespace Game.Tests
             return Player.Crew.AllCharacters.Single(c => c.Name == name);
         }
 
+        // Job 24: the crew menu lists the crew the server holds; each hero keeps its server record,
+        // which every crew, skill, training and gear action sends.
+        [Fact]
+        public void TheCrewRosterHoldsTheServersCrewWithTheirRecords()
+        {
+            Assert.Equal(new[] { "Captain", "Gunner" }, Player.Crew.InCrewCharacters.Select(c => c.Name).OrderBy(n => n));
+            Assert.All(Player.Crew.InCrewCharacters, c => Assert.NotNull(((IServerSyncable)c).ServerItem));
+            Assert.Equal(260, Crew("Captain").BaseStats.Health);
+        }
+
+        // Job 25: the Equip and Set buttons; the shipped data grants no gear, so the server refuses
+        // and the hero's gear set stays as it was.
+        [Fact]
+        public void GearSetSlotsWithoutTheirGearAreRefused()
+        {
+            IGameLogicService logic = ServiceLocator.Get<IGameLogicService>();
+            GameLogicResult? equip = null;
+            logic.EquipGearSetSlots(Crew("Captain"), new List<int> { 0 }, r => equip = r);
+            RunFramesUntil(() => equip.HasValue);
+            GameLogicResult? upgrade = null;
+            logic.UpgradeGearSet(Crew("Captain"), r => upgrade = r);
+            RunFramesUntil(() => upgrade.HasValue);
+
+            Assert.Equal(GameLogicResult.Error, equip);
+            Assert.Equal(GameLogicResult.Error, upgrade);
+            Assert.Equal(0, Crew("Captain").GearSetLevel);
+            Assert.DoesNotContain(true, Crew("Captain").CurrentGearSetProgression ?? new List<bool>());
+        }
+
+        // Job 27: the Train tab; a rarity upgrade without its shards and XP packs not held are
+        // refused, and the hero is unchanged.
+        [Fact]
+        public void TrainingWithoutShardsOrXpPacksIsRefused()
+        {
+            Character gunner = Crew("Gunner");
+            RarityLevel rarity = gunner.Rarity;
+            int level = gunner.Level;
+            GameLogicResult? upgrade = null;
+            ServiceLocator.Get<IGameLogicService>().CharacterUpgrade(gunner, r => upgrade = r);
+            RunFramesUntil(() => upgrade.HasValue);
+            GameCurrencyPurchaseResult? xp = null;
+            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseXpUpgrade(new Dictionary<string, int> { { "XpPack_Small", 1 } }, gunner, r => xp = r);
+            RunFramesUntil(() => xp.HasValue);
+
+            Assert.Equal(GameLogicResult.Failure, upgrade);
+            Assert.False(xp.Value.Succeeded);
+            Assert.Equal(GameCurrencyPurchaseResult.PurchaseErrorCode.InsufficientFunds, xp.Value.ErrorCode);
+            Assert.Equal(rarity, Crew("Gunner").Rarity);
+            Assert.Equal(level, Crew("Gunner").Level);
+        }
+
         // Job 26: the skills tab's long press buys skill levels with the skill's price.
         [Fact]
         public void ASkillUpgradeRaisesTheSkillLevel()
@@ -175,6 +226,38 @@ namespace Game.Tests
             Assert.True(failed);
             Assert.False(succeeded);
             Assert.Equal(stones, Player.Inventory.Currency.Stones);
+        }
+
+        // Job 31's shortfall rule: a cost in stones the player lacks asks for the missing stones;
+        // accepting opens the store on the stone packs and answers the asker that nothing was bought.
+        [Fact]
+        public void AStoneShortfallOffersTheMissingStonesThenTheStonePacks()
+        {
+            IStoreEventDispatcher store = StoreController();
+            int missing = -1;
+            StoreTab? opened = null;
+            InsufficientFundsResult? answer = null;
+            store.OnOpenInsufficientStones.AddListener(m => missing = m);
+            store.OnOpenStore.AddListener((items, tab, id) => opened = tab);
+
+            store.OnInsufficientFunds.Invoke(new Currency(0, Player.Inventory.Currency.Stones + 30, 0), r => answer = r);
+            Assert.Equal(30, missing);
+            store.OnAcceptBuyMoreStones.Invoke();
+
+            Assert.Equal(StoreTab.StonePacks, opened);
+            Assert.Equal(InsufficientFundsResult.Failure, answer);
+        }
+
+        // Job 32: the subscription controller's tick; with no subscription running no day begins.
+        [Fact]
+        public void ASubscriptionTickWithoutSubscriptionsStartsNoDay()
+        {
+            TickResult tick = null;
+            ((ISubscriptionService)new SubscriptionService()).Tick(r => tick = r);
+            RunFramesUntil(() => tick != null);
+
+            Assert.Equal(SubscriptionServiceResult.Success, tick.Result);
+            Assert.False(tick.NewMessageAvailable);
         }
 
         // Job 34: the daily reward, claimed once a server day.
