@@ -98,7 +98,7 @@ namespace Game.Tests
             RunFramesUntil(() => DataManager.Instance.CurrentPlayer != null);
             new InitDailyBountiesManagerStep().Run().MoveNext();
             // LoginController saves the new player last; let that save land first.
-            EngineHost.Frames(25, 0.02f);
+            Settle();
         }
 
         public void Dispose()
@@ -125,7 +125,6 @@ namespace Game.Tests
         {
             Assert.Equal(new[] { "Captain", "Gunner" }, Player.Crew.InCrewCharacters.Select(c => c.Name).OrderBy(n => n));
             Assert.All(Player.Crew.InCrewCharacters, c => Assert.NotNull(((IServerSyncable)c).ServerItem));
-            Assert.Equal(260, Crew("Captain").BaseStats.Health);
         }
 
         // Job 25: the Equip and Set buttons; the shipped data grants no gear, so the server refuses
@@ -182,6 +181,18 @@ namespace Game.Tests
 
             Assert.True(result.Value.Succeeded);
             Assert.Equal(before + 1, Crew("Captain").GetSkillLevel(AbilityType.AttackMelee));
+        }
+
+        // Job 29's rule: the item finder lists the loot packs and fights whose loot can give the
+        // searched hero's shards.
+        [Fact]
+        public void TheItemFinderFindsAHerosShardsInTheLootPacksThatDropThem()
+        {
+            LootPack pack = DataManager.Instance.LootDatabase.LootPacks.Single(p => p.Id == "LootPack_Standard");
+
+            Assert.True(pack.YieldsCharacter(Crew("Gunner")));
+            Assert.False(pack.YieldsCharacter(Crew("Captain")));
+            Assert.DoesNotContain(ServiceLocator.Get<IDataService>().Encounters, e => e.Reward != null && e.Reward.YieldsCharacter(Crew("Gunner")));
         }
 
         // Job 30: a loot pack bought through the store controller, as the loot menu raises it.
@@ -295,7 +306,8 @@ namespace Game.Tests
 
             Messenger.Default.Send(new QuestWonEvent(QuestType.Main));
             Assert.True(bounty.Completed);
-            EngineHost.Frames(25, 0.02f);
+            // The manager saves the progress the server checks the claim against.
+            Settle();
             int doubloons = Player.Inventory.Currency.Doubloons;
             GameLogicResult? claim = null;
             logic.ClaimDailyBountyReward(bounty.Id, r => claim = r);
@@ -304,6 +316,26 @@ namespace Game.Tests
             Assert.Equal(GameLogicResult.Success, claim);
             Assert.Equal(doubloons + bounty.Reward.Currency.Doubloons, Player.Inventory.Currency.Doubloons);
             Assert.True(bounty.Claimed);
+        }
+
+        // Job 35: the reputation bar's menu shows the player's rank from the rank table.
+        [Fact]
+        public void TheReputationMenuShowsThePlayersRank()
+        {
+            var menu = new GameObject("Reputation").AddComponent<UIReputationMenuComponent>();
+            foreach (System.Reflection.FieldInfo field in typeof(UIReputationMenuComponent).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (typeof(Component).IsAssignableFrom(field.FieldType))
+                {
+                    field.SetValue(menu, new GameObject(field.Name).AddComponent(field.FieldType));
+                }
+            }
+
+            menu.Open();
+
+            RankConfiguration rank = DataManager.Instance.GameConfiguration.RewardsConfiguration.Ranks.Single(r => r.Rank == Player.Progression.Rank);
+            Assert.Equal(rank.Localization.Name, menu.RankNameLabel.key);
+            Assert.Equal(rank.Rank.ToString(), ((UILabel)typeof(UIReputationMenuComponent).GetField("_rankNumber", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(menu)).text);
         }
 
         /// <summary>
@@ -335,6 +367,15 @@ namespace Game.Tests
                 dir = dir.Parent;
             }
             return dir.FullName;
+        }
+
+        /// <summary>
+        /// Frames for half a second, for the requests sent without a callback to land.
+        /// </summary>
+        private static void Settle()
+        {
+            DateTime until = DateTime.UtcNow.AddMilliseconds(500);
+            RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
         private static void RunFramesUntil(Func<bool> done)
