@@ -1,0 +1,402 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using GalaSoft.MvvmLight.Messaging;
+using Host;
+using Lorrorio.Localization;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Events;
+using Lorrorio.SabersEdge.MessageBox;
+using Lorrorio.SabersEdge.Serialization;
+using Lorrorio.SabersEdge.TimeLimitedEvents;
+using Lorrorio.SabersEdge.Tutorial;
+using Lorrorio.SabersEdge.Tutorial.Action;
+using Lorrorio.SabersEdge.Tutorial.SuccessCondition;
+using Lorrorio.Unity.BuildTools;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A new guest on the world map, as host/ runs the game against the game server stand-in (a child
+    /// process): booted through its first fight, then the world scene loaded as after a battle.
+    /// </summary>
+    public class WorldFixture : IDisposable
+    {
+        private readonly Process _server;
+
+        public WorldFixture()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
+            {
+                dir = dir.Parent;
+            }
+            Directory.SetCurrentDirectory(dir.FullName);
+            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "SocialTests", Guid.NewGuid().ToString("N")));
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
+            var start = File.Exists(built)
+                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + port)
+                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + port);
+            start.WorkingDirectory = dir.FullName;
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            _server = Process.Start(start);
+            _server.StandardOutput.ReadLine();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
+            BuildInfo.RefreshConfiguration().MoveNext();
+            Root = BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameGateway, ConfiguredItem.app);
+
+            GameHost.Start();
+            SocialTests.RunUntil(() => GameHost.Tapped, 1800);
+            bool booted = false;
+            Messenger.Default.Register<BootEvent>(this, e => booted |= e.Type == BootEventType.BootCompleted);
+            TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
+            SocialTests.RunUntil(() => booted, 1800);
+            Messenger.Default.Unregister<BootEvent>(this);
+        }
+
+        public string Root { get; private set; }
+
+        public void Dispose()
+        {
+            _server.Kill();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
+            BuildInfo.RefreshConfiguration().MoveNext();
+            EngineHost.Reset();
+        }
+    }
+
+    /// <summary>
+    /// The inbox, the multiplayer nickname, the settings, the tutorials and the time-limited events,
+    /// each driven through its own views, controllers and services on the world map of WorldFixture.
+    /// </summary>
+    public class SocialTests : IClassFixture<WorldFixture>
+    {
+        private readonly WorldFixture _world;
+
+        public SocialTests(WorldFixture world)
+        {
+            _world = world;
+        }
+
+        private static Player Player
+        {
+            get { return DataManager.Instance.CurrentPlayer; }
+        }
+
+        private static IMessageBoxController Inbox
+        {
+            get { return RegisterComponent.GetComponent<MessageBoxContext>(CRegistryKey.MessageBox).MessageBoxController; }
+        }
+
+        [Fact]
+        public void TheInboxFetchesThePlayersMessagesFromTheServer()
+        {
+            IEnumerable<Message> received = null;
+            UnityEngine.Events.UnityAction<IEnumerable<Message>> onReceived = messages => received = messages.ToList();
+            Inbox.MessageDataEventDispatcher.OnMessagesReceived.AddListener(onReceived);
+
+            Inbox.SubscriptionDispatcher.OnRefreshMessagesRequired.Invoke();
+            RunUntil(() => received != null);
+            Inbox.MessageDataEventDispatcher.OnMessagesReceived.RemoveListener(onReceived);
+
+            // A new player's inbox on the server is empty.
+            Assert.NotNull(received);
+            Assert.Empty(received);
+        }
+
+        [Fact]
+        public void AReadOrAClaimTheServerRefusesReleasesTheFeedAndOpensNothing()
+        {
+            var message = new Message { Id = 4242, Type = MessageType.Special, GiftId = "Reward_Stones_Small" };
+            var blocker = new List<bool>();
+            var opened = new List<Message>();
+            var claims = new List<bool>();
+            UnityEngine.Events.UnityAction<bool> onBlocker = blocked => blocker.Add(blocked);
+            UnityEngine.Events.UnityAction<Message> onOpen = opened.Add;
+            UnityEngine.Events.UnityAction<Message, bool> onClaimed = (claimed, success) => claims.Add(success && claimed != null);
+            Inbox.FeedEventDispatcher.OnEnableInputBlocker.AddListener(onBlocker);
+            Inbox.FeedEventDispatcher.OnMessageOpen.AddListener(onOpen);
+            Inbox.MessageDataEventDispatcher.OnMessageGiftClaimedResponse.AddListener(onClaimed);
+
+            // An unread message the server doesn't hold: the read fails.
+            Inbox.FeedEventDispatcher.OnMessageClicked.Invoke(message);
+            RunUntil(() => blocker.Count == 2);
+            Inbox.MessageDataEventDispatcher.OnClaimMessageGift.Invoke(message);
+            RunUntil(() => claims.Count == 1);
+
+            Inbox.FeedEventDispatcher.OnEnableInputBlocker.RemoveListener(onBlocker);
+            Inbox.FeedEventDispatcher.OnMessageOpen.RemoveListener(onOpen);
+            Inbox.MessageDataEventDispatcher.OnMessageGiftClaimedResponse.RemoveListener(onClaimed);
+            Assert.Equal(new[] { true, false }, blocker);
+            Assert.Empty(opened);
+            Assert.Equal(new[] { false }, claims);
+        }
+
+        [Fact]
+        public void ANicknameChosenInTheNamePopupIsKeptByTheServerAndThePlayer()
+        {
+            string name = UniqueName();
+            UIPopupNameCreation popup = NamePopup(name);
+            bool done = false;
+            popup.DoneEvent.AddListener(() => done = true);
+
+            popup.OnSelectNameClicked();
+            RunUntil(() => done);
+
+            Assert.True(done);
+            Assert.Equal(name, Player.Nickname);
+            Assert.False(Field<GameObject>(popup, "_root").activeSelf);
+            // The server holds it now: another player can't take it.
+            Assert.Equal(HttpStatusCode.Conflict, OtherPlayerTakes(name));
+            UnityEngine.Object.Destroy(popup.gameObject);
+        }
+
+        [Fact]
+        public void ANicknameAnotherPlayerHoldsIsRefusedAndCannotBeResentUnchanged()
+        {
+            string name = UniqueName();
+            Assert.Equal(HttpStatusCode.OK, OtherPlayerTakes(name));
+            string before = Player.Nickname;
+            UIPopupNameCreation popup = NamePopup(name);
+            UILabel error = Field<UILabel>(popup, "_labelError");
+
+            popup.OnSelectNameClicked();
+            RunUntil(() => error.gameObject.activeSelf);
+            RunUntil(() => false, 2);
+
+            Assert.Equal(Localization.GetString("UI_Username_Error_Unique"), error.text);
+            Assert.Equal(before, Player.Nickname);
+            Assert.True(Field<GameObject>(popup, "_root").activeSelf);
+            Assert.False(Field<UIButton>(popup, "_button").isEnabled);
+            UnityEngine.Object.Destroy(popup.gameObject);
+        }
+
+        [Fact]
+        public void SettingsToggleMusicAndSoundAndKeepThemOnClose()
+        {
+            UIGameOptionsComponent options = Blank.Make<UIGameOptionsComponent>("GameOptionsTest");
+            Blank.FillMade();
+            RunUntil(() => false, 1);
+            bool music = Player.Tracking.MusicActivated;
+            bool sfx = Player.Tracking.SFXActivated;
+
+            options.OnOpen();
+            options.OnMusicButtonClicked();
+            options.OnSFXButtonClicked();
+            Assert.Equal(music, MasterAudio.PlaylistsMuted);
+            Assert.Equal(sfx, MasterAudio.MixerMuted);
+            Assert.Equal(music, Player.Tracking.MusicActivated);
+            options.OnClose();
+
+            Assert.Equal(!music, Player.Tracking.MusicActivated);
+            Assert.Equal(!sfx, Player.Tracking.SFXActivated);
+            options.OnOpen();
+            options.OnMusicButtonClicked();
+            options.OnSFXButtonClicked();
+            options.OnClose();
+            UnityEngine.Object.Destroy(options.gameObject);
+        }
+
+        [Fact]
+        public void ATutorialPlaysItsStepsClaimsItsRewardAndIsRecordedComplete()
+        {
+            ScenarioType scenario = DataManager.Instance.ScenarioTypeDatabase.GetScenarioTypeByName("Tutorial_5");
+            Reward reward = ComponentManager.Instance.GetComponent<Reward>("Reward_Stones_Small");
+            int stones = Player.Inventory.Currency.Stones;
+            Assert.False(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
+            GameObject tutorial = Tutorial(scenario.Id, step =>
+            {
+                RequestReward request = step.AddComponent<RequestReward>();
+                Blank.Set(request, "_rewardId", reward.Id);
+                Blank.Set(request, "_showPopup", false);
+                step.AddComponent<SuccessConditionWaitForMessage>();
+            });
+            string completed = null;
+            Messenger.Default.Register<TutorialCompletedEvent>(this, e => completed = e.TutorialId);
+
+            Messenger.Default.Send(new OnShowTutorialEvent());
+            RunUntil(() => completed != null);
+            Messenger.Default.Unregister<TutorialCompletedEvent>(this);
+
+            Assert.Equal(scenario.Id, completed);
+            Assert.True(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
+            Assert.False(TutorialStepManagerBase.TutorialInProgress);
+            Assert.Equal(stones + reward.Currency.Stones, Player.Inventory.Currency.Stones);
+            UnityEngine.Object.Destroy(tutorial);
+        }
+
+        [Fact]
+        public void ATutorialWhoseSkipConditionHoldsIsRecordedCompleteWithoutPlaying()
+        {
+            ScenarioType scenario = DataManager.Instance.ScenarioTypeDatabase.GetScenarioTypeByName("Tutorial_4");
+            bool stepPlayed = false;
+            Assert.False(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
+            GameObject tutorial = Tutorial(scenario.Id, step => step.AddComponent<SuccessConditionWaitForMessage>());
+            Blank.Set(tutorial.AddComponent<CharacterCountSkipCondition>(), "_maximumCharacterCount", 0);
+            tutorial.transform.GetChild(0).gameObject.AddComponent<EndTutorialStepCallback>();
+            Messenger.Default.Register<TutorialCompletedEvent>(this, e => stepPlayed = true);
+
+            Messenger.Default.Send(new OnShowTutorialEvent());
+            RunUntil(() => false, 2);
+            Messenger.Default.Unregister<TutorialCompletedEvent>(this);
+
+            Assert.True(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
+            Assert.False(tutorial.transform.GetChild(0).gameObject.activeSelf);
+            Assert.False(stepPlayed);
+            UnityEngine.Object.Destroy(tutorial);
+        }
+
+        [Fact]
+        public void TheWorldBootsEventFetchReachesTheBanners()
+        {
+            ITimeLimitedEventController controller = UnityEngine.Object.FindObjectOfType<TimeLimitedEventController>();
+            List<EventInfo> received = null;
+            UnityEngine.Events.UnityAction<IEnumerable<EventInfo>> onReceived = events => received = events.ToList();
+            controller.TimeLimitedEventDispatcher.OnEventsReceived.AddListener(onReceived);
+
+            var step = new Lorrorio.Core.Task(new RetreiveEventsBootStep().Run());
+            RunUntil(() => !step.Running);
+            controller.TimeLimitedEventDispatcher.OnEventsReceived.RemoveListener(onReceived);
+
+            // The game data schedules no event: only the Facebook invitation, always added for a
+            // guest, which names no event data here.
+            Assert.False(step.Running);
+            Assert.Equal(new[] { "Facebook" }, received.Select(e => e.EventId));
+            Assert.Empty(DataManager.Instance.EventDatabase.AllEvents);
+        }
+
+        [Fact]
+        public void ATrackedEventIsHeldWhileRunningAndDroppedWithANoticeOnceExpired()
+        {
+            ITimeLimitedEventController controller = UnityEngine.Object.FindObjectOfType<TimeLimitedEventController>();
+            DateTime now = DateTime.UtcNow;
+            var sideQuest = new SingleplayerEvent
+            {
+                EventId = "SideQuestEvent",
+                Master_event_id = "SideQuestEvent",
+                EventActivationDateISO = now.AddHours(-1).ToString("o"),
+                EventEndDateISO = now.AddHours(1).ToString("o"),
+                Event = new Lorrorio.SabersEdge.Data.Event { Id = "SideQuestEvent", AnnouncementType = AnnouncementType.SideQuest, ValueId = "Quest_Side" }
+            };
+            var expired = new List<string>();
+            UnityEngine.Events.UnityAction<string> onExpired = expired.Add;
+            controller.TimeLimitedEventDispatcher.OnEventExpired.AddListener(onExpired);
+
+            ((TimeLimitedEventController)controller).OnEventsReceived(EventServiceResult.Success, new Events { SingleplayerEventList = new List<SingleplayerEvent> { sideQuest }, MultiplayerEventList = new List<MultiplayerEvent>() });
+            Assert.Contains("SideQuestEvent", Player.Progression.TrackedEventIds);
+            Assert.Equal("Quest_Side", Player.Progression.TrackedEventQuestEventIdsGetValue("SideQuestEvent"));
+
+            // Two hours on, the next fetch no longer lists it.
+            TimeTracker.Instance.SetServerTimeISO(now.AddHours(2).ToString("o"));
+            ((TimeLimitedEventController)controller).OnEventsReceived(EventServiceResult.Success, new Events { SingleplayerEventList = new List<SingleplayerEvent>(), MultiplayerEventList = new List<MultiplayerEvent>() });
+            TimeTracker.Instance.SetServerTimeISO(DateTime.UtcNow.ToString("o"));
+            controller.TimeLimitedEventDispatcher.OnEventExpired.RemoveListener(onExpired);
+
+            Assert.Equal(new[] { "SideQuestEvent" }, expired);
+            Assert.DoesNotContain("SideQuestEvent", Player.Progression.TrackedEventIds);
+            Assert.DoesNotContain(DataManager.Instance.EventDatabase.AllEvents, e => e.EventId == "SideQuestEvent");
+        }
+
+        /// <summary>
+        /// A tutorial as its prefab holds it: the manager, then one step (inactive, ended by its
+        /// success condition) made by makeStep; started once its manager has had its first frame.
+        /// </summary>
+        private static GameObject Tutorial(string tutorialId, Action<GameObject> makeStep)
+        {
+            var tutorial = new GameObject("Tutorial");
+            var step = new GameObject("Step");
+            step.transform.SetParent(tutorial.transform);
+            step.SetActive(false);
+            makeStep(step);
+            if (step.GetComponent<EndTutorialStepCallback>() == null && step.GetComponent<SuccessConditionWaitForMessage>() != null && step.GetComponent<RequestReward>() != null)
+            {
+                step.AddComponent<EndTutorialStepCallback>();
+            }
+            Blank.Set(tutorial.AddComponent<TutorialStepManager>(), "_tutorialId", tutorialId);
+            RunUntil(() => false, 1);
+            return tutorial;
+        }
+
+        /// <summary>
+        /// The name popup opened, with the name typed in and its checks run for a frame.
+        /// </summary>
+        private static UIPopupNameCreation NamePopup(string name)
+        {
+            UIPopupNameCreation popup = Blank.Make<UIPopupNameCreation>("NameCreationTest");
+            Blank.FillMade();
+            popup.Open();
+            Field<UIInput>(popup, "_nameInput").value = name;
+            RunUntil(() => false, 2);
+            Assert.True(Field<UIButton>(popup, "_button").isEnabled);
+            return popup;
+        }
+
+        private static string UniqueName()
+        {
+            return "Anne" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>
+        /// Another guest logs in and asks the server for this nickname, over the wire.
+        /// </summary>
+        private HttpStatusCode OtherPlayerTakes(string nickname)
+        {
+            using (var client = new HttpClient())
+            {
+                var init = new ServiceRequestInit
+                {
+                    Identifier = Guid.NewGuid().ToString(),
+                    Platform = "Android",
+                    Application_id = BuildInfo.ServiceDataValueAsString(ServiceId.LorrorioGameGateway, ConfiguredItem.app, "AppId"),
+                    SwrveUserId = "other"
+                };
+                HttpResponseMessage login = client.Send(Request(HttpMethod.Post, "/player/init", init));
+                var account = GameSerializer.Decode<ServiceResponseInit>(login.Content.ReadAsByteArrayAsync().Result, SerializationFormat.ThriftBinary).Account;
+                HttpRequestMessage set = Request(HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = nickname });
+                set.Headers.Authorization = new AuthenticationHeaderValue("Bearer", account.Token);
+                return client.Send(set).StatusCode;
+            }
+        }
+
+        private HttpRequestMessage Request(HttpMethod method, string path, Thrift.Protocol.TBase body)
+        {
+            var request = new HttpRequestMessage(method, _world.Root + path);
+            request.Content = new ByteArrayContent(GameSerializer.Encode(body, SerializationFormat.ThriftBinary));
+            request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/x-thrift");
+            request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/x-thrift"));
+            return request;
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+        }
+
+        /// <summary>
+        /// Runs the game's frames until done, at most the given number of frames.
+        /// </summary>
+        internal static void RunUntil(Func<bool> done, int frames = 300)
+        {
+            for (int frame = 0; frame < frames && !done(); frame++)
+            {
+                GameHost.Frame();
+            }
+        }
+    }
+}
