@@ -188,6 +188,45 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void JoiningAnEventTheServerIsNotRunningAnswersWithNoEvent()
+        {
+            var unknown = new MultiplayerEvent { Id = 9999, EventId = "Unknown" };
+            var events = new List<MultiplayerEvent> { unknown };
+            bool answered = false;
+            MultiplayerEvent joined = unknown;
+
+            MultiplayerEventJoiner.JoinEvent(unknown, events, true, e =>
+            {
+                answered = true;
+                joined = e;
+            });
+            RunUntil(() => answered);
+
+            Assert.True(answered);
+            Assert.Null(joined);
+            Assert.Same(unknown, events.Single());
+        }
+
+        [Fact]
+        public void AFacebookLoginFacebookRefusesOffersARetryAndKeepsTheGuestAccount()
+        {
+            UISocialComponent social = Blank.Make<UISocialComponent>("SocialTest");
+            Blank.FillMade();
+            RunUntil(() => false, 1);
+            UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
+
+            social.OnFacebookLoginClicked();
+
+            Assert.True(Field<GameObject>(popup, "_root").activeSelf);
+            Assert.Equal(Localization.GetString(PopupMessage.LoginFailedTitle), Field<UILabel>(popup, "_titleLabel").text);
+            Assert.True(Field<GameObject>(popup, "_centerButton").activeSelf);
+            Assert.False(Field<GameObject>(popup, "_blocker").activeSelf);
+            Assert.Equal(Platform.Local, DataManager.Instance.CurrentPlatform);
+            popup.Close();
+            UnityEngine.Object.Destroy(social.gameObject);
+        }
+
+        [Fact]
         public void SettingsToggleMusicAndSoundAndKeepThemOnClose()
         {
             UIGameOptionsComponent options = Blank.Make<UIGameOptionsComponent>("GameOptionsTest");
