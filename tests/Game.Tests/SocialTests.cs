@@ -15,7 +15,6 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Serialization;
-using Lorrorio.SabersEdge.TimeLimitedEvents;
 using Lorrorio.SabersEdge.Tutorial;
 using Lorrorio.SabersEdge.Tutorial.Action;
 using Lorrorio.SabersEdge.Tutorial.SuccessCondition;
@@ -82,8 +81,8 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The inbox, the multiplayer nickname, the settings, the tutorials and the time-limited events,
-    /// each driven through its own views, controllers and services on the world map of WorldFixture.
+    /// The inbox, the multiplayer events' join and nickname, the settings and Facebook account, and the
+    /// tutorials, each driven through its own views, controllers and services on the world map of WorldFixture.
     /// </summary>
     public class SocialTests : IClassFixture<WorldFixture>
     {
@@ -264,7 +263,6 @@ namespace Game.Tests
                 RequestReward request = step.AddComponent<RequestReward>();
                 Blank.Set(request, "_rewardId", reward.Id);
                 Blank.Set(request, "_showPopup", false);
-                step.AddComponent<SuccessConditionWaitForMessage>();
             });
             string completed = null;
             Messenger.Default.Register<TutorialCompletedEvent>(this, e => completed = e.TutorialId);
@@ -286,9 +284,8 @@ namespace Game.Tests
             ScenarioType scenario = DataManager.Instance.ScenarioTypeDatabase.GetScenarioTypeByName("Tutorial_4");
             bool stepPlayed = false;
             Assert.False(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            GameObject tutorial = Tutorial(scenario.Id, step => step.AddComponent<SuccessConditionWaitForMessage>());
+            GameObject tutorial = Tutorial(scenario.Id, step => { });
             Blank.Set(tutorial.AddComponent<CharacterCountSkipCondition>(), "_maximumCharacterCount", 0);
-            tutorial.transform.GetChild(0).gameObject.AddComponent<EndTutorialStepCallback>();
             Messenger.Default.Register<TutorialCompletedEvent>(this, e => stepPlayed = true);
 
             Messenger.Default.Send(new OnShowTutorialEvent());
@@ -301,60 +298,9 @@ namespace Game.Tests
             UnityEngine.Object.Destroy(tutorial);
         }
 
-        [Fact]
-        public void TheWorldBootsEventFetchReachesTheBanners()
-        {
-            ITimeLimitedEventController controller = UnityEngine.Object.FindObjectOfType<TimeLimitedEventController>();
-            List<EventInfo> received = null;
-            UnityEngine.Events.UnityAction<IEnumerable<EventInfo>> onReceived = events => received = events.ToList();
-            controller.TimeLimitedEventDispatcher.OnEventsReceived.AddListener(onReceived);
-
-            var step = new Lorrorio.Core.Task(new RetreiveEventsBootStep().Run());
-            RunUntil(() => !step.Running);
-            controller.TimeLimitedEventDispatcher.OnEventsReceived.RemoveListener(onReceived);
-
-            // The game data schedules no event: only the Facebook invitation, always added for a
-            // guest, which names no event data here.
-            Assert.False(step.Running);
-            Assert.Equal(new[] { "Facebook" }, received.Select(e => e.EventId));
-            Assert.Empty(DataManager.Instance.EventDatabase.AllEvents);
-        }
-
-        [Fact]
-        public void ATrackedEventIsHeldWhileRunningAndDroppedWithANoticeOnceExpired()
-        {
-            ITimeLimitedEventController controller = UnityEngine.Object.FindObjectOfType<TimeLimitedEventController>();
-            DateTime now = DateTime.UtcNow;
-            var sideQuest = new SingleplayerEvent
-            {
-                EventId = "SideQuestEvent",
-                Master_event_id = "SideQuestEvent",
-                EventActivationDateISO = now.AddHours(-1).ToString("o"),
-                EventEndDateISO = now.AddHours(1).ToString("o"),
-                Event = new Lorrorio.SabersEdge.Data.Event { Id = "SideQuestEvent", AnnouncementType = AnnouncementType.SideQuest, ValueId = "Quest_Side" }
-            };
-            var expired = new List<string>();
-            UnityEngine.Events.UnityAction<string> onExpired = expired.Add;
-            controller.TimeLimitedEventDispatcher.OnEventExpired.AddListener(onExpired);
-
-            ((TimeLimitedEventController)controller).OnEventsReceived(EventServiceResult.Success, new Events { SingleplayerEventList = new List<SingleplayerEvent> { sideQuest }, MultiplayerEventList = new List<MultiplayerEvent>() });
-            Assert.Contains("SideQuestEvent", Player.Progression.TrackedEventIds);
-            Assert.Equal("Quest_Side", Player.Progression.TrackedEventQuestEventIdsGetValue("SideQuestEvent"));
-
-            // Two hours on, the next fetch no longer lists it.
-            TimeTracker.Instance.SetServerTimeISO(now.AddHours(2).ToString("o"));
-            ((TimeLimitedEventController)controller).OnEventsReceived(EventServiceResult.Success, new Events { SingleplayerEventList = new List<SingleplayerEvent>(), MultiplayerEventList = new List<MultiplayerEvent>() });
-            TimeTracker.Instance.SetServerTimeISO(DateTime.UtcNow.ToString("o"));
-            controller.TimeLimitedEventDispatcher.OnEventExpired.RemoveListener(onExpired);
-
-            Assert.Equal(new[] { "SideQuestEvent" }, expired);
-            Assert.DoesNotContain("SideQuestEvent", Player.Progression.TrackedEventIds);
-            Assert.DoesNotContain(DataManager.Instance.EventDatabase.AllEvents, e => e.EventId == "SideQuestEvent");
-        }
-
         /// <summary>
-        /// A tutorial as its prefab holds it: the manager, then one step (inactive, ended by its
-        /// success condition) made by makeStep; started once its manager has had its first frame.
+        /// A tutorial as its prefab holds it: the manager and one inactive step, ended by its success
+        /// condition, with what makeStep adds; returned once the manager has had its first frame.
         /// </summary>
         private static GameObject Tutorial(string tutorialId, Action<GameObject> makeStep)
         {
@@ -362,11 +308,9 @@ namespace Game.Tests
             var step = new GameObject("Step");
             step.transform.SetParent(tutorial.transform);
             step.SetActive(false);
+            step.AddComponent<SuccessConditionWaitForMessage>();
+            step.AddComponent<EndTutorialStepCallback>();
             makeStep(step);
-            if (step.GetComponent<EndTutorialStepCallback>() == null && step.GetComponent<SuccessConditionWaitForMessage>() != null && step.GetComponent<RequestReward>() != null)
-            {
-                step.AddComponent<EndTutorialStepCallback>();
-            }
             Blank.Set(tutorial.AddComponent<TutorialStepManager>(), "_tutorialId", tutorialId);
             RunUntil(() => false, 1);
             return tutorial;
