@@ -135,7 +135,7 @@ namespace Host
             Blank.Make<NotifierController>("NotifierController", ui);
 
             Blank.Registered(Blank.Make<MessageBoxContext>("MessageBoxContext", ui).gameObject, CRegistryKey.MessageBox);
-            Blank.Make<MessageBoxView>("MessageBoxView", ui);
+            MessageBoxView messageBoxView = Blank.Make<MessageBoxView>("MessageBoxView", ui);
             Blank.Make<FeedView>("FeedView", ui);
             Blank.Make<FriendListView>("FriendListView", ui);
             Blank.Make<ComposeView>("ComposeView", ui);
@@ -150,7 +150,7 @@ namespace Host
             Blank.Make<UIGatchaComponent>("Gatcha", ui);
             Blank.Make<UICharacterScreenComponent>("CharacterScreen", ui);
             Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui);
-            Blank.Make<UIMessageBoxComponent>("MessageBox", ui);
+            Blank.Set(Blank.Make<UIMessageBoxComponent>("MessageBox", ui), "_messageBoxView", messageBoxView);
             Blank.Make<UIPrefightScreenComponent>("Prefight", ui);
             Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
             Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);

@@ -16,12 +16,13 @@ namespace GameDataGenerator
     /// </summary>
     public static class Program
     {
-        // Player characters: the crew ids the tutorial looks for (LoginController).
+        // Player characters: the crew ids the tutorial looks for (LoginController). A new guest gets none of them
+        // (no default characters), so LoginController queues no tutorial fight and sends the player to the world map.
         private const string CaptainId = "bbeb0f22-7324-4ac5-8c2c-4c41771f5949";
         private const string GunnerId = "61e0d655-a345-4513-bcb1-597cc71be93a";
         private const string BrigandId = "Character_Brigand";
 
-        // The first two encounters are the tutorial fights LoginController starts for a new crew.
+        // The first two encounters are the tutorial fights LoginController starts for a crew holding the tutorial characters.
         private const string HarbourEncounterId = "8b0ab686-efdf-4643-8110-bfb2d48d03b7";
         private const string CoveEncounterId = "2a3e3fe8-560d-4cd7-8927-c2c73cdcbf73";
 
@@ -101,7 +102,7 @@ namespace GameDataGenerator
             data.GameConfigurations.Add(new GameConfiguration
             {
                 Id = "GameConfiguration_Default",
-                DefaultCharacterIds = new List<string> { CaptainId, GunnerId },
+                DefaultCharacterIds = new List<string>(),
                 DefaultCurrencyId = "Currency_Start",
                 GameplayConfigurationId = "GameplayConfiguration_Default",
                 CharacterConfigurationId = "CharacterConfiguration_Default",
