@@ -14,14 +14,11 @@ namespace Game.Tests
 {
     /// <summary>
     /// The start as host/ runs it: from BootScene, against the game server stand-in in a child process.
-    /// A new guest's crew is sent to its first fight (the tutorial), so the boots are the login
-    /// scene's and the fight scene's, the second ending on the loading screen's tap.
+    /// A new guest holds no characters, so no tutorial fight is queued: the boots are the login scene's
+    /// and the world map's, the second ending on the loading screen's tap.
     /// </summary>
     public class BootTests : IDisposable
     {
-        /// <summary>The first fight LoginController sends a new crew to (the main quest's harbour encounter).</summary>
-        private const string TutorialEncounterId = "8b0ab686-efdf-4643-8110-bfb2d48d03b7";
-
         private readonly Process _server;
 
         public BootTests()
@@ -61,25 +58,29 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BootSceneLogsANewGuestInLoadsTheGameDataAndBootsItsFirstFightUpToTheTap()
+        public void BootSceneLogsANewGuestInLoadsTheGameDataAndBootsTheWorldMapUpToTheTap()
         {
             int bootsCompleted = 0;
-            Messenger.Default.Register<BootEvent>(this, e => bootsCompleted += e.Type == BootEventType.BootCompleted ? 1 : 0);
+            int loadingsCompleted = 0;
+            Messenger.Default.Register<BootEvent>(this, e =>
+            {
+                bootsCompleted += e.Type == BootEventType.BootCompleted ? 1 : 0;
+                loadingsCompleted += e.Type == BootEventType.LoadingCompleted ? 1 : 0;
+            });
             GameHost.Start();
-            for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
+            for (int frame = 0; frame < 1800 && loadingsCompleted < 2; frame++)
             {
                 GameHost.Frame();
             }
             Messenger.Default.Unregister<BootEvent>(this);
 
-            Assert.NotNull(DataManager.Instance.Account);
             Assert.True(DataManager.Instance.Account.Is_new);
             Assert.NotNull(DataManager.Instance.CurrentPlayer);
             Assert.True(DataManager.Instance.DataLoaded);
-            Assert.Equal(Scene.MainGameScene, Application.loadedLevelName);
-            Assert.Equal(TutorialEncounterId, TransitionManager.Instance.Encounter.Id);
+            Assert.Equal(Scene.WorldGameScene, Application.loadedLevelName);
             Assert.Equal(2, bootsCompleted);
             Assert.True(GameHost.Tapped);
+            Assert.Equal(2, loadingsCompleted);
         }
     }
 }
