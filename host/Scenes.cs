@@ -60,6 +60,16 @@ namespace Host
                     break;
             }
             Blank.FillMade();
+            // What a panel's own prefab sets that a blank fill cannot know: a rarity row holds six gems.
+            foreach (UIRarityPanelComponent rarity in Object.FindObjectsOfType(typeof(UIRarityPanelComponent)))
+            {
+                UISprite[] gems = new UISprite[6];
+                for (int i = 0; i < gems.Length; i++)
+                {
+                    gems[i] = Blank.Make<UISprite>("Gem_" + i, rarity.transform);
+                }
+                Blank.Set(rarity, "_rarityGems", gems);
+            }
         }
 
         private static void Boot(BootComponent.BootProcedures procedure)
@@ -154,11 +164,21 @@ namespace Host
             Blank.Make<UIPrefightScreenComponent>("Prefight", ui);
             Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
             Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);
-            Blank.Make<UIMultiplayerEventView>("MultiplayerEvent", ui);
+            UIMultiplayerEventView multiplayerEvent = Blank.Make<UIMultiplayerEventView>("MultiplayerEvent", ui);
+            UITabController tabs = Blank.Make<UITabController>("Tabs", multiplayerEvent.transform);
+            Blank.Set(tabs, "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
+            Blank.Set(multiplayerEvent, "_tabController", tabs);
             Blank.Registered(Blank.Make<UIWorldMapEventListener>("UIWorldMapEventListener", ui).gameObject, "UIWorldMapEventListener");
             Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
             Blank.Make<UIPromotionButtonView>("PromotionButton", ui);
             Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui);
+            Blank.Registered(Blank.Make<UIGearCardTooltipComponent>("GearTooltip", ui).gameObject, "GearTooltip");
+            Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera").tag = "UI_Camera";
+
+            // The 3D parts the screens show: the tavern behind the character screen and the prefight ground.
+            Blank.Registered(Blank.Make<UITavern>("Tavern3D").gameObject, "Tavern3D");
+            Blank.Registered(Blank.Child("TavernGeo3D", null), "TavernGeo3D");
+            Blank.Registered(Blank.Make<UIPrefightGroundComponent>("PreFight3D").gameObject, "PreFight3D");
         }
     }
 }
