@@ -63,6 +63,10 @@ namespace Host
             // What a panel's own prefab sets that a blank fill cannot know: a rarity row holds six gems.
             foreach (UIRarityPanelComponent rarity in Object.FindObjectsOfType(typeof(UIRarityPanelComponent)))
             {
+                if (rarity.transform.Find("Gem_0") != null)
+                {
+                    continue;
+                }
                 UISprite[] gems = new UISprite[6];
                 for (int i = 0; i < gems.Length; i++)
                 {
