@@ -1,6 +1,6 @@
 // Stand-in for the game's server (not the maker's code): the store's upgrade transactions on the
-// account's characters, priced and limited by the game data (skill levels, the level curve of the
-// design configuration, shards per rarity, gear set requirements).
+// account's characters and gear, priced and limited by the game data (skill levels, the level curve of
+// the design configuration, shards per rarity, gear set requirements, the forge's upgrade configuration).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,8 +32,8 @@ namespace GameServer
                     UpgradeGearSet(account.Character(GameServer.Read<ServiceRequestStoreCharacterUpgrade>(context).Character_id), rules);
                     break;
                 case "POST /store/transaction/weapon/upgrade":
-                    // The request names only the gear to improve, not the gear to melt into it.
-                    throw new Refusal(412, "forge upgrades are not offered");
+                    Forge(account, GameServer.Read<ServiceRequestStoreWeaponUpgrade>(context).Weapon_id, rules);
+                    break;
                 default:
                     throw new Refusal(404, "no such path");
             }
@@ -42,7 +42,8 @@ namespace GameServer
 
         /// <summary>
         /// Raises one skill level at a time, each at the skill's price for its level, no further
-        /// than the skill's maximum or the levels the character has reached allow.
+        /// than the skill's maximum or the levels the character has reached allow (403: the client
+        /// reads 406 and 412 as a lack of funds).
         /// </summary>
         private static void UpgradeSkill(Account account, ServiceRequestStoreSkillUpgrade request, GameRules rules)
         {
@@ -52,7 +53,7 @@ namespace GameServer
             {
                 int level = SkillLevel(character, request.Skill_type);
                 if (levels == null || level >= levels.MaxLevel || character.Level < SkillHelper.GetValueForLevel(levels.CharacterLevelRequirements, level + 1))
-                    throw new Refusal(412, "skill can't go higher");
+                    throw new Refusal(403, "skill can't go higher");
                 rules.Pay(account, SkillHelper.GetValueForLevel(levels.Costs, level));
                 switch (request.Skill_type)
                 {
@@ -70,6 +71,33 @@ namespace GameServer
                         break;
                 }
             }
+        }
+
+        /// <summary>
+        /// The forge fills its material slots with copies of the chosen gear, one upgrade point
+        /// each, up to the points its rarity requires, and shows one gear of the next rarity; its
+        /// price in doubloons is the same figure of the upgrade configuration. Legendary is the
+        /// forge's last rarity. Not enough copies or no higher rarity is refused with 403, a lack
+        /// of doubloons with 406.
+        /// </summary>
+        private static void Forge(Account account, int gearId, GameRules rules)
+        {
+            GearItem held = account.Gears.FirstOrDefault(g => Account.IdOf(g) == gearId);
+            if (held == null)
+                throw new Refusal(400, "no such gear");
+            int required = rules.Configuration.UpgradeConfiguration.GetXpRequiredForUpgradingGear(held.Rarity);
+            if (held.Rarity >= RarityLevel.Legendary || required <= 0)
+                throw new Refusal(403, "no higher rarity");
+            if (held.Quantity < required)
+                throw new Refusal(403, "not enough copies to melt");
+            rules.Pay(account, new Currency(required, 0, 0));
+            held.Quantity -= required;
+            RarityLevel next = held.Rarity + 1;
+            GearItem forged = account.Gears.FirstOrDefault(g => g.WeaponTypeId == held.WeaponTypeId && g.Rarity == next);
+            if (forged == null)
+                account.Gears.Add(forged = account.Register(new GearItem { WeaponTypeId = held.WeaponTypeId, Rarity = next }));
+            forged.Quantity++;
+            account.Gears.RemoveAll(g => g.Quantity <= 0);
         }
 
         private static int SkillLevel(CharacterItem character, AbilityType type)
