@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Host;
+using Lorrorio.Core;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Services;
+using Lorrorio.SabersEdge.WorldMap;
+using Lorrorio.Unity.BuildTools;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A new guest logged in as host/ boots the game (BootScene up to the tap), against the game server
+    /// stand-in in a child process; the scene objects are then cleared, the data, player and services stay.
+    /// </summary>
+    public class LoggedInGuest : IDisposable
+    {
+        private readonly Process _server;
+
+        public LoggedInGuest()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
+            {
+                dir = dir.Parent;
+            }
+            Directory.SetCurrentDirectory(dir.FullName);
+            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "WorldMapTests", Guid.NewGuid().ToString("N")));
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
+            var start = File.Exists(built)
+                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + Port)
+                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + Port);
+            start.WorkingDirectory = dir.FullName;
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            _server = Process.Start(start);
+            _server.StandardOutput.ReadLine();
+            UsePort(Port);
+
+            GameHost.Start();
+            for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
+            {
+                GameHost.Frame();
+            }
+            EngineHost.Reset();
+        }
+
+        public int Port { get; }
+
+        /// <summary>Points the game's gateway at a port of this machine.</summary>
+        public static void UsePort(int? port)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port == null ? null : port.ToString());
+            BuildInfo.RefreshConfiguration().MoveNext();
+        }
+
+        public void Dispose()
+        {
+            _server.Kill();
+            _server.Dispose();
+            UsePort(null);
+            EngineHost.Reset();
+        }
+    }
+
+    /// <summary>
+    /// The world map's jobs after the boot: the menu bar, region travel, event banners' data, notifications,
+    /// saving through a lost connection, audio settings and deep links.
+    /// </summary>
+    public class WorldMapTests : IClassFixture<LoggedInGuest>, IDisposable
+    {
+        private readonly LoggedInGuest _guest;
+        private readonly List<string> _loaded = new List<string>();
+
+        public WorldMapTests(LoggedInGuest guest)
+        {
+            _guest = guest;
+            // The host's start drops its prefabs made before (destroyed with their scene); its first scene is not loaded.
+            GameHost.Start();
+            EngineHost.Reset();
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        private static Player Player
+        {
+            get { return DataManager.Instance.CurrentPlayer; }
+        }
+
+        /// <summary>Loads a scene holding what build makes, as Unity reads one; later scene loads are only noted.</summary>
+        private void LoadScene(Action build)
+        {
+            EngineHost.SceneLoader = name =>
+            {
+                if (name == "WorldMapTests")
+                {
+                    build();
+                    Blank.FillMade();
+                }
+                else
+                {
+                    _loaded.Add(name);
+                }
+            };
+            Application.LoadLevel("WorldMapTests");
+            EngineHost.Frames(2, 0.02f);
+        }
+
+        private static void RunFramesUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(10);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.Frame(0.02f);
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        [Fact]
+        public void MenuButtonsOpenTheirPanelAndASecondTapClosesIt()
+        {
+            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
+            UIWorldOverviewMenuComponent overview = WorldOverview(dispatcher);
+            IWorldMapController controller = new GameObject("WorldMapController").AddComponent<WorldMapController>();
+            controller.WorldMapEventDispatcher = dispatcher;
+            var log = new List<string>();
+            dispatcher.OnMenuClose.AddListener(menu => log.Add("close " + menu));
+            dispatcher.OnMenuOpen.AddListener(menu => log.Add("open " + menu));
+            dispatcher.OnEnterWorldMap.AddListener(() => log.Add("map"));
+
+            dispatcher.OnMenuButtonClicked.Invoke(MenuType.WorldOverview);
+            Assert.True(overview.IsActive);
+
+            dispatcher.OnMenuButtonClicked.Invoke(MenuType.WorldOverview);
+            Assert.False(overview.IsActive);
+            Assert.Equal(new[] { "close WorldOverview", "open WorldOverview", "close WorldOverview", "map", "open WorldOverview" }, log);
+        }
+
+        [Fact]
+        public void TravelGoesOnlyToAnUnlockedRegionAndLoadsTheWorldLoader()
+        {
+            // The player is in the city (always open); the shipped data's one region opens with the first encounter
+            // (the shipped unlock entry names the region instead of an encounter, so it is dropped on load).
+            RegionType home = Player.Progression.CurrentRegion;
+            Player.Progression.CurrentRegion = RegionType.City;
+            Region region = DataManager.Instance.RegionDatabase.Regions.Single();
+            Encounter opener = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First();
+            Dictionary<Encounter, RegionType> unlocks = DataManager.Instance.GameConfiguration.UnlockConfiguration.Regions;
+            unlocks[opener] = region.Type;
+            UIWorldOverviewMenuComponent overview = WorldOverview(new WorldMapEventDispatcher());
+            overview.Open();
+            RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(region);
+            EngineHost.Frames(60, 0.05f);
+            try
+            {
+                overview.OnClick();
+                EngineHost.Frames(3, 0.02f);
+                Assert.Equal(RegionType.City, Player.Progression.CurrentRegion);
+                Assert.True(overview.IsActive);
+
+                Player.EncounterCompletions[opener.Id] = new EncounterCompletion();
+                overview.OnClick();
+                EngineHost.Frames(3, 0.02f);
+                Assert.Equal(region.Type, Player.Progression.CurrentRegion);
+                Assert.Equal(new[] { Scene.WorldLoaderScene }, _loaded);
+                Assert.False(overview.IsActive);
+            }
+            finally
+            {
+                Player.EncounterCompletions.Remove(opener.Id);
+                unlocks.Remove(opener);
+                Player.Progression.CurrentRegion = home;
+            }
+        }
+
+        /// <summary>The world overview panel as the world scene holds it, with its carousel, given the dispatcher.</summary>
+        private UIWorldOverviewMenuComponent WorldOverview(IWorldMapEventDispatcher dispatcher)
+        {
+            UIWorldOverviewMenuComponent overview = null;
+            LoadScene(() =>
+            {
+                Blank.Registered(Blank.Make<UIWorldCarouselComponent>("WorldOverviewCarousel").gameObject, "WorldOverviewCarousel");
+                overview = Blank.Make<UIWorldOverviewMenuComponent>("WorldOverviewMenu");
+                overview.gameObject.AddComponent<BoxCollider>();
+            });
+            overview.WorldMapEventDispatcher = dispatcher;
+            overview.Initialize();
+            EngineHost.Frame(0.02f);
+            return overview;
+        }
+    }
+}
