@@ -10,6 +10,7 @@ using Lorrorio.Core;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Services;
+using Lorrorio.SabersEdge.TimeLimitedEvents;
 using Lorrorio.SabersEdge.WorldMap;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
@@ -95,6 +96,8 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            DataManager.Instance.EventDatabase.ClearEvents();
+            Player.Progression.ClearTrackedEvents();
             EngineHost.Reset();
         }
 
@@ -187,6 +190,51 @@ namespace Game.Tests
                 unlocks.Remove(opener);
                 Player.Progression.CurrentRegion = home;
             }
+        }
+
+        [Fact]
+        public void TheWorldBootFetchesTheEventsIntoTheEventDatabase()
+        {
+            var controller = new GameObject("TimeLimitedEventsController").AddComponent<TimeLimitedEventController>();
+            ITimeLimitedEventDispatcher dispatcher = new TimeLimitedEventDispatcher();
+            ((ITimeLimitedEventController)controller).TimeLimitedEventDispatcher = dispatcher;
+            ((ITimeLimitedEventController)controller).EventService = new EventService();
+            var received = new List<string>();
+            dispatcher.OnEventsReceived.AddListener(events => received.AddRange(events.Select(e => e.EventId)));
+            Player.Progression.TrackedEventIdsAdd("Ended");
+
+            var step = new Task(new RetreiveEventsBootStep().Run());
+            RunFramesUntil(() => !step.Running);
+
+            // The shipped data schedules no event; a guest is still offered the Facebook one (no definition in
+            // the shipped data, so it is never tracked). The tracked ids are rebuilt from the fetch.
+            Assert.False(step.Running);
+            Assert.Equal(new[] { "Facebook" }, received);
+            Assert.Empty(Player.Progression.TrackedEventIds);
+        }
+
+        [Fact]
+        public void AnExpiredTrackedEventIsDroppedAndAnnouncedAndAnActiveOneTracked()
+        {
+            var controller = new GameObject("TimeLimitedEventsController").AddComponent<TimeLimitedEventController>();
+            ITimeLimitedEventDispatcher dispatcher = new TimeLimitedEventDispatcher();
+            ((ITimeLimitedEventController)controller).TimeLimitedEventDispatcher = dispatcher;
+            var expired = new List<string>();
+            dispatcher.OnEventExpired.AddListener(expired.Add);
+            TimeTracker.Instance.SetServerTimeISO("2015-06-10T12:00:00Z");
+            var definition = new Lorrorio.SabersEdge.Data.Event { AnnouncementType = AnnouncementType.SideQuest, ValueId = "Quest_Side" };
+            DataManager.Instance.EventDatabase.UpdateEvents(new EventInfo[]
+            {
+                new SingleplayerEvent { EventId = "Old", Event = definition, EventActivationDateISO = "2015-06-01T00:00:00Z", EventEndDateISO = "2015-06-08T00:00:00Z" }
+            });
+            Player.Progression.TrackedEventIdsAdd("Old");
+
+            var fresh = new SingleplayerEvent { EventId = "New", Event = definition, EventActivationDateISO = "2015-06-08T00:00:00Z", EventEndDateISO = "2015-06-15T00:00:00Z" };
+            controller.OnEventsReceived(EventServiceResult.Success, new Events { SingleplayerEventList = new List<SingleplayerEvent> { fresh }, MultiplayerEventList = new List<MultiplayerEvent>() });
+
+            Assert.Equal(new[] { "Old" }, expired);
+            Assert.Equal(new[] { "New" }, DataManager.Instance.EventDatabase.AllEvents.Select(e => e.EventId));
+            Assert.Equal(new[] { "New" }, Player.Progression.TrackedEventIds);
         }
 
         /// <summary>The world overview panel as the world scene holds it, with its carousel, given the dispatcher.</summary>
