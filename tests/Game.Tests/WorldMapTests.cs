@@ -9,6 +9,7 @@ using Host;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.TimeLimitedEvents;
 using Lorrorio.SabersEdge.WorldMap;
@@ -235,6 +236,80 @@ namespace Game.Tests
             Assert.Equal(new[] { "Old" }, expired);
             Assert.Equal(new[] { "New" }, DataManager.Instance.EventDatabase.AllEvents.Select(e => e.EventId));
             Assert.Equal(new[] { "New" }, Player.Progression.TrackedEventIds);
+        }
+
+        [Fact]
+        public void ASaveThatMeetsABusyServerWaitsBehindTheRetryPopupAndGoesThroughOnRetry()
+        {
+            UIPopupConnectionError popup = null;
+            LoadScene(() => popup = Blank.Make<UIPopupConnectionError>("PopupConnectionError"));
+            GameObject shown = popup.transform.Find("_root").gameObject;
+            Assert.False(shown.activeSelf);
+
+            // A gateway that is busy for the first request, then saves.
+            var statuses = new Queue<int>(new[] { 503, 200 });
+            var paths = new List<string>();
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var gateway = new HttpListener();
+            gateway.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            gateway.Start();
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = gateway.GetContext();
+                        lock (paths)
+                        {
+                            paths.Add(context.Request.Url.AbsolutePath);
+                            context.Response.StatusCode = statuses.Dequeue();
+                        }
+                        if (context.Response.StatusCode == 200)
+                        {
+                            byte[] body = GameSerializer.EncodeWithConfigurableFormat(new ServiceResponseUpdateInventory());
+                            context.Response.OutputStream.Write(body, 0, body.Length);
+                        }
+                        context.Response.Close();
+                    }
+                }
+                catch (HttpListenerException)
+                {
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            LoggedInGuest.UsePort(port);
+            ISaveGameService save = ServiceLocator.Get<ISaveGameService>();
+            var results = new List<SaveGameResult>();
+            Action<SaveGameResult> onSaved = results.Add;
+            save.OnGameSaved += onSaved;
+            try
+            {
+                save.Save();
+                RunFramesUntil(() => shown.activeSelf);
+                Assert.True(shown.activeSelf);
+                Assert.Empty(results);
+
+                popup.OnCenterButtonClick();
+                RunFramesUntil(() => results.Count > 0);
+                Assert.Equal(new[] { SaveGameResult.Success }, results);
+                Assert.False(shown.activeSelf);
+                lock (paths)
+                {
+                    Assert.Equal(new[] { "/player/inventory", "/player/inventory" }, paths.Select(p => p.Substring(p.LastIndexOf("/player/"))));
+                }
+            }
+            finally
+            {
+                save.OnGameSaved -= onSaved;
+                LoggedInGuest.UsePort(_guest.Port);
+                gateway.Close();
+            }
         }
 
         /// <summary>The world overview panel as the world scene holds it, with its carousel, given the dispatcher.</summary>
