@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using Host;
 using Lorrorio.Core;
+using Lorrorio.LocalNotifications;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Serialization;
@@ -21,7 +22,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// A new guest logged in as host/ boots the game (BootScene up to the tap), against the game server
-    /// stand-in in a child process; the scene objects are then cleared, the data, player and services stay.
+    /// stand-in in a child process. Each test then runs in a scene of its own; the data, player and services stay, with
+    /// what the boot keeps across scenes (the data registry, the server clock, the loading screen).
     /// </summary>
     public class LoggedInGuest : IDisposable
     {
@@ -57,7 +59,6 @@ namespace Game.Tests
             {
                 GameHost.Frame();
             }
-            EngineHost.Reset();
         }
 
         public int Port { get; }
@@ -90,16 +91,14 @@ namespace Game.Tests
         public WorldMapTests(LoggedInGuest guest)
         {
             _guest = guest;
-            // The host's start drops its prefabs made before (destroyed with their scene); its first scene is not loaded.
-            GameHost.Start();
-            EngineHost.Reset();
+            LoadScene(() => { });
         }
 
         public void Dispose()
         {
             DataManager.Instance.EventDatabase.ClearEvents();
             Player.Progression.ClearTrackedEvents();
-            EngineHost.Reset();
+            LoadScene(() => { });
         }
 
         private static Player Player
@@ -236,6 +235,31 @@ namespace Game.Tests
             Assert.Equal(new[] { "Old" }, expired);
             Assert.Equal(new[] { "New" }, DataManager.Instance.EventDatabase.AllEvents.Select(e => e.EventId));
             Assert.Equal(new[] { "New" }, Player.Progression.TrackedEventIds);
+        }
+
+        [Fact]
+        public void TheWorldBootReplacesTheScheduledRemindersWithTheComebackOnes()
+        {
+            // The shipped data holds no reminder; one comeback reminder a day after leaving.
+            List<NotificationDescription> comebacks = DataManager.Instance.GameConfiguration.NotificationConfiguration.ComebackNotifications;
+            comebacks.Add(new NotificationDescription { Id = "Comeback_1", ComebackTimeHours = 24, LocalizationTitleId = "UI_Loading_CheckForUpdates_Msg", LocalizationDescId = "UI_Loading_CheckForUpdates_Msg" });
+            NotificationService.Instance.Post(new Notification { Id = 5, Delay = 600 });
+            try
+            {
+                new Task(new PostLocalNotifications().Run());
+                EngineHost.Frame(0.02f);
+
+                var scheduled = (Dictionary<int, Notification>)typeof(NotificationService).GetField("_scheduled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(NotificationService.Instance);
+                Notification comeback = Assert.Single(scheduled.Values);
+                Assert.Equal(24, comeback.Id);
+                Assert.Equal(24 * 3600, comeback.Delay);
+                Assert.Equal("Checking for updates", comeback.Title);
+            }
+            finally
+            {
+                comebacks.RemoveAt(comebacks.Count - 1);
+                NotificationService.Instance.CancelAll();
+            }
         }
 
         [Fact]
