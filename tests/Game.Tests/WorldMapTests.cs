@@ -263,6 +263,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MusicTurnedOffInTheOptionsIsKeptWithThePlayerAndMutedAtTheNextBoot()
+        {
+            UIBaseOptionsComponent options = null;
+            LoadScene(() =>
+            {
+                Blank.Make<MasterAudio>("MasterAudio");
+                options = Blank.Make<UIBaseOptionsComponent>("GameOptions");
+            });
+            Assert.True(Player.Tracking.MusicActivated);
+            try
+            {
+                options.OnOpen();
+                options.OnMusicButtonClicked();
+                options.OnClose();
+                Assert.False(Player.Tracking.MusicActivated);
+                Assert.True(Player.Tracking.SFXActivated);
+
+                // The next session starts unmuted until the boot step reads the player's settings.
+                MasterAudio.PlaylistsMuted = false;
+                MasterAudio.MixerMuted = true;
+                new Task(new SetAudioPreferences().Run());
+                Assert.True(MasterAudio.PlaylistsMuted);
+                Assert.False(MasterAudio.MixerMuted);
+            }
+            finally
+            {
+                Player.Tracking.MusicActivated = true;
+                MasterAudio.PlaylistsMuted = false;
+                MasterAudio.MixerMuted = false;
+            }
+        }
+
+        [Fact]
         public void ASaveThatMeetsABusyServerWaitsBehindTheRetryPopupAndGoesThroughOnRetry()
         {
             UIPopupConnectionError popup = null;
