@@ -296,6 +296,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADeepLinkFromAnInAppMessageOpensItsMenu()
+        {
+            UIMainMenuComponent menu = null;
+            LoadScene(() => menu = Blank.Make<UIMainMenuComponent>("MainMenu"));
+            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
+            menu.WorldMapEventDispatcher = dispatcher;
+            var clicked = new List<MenuType>();
+            dispatcher.OnMenuButtonClicked.AddListener(clicked.Add);
+
+            Swrve.Messaging.ISwrveCustomButtonListener swrve = new Lorrorio.SabersEdge.Analytics.SwrveService();
+            swrve.OnAction("sabersedge://open?goto=crew");
+            swrve.OnAction("sabersedge://open?goto=Tavern");
+
+            Assert.Equal(new[] { MenuType.Crew }, clicked);
+        }
+
+        [Fact]
         public void ASaveThatMeetsABusyServerWaitsBehindTheRetryPopupAndGoesThroughOnRetry()
         {
             UIPopupConnectionError popup = null;
