@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Host;
+using Lorrorio.AssetBundles;
 using Lorrorio.Core;
 using Lorrorio.LocalNotifications;
 using Lorrorio.SabersEdge;
@@ -133,6 +134,17 @@ namespace Game.Tests
                 EngineHost.Frame(0.02f);
                 System.Threading.Thread.Sleep(5);
             }
+        }
+
+        [Fact]
+        public void TheBootBringsTheRequiredBundlesAndTheFirstRegionsScenesInPlace()
+        {
+            Assert.Equal(ContentProvider.State.Initialized, ContentProvider.Instance.CurrentState);
+            foreach (string bundle in new[] { BundleDependencies.Data, BundleDependencies.Localization, BundleDependencies.UI, BundleDependencies.Characters, BundleDependencies.CaribbeanScenes })
+            {
+                Assert.True(AssetBundleManager.Instance.IsBundleLoaded(bundle), bundle);
+            }
+            Assert.False(AssetBundleManager.Instance.IsBundleLoaded(BundleDependencies.DesertScenes));
         }
 
         [Fact]
