@@ -168,6 +168,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFightAboveTheRanksLevelCapIsRefusedWithAPopup()
+        {
+            UIPopup popup = null;
+            LoadScene(() => popup = Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup").GetComponent<UIPopup>());
+            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
+            IWorldMapController controller = new GameObject("WorldMapController").AddComponent<WorldMapController>();
+            controller.WorldMapEventDispatcher = dispatcher;
+            Encounter encounter = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First();
+            int level = encounter.LevelRating;
+            encounter.LevelRating = DataManager.Instance.GameConfiguration.RewardsConfiguration.GetEncouterLevelCapForRank(Player.Progression.Rank) + 1;
+            try
+            {
+                dispatcher.OnEncounterFightClicked.Invoke(encounter);
+            }
+            finally
+            {
+                encounter.LevelRating = level;
+            }
+
+            GameObject shown = popup.transform.Find("_root").gameObject;
+            Assert.True(shown.activeSelf);
+            popup.OnCenterButtonClick();
+            Assert.False(shown.activeSelf);
+        }
+
+        [Fact]
         public void TravelGoesOnlyToAnUnlockedRegionAndLoadsTheWorldLoader()
         {
             // The player is in the city (always open); the shipped data's one region opens with the first encounter
