@@ -148,6 +148,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AQuickAllMeleeWinUnlocksItsAchievementsForThePlayer()
+        {
+            List<string> unlocked = Player.Progression.Item.UnlockedAchievementIds;
+            var before = new List<string>(unlocked);
+            try
+            {
+                var tracker = new AchievementTracker();
+                tracker.OnAttack(true);
+                tracker.OnTurnEnd();
+                var result = new EncounterCompletedResult { Encounter = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First() };
+                tracker.OnEncounterCompleted(result, GameResult.Victory);
+
+                // Won in one turn, with melee only; the crew's health is not known outside the fight scene.
+                Assert.Contains("achievement_battle_1", unlocked);
+                Assert.Contains("achievement_battle_2", unlocked);
+                Assert.DoesNotContain("achievement_battle_4", unlocked);
+
+                tracker.OnAttack(false);
+                tracker.OnTurnEnd();
+                tracker.OnTurnEnd();
+                unlocked.Clear();
+                tracker.OnEncounterCompleted(result, GameResult.Victory);
+                Assert.DoesNotContain("achievement_battle_1", unlocked);
+                Assert.DoesNotContain("achievement_battle_2", unlocked);
+            }
+            finally
+            {
+                unlocked.Clear();
+                unlocked.AddRange(before);
+            }
+        }
+
+        [Fact]
         public void MenuButtonsOpenTheirPanelAndASecondTapClosesIt()
         {
             IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
