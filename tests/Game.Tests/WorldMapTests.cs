@@ -81,8 +81,9 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The world map's jobs after the boot: the menu bar, region travel, event banners' data, notifications,
-    /// saving through a lost connection, audio settings and deep links.
+    /// The jobs around the world map, after a new guest's boot: the bundles in place, achievements, the menu bar,
+    /// region travel, the level cap on fights, the event fetch and expiry, reminders, audio settings, deep links,
+    /// and the gateway's error paths (a busy server, an expired login).
     /// </summary>
     public class WorldMapTests : IClassFixture<LoggedInGuest>, IDisposable
     {
@@ -455,6 +456,37 @@ namespace Game.Tests
                 LoggedInGuest.UsePort(_guest.Port);
                 gateway.Close();
             }
+        }
+
+        [Fact]
+        public void AnExpiredLoginSendsThePlayerBackToTheTitle()
+        {
+            UIPopup popup = null;
+            LoadScene(() =>
+            {
+                popup = Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup").GetComponent<UIPopup>();
+                Blank.Make<UIPopupConnectionError>("PopupConnectionError");
+            });
+            GameObject shown = popup.transform.Find("_root").gameObject;
+            string token = DataManager.Instance.Account.Token;
+            DataManager.Instance.Account.Token = "expired";
+            var results = new List<SaveGameResult>();
+            try
+            {
+                Player.Progression.IsDirty = true;
+                ServiceLocator.Get<ISaveGameService>().SavePlayerProgression(results.Add);
+                RunFramesUntil(() => shown.activeSelf);
+            }
+            finally
+            {
+                DataManager.Instance.Account.Token = token;
+            }
+
+            Assert.True(shown.activeSelf);
+            Assert.Empty(results);
+            popup.OnCenterButtonClick();
+            EngineHost.Frames(2, 0.02f);
+            Assert.Equal(new[] { Scene.LoginScene }, _loaded);
         }
 
         /// <summary>The world overview panel as the world scene holds it, with its carousel, given the dispatcher.</summary>
