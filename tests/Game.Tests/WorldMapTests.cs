@@ -1,0 +1,508 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Host;
+using Lorrorio.AssetBundles;
+using Lorrorio.Core;
+using Lorrorio.LocalNotifications;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Serialization;
+using Lorrorio.SabersEdge.Services;
+using Lorrorio.SabersEdge.TimeLimitedEvents;
+using Lorrorio.SabersEdge.WorldMap;
+using Lorrorio.Unity.BuildTools;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A new guest logged in as host/ boots the game (BootScene up to the tap), against the game server
+    /// stand-in in a child process. Each test then runs in a scene of its own; the data, player and services stay, with
+    /// what the boot keeps across scenes (the data registry, the server clock, the loading screen).
+    /// </summary>
+    public class LoggedInGuest : IDisposable
+    {
+        private readonly Process _server;
+
+        public LoggedInGuest()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
+            {
+                dir = dir.Parent;
+            }
+            Directory.SetCurrentDirectory(dir.FullName);
+            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "WorldMapTests", Guid.NewGuid().ToString("N")));
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
+            var start = File.Exists(built)
+                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + Port)
+                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + Port);
+            start.WorkingDirectory = dir.FullName;
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            _server = Process.Start(start);
+            _server.StandardOutput.ReadLine();
+            UsePort(Port);
+
+            GameHost.Start();
+            for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
+            {
+                GameHost.Frame();
+            }
+        }
+
+        public int Port { get; }
+
+        /// <summary>Points the game's gateway at a port of this machine.</summary>
+        public static void UsePort(int? port)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port == null ? null : port.ToString());
+            BuildInfo.RefreshConfiguration().MoveNext();
+        }
+
+        public void Dispose()
+        {
+            _server.Kill();
+            _server.Dispose();
+            UsePort(null);
+            EngineHost.Reset();
+        }
+    }
+
+    /// <summary>
+    /// The jobs around the world map, after a new guest's boot: the bundles in place, achievements, the menu bar,
+    /// region travel, the level cap on fights, the event fetch and expiry, reminders, audio settings, deep links,
+    /// and the gateway's error paths (a busy server, an expired login).
+    /// </summary>
+    public class WorldMapTests : IClassFixture<LoggedInGuest>, IDisposable
+    {
+        private readonly LoggedInGuest _guest;
+        private readonly List<string> _loaded = new List<string>();
+
+        public WorldMapTests(LoggedInGuest guest)
+        {
+            _guest = guest;
+            LoadScene(() => { });
+        }
+
+        public void Dispose()
+        {
+            DataManager.Instance.EventDatabase.ClearEvents();
+            Player.Progression.ClearTrackedEvents();
+            LoadScene(() => { });
+        }
+
+        private static Player Player
+        {
+            get { return DataManager.Instance.CurrentPlayer; }
+        }
+
+        /// <summary>Loads a scene holding what build makes, as Unity reads one; later scene loads are only noted.</summary>
+        private void LoadScene(Action build)
+        {
+            EngineHost.SceneLoader = name =>
+            {
+                if (name == "WorldMapTests")
+                {
+                    build();
+                    Blank.FillMade();
+                }
+                else
+                {
+                    _loaded.Add(name);
+                }
+            };
+            Application.LoadLevel("WorldMapTests");
+            EngineHost.Frames(2, 0.02f);
+        }
+
+        private static void RunFramesUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(10);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.Frame(0.02f);
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        [Fact]
+        public void TheBootBringsTheRequiredBundlesAndTheFirstRegionsScenesInPlace()
+        {
+            Assert.Equal(ContentProvider.State.Initialized, ContentProvider.Instance.CurrentState);
+            foreach (string bundle in new[] { BundleDependencies.Data, BundleDependencies.Localization, BundleDependencies.UI, BundleDependencies.Characters, BundleDependencies.CaribbeanScenes })
+            {
+                Assert.True(AssetBundleManager.Instance.IsBundleLoaded(bundle), bundle);
+            }
+            Assert.False(AssetBundleManager.Instance.IsBundleLoaded(BundleDependencies.DesertScenes));
+        }
+
+        [Fact]
+        public void AQuickAllMeleeWinUnlocksItsAchievementsForThePlayer()
+        {
+            List<string> unlocked = Player.Progression.Item.UnlockedAchievementIds;
+            var before = new List<string>(unlocked);
+            try
+            {
+                var tracker = new AchievementTracker();
+                tracker.OnAttack(true);
+                tracker.OnTurnEnd();
+                var result = new EncounterCompletedResult { Encounter = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First() };
+                tracker.OnEncounterCompleted(result, GameResult.Victory);
+
+                // Won in one turn, with melee only; the crew's health is not known outside the fight scene.
+                Assert.Contains("achievement_battle_1", unlocked);
+                Assert.Contains("achievement_battle_2", unlocked);
+                Assert.DoesNotContain("achievement_battle_4", unlocked);
+
+                tracker.OnAttack(false);
+                tracker.OnTurnEnd();
+                tracker.OnTurnEnd();
+                unlocked.Clear();
+                tracker.OnEncounterCompleted(result, GameResult.Victory);
+                Assert.DoesNotContain("achievement_battle_1", unlocked);
+                Assert.DoesNotContain("achievement_battle_2", unlocked);
+            }
+            finally
+            {
+                unlocked.Clear();
+                unlocked.AddRange(before);
+            }
+        }
+
+        [Fact]
+        public void MenuButtonsOpenTheirPanelAndASecondTapClosesIt()
+        {
+            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
+            UIWorldOverviewMenuComponent overview = WorldOverview(dispatcher);
+            IWorldMapController controller = new GameObject("WorldMapController").AddComponent<WorldMapController>();
+            controller.WorldMapEventDispatcher = dispatcher;
+            var log = new List<string>();
+            dispatcher.OnMenuClose.AddListener(menu => log.Add("close " + menu));
+            dispatcher.OnMenuOpen.AddListener(menu => log.Add("open " + menu));
+            dispatcher.OnEnterWorldMap.AddListener(() => log.Add("map"));
+
+            dispatcher.OnMenuButtonClicked.Invoke(MenuType.WorldOverview);
+            Assert.True(overview.IsActive);
+
+            dispatcher.OnMenuButtonClicked.Invoke(MenuType.WorldOverview);
+            Assert.False(overview.IsActive);
+            Assert.Equal(new[] { "close WorldOverview", "open WorldOverview", "close WorldOverview", "map", "open WorldOverview" }, log);
+        }
+
+        [Fact]
+        public void AFightAboveTheRanksLevelCapIsRefusedWithAPopup()
+        {
+            UIPopup popup = null;
+            LoadScene(() => popup = Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup").GetComponent<UIPopup>());
+            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
+            IWorldMapController controller = new GameObject("WorldMapController").AddComponent<WorldMapController>();
+            controller.WorldMapEventDispatcher = dispatcher;
+            Encounter encounter = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First();
+            int level = encounter.LevelRating;
+            encounter.LevelRating = DataManager.Instance.GameConfiguration.RewardsConfiguration.GetEncouterLevelCapForRank(Player.Progression.Rank) + 1;
+            try
+            {
+                dispatcher.OnEncounterFightClicked.Invoke(encounter);
+            }
+            finally
+            {
+                encounter.LevelRating = level;
+            }
+
+            GameObject shown = popup.transform.Find("_root").gameObject;
+            Assert.True(shown.activeSelf);
+            popup.OnCenterButtonClick();
+            Assert.False(shown.activeSelf);
+        }
+
+        [Fact]
+        public void TravelGoesOnlyToAnUnlockedRegionAndLoadsTheWorldLoader()
+        {
+            // The player is in the city (always open); the shipped data's one region opens with the first encounter
+            // (the shipped unlock entry names the region instead of an encounter, so it is dropped on load).
+            RegionType home = Player.Progression.CurrentRegion;
+            Player.Progression.CurrentRegion = RegionType.City;
+            Region region = DataManager.Instance.RegionDatabase.Regions.Single();
+            Encounter opener = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First();
+            Dictionary<Encounter, RegionType> unlocks = DataManager.Instance.GameConfiguration.UnlockConfiguration.Regions;
+            unlocks[opener] = region.Type;
+            UIWorldOverviewMenuComponent overview = WorldOverview(new WorldMapEventDispatcher());
+            overview.Open();
+            RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(region);
+            EngineHost.Frames(60, 0.05f);
+            try
+            {
+                overview.OnClick();
+                EngineHost.Frames(3, 0.02f);
+                Assert.Equal(RegionType.City, Player.Progression.CurrentRegion);
+                Assert.True(overview.IsActive);
+
+                Player.EncounterCompletions[opener.Id] = new EncounterCompletion();
+                overview.OnClick();
+                EngineHost.Frames(3, 0.02f);
+                Assert.Equal(region.Type, Player.Progression.CurrentRegion);
+                Assert.Equal(new[] { Scene.WorldLoaderScene }, _loaded);
+                Assert.False(overview.IsActive);
+            }
+            finally
+            {
+                Player.EncounterCompletions.Remove(opener.Id);
+                unlocks.Remove(opener);
+                Player.Progression.CurrentRegion = home;
+            }
+        }
+
+        [Fact]
+        public void TheWorldBootFetchesTheEventsIntoTheEventDatabase()
+        {
+            var controller = new GameObject("TimeLimitedEventsController").AddComponent<TimeLimitedEventController>();
+            ITimeLimitedEventDispatcher dispatcher = new TimeLimitedEventDispatcher();
+            ((ITimeLimitedEventController)controller).TimeLimitedEventDispatcher = dispatcher;
+            ((ITimeLimitedEventController)controller).EventService = new EventService();
+            var received = new List<string>();
+            dispatcher.OnEventsReceived.AddListener(events => received.AddRange(events.Select(e => e.EventId)));
+            Player.Progression.TrackedEventIdsAdd("Ended");
+
+            var step = new Task(new RetreiveEventsBootStep().Run());
+            RunFramesUntil(() => !step.Running);
+
+            // The shipped data schedules no event; a guest is still offered the Facebook one (no definition in
+            // the shipped data, so it is never tracked). The tracked ids are rebuilt from the fetch.
+            Assert.False(step.Running);
+            Assert.Equal(new[] { "Facebook" }, received);
+            Assert.Empty(Player.Progression.TrackedEventIds);
+        }
+
+        [Fact]
+        public void AnExpiredTrackedEventIsDroppedAndAnnouncedAndAnActiveOneTracked()
+        {
+            var controller = new GameObject("TimeLimitedEventsController").AddComponent<TimeLimitedEventController>();
+            ITimeLimitedEventDispatcher dispatcher = new TimeLimitedEventDispatcher();
+            ((ITimeLimitedEventController)controller).TimeLimitedEventDispatcher = dispatcher;
+            var expired = new List<string>();
+            dispatcher.OnEventExpired.AddListener(expired.Add);
+            TimeTracker.Instance.SetServerTimeISO("2015-06-10T12:00:00Z");
+            var definition = new Lorrorio.SabersEdge.Data.Event { AnnouncementType = AnnouncementType.SideQuest, ValueId = "Quest_Side" };
+            DataManager.Instance.EventDatabase.UpdateEvents(new EventInfo[]
+            {
+                new SingleplayerEvent { EventId = "Old", Event = definition, EventActivationDateISO = "2015-06-01T00:00:00Z", EventEndDateISO = "2015-06-08T00:00:00Z" }
+            });
+            Player.Progression.TrackedEventIdsAdd("Old");
+
+            var fresh = new SingleplayerEvent { EventId = "New", Event = definition, EventActivationDateISO = "2015-06-08T00:00:00Z", EventEndDateISO = "2015-06-15T00:00:00Z" };
+            controller.OnEventsReceived(EventServiceResult.Success, new Events { SingleplayerEventList = new List<SingleplayerEvent> { fresh }, MultiplayerEventList = new List<MultiplayerEvent>() });
+
+            Assert.Equal(new[] { "Old" }, expired);
+            Assert.Equal(new[] { "New" }, DataManager.Instance.EventDatabase.AllEvents.Select(e => e.EventId));
+            Assert.Equal(new[] { "New" }, Player.Progression.TrackedEventIds);
+        }
+
+        [Fact]
+        public void TheWorldBootReplacesTheScheduledRemindersWithTheComebackOnes()
+        {
+            // The shipped data holds no reminder; one comeback reminder a day after leaving.
+            List<NotificationDescription> comebacks = DataManager.Instance.GameConfiguration.NotificationConfiguration.ComebackNotifications;
+            comebacks.Add(new NotificationDescription { Id = "Comeback_1", ComebackTimeHours = 24, LocalizationTitleId = "UI_Loading_CheckForUpdates_Msg", LocalizationDescId = "UI_Loading_CheckForUpdates_Msg" });
+            NotificationService.Instance.Post(new Notification { Id = 5, Delay = 600 });
+            try
+            {
+                new Task(new PostLocalNotifications().Run());
+                EngineHost.Frame(0.02f);
+
+                var scheduled = (Dictionary<int, Notification>)typeof(NotificationService).GetField("_scheduled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(NotificationService.Instance);
+                Notification comeback = Assert.Single(scheduled.Values);
+                Assert.Equal(24, comeback.Id);
+                Assert.Equal(24 * 3600, comeback.Delay);
+                Assert.Equal("Checking for updates", comeback.Title);
+            }
+            finally
+            {
+                comebacks.RemoveAt(comebacks.Count - 1);
+                NotificationService.Instance.CancelAll();
+            }
+        }
+
+        [Fact]
+        public void MusicTurnedOffInTheOptionsIsKeptWithThePlayerAndMutedAtTheNextBoot()
+        {
+            UIBaseOptionsComponent options = null;
+            LoadScene(() =>
+            {
+                Blank.Make<MasterAudio>("MasterAudio");
+                options = Blank.Make<UIBaseOptionsComponent>("GameOptions");
+            });
+            Assert.True(Player.Tracking.MusicActivated);
+            try
+            {
+                options.OnOpen();
+                options.OnMusicButtonClicked();
+                options.OnClose();
+                Assert.False(Player.Tracking.MusicActivated);
+                Assert.True(Player.Tracking.SFXActivated);
+
+                // The next session starts unmuted until the boot step reads the player's settings.
+                MasterAudio.PlaylistsMuted = false;
+                MasterAudio.MixerMuted = true;
+                new Task(new SetAudioPreferences().Run());
+                Assert.True(MasterAudio.PlaylistsMuted);
+                Assert.False(MasterAudio.MixerMuted);
+            }
+            finally
+            {
+                Player.Tracking.MusicActivated = true;
+                MasterAudio.PlaylistsMuted = false;
+                MasterAudio.MixerMuted = false;
+            }
+        }
+
+        [Fact]
+        public void ADeepLinkFromAnInAppMessageOpensItsMenu()
+        {
+            UIMainMenuComponent menu = null;
+            LoadScene(() => menu = Blank.Make<UIMainMenuComponent>("MainMenu"));
+            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
+            menu.WorldMapEventDispatcher = dispatcher;
+            var clicked = new List<MenuType>();
+            dispatcher.OnMenuButtonClicked.AddListener(clicked.Add);
+
+            Swrve.Messaging.ISwrveCustomButtonListener swrve = new Lorrorio.SabersEdge.Analytics.SwrveService();
+            swrve.OnAction("sabersedge://open?goto=crew");
+            swrve.OnAction("sabersedge://open?goto=Tavern");
+
+            Assert.Equal(new[] { MenuType.Crew }, clicked);
+        }
+
+        [Fact]
+        public void ASaveThatMeetsABusyServerWaitsBehindTheRetryPopupAndGoesThroughOnRetry()
+        {
+            UIPopupConnectionError popup = null;
+            LoadScene(() => popup = Blank.Make<UIPopupConnectionError>("PopupConnectionError"));
+            GameObject shown = popup.transform.Find("_root").gameObject;
+            Assert.False(shown.activeSelf);
+
+            // A gateway that is busy for the first request, then saves.
+            var statuses = new Queue<int>(new[] { 503, 200 });
+            var paths = new List<string>();
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var gateway = new HttpListener();
+            gateway.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            gateway.Start();
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = gateway.GetContext();
+                        lock (paths)
+                        {
+                            paths.Add(context.Request.Url.AbsolutePath);
+                            context.Response.StatusCode = statuses.Dequeue();
+                        }
+                        if (context.Response.StatusCode == 200)
+                        {
+                            byte[] body = GameSerializer.EncodeWithConfigurableFormat(new ServiceResponseUpdateInventory());
+                            context.Response.OutputStream.Write(body, 0, body.Length);
+                        }
+                        context.Response.Close();
+                    }
+                }
+                catch (HttpListenerException)
+                {
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            LoggedInGuest.UsePort(port);
+            ISaveGameService save = ServiceLocator.Get<ISaveGameService>();
+            var results = new List<SaveGameResult>();
+            Action<SaveGameResult> onSaved = results.Add;
+            save.OnGameSaved += onSaved;
+            try
+            {
+                save.Save();
+                RunFramesUntil(() => shown.activeSelf);
+                Assert.True(shown.activeSelf);
+                Assert.Empty(results);
+
+                popup.OnCenterButtonClick();
+                RunFramesUntil(() => results.Count > 0);
+                Assert.Equal(new[] { SaveGameResult.Success }, results);
+                Assert.False(shown.activeSelf);
+                lock (paths)
+                {
+                    Assert.Equal(new[] { "/player/inventory", "/player/inventory" }, paths.Select(p => p.Substring(p.LastIndexOf("/player/"))));
+                }
+            }
+            finally
+            {
+                save.OnGameSaved -= onSaved;
+                LoggedInGuest.UsePort(_guest.Port);
+                gateway.Close();
+            }
+        }
+
+        [Fact]
+        public void AnExpiredLoginSendsThePlayerBackToTheTitle()
+        {
+            UIPopup popup = null;
+            LoadScene(() =>
+            {
+                popup = Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup").GetComponent<UIPopup>();
+                Blank.Make<UIPopupConnectionError>("PopupConnectionError");
+            });
+            GameObject shown = popup.transform.Find("_root").gameObject;
+            string token = DataManager.Instance.Account.Token;
+            DataManager.Instance.Account.Token = "expired";
+            var results = new List<SaveGameResult>();
+            try
+            {
+                Player.Progression.IsDirty = true;
+                ServiceLocator.Get<ISaveGameService>().SavePlayerProgression(results.Add);
+                RunFramesUntil(() => shown.activeSelf);
+            }
+            finally
+            {
+                DataManager.Instance.Account.Token = token;
+            }
+
+            Assert.True(shown.activeSelf);
+            Assert.Empty(results);
+            popup.OnCenterButtonClick();
+            EngineHost.Frames(2, 0.02f);
+            Assert.Equal(new[] { Scene.LoginScene }, _loaded);
+        }
+
+        /// <summary>The world overview panel as the world scene holds it, with its carousel, given the dispatcher.</summary>
+        private UIWorldOverviewMenuComponent WorldOverview(IWorldMapEventDispatcher dispatcher)
+        {
+            UIWorldOverviewMenuComponent overview = null;
+            LoadScene(() =>
+            {
+                Blank.Registered(Blank.Make<UIWorldCarouselComponent>("WorldOverviewCarousel").gameObject, "WorldOverviewCarousel");
+                overview = Blank.Make<UIWorldOverviewMenuComponent>("WorldOverviewMenu");
+                overview.gameObject.AddComponent<BoxCollider>();
+            });
+            overview.WorldMapEventDispatcher = dispatcher;
+            overview.Initialize();
+            EngineHost.Frame(0.02f);
+            return overview;
+        }
+    }
+}
