@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using GalaSoft.MvvmLight.Messaging;
+using Host;
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Events;
+using Lorrorio.SabersEdge.Services;
+using Lorrorio.Unity.BuildTools;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The fight as host/ boots it (a new guest's first fight, against the game server stand-in in a child
+    /// process), run on to the player's first turn. The environment scene's art the code reads on the way (the
+    /// intro camera clip and the stage camera's cuts) is given here, as that scene would.
+    /// </summary>
+    public class FightTests : IDisposable
+    {
+        private readonly Process _server;
+
+        public FightTests()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
+            {
+                dir = dir.Parent;
+            }
+            Directory.SetCurrentDirectory(dir.FullName);
+            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "FightTests", Guid.NewGuid().ToString("N")));
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
+            var start = File.Exists(built)
+                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + port)
+                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + port);
+            start.WorkingDirectory = dir.FullName;
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            _server = Process.Start(start);
+            _server.StandardOutput.ReadLine();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
+            BuildInfo.RefreshConfiguration().MoveNext();
+        }
+
+        public void Dispose()
+        {
+            Messenger.Default.Unregister(this);
+            _server.Kill();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
+            BuildInfo.RefreshConfiguration().MoveNext();
+            EngineHost.Reset();
+        }
+
+        /// <summary>Boots the first fight and runs it until its first turn; gives the stage states it went through.</summary>
+        private static StageManager BootToFirstTurn(List<StageState> states)
+        {
+            GameHost.Start();
+            StageManager stage = null;
+            for (int frame = 0; frame < 2400 && (stage == null || stage.CurrentStageState != StageState.Idle); frame++)
+            {
+                GameHost.Frame();
+                if (stage == null && Application.loadedLevelName == Scene.MainGameScene)
+                {
+                    var environment = new GameObject("EnvironmentSettings").AddComponent<EnvironmentSettingsComponent>();
+                    environment.StageIntroClips = new[] { new AnimationClip { length = 0.1f } };
+                    environment.gameObject.AddComponent<RegisterComponent>().Id = "EnvironmentSettings";
+                    Transform anchor = UnityEngine.Object.FindObjectOfType<CameraCutControllerComponent>().transform;
+                    new GameObject(ECameraType.Standard.Name).transform.SetParent(anchor);
+                    stage = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager;
+                }
+                if (stage != null && (states.Count == 0 || states[states.Count - 1] != stage.CurrentStageState))
+                {
+                    states.Add(stage.CurrentStageState);
+                }
+            }
+            return stage;
+        }
+
+        [Fact]
+        public void FirstFightOpensWithTheEncountersCrewsAndGivesThePlayerTheFirstTurn()
+        {
+            var states = new List<StageState>();
+            StageManager stage = BootToFirstTurn(states);
+
+            Assert.Equal(new[] { StageState.SceneOpen, StageState.GameStartIntro, StageState.BattleDialogue, StageState.UpdateSpeeds, StageState.Idle }, states);
+            Assert.False(stage.PlayerManager.IsCurrentPlayerAI);
+            Assert.Equal(new[] { "Character_Brigand" }, stage.PlayerManager.EnemyCharacters.Select(c => c.Character.Id));
+            Assert.Equal(DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Select(c => c.Id), stage.PlayerManager.PlayerCharacters.Select(c => c.Character.Id));
+            Assert.Contains(stage.PlayerManager.CurrentCharacter, stage.PlayerManager.PlayerCharacters);
+        }
+
+        [Fact]
+        public void FellingEveryEnemyEndsTheFightWonWithThreeStarsAndTheServerEndsTheEncounter()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
+            {
+                enemy.Character.Health = 0;
+            }
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+
+            Assert.True(stage.IsGameOver);
+            Assert.Equal(StageState.GameOver, stage.CurrentStageState);
+            Assert.Equal(GameResult.Victory, DataManager.Instance.LastGameResult.Victory);
+            Assert.Equal(3, DataManager.Instance.LastGameResult.Rating);
+
+            // What GameOverComponent asks once the end screen is due: the server ends the encounter.
+            EncounterServiceResult? answer = null;
+            EncounterEndResult end = null;
+            EncounterManager.Instance.EndEncounter((result, endResult) => { answer = result; end = endResult; });
+            for (int frame = 0; frame < 300 && answer == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.Equal(EncounterServiceResult.Success, answer);
+            Assert.NotNull(end);
+        }
+
+        [Fact]
+        public void ALongerChainHitsHarder()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+
+            float one = SkillHelper.GetSkillPower(hero, enemy, AbilityType.AttackMelee, 1);
+            float three = SkillHelper.GetSkillPower(hero, enemy, AbilityType.AttackMelee, 3);
+
+            Assert.True(one > 0);
+            Assert.True(three > one);
+        }
+
+        [Fact]
+        public void ASwordChainCraftsOneMeleeAttackRunInSequence()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD), 3);
+
+            CommandGroup group = stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { chain }));
+            Assert.IsType<AttackMeleeCommand>(Assert.Single(group.CommandList));
+            Assert.True(group.IsSequential);
+        }
+    }
+}
