@@ -151,5 +151,49 @@ namespace Game.Tests
             Assert.IsType<AttackMeleeCommand>(Assert.Single(group.CommandList));
             Assert.True(group.IsSequential);
         }
+
+        [Fact]
+        public void OnAnEnemysTurnTheAIQueuesItsChainAndEndsTheTurn()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+            stage.PlayerManager.CurrentCharacter = enemy;
+
+            DataManager.Instance.AIPlayer.Play();
+            for (int frame = 0; frame < 90 && stage.CurrentStageState == StageState.Idle; frame++)
+            {
+                GameHost.Frame();
+            }
+
+            Assert.NotEqual(StageState.Idle, stage.CurrentStageState);
+            Assert.True(stage.CommandManager.HasPendingCommands());
+            for (int frame = 0; frame < 150 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            CommandGroup group = stage.CommandManager.CurrentCommandGroup;
+            Assert.NotEmpty(group.CommandList);
+            Assert.All(group.CommandList, command => Assert.Same(enemy, command.Character));
+        }
+
+        [Fact]
+        public void AMoveWalksTheHeroToTheCellChosenOnItsSide()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            BoardCell from = stage.GameBoard.GetCellByContent(hero);
+            BoardCell to = stage.GameBoard.GetEmptyCellsByPlayerName(from.PlayerName).First();
+
+            stage.AddCommands(stage.CommandManager.CommandCrafter.CraftMoveCommands(hero, to));
+            EStageEvents.ForceStageState(StageState.Action);
+            for (int frame = 0; frame < 150 && stage.CurrentStageState == StageState.Action; frame++)
+            {
+                GameHost.Frame();
+            }
+
+            Assert.Same(to, stage.GameBoard.GetCellByContent(hero));
+            Assert.Null(from.Content);
+            Assert.NotEqual(StageState.Action, stage.CurrentStageState);
+        }
     }
 }
