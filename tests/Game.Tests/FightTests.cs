@@ -195,5 +195,27 @@ namespace Game.Tests
             Assert.Null(from.Content);
             Assert.NotEqual(StageState.Action, stage.CurrentStageState);
         }
+
+        [Fact]
+        public void ExoticCurrencyTilesCountTowardTheRewardsWhileOtherExoticsStopOnceTheEnemiesFell()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            GridFaceComponent face = stage.PlayerManager.CurrentCharacter.GridFace;
+            BonusCounter bonus = stage.GridManager.BonusCounter;
+
+            EGridEvents.ExoticTileConsumed(face, ETileTypeId.EXOTIC_HEALING_POTION, 0);
+            Assert.Equal(1, bonus.BonusHealingTiles);
+            foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
+            {
+                enemy.Character.Health = 0;
+            }
+            EGridEvents.ExoticTileConsumed(face, ETileTypeId.EXOTIC_HEALING_POTION, 0);
+            EGridEvents.ExoticTileConsumed(face, ETileTypeId.EXOTIC_EXTRA_DOUBLOONS, 5);
+            Assert.Equal(1, bonus.BonusHealingTiles);
+
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+            Assert.Equal(5, DataManager.Instance.LastGameResult.BonusGoldAmount);
+            Assert.Equal(1, DataManager.Instance.LastGameResult.NbGoldTiles);
+        }
     }
 }
