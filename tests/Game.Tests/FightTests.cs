@@ -217,5 +217,38 @@ namespace Game.Tests
             Assert.Equal(5, DataManager.Instance.LastGameResult.BonusGoldAmount);
             Assert.Equal(1, DataManager.Instance.LastGameResult.NbGoldTiles);
         }
+
+        [Fact]
+        public void APermaBuffRuleGivesThePlayersSideItsMeleeBonusForGood()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+            new FightRulePermaBuff { BuffDataId = "Buff_Rally", BuffLevel = 1, ApplyToPlayer = true }.InitRule(stage.AdvancedFightRulesManager);
+            GameHost.Frame();
+
+            // What a melee hit multiplies its power by (SkillEffectTypeDamage): Rally's first level adds 10%.
+            Assert.Equal(0.1, hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
+            Assert.Equal(0.1, hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
+            Assert.Equal(0, enemy.BuffModifiers.GetCombatStatsMultiplierBonus(hero).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
+            Assert.True(Assert.Single(hero.BuffHandler.ActiveTraitBuffs).IsPermanent);
+        }
+
+        [Fact]
+        public void ReachingTheRulesActionLimitLosesTheFightWithNoStars()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            new FightRuleMaxActions { MaxActions = 2 }.InitRule(stage.AdvancedFightRulesManager);
+
+            stage.AdvancedFightRulesManager.EndOfPlayerCharacterTurn();
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+            Assert.False(stage.IsGameOver);
+            stage.AdvancedFightRulesManager.EndOfPlayerCharacterTurn();
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+
+            Assert.True(stage.IsGameOver);
+            Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
+            Assert.Equal(0, DataManager.Instance.LastGameResult.Rating);
+        }
     }
 }
