@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using GalaSoft.MvvmLight.Messaging;
 using Host;
+using PathologicalGames;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
@@ -249,6 +250,32 @@ namespace Game.Tests
             Assert.True(stage.IsGameOver);
             Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
             Assert.Equal(0, DataManager.Instance.LastGameResult.Rating);
+        }
+
+        [Fact]
+        public void AHealChainHealsTheWoundedHeroWhenItsAnimationReachesTheHealingEffect()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            hero.Character.Health = hero.Character.MaxHealth / 2;
+            // The heal's cast and hit effects, as the fight scene's effect pools hold them.
+            PoolManager.Pools[Pools.VFXAttack].prefabs.Add(Prefabs.Create(hero.Character.OffensiveSkills.SpecialType.VfxCastPrefab).transform);
+            PoolManager.Pools[Pools.VFXHit].prefabs.Add(Prefabs.Create(DataManager.Instance.SpecialTypeDatabase.GetSpecialTypeByTileId(ETileTypeId.SPECIAL_HEAL).VfxTargetPrefab).transform);
+            var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.SPECIAL_HEAL), 3);
+
+            stage.AddCommands(stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { chain })));
+            EStageEvents.ForceStageState(StageState.Action);
+            for (int frame = 0; frame < 30 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.IsType<HealCommand>(Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList));
+            GameHost.Frame();
+            // The event the caster's healing animation sends.
+            RegisterComponent.GetComponent<GameplayManager>("GameplayManager").SequenceManager.Trigger(new SequenceTriggerInfo(hero.CharacterAnimator.SequenceID + "_special", "HealingEffect", 0f), null);
+
+            Assert.True(hero.Character.Health > hero.Character.MaxHealth / 2, hero.Character.Health + "/" + hero.Character.MaxHealth);
+            Assert.True(hero.Character.Health <= hero.Character.MaxHealth);
         }
     }
 }
