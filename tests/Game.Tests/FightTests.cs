@@ -277,5 +277,20 @@ namespace Game.Tests
             Assert.True(hero.Character.Health > hero.Character.MaxHealth / 2, hero.Character.Health + "/" + hero.Character.MaxHealth);
             Assert.True(hero.Character.Health <= hero.Character.MaxHealth);
         }
+
+        [Fact]
+        public void AFactionChainCraftsAFactionCommandThatRunsAlongsideTheRest()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            // The shipped data has no faction tile: one like the sword tile, for the faction ability.
+            TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
+            var faction = new TileType { TypeId = sword.TypeId, AbilityType = AbilityType.Faction, SkillId = sword.SkillId };
+
+            CommandGroup group = stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { new ConnectionInfo(hero, faction, 3) }));
+
+            Assert.IsType<FactionCommand>(Assert.Single(group.CommandList));
+            Assert.False(group.IsSequential);
+        }
     }
 }
