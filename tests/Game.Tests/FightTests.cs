@@ -5,13 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using GalaSoft.MvvmLight.Messaging;
 using Host;
-using PathologicalGames;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.Unity.BuildTools;
+using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
@@ -19,8 +17,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The fight as host/ boots it (a new guest's first fight, against the game server stand-in in a child
-    /// process), run on to the player's first turn. The environment scene's art the code reads on the way (the
-    /// intro camera clip and the stage camera's cuts) is given here, as that scene would.
+    /// process), run on to the player's first turn. What the fight and environment scenes hold that the code
+    /// reads on the way and host/ doesn't give yet (the intro camera clip, the stage camera's standard cut, the
+    /// puzzle camera, the cameo holder, the grid's inputs) is given here, as those scenes would.
     /// </summary>
     public class FightTests : IDisposable
     {
@@ -54,7 +53,6 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            Messenger.Default.Unregister(this);
             _server.Kill();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
@@ -67,6 +65,7 @@ namespace Game.Tests
         {
             GameHost.Start();
             StageManager stage = null;
+            bool gridStaged = false;
             for (int frame = 0; frame < 2400 && (stage == null || stage.CurrentStageState != StageState.Idle); frame++)
             {
                 GameHost.Frame();
@@ -77,7 +76,18 @@ namespace Game.Tests
                     environment.gameObject.AddComponent<RegisterComponent>().Id = "EnvironmentSettings";
                     Transform anchor = UnityEngine.Object.FindObjectOfType<CameraCutControllerComponent>().transform;
                     new GameObject(ECameraType.Standard.Name).transform.SetParent(anchor);
+                    GameObject puzzleCamera = Prefabs.With<PuzzleCameraComponent>("PuzzleCamera");
+                    puzzleCamera.GetComponent<PuzzleCameraComponent>().cameraGO.AddComponent<Camera>();
+                    UnityEngine.Object.Instantiate(puzzleCamera);
+                    UnityEngine.Object.Instantiate(Prefabs.With<CameoHolderComponent>("CameoHolder")).AddComponent<RegisterComponent>().Id = "CameoHolder";
                     stage = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager;
+                }
+                GridComponent grid = UnityEngine.Object.FindObjectOfType<GridComponent>();
+                if (!gridStaged && grid != null)
+                {
+                    gridStaged = true;
+                    grid.gameObject.AddComponent<InGameInputs>();
+                    grid.gameObject.AddComponent<RegisterComponent>().Id = "Grid";
                 }
                 if (stage != null && (states.Count == 0 || states[states.Count - 1] != stage.CurrentStageState))
                 {
@@ -291,6 +301,39 @@ namespace Game.Tests
 
             Assert.IsType<FactionCommand>(Assert.Single(group.CommandList));
             Assert.False(group.IsSequential);
+        }
+
+        [Fact]
+        public void DraggingAcrossThreeLikeTilesOfTheHerosFaceQueuesTheHerosAction()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            ConnectivityController connectivity = stage.GridManager.GridComponent.ConnectivityController;
+            for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.Equal(GridState.Idle, stage.GridManager.GridState);
+            List<SlotComponent> group = hero.GridFace.SlotComponents.SelectMany(column => column)
+                .Select(slot => hero.GridFace.FindLongestGroupBySlot(slot, slot.Tile.TileType, false))
+                .OrderByDescending(found => found.Count).First();
+            Func<SlotComponent, SlotComponent, bool> next = (p, q) => Math.Abs(p.Index.X - q.Index.X) + Math.Abs(p.Index.Y - q.Index.Y) == 1;
+            SlotComponent[] path = (from a in @group from b in @group where next(a, b) from c in @group where c != a && next(b, c) select new[] { a, b, c }).First();
+
+            // The drag as the grid's state machine receives it from the touches on the slots.
+            GridStateMachine grid = stage.GridManager.StateMachine;
+            grid.OnDragSlotStarted(path[0]);
+            grid.OnConnectSlot(path[1]);
+            Assert.False(connectivity.IsConnectivityValid());
+            grid.OnConnectSlot(path[2]);
+            Assert.True(connectivity.IsConnectivityValid());
+            grid.OnDragStopped();
+
+            for (int frame = 0; frame < 60 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.Same(hero, Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList).Character);
         }
     }
 }
