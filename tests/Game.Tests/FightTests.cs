@@ -335,5 +335,22 @@ namespace Game.Tests
             }
             Assert.Same(hero, Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList).Character);
         }
+
+        [Fact]
+        public void ConfirmingTheAbandonEndsTheFightAsARetreat()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            var abandon = UnityEngine.Object.Instantiate(Prefabs.With<UIAbandonConfirmComponent>("AbandonConfirm")).GetComponent<UIAbandonConfirmComponent>();
+            GameHost.Frame();
+
+            abandon.Open();
+            Assert.True(abandon.root.activeSelf);
+            abandon.OnAbandonConfirm();
+
+            Assert.False(abandon.root.activeSelf);
+            Assert.Equal(StageState.GameOver, stage.CurrentStageState);
+            Assert.Equal(GameResult.Retreat, DataManager.Instance.LastGameResult.Victory);
+            Assert.Same(TransitionManager.Instance.Encounter, DataManager.Instance.LastGameResult.Encounter);
+        }
     }
 }
