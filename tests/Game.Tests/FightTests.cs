@@ -152,15 +152,28 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ASwordChainCraftsOneMeleeAttackRunInSequence()
+        public void ASwordChainIsAMeleeAttackThatWoundsTheEnemyWhenItsAnimationHits()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+            int health = enemy.Character.Health;
             var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD), 3);
 
             CommandGroup group = stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { chain }));
             Assert.IsType<AttackMeleeCommand>(Assert.Single(group.CommandList));
             Assert.True(group.IsSequential);
+            stage.AddCommands(group);
+            EStageEvents.ForceStageState(StageState.Action);
+            for (int frame = 0; frame < 30 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            GameHost.Frame();
+            // The event the hero's attack animation sends when the blow lands.
+            RegisterComponent.GetComponent<GameplayManager>("GameplayManager").SequenceManager.Trigger(new SequenceTriggerInfo(hero.CharacterAnimator.SequenceID + "_attack", "AttackOnHit", 0f), null);
+
+            Assert.True(enemy.Character.Health < health);
         }
 
         [Fact]
