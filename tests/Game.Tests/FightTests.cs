@@ -1,0 +1,369 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Host;
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Services;
+using Lorrorio.Unity.BuildTools;
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The fight as host/ boots it (a new guest's first fight, against the game server stand-in in a child
+    /// process), run on to the player's first turn. What the fight and environment scenes hold that the code
+    /// reads on the way and host/ doesn't give yet (the intro camera clip, the stage camera's standard cut, the
+    /// puzzle camera, the cameo holder, the grid's inputs) is given here, as those scenes would.
+    /// </summary>
+    public class FightTests : IDisposable
+    {
+        private readonly Process _server;
+
+        public FightTests()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
+            {
+                dir = dir.Parent;
+            }
+            Directory.SetCurrentDirectory(dir.FullName);
+            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "FightTests", Guid.NewGuid().ToString("N")));
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
+            var start = File.Exists(built)
+                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + port)
+                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + port);
+            start.WorkingDirectory = dir.FullName;
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            _server = Process.Start(start);
+            _server.StandardOutput.ReadLine();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
+            BuildInfo.RefreshConfiguration().MoveNext();
+        }
+
+        public void Dispose()
+        {
+            _server.Kill();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
+            BuildInfo.RefreshConfiguration().MoveNext();
+            EngineHost.Reset();
+        }
+
+        /// <summary>Boots the first fight and runs it until its first turn; gives the stage states it went through.</summary>
+        private static StageManager BootToFirstTurn(List<StageState> states)
+        {
+            GameHost.Start();
+            StageManager stage = null;
+            bool gridStaged = false;
+            for (int frame = 0; frame < 2400 && (stage == null || stage.CurrentStageState != StageState.Idle); frame++)
+            {
+                GameHost.Frame();
+                if (stage == null && Application.loadedLevelName == Scene.MainGameScene)
+                {
+                    var environment = new GameObject("EnvironmentSettings").AddComponent<EnvironmentSettingsComponent>();
+                    environment.StageIntroClips = new[] { new AnimationClip { length = 0.1f } };
+                    environment.gameObject.AddComponent<RegisterComponent>().Id = "EnvironmentSettings";
+                    Transform anchor = UnityEngine.Object.FindObjectOfType<CameraCutControllerComponent>().transform;
+                    new GameObject(ECameraType.Standard.Name).transform.SetParent(anchor);
+                    GameObject puzzleCamera = Prefabs.With<PuzzleCameraComponent>("PuzzleCamera");
+                    puzzleCamera.GetComponent<PuzzleCameraComponent>().cameraGO.AddComponent<Camera>();
+                    UnityEngine.Object.Instantiate(puzzleCamera);
+                    UnityEngine.Object.Instantiate(Prefabs.With<CameoHolderComponent>("CameoHolder")).AddComponent<RegisterComponent>().Id = "CameoHolder";
+                    stage = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager;
+                }
+                GridComponent grid = UnityEngine.Object.FindObjectOfType<GridComponent>();
+                if (!gridStaged && grid != null)
+                {
+                    gridStaged = true;
+                    grid.gameObject.AddComponent<InGameInputs>();
+                    grid.gameObject.AddComponent<RegisterComponent>().Id = "Grid";
+                }
+                if (stage != null && (states.Count == 0 || states[states.Count - 1] != stage.CurrentStageState))
+                {
+                    states.Add(stage.CurrentStageState);
+                }
+            }
+            return stage;
+        }
+
+        [Fact]
+        public void FirstFightOpensWithTheEncountersCrewsAndGivesThePlayerTheFirstTurn()
+        {
+            var states = new List<StageState>();
+            StageManager stage = BootToFirstTurn(states);
+
+            Assert.Equal(new[] { StageState.SceneOpen, StageState.GameStartIntro, StageState.BattleDialogue, StageState.UpdateSpeeds, StageState.Idle }, states);
+            Assert.False(stage.PlayerManager.IsCurrentPlayerAI);
+            Assert.Equal(new[] { "Character_Brigand" }, stage.PlayerManager.EnemyCharacters.Select(c => c.Character.Id));
+            Assert.Equal(DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Select(c => c.Id), stage.PlayerManager.PlayerCharacters.Select(c => c.Character.Id));
+            Assert.Contains(stage.PlayerManager.CurrentCharacter, stage.PlayerManager.PlayerCharacters);
+        }
+
+        [Fact]
+        public void FellingEveryEnemyEndsTheFightWonWithThreeStarsAndTheServerEndsTheEncounter()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
+            {
+                enemy.Character.Health = 0;
+            }
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+
+            Assert.True(stage.IsGameOver);
+            Assert.Equal(StageState.GameOver, stage.CurrentStageState);
+            Assert.Equal(GameResult.Victory, DataManager.Instance.LastGameResult.Victory);
+            Assert.Equal(3, DataManager.Instance.LastGameResult.Rating);
+
+            // What GameOverComponent asks once the end screen is due: the server ends the encounter.
+            EncounterServiceResult? answer = null;
+            EncounterEndResult end = null;
+            EncounterManager.Instance.EndEncounter((result, endResult) => { answer = result; end = endResult; });
+            for (int frame = 0; frame < 300 && answer == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.Equal(EncounterServiceResult.Success, answer);
+            Assert.NotNull(end);
+        }
+
+        [Fact]
+        public void ALongerChainHitsHarder()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+
+            float one = SkillHelper.GetSkillPower(hero, enemy, AbilityType.AttackMelee, 1);
+            float three = SkillHelper.GetSkillPower(hero, enemy, AbilityType.AttackMelee, 3);
+
+            Assert.True(one > 0);
+            Assert.True(three > one);
+        }
+
+        [Fact]
+        public void ASwordChainIsAMeleeAttackThatWoundsTheEnemyWhenItsAnimationHits()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+            int health = enemy.Character.Health;
+            var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD), 3);
+
+            CommandGroup group = stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { chain }));
+            Assert.IsType<AttackMeleeCommand>(Assert.Single(group.CommandList));
+            Assert.True(group.IsSequential);
+            stage.AddCommands(group);
+            EStageEvents.ForceStageState(StageState.Action);
+            for (int frame = 0; frame < 30 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            GameHost.Frame();
+            // The event the hero's attack animation sends when the blow lands.
+            RegisterComponent.GetComponent<GameplayManager>("GameplayManager").SequenceManager.Trigger(new SequenceTriggerInfo(hero.CharacterAnimator.SequenceID + "_attack", "AttackOnHit", 0f), null);
+
+            Assert.True(enemy.Character.Health < health);
+        }
+
+        [Fact]
+        public void OnAnEnemysTurnTheAIQueuesItsChainAndEndsTheTurn()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+            stage.PlayerManager.CurrentCharacter = enemy;
+
+            DataManager.Instance.AIPlayer.Play();
+            for (int frame = 0; frame < 90 && stage.CurrentStageState == StageState.Idle; frame++)
+            {
+                GameHost.Frame();
+            }
+
+            Assert.NotEqual(StageState.Idle, stage.CurrentStageState);
+            Assert.True(stage.CommandManager.HasPendingCommands());
+            for (int frame = 0; frame < 150 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            CommandGroup group = stage.CommandManager.CurrentCommandGroup;
+            Assert.NotEmpty(group.CommandList);
+            Assert.All(group.CommandList, command => Assert.Same(enemy, command.Character));
+        }
+
+        [Fact]
+        public void AMoveWalksTheHeroToTheCellChosenOnItsSide()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            BoardCell from = stage.GameBoard.GetCellByContent(hero);
+            BoardCell to = stage.GameBoard.GetEmptyCellsByPlayerName(from.PlayerName).First();
+
+            stage.AddCommands(stage.CommandManager.CommandCrafter.CraftMoveCommands(hero, to));
+            EStageEvents.ForceStageState(StageState.Action);
+            for (int frame = 0; frame < 150 && stage.CurrentStageState == StageState.Action; frame++)
+            {
+                GameHost.Frame();
+            }
+
+            Assert.Same(to, stage.GameBoard.GetCellByContent(hero));
+            Assert.Null(from.Content);
+            Assert.NotEqual(StageState.Action, stage.CurrentStageState);
+        }
+
+        [Fact]
+        public void ExoticCurrencyTilesCountTowardTheRewardsWhileOtherExoticsStopOnceTheEnemiesFell()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            GridFaceComponent face = stage.PlayerManager.CurrentCharacter.GridFace;
+            BonusCounter bonus = stage.GridManager.BonusCounter;
+
+            EGridEvents.ExoticTileConsumed(face, ETileTypeId.EXOTIC_HEALING_POTION, 0);
+            Assert.Equal(1, bonus.BonusHealingTiles);
+            foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
+            {
+                enemy.Character.Health = 0;
+            }
+            EGridEvents.ExoticTileConsumed(face, ETileTypeId.EXOTIC_HEALING_POTION, 0);
+            EGridEvents.ExoticTileConsumed(face, ETileTypeId.EXOTIC_EXTRA_DOUBLOONS, 5);
+            Assert.Equal(1, bonus.BonusHealingTiles);
+
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+            Assert.Equal(5, DataManager.Instance.LastGameResult.BonusGoldAmount);
+            Assert.Equal(1, DataManager.Instance.LastGameResult.NbGoldTiles);
+        }
+
+        [Fact]
+        public void APermaBuffRuleGivesThePlayersSideItsMeleeBonusForGood()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+            new FightRulePermaBuff { BuffDataId = "Buff_Rally", BuffLevel = 1, ApplyToPlayer = true }.InitRule(stage.AdvancedFightRulesManager);
+            GameHost.Frame();
+
+            // What a melee hit multiplies its power by (SkillEffectTypeDamage): Rally's first level adds 10%.
+            Assert.Equal(0.1, hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
+            Assert.Equal(0.1, hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
+            Assert.Equal(0, enemy.BuffModifiers.GetCombatStatsMultiplierBonus(hero).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
+            Assert.True(Assert.Single(hero.BuffHandler.ActiveTraitBuffs).IsPermanent);
+        }
+
+        [Fact]
+        public void ReachingTheRulesActionLimitLosesTheFightWithNoStars()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            new FightRuleMaxActions { MaxActions = 2 }.InitRule(stage.AdvancedFightRulesManager);
+
+            stage.AdvancedFightRulesManager.EndOfPlayerCharacterTurn();
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+            Assert.False(stage.IsGameOver);
+            stage.AdvancedFightRulesManager.EndOfPlayerCharacterTurn();
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+
+            Assert.True(stage.IsGameOver);
+            Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
+            Assert.Equal(0, DataManager.Instance.LastGameResult.Rating);
+        }
+
+        [Fact]
+        public void AHealChainHealsTheWoundedHeroWhenItsAnimationReachesTheHealingEffect()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            hero.Character.Health = hero.Character.MaxHealth / 2;
+            // The heal's cast and hit effects, as the fight scene's effect pools hold them.
+            PoolManager.Pools[Pools.VFXAttack].prefabs.Add(Prefabs.Create(hero.Character.OffensiveSkills.SpecialType.VfxCastPrefab).transform);
+            PoolManager.Pools[Pools.VFXHit].prefabs.Add(Prefabs.Create(DataManager.Instance.SpecialTypeDatabase.GetSpecialTypeByTileId(ETileTypeId.SPECIAL_HEAL).VfxTargetPrefab).transform);
+            var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.SPECIAL_HEAL), 3);
+
+            stage.AddCommands(stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { chain })));
+            EStageEvents.ForceStageState(StageState.Action);
+            for (int frame = 0; frame < 30 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.IsType<HealCommand>(Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList));
+            GameHost.Frame();
+            // The event the caster's healing animation sends.
+            RegisterComponent.GetComponent<GameplayManager>("GameplayManager").SequenceManager.Trigger(new SequenceTriggerInfo(hero.CharacterAnimator.SequenceID + "_special", "HealingEffect", 0f), null);
+
+            Assert.True(hero.Character.Health > hero.Character.MaxHealth / 2, hero.Character.Health + "/" + hero.Character.MaxHealth);
+            Assert.True(hero.Character.Health <= hero.Character.MaxHealth);
+        }
+
+        [Fact]
+        public void AFactionChainCraftsAFactionCommandThatRunsAlongsideTheRest()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            // The shipped data has no faction tile: one like the sword tile, for the faction ability.
+            TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
+            var faction = new TileType { TypeId = sword.TypeId, AbilityType = AbilityType.Faction, SkillId = sword.SkillId };
+
+            CommandGroup group = stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { new ConnectionInfo(hero, faction, 3) }));
+
+            Assert.IsType<FactionCommand>(Assert.Single(group.CommandList));
+            Assert.False(group.IsSequential);
+        }
+
+        [Fact]
+        public void DraggingAcrossThreeLikeTilesOfTheHerosFaceQueuesTheHerosAction()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            ConnectivityController connectivity = stage.GridManager.GridComponent.ConnectivityController;
+            for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.Equal(GridState.Idle, stage.GridManager.GridState);
+            List<SlotComponent> group = hero.GridFace.SlotComponents.SelectMany(column => column)
+                .Select(slot => hero.GridFace.FindLongestGroupBySlot(slot, slot.Tile.TileType, false))
+                .OrderByDescending(found => found.Count).First();
+            Func<SlotComponent, SlotComponent, bool> next = (p, q) => Math.Abs(p.Index.X - q.Index.X) + Math.Abs(p.Index.Y - q.Index.Y) == 1;
+            SlotComponent[] path = (from a in @group from b in @group where next(a, b) from c in @group where c != a && next(b, c) select new[] { a, b, c }).First();
+
+            // The drag as the grid's state machine receives it from the touches on the slots.
+            GridStateMachine grid = stage.GridManager.StateMachine;
+            grid.OnDragSlotStarted(path[0]);
+            grid.OnConnectSlot(path[1]);
+            Assert.False(connectivity.IsConnectivityValid());
+            grid.OnConnectSlot(path[2]);
+            Assert.True(connectivity.IsConnectivityValid());
+            grid.OnDragStopped();
+
+            for (int frame = 0; frame < 60 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.Same(hero, Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList).Character);
+        }
+
+        [Fact]
+        public void ConfirmingTheAbandonEndsTheFightAsARetreat()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            var abandon = UnityEngine.Object.Instantiate(Prefabs.With<UIAbandonConfirmComponent>("AbandonConfirm")).GetComponent<UIAbandonConfirmComponent>();
+            GameHost.Frame();
+
+            abandon.Open();
+            Assert.True(abandon.root.activeSelf);
+            abandon.OnAbandonConfirm();
+
+            Assert.False(abandon.root.activeSelf);
+            Assert.Equal(StageState.GameOver, stage.CurrentStageState);
+            Assert.Equal(GameResult.Retreat, DataManager.Instance.LastGameResult.Victory);
+            Assert.Same(TransitionManager.Instance.Encounter, DataManager.Instance.LastGameResult.Encounter);
+        }
+    }
+}
