@@ -135,6 +135,8 @@ public class GameOverComponent : MonoBehaviour
 
 	IEnumerator GameOver(EncounterCompletedResult result)
 	{
+		_result = result;
+
 		// Every highlight on faces, characters, enemies and reserve spawners is turned off before
 		// any end screen is shown.
 		yield return new WaitForSeconds(kDelayBeforeScreen);
@@ -165,8 +167,6 @@ public class GameOverComponent : MonoBehaviour
 			}
 		}
 
-		// The branch uses the stored _result, while the quest type comes from the result passed
-		// in.
 		if (_result.Victory == GameResult.Defeat)
 		{
 			if (result.Encounter.Type == QuestType.MultiplayerDuel)
