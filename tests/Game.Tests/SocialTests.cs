@@ -15,6 +15,7 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Serialization;
+using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.Tutorial;
 using Lorrorio.SabersEdge.Tutorial.Action;
 using Lorrorio.SabersEdge.Tutorial.SuccessCondition;
@@ -284,6 +285,11 @@ namespace Game.Tests
             ScenarioType scenario = DataManager.Instance.ScenarioTypeDatabase.GetScenarioTypeByName("Tutorial_4");
             bool stepPlayed = false;
             Assert.False(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
+            // The crew the skip condition counts: the starter crew, claimed as the tutorial's RequestReward step claims it.
+            GameLogicResult? crew = null;
+            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Crew", (r, item) => crew = r);
+            RunUntil(() => crew.HasValue);
+            Assert.Equal(GameLogicResult.Success, crew);
             GameObject tutorial = Tutorial(scenario.Id, step => { });
             Blank.Set(tutorial.AddComponent<CharacterCountSkipCondition>(), "_maximumCharacterCount", 0);
             Messenger.Default.Register<TutorialCompletedEvent>(this, e => stepPlayed = true);

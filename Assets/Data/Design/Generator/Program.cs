@@ -415,6 +415,12 @@ namespace GameDataGenerator
             AddCharacter(data, CaptainId, "Captain", RarityLevel.Rare, 14, 8, 260, new List<string> { "Skill_Trait_Rally" });
             AddCharacter(data, GunnerId, "Gunner", RarityLevel.Common, 8, 14, 220, new List<string>());
             AddCharacter(data, BrigandId, "Brigand", RarityLevel.Common, 10, 6, 200, new List<string>());
+
+            // The starter crew: a tutorial step's RequestReward claims it with /reward/request, unlocking both heroes.
+            data.RewardCharacters.Add(new RewardCharacter { Id = "RewardCharacter_Starter_Captain", CharacterId = CaptainId, ShardsQuantity = 0, GearSetLevel = 0, Unlock = true });
+            data.RewardCharacters.Add(new RewardCharacter { Id = "RewardCharacter_Starter_Gunner", CharacterId = GunnerId, ShardsQuantity = 0, GearSetLevel = 0, Unlock = true });
+            data.Rewards.Add(new Reward { Id = "Reward_Starter_Crew", Currency = new Currency(0, 0, 0), Count = 1, RewardCharacterIds = new List<string> { "RewardCharacter_Starter_Captain", "RewardCharacter_Starter_Gunner" } });
+            data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Starter_Crew" });
         }
 
         private static void AddWeapon(GameData data, string id, GearType gearType, string visualId)
@@ -609,7 +615,7 @@ namespace GameDataGenerator
                 CanOnlyBePurchasedOnce = false,
                 VisibleInPromotion = false
             });
-            // Rewards a client may claim with /reward/request: the one the IAP grants.
+            // Rewards a client may claim with /reward/request: the one the IAP grants (the starter crew is listed with the characters).
             data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Stones_Small" });
         }
 
