@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        public float length { get; }
+        public float length { get; set; }
         public WrapMode wrapMode { get; }
     }
 

@@ -63,6 +63,21 @@ namespace Game.Tests
         /// <summary>Boots the first fight and runs it until its first turn; gives the stage states it went through.</summary>
         private static StageManager BootToFirstTurn(List<StageState> states)
         {
+            // A new guest boots to the world map. Once it holds the starter crew (claimed as the tutorial's
+            // RequestReward step claims it), the next start sends that crew into the tutorial fight.
+            GameHost.Start();
+            for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
+            {
+                GameHost.Frame();
+            }
+            GameLogicResult? crew = null;
+            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Crew", (r, item) => crew = r);
+            for (int frame = 0; frame < 300 && crew == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.Equal(GameLogicResult.Success, crew);
+            EngineHost.Reset();
             GameHost.Start();
             StageManager stage = null;
             bool gridStaged = false;
