@@ -1,12 +1,7 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using GalaSoft.MvvmLight.Messaging;
 using Host;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
 
@@ -19,42 +14,16 @@ namespace Game.Tests
     /// </summary>
     public class BootTests : IDisposable
     {
-        private readonly Process _server;
+        private readonly ServerProcess _server;
 
         public BootTests()
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
-            {
-                dir = dir.Parent;
-            }
-            Directory.SetCurrentDirectory(dir.FullName);
-            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "BootTests", Guid.NewGuid().ToString("N")));
-
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
-            var start = File.Exists(built)
-                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + port)
-                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + port);
-            start.WorkingDirectory = dir.FullName;
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            _server = Process.Start(start);
-            _server.StandardOutput.ReadLine();
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
-            BuildInfo.RefreshConfiguration().MoveNext();
+            _server = new ServerProcess("BootTests");
         }
 
         public void Dispose()
         {
-            _server.Kill();
             _server.Dispose();
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
-            BuildInfo.RefreshConfiguration().MoveNext();
-            EngineHost.Reset();
         }
 
         [Fact]

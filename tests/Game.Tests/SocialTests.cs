@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Net.Sockets;
 using GalaSoft.MvvmLight.Messaging;
 using Host;
 using Lorrorio.Localization;
@@ -31,33 +28,11 @@ namespace Game.Tests
     /// </summary>
     public class WorldFixture : IDisposable
     {
-        private readonly Process _server;
+        private readonly ServerProcess _server;
 
         public WorldFixture()
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
-            {
-                dir = dir.Parent;
-            }
-            Directory.SetCurrentDirectory(dir.FullName);
-            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "SocialTests", Guid.NewGuid().ToString("N")));
-
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
-            var start = File.Exists(built)
-                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + port)
-                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + port);
-            start.WorkingDirectory = dir.FullName;
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            _server = Process.Start(start);
-            _server.StandardOutput.ReadLine();
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
-            BuildInfo.RefreshConfiguration().MoveNext();
+            _server = new ServerProcess("SocialTests");
             Root = BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameGateway, ConfiguredItem.app);
 
             GameHost.Start();
@@ -73,11 +48,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            _server.Kill();
             _server.Dispose();
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
-            BuildInfo.RefreshConfiguration().MoveNext();
-            EngineHost.Reset();
         }
     }
 
