@@ -162,6 +162,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TwoHeroesChainedInOneDragAreAComboWithABonusAndACommandEach()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent[] heroes = stage.PlayerManager.PlayerCharacters.Take(2).ToArray();
+            TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
+
+            var combo = new ComboInfo(new List<ConnectionInfo> { new ConnectionInfo(heroes[0], sword, 3), new ConnectionInfo(heroes[1], sword, 3) }, false, true, 2);
+
+            Assert.True(combo.ComboBonus > 1);
+            Assert.Equal(2, stage.CommandManager.CommandCrafter.CreateCommands(combo).CommandList.Count);
+        }
+
+        [Fact]
         public void OnAnEnemysTurnTheAIQueuesItsChainAndEndsTheTurn()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());

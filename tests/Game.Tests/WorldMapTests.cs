@@ -230,14 +230,11 @@ namespace Game.Tests
         [Fact]
         public void TravelGoesOnlyToAnUnlockedRegionAndLoadsTheWorldLoader()
         {
-            // The player is in the city (always open); the shipped data's one region opens with the first encounter
-            // (the shipped unlock entry names the region instead of an encounter, so it is dropped on load).
+            // The player is in the city (always open); the shipped data's one region opens with the first encounter.
             RegionType home = Player.Progression.CurrentRegion;
             Player.Progression.CurrentRegion = RegionType.City;
             Region region = DataManager.Instance.RegionDatabase.Regions.Single();
             Encounter opener = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First();
-            Dictionary<Encounter, RegionType> unlocks = DataManager.Instance.GameConfiguration.UnlockConfiguration.Regions;
-            unlocks[opener] = region.Type;
             UIWorldOverviewMenuComponent overview = WorldOverview(new WorldMapEventDispatcher());
             overview.Open();
             RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(region);
@@ -259,7 +256,6 @@ namespace Game.Tests
             finally
             {
                 Player.EncounterCompletions.Remove(opener.Id);
-                unlocks.Remove(opener);
                 Player.Progression.CurrentRegion = home;
             }
         }

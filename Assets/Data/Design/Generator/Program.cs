@@ -173,6 +173,7 @@ namespace GameDataGenerator
                 LifeDrainHealRatio = 0.5,
                 ExoticHealPercentage = 0.2,
                 ExoticXenolithDamage = 50,
+                ComboValueModifiers = new List<double> { 1, 1.2, 1.5 },
                 FactionModifiers = new List<double> { 1, 1.25, 0.75 },
                 ChainLengthForce2 = 3,
                 ChainLengthForce3 = 5
@@ -227,7 +228,7 @@ namespace GameDataGenerator
             data.UnlockConfigurations.Add(new UnlockConfiguration
             {
                 Id = "UnlockConfiguration_Default",
-                RegionIds = new Dictionary<string, RegionType> { { "Region_Caribbean", RegionType.Caribbean } },
+                RegionIds = new Dictionary<string, RegionType> { { HarbourEncounterId, RegionType.Caribbean } },
                 CharacterIds = new Dictionary<string, string>(),
                 FactionIds = new Dictionary<string, string>(),
                 DefaultAIDifficultyIds = new List<string> { "UnlockAIDifficulty_Harbour" },
