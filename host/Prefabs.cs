@@ -88,6 +88,8 @@ namespace Host
                     break;
                 case "Gameplay/Prefabs/Prefab_GameSceneGrid":
                     prefab.AddComponent<GridComponent>();
+                    prefab.AddComponent<InGameInputs>();
+                    Blank.Registered(prefab, "Grid");
                     Blank.Child("GridAnimator", prefab.transform).AddComponent<GridAnimatorComponent>();
                     break;
                 case "Gameplay/Prefabs/Prefab_Slot":

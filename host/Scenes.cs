@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using Lorrorio.Boot;
 using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Notifier;
 using Lorrorio.SabersEdge.Social;
@@ -52,10 +55,16 @@ namespace Host
                     Blank.Registered(Blank.Child(name, null), name);
                     break;
                 default:
-                    // A region's world map scene registers its root; an encounter's environment scene holds nothing the code looks up.
+                    // A region's world map scene registers its root; an encounter's environment scene its settings, with a blank intro clip.
                     if (DataManager.Instance.RegionDatabase.Regions.Exists(region => region.Prefab == name))
                     {
                         Blank.Registered(Blank.Child(name, null), "Region");
+                    }
+                    else if (DataManager.Instance.LocationDatabase.Locations.Any(location => location.Environment == name))
+                    {
+                        EnvironmentSettingsComponent environment = Blank.Make<EnvironmentSettingsComponent>("EnvironmentSettings");
+                        environment.StageIntroClips = new[] { new AnimationClip { length = 0.1f } };
+                        Blank.Registered(environment.gameObject, "EnvironmentSettings");
                     }
                     break;
             }
@@ -97,13 +106,19 @@ namespace Host
             stageCamera.tag = "Stage_Camera";
             stageCamera.AddComponent<Camera>();
             Blank.Make<TacticalCameraComponent>("TacticalCamera", stageCamera.transform);
-            Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject.tag = "Stage_Camera_Anchor";
+            GameObject anchor = Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject;
+            anchor.tag = "Stage_Camera_Anchor";
+            Blank.Child(ECameraType.Standard.Name, anchor.transform);
+            Blank.Make<PuzzleCameraComponent>("PuzzleCamera").cameraGO = Blank.Make<Camera>("PuzzleCameraView").gameObject;
             Blank.Make<GameplayManager>("GameplayManager");
             // The fight's spawn pools, with the effects the code spawns from them by name.
             Pool(Pools.InGameUI, Prefabs.Create("Prefab_Text"), Prefabs.Create("Prefab_StunInGame"));
             Pool(Pools.Tile, Prefabs.With<FocusComponent>("Prefab_FocusFX"), Prefabs.With<LinkComponent>("Prefab_LinkFX"), Prefabs.With<ClearingComponent>("Prefab_ClearingFX"));
             Pool(Pools.VFXGrid, Prefabs.Create("Prefab_FX_Grid_Combo_0"));
-            foreach (string pool in new[] { Pools.WorldUI, Pools.Prop, Pools.VFXAttack, Pools.VFXHit, Pools.VFXSpecial, Pools.VFXExotic })
+            IEnumerable<SpecialType> specials = DataManager.Instance.SpecialTypeDatabase.SpecialTypes;
+            Pool(Pools.VFXAttack, specials.Select(special => Prefabs.Create(special.VfxCastPrefab)).ToArray());
+            Pool(Pools.VFXHit, specials.Select(special => Prefabs.Create(special.VfxTargetPrefab)).ToArray());
+            foreach (string pool in new[] { Pools.WorldUI, Pools.Prop, Pools.VFXSpecial, Pools.VFXExotic })
             {
                 Pool(pool);
             }
@@ -116,6 +131,8 @@ namespace Host
             Blank.Make<GameOverComponent>("GameOver", ui);
             Blank.Registered(Blank.Make<UIInGameText>("InGameText", ui).gameObject, "InGameText");
             Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
+            Blank.Registered(Blank.Make<CameoHolderComponent>("CameoHolder", ui).gameObject, CRegistryKey.CameoHolder);
+            Blank.Registered(Blank.Make<UIAbandonConfirmComponent>("ConfirmAbandonPopup", ui).gameObject, "ConfirmAbandonPopup");
         }
 
         private static void Pool(string name, params GameObject[] prefabs)

@@ -4,7 +4,6 @@ using System.Linq;
 using Host;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Services;
-using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +11,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The fight as host/ boots it (a new guest's first fight, against the game server stand-in in a child
-    /// process), run on to the player's first turn. What the fight and environment scenes hold that the code
-    /// reads on the way and host/ doesn't give yet (the intro camera clip, the stage camera's standard cut, the
-    /// puzzle camera, the cameo holder, the grid's inputs) is given here, as those scenes would.
+    /// process), run on to the player's first turn.
     /// </summary>
     public class FightTests : IDisposable
     {
@@ -50,29 +47,12 @@ namespace Game.Tests
             EngineHost.Reset();
             GameHost.Start();
             StageManager stage = null;
-            bool gridStaged = false;
             for (int frame = 0; frame < 2400 && (stage == null || stage.CurrentStageState != StageState.Idle); frame++)
             {
                 GameHost.Frame();
                 if (stage == null && Application.loadedLevelName == Scene.MainGameScene)
                 {
-                    var environment = new GameObject("EnvironmentSettings").AddComponent<EnvironmentSettingsComponent>();
-                    environment.StageIntroClips = new[] { new AnimationClip { length = 0.1f } };
-                    environment.gameObject.AddComponent<RegisterComponent>().Id = "EnvironmentSettings";
-                    Transform anchor = UnityEngine.Object.FindObjectOfType<CameraCutControllerComponent>().transform;
-                    new GameObject(ECameraType.Standard.Name).transform.SetParent(anchor);
-                    GameObject puzzleCamera = Prefabs.With<PuzzleCameraComponent>("PuzzleCamera");
-                    puzzleCamera.GetComponent<PuzzleCameraComponent>().cameraGO.AddComponent<Camera>();
-                    UnityEngine.Object.Instantiate(puzzleCamera);
-                    UnityEngine.Object.Instantiate(Prefabs.With<CameoHolderComponent>("CameoHolder")).AddComponent<RegisterComponent>().Id = "CameoHolder";
                     stage = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager;
-                }
-                GridComponent grid = UnityEngine.Object.FindObjectOfType<GridComponent>();
-                if (!gridStaged && grid != null)
-                {
-                    gridStaged = true;
-                    grid.gameObject.AddComponent<InGameInputs>();
-                    grid.gameObject.AddComponent<RegisterComponent>().Id = "Grid";
                 }
                 if (stage != null && (states.Count == 0 || states[states.Count - 1] != stage.CurrentStageState))
                 {
@@ -279,9 +259,6 @@ namespace Game.Tests
             StageManager stage = BootToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             hero.Character.Health = hero.Character.MaxHealth / 2;
-            // The heal's cast and hit effects, as the fight scene's effect pools hold them.
-            PoolManager.Pools[Pools.VFXAttack].prefabs.Add(Prefabs.Create(hero.Character.OffensiveSkills.SpecialType.VfxCastPrefab).transform);
-            PoolManager.Pools[Pools.VFXHit].prefabs.Add(Prefabs.Create(DataManager.Instance.SpecialTypeDatabase.GetSpecialTypeByTileId(ETileTypeId.SPECIAL_HEAL).VfxTargetPrefab).transform);
             var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.SPECIAL_HEAL), 3);
 
             stage.AddCommands(stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { chain })));
@@ -351,8 +328,7 @@ namespace Game.Tests
         public void ConfirmingTheAbandonEndsTheFightAsARetreat()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());
-            var abandon = UnityEngine.Object.Instantiate(Prefabs.With<UIAbandonConfirmComponent>("AbandonConfirm")).GetComponent<UIAbandonConfirmComponent>();
-            GameHost.Frame();
+            var abandon = RegisterComponent.GetComponent<UIAbandonConfirmComponent>("ConfirmAbandonPopup");
 
             abandon.Open();
             Assert.True(abandon.root.activeSelf);
