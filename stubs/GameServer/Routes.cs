@@ -81,6 +81,15 @@ namespace GameServer
                     return BuyLootPack(account, GameServer.Read<ServiceRequestStoreLootpackPurchase>(context));
                 case "POST /store/transaction/virtual":
                     return BuyWithStones(account, GameServer.Read<ServiceRequestStoreVirtualIAP>(context).Item_id);
+                case "GET /store/rate/doubloons/*":
+                    StoreCurrencyConversionBracket quote = Bracket(int.Parse(path[3]));
+                    return new ServiceResponseStoreCurrencyConversionBracket { Cost = quote.Cost, Amount = quote.Amount };
+                case "GET /store/rate/energy/refill":
+                    return new ServiceResponseStoreCurrencyExchangeRate { Value = _rules.Configuration.StoreConfiguration.EnergyRefillCost };
+                case "POST /store/transaction/doubloons/exchange":
+                    return BuyDoubloons(account, GameServer.Read<ServiceRequestStoreCurrencyExchange>(context).Amount);
+                case "POST /store/transaction/energy/refill":
+                    return RefillEnergy(account);
                 case "POST /store/transaction/google":
                 case "POST /store/transaction/apple":
                 case "POST /store/subscription/google":
@@ -447,6 +456,36 @@ namespace GameServer
             _rules.Pay(account, item.CurrencyCost);
             account.Claims.Add("iap:" + item.Id);
             return new ServiceResponseClaimReward { Reward = _rules.Grant(account, item.Reward), Profile = account.Profile, Inventory = account.Inventory };
+        }
+
+        /// <summary>
+        /// The smallest pack of doubloons the game data sells for stones that covers the amount asked for.
+        /// </summary>
+        private StoreCurrencyConversionBracket Bracket(int doubloons)
+        {
+            StoreCurrencyConversionBracket bracket = (_rules.Data.StoreCurrencyConversionBrackets ?? new List<StoreCurrencyConversionBracket>()).Where(b => b.Amount >= doubloons).OrderBy(b => b.Amount).FirstOrDefault();
+            if (bracket == null)
+                throw new Refusal(412, "no pack of doubloons this large");
+            return bracket;
+        }
+
+        private ServerProfile BuyDoubloons(Account account, int doubloons)
+        {
+            StoreCurrencyConversionBracket bracket = Bracket(doubloons);
+            _rules.Pay(account, new Currency(0, bracket.Cost, 0));
+            account.Player.InGameCurrency = account.Player.InGameCurrency + new Currency(bracket.Amount, 0, 0);
+            return account.Profile;
+        }
+
+        /// <summary>
+        /// Adds the store configuration's refill to the energy, for its price in stones.
+        /// </summary>
+        private ServerProfile RefillEnergy(Account account)
+        {
+            StoreConfiguration store = _rules.Configuration.StoreConfiguration;
+            _rules.Pay(account, new Currency(0, store.EnergyRefillCost, 0));
+            account.Player.InGameCurrency = account.Player.InGameCurrency + new Currency(0, 0, store.EnergyRefillValue);
+            return account.Profile;
         }
 
         /// <summary>

@@ -264,6 +264,56 @@ namespace Game.Tests
             Assert.Equal(InsufficientFundsResult.Failure, answer);
         }
 
+        // Job 31's top-up: missing doubloons, then missing energy, are offered at the server's price in
+        // stones; accepting each buys it, and the asker is answered that the funds are there.
+        [Fact]
+        public void MissingDoubloonsAndEnergyAreBoughtWithStones()
+        {
+            IStoreEventDispatcher store = StoreController();
+            Currency before = new Currency(Player.Inventory.Currency.Doubloons, Player.Inventory.Currency.Stones, Player.Inventory.Currency.Energy);
+            int packAmount = 0, packCost = 0, refillCost = 0;
+            var answers = new List<InsufficientFundsResult>();
+            store.OnOpenInsufficientDoubloons.AddListener((missing, amount, cost) => { packAmount = amount; packCost = cost; });
+            store.OnOpenInsufficientEnergy.AddListener(cost => refillCost = cost);
+
+            store.OnInsufficientFunds.Invoke(new Currency(before.Doubloons + 50, 0, 0), answers.Add);
+            RunFramesUntil(() => packCost > 0);
+            store.OnAcceptBuyDoubloonsPack.Invoke();
+            RunFramesUntil(() => answers.Count == 1);
+            store.OnInsufficientFunds.Invoke(new Currency(0, 0, before.Energy + 1), answers.Add);
+            RunFramesUntil(() => refillCost > 0);
+            store.OnAcceptBuyEnergy.Invoke();
+            RunFramesUntil(() => answers.Count == 2);
+
+            Assert.Equal(new[] { InsufficientFundsResult.Success, InsufficientFundsResult.Success }, answers);
+            Assert.True(packAmount >= 50);
+            Assert.Equal(before.Doubloons + packAmount, Player.Inventory.Currency.Doubloons);
+            Assert.Equal(before.Energy + DataManager.Instance.GameConfiguration.StoreConfiguration.EnergyRefillValue, Player.Inventory.Currency.Energy);
+            Assert.Equal(before.Stones - packCost - refillCost, Player.Inventory.Currency.Stones);
+        }
+
+        // Job 31's top-up when the stones fall short: the server refuses the pack (406), so the missing
+        // stones are offered instead and nothing changes hands.
+        [Fact]
+        public void ADoubloonPackBeyondTheStonesOffersTheMissingStones()
+        {
+            IStoreEventDispatcher store = StoreController();
+            Currency before = new Currency(Player.Inventory.Currency.Doubloons, Player.Inventory.Currency.Stones, Player.Inventory.Currency.Energy);
+            int packCost = 0;
+            int missingStones = -1;
+            store.OnOpenInsufficientDoubloons.AddListener((missing, amount, cost) => packCost = cost);
+            store.OnOpenInsufficientStones.AddListener(m => missingStones = m);
+
+            store.OnInsufficientFunds.Invoke(new Currency(before.Doubloons + 500, 0, 0), r => { });
+            RunFramesUntil(() => packCost > 0);
+            store.OnAcceptBuyDoubloonsPack.Invoke();
+            RunFramesUntil(() => missingStones >= 0);
+
+            Assert.Equal(packCost - before.Stones, missingStones);
+            Assert.Equal(before.Doubloons, Player.Inventory.Currency.Doubloons);
+            Assert.Equal(before.Stones, Player.Inventory.Currency.Stones);
+        }
+
         // Job 32: the subscription controller's tick; with no subscription running no day begins.
         [Fact]
         public void ASubscriptionTickWithoutSubscriptionsStartsNoDay()

@@ -92,6 +92,7 @@ namespace GameDataGenerator
             AddWorld(data);
             AddLoot(data);
             AddStore(data);
+            AddCurrencyTopUps(data);
             AddDailyBounties(data);
             AddAchievements(data);
             return data;
@@ -246,7 +247,7 @@ namespace GameDataGenerator
             });
             data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = HarbourEncounterId, AiDifficultyId = "AIDifficulty_Default" });
             data.UpgradeConfigurations.Add(new UpgradeConfiguration { Id = "UpgradeConfiguration_Default", DelayBeforeBatchUpgrades = 0.5f, DelayBetweenBatchUpgrades = 0.1f, CommonUpgradeCost = 10, UncommonUpgradeCost = 20, RareUpgradeCost = 40, EpicUpgradeCost = 80, LegendaryUpgradeCost = 160 });
-            data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1 });
+            data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1, EnergyRefillCost = 10 });
             data.NotifiersConfigurations.Add(new NotifiersConfiguration { Id = "NotifiersConfiguration_Default" });
             data.UiConfigurations.Add(new UIConfiguration { Id = "UIConfiguration_Default", TooltipPressDelay = 0.5f, TooltipPressScreenWidthRatioSensibility = 0.05f, HealthSeparatorValue = 100, StatsTypeInfoIds = new List<string> { "StatsTypeInfo_Health" } });
             data.StatsTypeInfos.Add(new StatsTypeInfo { Id = "StatsTypeInfo_Health", StatsType = StatsType.Health, StatLocKey = "UI_Stat_Health", SpriteName = "Icon_Health" });
@@ -617,6 +618,16 @@ namespace GameDataGenerator
             });
             // Rewards a client may claim with /reward/request: the one the IAP grants (the starter crew is listed with the characters).
             data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Stones_Small" });
+        }
+
+        /// <summary>
+        /// The doubloon packs the server sells for stones when the player lacks doubloons: the smallest pack
+        /// covering the lack is offered (the energy refill's price is the store configuration's).
+        /// </summary>
+        private static void AddCurrencyTopUps(GameData data)
+        {
+            data.StoreCurrencyConversionBrackets.Add(new StoreCurrencyConversionBracket { Id = "Bracket_Doubloons_100", Cost = 5, Amount = 100 });
+            data.StoreCurrencyConversionBrackets.Add(new StoreCurrencyConversionBracket { Id = "Bracket_Doubloons_1000", Cost = 60, Amount = 1000 });
         }
 
         private static void AddDailyBounties(GameData data)

@@ -10,6 +10,7 @@ namespace Lorrorio.SabersEdge.Data
     private string _id;
     private int _energyRefillValue;
     private int _automatonRefillValue;
+    private int _energyRefillCost;
 
     public Isset __isset;
     [Serializable]
@@ -18,6 +19,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool id;
       public bool energyRefillValue;
       public bool automatonRefillValue;
+      public bool energyRefillCost;
     }
 
     public string Id
@@ -56,6 +58,22 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.automatonRefillValue = true;
         this._automatonRefillValue = value;
+      }
+    }
+
+    /// <summary>
+    /// The stones an energy refill (EnergyRefillValue) costs.
+    /// </summary>
+    public int EnergyRefillCost
+    {
+      get
+      {
+        return _energyRefillCost;
+      }
+      set
+      {
+        __isset.energyRefillCost = true;
+        this._energyRefillCost = value;
       }
     }
 
@@ -102,6 +120,16 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 4:
+            if (field.Type == TType.I32)
+            {
+              EnergyRefillCost = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default:
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -136,6 +164,12 @@ namespace Lorrorio.SabersEdge.Data
       field.ID = 3;
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(AutomatonRefillValue);
+      oprot.WriteFieldEnd();
+      field.Name = "energyRefillCost";
+      field.Type = TType.I32;
+      field.ID = 4;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(EnergyRefillCost);
       oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();

@@ -4,16 +4,23 @@ using Thrift.Protocol;
 
 namespace Lorrorio.SabersEdge.Data
 {
+  /// <summary>
+  /// A pack of doubloons sold for stones: Amount doubloons for Cost stones.
+  /// </summary>
   [Serializable]
   public class StoreCurrencyConversionBracket : TAbstractBase, TBase, IComponent
   {
     private string _id;
+    private int _cost;
+    private int _amount;
 
     public Isset __isset;
     [Serializable]
     public struct Isset
     {
       public bool id;
+      public bool cost;
+      public bool amount;
     }
 
     public string Id
@@ -26,6 +33,32 @@ namespace Lorrorio.SabersEdge.Data
       {
         __isset.id = true;
         this._id = value;
+      }
+    }
+
+    public int Cost
+    {
+      get
+      {
+        return _cost;
+      }
+      set
+      {
+        __isset.cost = true;
+        this._cost = value;
+      }
+    }
+
+    public int Amount
+    {
+      get
+      {
+        return _amount;
+      }
+      set
+      {
+        __isset.amount = true;
+        this._amount = value;
       }
     }
 
@@ -46,6 +79,26 @@ namespace Lorrorio.SabersEdge.Data
             if (field.Type == TType.String)
             {
               Id = iprot.ReadString();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32)
+            {
+              Cost = iprot.ReadI32();
+            }
+            else
+            {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.I32)
+            {
+              Amount = iprot.ReadI32();
             }
             else
             {
@@ -75,6 +128,18 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      field.Name = "cost";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(Cost);
+      oprot.WriteFieldEnd();
+      field.Name = "amount";
+      field.Type = TType.I32;
+      field.ID = 3;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32(Amount);
+      oprot.WriteFieldEnd();
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
