@@ -191,7 +191,8 @@ namespace Host
             Blank.Set(multiplayerEvent, "_tabController", tabs);
             Blank.Registered(Blank.Make<UIWorldMapEventListener>("UIWorldMapEventListener", ui).gameObject, "UIWorldMapEventListener");
             Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
-            Blank.Make<UIPromotionButtonView>("PromotionButton", ui);
+            Blank.Set(Blank.Make<UIPromotionButtonView>("PromotionButton", ui), "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
+            Blank.Registered(Blank.Make<UIPopupPromotion>("PopupPromotion", ui).gameObject, "PopupPromotion");
             Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui);
             Blank.Registered(Blank.Make<UIGearCardTooltipComponent>("GearTooltip", ui).gameObject, "GearTooltip");
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera").tag = "UI_Camera";

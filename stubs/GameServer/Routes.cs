@@ -74,7 +74,8 @@ namespace GameServer
                     account.Messages.Remove(deleted);
                     return deleted;
                 case "GET /store/selection/iap":
-                    return new StoreIAPSelection { Items = _rules.Data.IAPItems.Where(i => !(i.CanOnlyBePurchasedOnce && account.Claims.Contains("iap:" + i.Id))).Select(i => new StoreIAP { Item_id = i.Id }).ToList() };
+                    // The items promotions sell are not the store's own: the game offers them while a promotion runs.
+                    return new StoreIAPSelection { Items = _rules.Data.IAPItems.Where(i => !(i.CanOnlyBePurchasedOnce && account.Claims.Contains("iap:" + i.Id)) && !_rules.Data.PromotionDatas.Any(p => p.IAPItemId == i.Id)).Select(i => new StoreIAP { Item_id = i.Id }).ToList() };
                 case "GET /store/selection/lootpack":
                     return new StoreLootpackSelection { Items = _rules.Data.LootPacks.Where(p => p.Visible).Select(StoreLootpack).ToList() };
                 case "POST /store/transaction/lootpack/purchase":

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using GalaSoft.MvvmLight.Messaging;
+using Host;
 using Lorrorio.AssetBundles;
 using Lorrorio.Boot;
 using Lorrorio.Core;
@@ -17,6 +18,7 @@ using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.Store;
+using Lorrorio.SabersEdge.WorldMap;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
@@ -441,6 +443,54 @@ namespace Game.Tests
                 EngineHost.Frame(0.02f);
                 System.Threading.Thread.Sleep(5);
             }
+        }
+
+        // Job 32: the Gunner's unlock (as the standard chest's shards unlock him) triggers the shipped promotion:
+        // its popup shows the stone offer, then the map's promotion button lists it; bought from there, it goes to the
+        // store, whose billing answers unpaid, and the offer stays with the stones unchanged.
+        [Fact]
+        public void TheGunnersUnlockOffersAStoneOfferThatTheStoreSellsOnlyForMoney()
+        {
+            IStoreEventDispatcher store = StoreController();
+            var map = new WorldMapEventDispatcher();
+            // The map's popup and button as the world scene holds them, awake once filled.
+            GameObject ui = new GameObject("UI");
+            ui.SetActive(false);
+            Blank.Registered(Blank.Make<UIPopup>("Popup", ui.transform).gameObject, "Popup");
+            UIPopupPromotion popup = Blank.Make<UIPopupPromotion>("PopupPromotion", ui.transform);
+            Blank.Registered(popup.gameObject, "PopupPromotion");
+            UIPromotionButtonView button = Blank.Make<UIPromotionButtonView>("PromotionButton", ui.transform);
+            Blank.Set(button, "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
+            Blank.Fill(ui);
+            ui.SetActive(true);
+            EngineHost.Frame(0.02f);
+            // As StoreContext, WorldMapContext and the world boot's InitPromotionManager step wire them.
+            popup.StoreEventDispatcher = store;
+            button.WorldMapEventDispatcher = map;
+            PromotionManager.Instance.WorldMapEventDispatcher = map;
+            new InitPromotionManagerStep().Run().MoveNext();
+            IAPItem offer = ServiceLocator.Get<IDataService>().IAPItems.Single(i => i.Id == "IAP_Stones_Offer");
+            Func<object, string, object> field = (view, name) => view.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
+
+            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
+            Assert.True(popup.gameObject.activeSelf);
+            Assert.Equal(Lorrorio.Localization.Localization.GetString(offer.IAPVisual.PackName), ((UILabel)field(popup, "_labelBuyDetail")).text);
+            popup.Close();
+            EngineHost.Frame(0.02f);
+            Assert.True(((GameObject)field(button, "_buttonRoot")).activeSelf);
+            button.OnButtonClicked();
+            button.GetComponentInChildren<UIPromotionButtonCellView>().OnButtonClicked();
+            Assert.True(popup.gameObject.activeSelf);
+
+            int stones = Player.Inventory.Currency.Stones;
+            bool failed = false;
+            store.OnPurchaseServiceError.AddListener(code => failed = true);
+            popup.Buy();
+            RunFramesUntil(() => failed);
+
+            Assert.True(failed);
+            Assert.Equal(stones, Player.Inventory.Currency.Stones);
+            Assert.Contains(offer, PromotionManager.Instance.GetStoreItems());
         }
     }
 }

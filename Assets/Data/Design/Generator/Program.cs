@@ -92,6 +92,7 @@ namespace GameDataGenerator
             AddWorld(data);
             AddLoot(data);
             AddStore(data);
+            AddPromotions(data);
             AddCurrencyTopUps(data);
             AddDailyBounties(data);
             AddAchievements(data);
@@ -244,7 +245,7 @@ namespace GameDataGenerator
                 MessageBoxRank = 1,
                 SideQuestRank = 99,
                 DailyQuestRank = 99,
-                PromotionRank = 99
+                PromotionRank = 1
             });
             data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = HarbourEncounterId, AiDifficultyId = "AIDifficulty_Default" });
             data.UpgradeConfigurations.Add(new UpgradeConfiguration { Id = "UpgradeConfiguration_Default", DelayBeforeBatchUpgrades = 0.5f, DelayBetweenBatchUpgrades = 0.1f, CommonUpgradeCost = 10, UncommonUpgradeCost = 20, RareUpgradeCost = 40, EpicUpgradeCost = 80, LegendaryUpgradeCost = 160 });
@@ -619,6 +620,42 @@ namespace GameDataGenerator
             });
             // Rewards a client may claim with /reward/request: the one the IAP grants (the starter crew is listed with the characters).
             data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Stones_Small" });
+        }
+
+        /// <summary>
+        /// One promotion: when the Gunner joins the crew (unlocked from the standard chest's shards), a one-time stone
+        /// offer, sold for money through the store's billing, is shown in the promotion popup, then listed under the
+        /// map's promotion button and in the store while it runs. The store's own selection leaves it out.
+        /// </summary>
+        private static void AddPromotions(GameData data)
+        {
+            data.Rewards.Add(new Reward { Id = "Reward_Stones_Offer", Currency = new Currency(0, 300, 0), Count = 1 });
+            data.IAPVisuals.Add(new IAPVisual { Id = "IAPVisual_Stones_Offer", PackName = "IAP_Stones_Offer_Name", BannerText = "IAP_Stones_Offer_Banner", TagText = "IAP_Stones_Offer_Tag", BannerColor = new Color { R = 255, G = 255, B = 255, A = 255 }, SortIndex = 1, PackIconCurrencySprite = "Icon_Stones", PackIconGearVisuals = new List<string>() });
+            data.IAPItems.Add(new IAPItem
+            {
+                Id = "IAP_Stones_Offer",
+                Name = "IAP_Stones_Offer",
+                SKU = "stones_offer",
+                Type = IAPType.StonePack,
+                CurrencyCost = new Currency(0, 0, 0),
+                RewardId = "Reward_Stones_Offer",
+                IAPVisualId = "IAPVisual_Stones_Offer",
+                TrackingPrice = "0.99",
+                TrackingCurrencyCode = "USD",
+                CanOnlyBePurchasedOnce = true,
+                VisibleInPromotion = true
+            });
+            data.PromotionTriggers.Add(new PromotionTrigger { Id = "PromotionTrigger_Unlock_Gunner", Type = PromotionTriggerType.UnlockCharacter, ValueId = GunnerId });
+            data.PromotionDatas.Add(new PromotionData
+            {
+                Id = "Promotion_Stones_Offer",
+                IAPItemId = "IAP_Stones_Offer",
+                VisualType = PopupVisualType.Empty,
+                TriggerIds = new List<string> { "PromotionTrigger_Unlock_Gunner" },
+                Active = true,
+                Duration = 48,
+                Cooldown = 7
+            });
         }
 
         /// <summary>
