@@ -492,5 +492,24 @@ namespace Game.Tests
             Assert.Equal(stones, Player.Inventory.Currency.Stones);
             Assert.Contains(offer, PromotionManager.Instance.GetStoreItems());
         }
+
+        // Job 32's rule: a promotion once shown is in the player's tracking, so after a restart of the promotion
+        // singletons (as ResetStaticContent and the next world boot do) the same trigger offers it no more.
+        [Fact]
+        public void AShownPromotionIsNotOfferedAgainAfterARestart()
+        {
+            PromotionManager.Instance.WorldMapEventDispatcher = new WorldMapEventDispatcher();
+            new InitPromotionManagerStep().Run().MoveNext();
+            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
+            Assert.Equal(PromotionState.Display, PromotionManager.Instance.Promotions.Single().State);
+
+            PromotionManager.Instance.Reset();
+            PromotionTriggerHandler.Instance.Reset();
+            PromotionManager.Instance.WorldMapEventDispatcher = new WorldMapEventDispatcher();
+            new InitPromotionManagerStep().Run().MoveNext();
+            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
+
+            Assert.Empty(PromotionManager.Instance.Promotions);
+        }
     }
 }
