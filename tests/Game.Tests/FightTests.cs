@@ -281,9 +281,7 @@ namespace Game.Tests
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
-            // The shipped data has no faction tile: one like the sword tile, for the faction ability.
-            TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
-            var faction = new TileType { TypeId = sword.TypeId, AbilityType = AbilityType.Faction, SkillId = sword.SkillId };
+            TileType faction = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.FACTION_PIRATES);
 
             CommandGroup group = stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { new ConnectionInfo(hero, faction, 3) }));
 

@@ -288,18 +288,20 @@ namespace GameDataGenerator
 
         private static void AddTilesAndSkills(GameData data)
         {
-            // Tiles: a melee and a ranged attack, and a heal special.
+            // Tiles: a melee and a ranged attack, a heal special and the pirates' faction tile (it rallies the crew).
             data.TileTypes.Add(Tile("TileType_Sword", ETileTypeId.ATTACK_SWORD, AbilityType.AttackMelee, TargetingType.TargetedEnemy, "Skill_Attack_Melee", true));
             data.TileTypes.Add(Tile("TileType_Pistol", ETileTypeId.ATTACK_PISTOL, AbilityType.AttackRanged, TargetingType.TargetedEnemy, "Skill_Attack_Ranged", true));
             data.TileTypes.Add(Tile("TileType_Heal", ETileTypeId.SPECIAL_HEAL, AbilityType.Special, TargetingType.AllAllies, "Skill_Special_Heal", false));
+            data.TileTypes.Add(Tile("TileType_Faction_Pirates", ETileTypeId.FACTION_PIRATES, AbilityType.Faction, TargetingType.AllAllies, "Skill_Faction_Rally", false));
             data.SpecialTypes.Add(new SpecialType { Id = "SpecialType_Heal", TileType = ETileTypeId.SPECIAL_HEAL, VfxTargetPrefab = "VFX_Heal_Target", VfxCastPrefab = "VFX_Heal_Cast", VfxCentralTargetPrefab = "VFX_Heal_Target" });
             data.TileWeights.Add(new TileWeight { Id = "TileWeight_Sword", TypeId = "TileType_Sword", Weight = 3 });
             data.TileWeights.Add(new TileWeight { Id = "TileWeight_Pistol", TypeId = "TileType_Pistol", Weight = 3 });
             data.TileWeights.Add(new TileWeight { Id = "TileWeight_Heal", TypeId = "TileType_Heal", Weight = 1 });
+            data.TileWeights.Add(new TileWeight { Id = "TileWeight_Faction_Pirates", TypeId = "TileType_Faction_Pirates", Weight = 1 });
             data.OffensiveSkills.Add(new OffensiveSkills
             {
                 Id = "OffensiveSkills_Default",
-                TileDistributionIds = new List<string> { "TileWeight_Sword", "TileWeight_Pistol", "TileWeight_Heal" },
+                TileDistributionIds = new List<string> { "TileWeight_Sword", "TileWeight_Pistol", "TileWeight_Heal", "TileWeight_Faction_Pirates" },
                 SpecialTypeId = "SpecialType_Heal"
             });
 
@@ -314,10 +316,12 @@ namespace GameDataGenerator
             data.Skills.Add(Skill("Skill_Attack_Ranged", "SkillEffect_Ranged"));
             data.Skills.Add(Skill("Skill_Special_Heal", "SkillEffect_Heal"));
             data.Skills.Add(Skill("Skill_Trait_Rally", "SkillEffect_Rally"));
+            data.Skills.Add(Skill("Skill_Faction_Rally", "SkillEffect_Faction_Rally"));
             data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Melee", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill });
             data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Ranged", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill });
             data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Heal", SkillEffectTypeId = "SkillEffectType_Heal", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill });
             data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnGameStart });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Faction_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill });
             data.SkillEffectTypesDamage.Add(new SkillEffectTypeDamage
             {
                 Id = "SkillEffectType_Damage",

@@ -48,6 +48,7 @@ namespace Lorrorio.SabersEdge.Data
         VARIATION_NO_DROP,
         VARIATION_NO_DROP_BLOCKING,
         VARIATION_REINFORCEMENT,
-        VARIATION_WALL
+        VARIATION_WALL,
+        FACTION_PIRATES
     }
 }
