@@ -132,47 +132,6 @@ namespace Game.Tests
             Assert.All(Player.Crew.InCrewCharacters, c => Assert.NotNull(((IServerSyncable)c).ServerItem));
         }
 
-        // Job 25: the Equip and Set buttons; the shipped data grants no gear, so the server refuses
-        // and the hero's gear set stays as it was.
-        [Fact]
-        public void GearSetSlotsWithoutTheirGearAreRefused()
-        {
-            IGameLogicService logic = ServiceLocator.Get<IGameLogicService>();
-            GameLogicResult? equip = null;
-            logic.EquipGearSetSlots(Crew("Captain"), new List<int> { 0 }, r => equip = r);
-            RunFramesUntil(() => equip.HasValue);
-            GameLogicResult? upgrade = null;
-            logic.UpgradeGearSet(Crew("Captain"), r => upgrade = r);
-            RunFramesUntil(() => upgrade.HasValue);
-
-            Assert.Equal(GameLogicResult.Error, equip);
-            Assert.Equal(GameLogicResult.Error, upgrade);
-            Assert.Equal(0, Crew("Captain").GearSetLevel);
-            Assert.DoesNotContain(true, Crew("Captain").CurrentGearSetProgression ?? new List<bool>());
-        }
-
-        // Job 27: the Train tab; a rarity upgrade without its shards and XP packs not held are
-        // refused, and the hero is unchanged.
-        [Fact]
-        public void TrainingWithoutShardsOrXpPacksIsRefused()
-        {
-            Character gunner = Crew("Gunner");
-            RarityLevel rarity = gunner.Rarity;
-            int level = gunner.Level;
-            GameLogicResult? upgrade = null;
-            ServiceLocator.Get<IGameLogicService>().CharacterUpgrade(gunner, r => upgrade = r);
-            RunFramesUntil(() => upgrade.HasValue);
-            GameCurrencyPurchaseResult? xp = null;
-            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseXpUpgrade(new Dictionary<string, int> { { "XpPack_Small", 1 } }, gunner, r => xp = r);
-            RunFramesUntil(() => xp.HasValue);
-
-            Assert.Equal(GameLogicResult.Failure, upgrade);
-            Assert.False(xp.Value.Succeeded);
-            Assert.Equal(GameCurrencyPurchaseResult.PurchaseErrorCode.InsufficientFunds, xp.Value.ErrorCode);
-            Assert.Equal(rarity, Crew("Gunner").Rarity);
-            Assert.Equal(level, Crew("Gunner").Level);
-        }
-
         // Job 26: the skills tab's long press buys skill levels with the skill's price.
         [Fact]
         public void ASkillUpgradeRaisesTheSkillLevel()
@@ -189,15 +148,17 @@ namespace Game.Tests
         }
 
         // Job 29's rule: the item finder lists the loot packs and fights whose loot can give the
-        // searched hero's shards.
+        // searched hero's shards or weapon.
         [Fact]
         public void TheItemFinderFindsAHerosShardsInTheLootPacksThatDropThem()
         {
             LootPack pack = DataManager.Instance.LootDatabase.LootPacks.Single(p => p.Id == "LootPack_Standard");
+            WeaponType sword = ServiceLocator.Get<IDataService>().WeaponTypes.Single(w => w.Id == "WeaponType_Sword");
 
             Assert.True(pack.YieldsCharacter(Crew("Gunner")));
             Assert.False(pack.YieldsCharacter(Crew("Captain")));
             Assert.DoesNotContain(ServiceLocator.Get<IDataService>().Encounters, e => e.Reward != null && e.Reward.YieldsCharacter(Crew("Gunner")));
+            Assert.True(pack.YieldsItem(sword));
         }
 
         // Job 30: a loot pack bought through the store controller, as the loot menu raises it.
@@ -218,7 +179,7 @@ namespace Game.Tests
             RunFramesUntil(() => result.HasValue);
 
             Assert.True(result.Value.Succeeded);
-            Assert.NotNull(reward);
+            Assert.Equal(1, reward.CharacterShardItems.Count + reward.GearItems.Count);
             Assert.Equal(doubloons - option.Cost.Doubloons, Player.Inventory.Currency.Doubloons);
         }
 
@@ -391,6 +352,74 @@ namespace Game.Tests
                 EngineHost.Frame(0.02f);
                 System.Threading.Thread.Sleep(5);
             }
+        }
+
+        // Job 25: the Equip buttons fill the gear set's slots with the starter kit's gear; the Set
+        // button then moves the hero to its next gear set.
+        [Fact]
+        public void FilledGearSetSlotsRaiseTheHerosGearSet()
+        {
+            ClaimStarterKit();
+            IGameLogicService logic = ServiceLocator.Get<IGameLogicService>();
+            GameLogicResult? equip = null;
+            logic.EquipGearSetSlots(Crew("Captain"), new List<int> { 0, 1 }, r => equip = r);
+            RunFramesUntil(() => equip.HasValue);
+            Assert.Equal(GameLogicResult.Success, equip);
+            Assert.Equal(new List<bool> { true, true }, Crew("Captain").CurrentGearSetProgression);
+
+            GameLogicResult? upgrade = null;
+            logic.UpgradeGearSet(Crew("Captain"), r => upgrade = r);
+            RunFramesUntil(() => upgrade.HasValue);
+
+            Assert.Equal(GameLogicResult.Success, upgrade);
+            Assert.Equal(1, Crew("Captain").GearSetLevel);
+        }
+
+        // Job 27: the Train tab; an XP pack levels the hero up, its shards raise its rarity.
+        [Fact]
+        public void TrainingLevelsUpWithXpPacksAndRaisesRarityWithShards()
+        {
+            ClaimStarterKit();
+            int level = Crew("Gunner").Level;
+            GameCurrencyPurchaseResult? xp = null;
+            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseXpUpgrade(new Dictionary<string, int> { { "XpPack_Small", 1 } }, Crew("Gunner"), r => xp = r);
+            RunFramesUntil(() => xp.HasValue);
+            GameLogicResult? upgrade = null;
+            ServiceLocator.Get<IGameLogicService>().CharacterUpgrade(Crew("Gunner"), r => upgrade = r);
+            RunFramesUntil(() => upgrade.HasValue);
+
+            Assert.True(xp.Value.Succeeded);
+            Assert.Equal(level + 1, Crew("Gunner").Level);
+            Assert.Equal(GameLogicResult.Success, upgrade);
+            Assert.Equal(RarityLevel.Uncommon, Crew("Gunner").Rarity);
+        }
+
+        // Job 28: the forge melts a stack's copies into one gear of the next rarity, for its price.
+        [Fact]
+        public void TheForgeMeltsCopiesIntoGearOfTheNextRarity()
+        {
+            ClaimStarterKit();
+            Gear sword = Player.Inventory.GetAllGear().Single(g => g.WeaponType.Id == "WeaponType_Sword");
+            int doubloons = Player.Inventory.Currency.Doubloons;
+
+            GameCurrencyPurchaseResult? result = null;
+            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseGearUpgrade(sword, r => result = r);
+            RunFramesUntil(() => result.HasValue);
+
+            Assert.True(result.Value.Succeeded);
+            Assert.Equal(RarityLevel.Uncommon, Player.Inventory.GetAllGear().Single(g => g.WeaponType.Id == "WeaponType_Sword").RarityLevel);
+            Assert.Equal(doubloons - GearUpgradeParameters.GetUpgradeCost(sword), Player.Inventory.Currency.Doubloons);
+        }
+
+        /// <summary>
+        /// The starter kit (gear, an XP pack, shards), claimed as a tutorial RequestReward step claims a reward.
+        /// </summary>
+        private static void ClaimStarterKit()
+        {
+            GameLogicResult? kit = null;
+            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Kit", (r, item) => kit = r);
+            RunFramesUntil(() => kit.HasValue);
+            Assert.Equal(GameLogicResult.Success, kit);
         }
     }
 }

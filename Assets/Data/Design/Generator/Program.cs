@@ -91,6 +91,7 @@ namespace GameDataGenerator
             AddCharacters(data);
             AddWorld(data);
             AddLoot(data);
+            AddCrewUpgrades(data);
             AddStore(data);
             AddDailyBounties(data);
             AddAchievements(data);
@@ -237,7 +238,7 @@ namespace GameDataGenerator
                 ExoticRank = 99,
                 FocusRank = 99,
                 DailyBountiesRank = 1,
-                ForgeRank = 99,
+                ForgeRank = 1,
                 WorldTravelRank = 99,
                 MessageBoxRank = 1,
                 SideQuestRank = 99,
@@ -562,21 +563,27 @@ namespace GameDataGenerator
 
         private static void AddLoot(GameData data)
         {
+            // A draw gives a Gunner shard or a common sword or pistol.
             data.LootTypeWeights.Add(new LootTypeWeight { Id = "LootTypeWeight_Shards", Type = LootType.CharacterShards, Weight = 1 });
+            data.LootTypeWeights.Add(new LootTypeWeight { Id = "LootTypeWeight_Gear", Type = LootType.Gear, Weight = 1 });
             data.RarityLevelLootWeights.Add(new RarityLevelLootWeight { Id = "RarityLootWeight_Common", Rarity = RarityLevel.Common, Weight = 1 });
             data.CharacterLootWeight.Add(new CharacterLootWeight { Id = "CharacterLootWeight_Gunner", CharacterId = GunnerId, Weight = 1 });
+            data.WeaponTypeLootWeights.Add(new WeaponTypeLootWeight { Id = "WeaponTypeLootWeight_Sword", WeaponTypeId = "WeaponType_Sword", Weight = 1 });
+            data.WeaponTypeLootWeights.Add(new WeaponTypeLootWeight { Id = "WeaponTypeLootWeight_Pistol", WeaponTypeId = "WeaponType_Pistol", Weight = 1 });
             data.LootTables.Add(new LootTable
             {
                 Id = "LootTable_Standard",
-                LootTypeWeightIds = new List<string> { "LootTypeWeight_Shards" },
+                LootTypeWeightIds = new List<string> { "LootTypeWeight_Shards", "LootTypeWeight_Gear" },
                 RarityLevelLootWeightIds = new List<string> { "RarityLootWeight_Common" },
-                WeaponTypeLootWeightIds = new List<string>(),
+                WeaponTypeLootWeightIds = new List<string> { "WeaponTypeLootWeight_Sword", "WeaponTypeLootWeight_Pistol" },
                 CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Gunner" },
                 XpPackLootWeightIds = new List<string>()
             });
             data.LocalizationInfos.Add(Loc("LootPack_Standard"));
             data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_Standard_1", Cost = new Currency(100, 0, 0), RewardId = "Reward_LootPack", LocalizationInfoId = "LootPack_Standard_Loc" });
-            data.Rewards.Add(new Reward { Id = "Reward_LootPack", Count = 1 });
+            // The pack's option draws once from the pack's loot table.
+            data.RewardRandoms.Add(new RewardRandom { Id = "RewardRandom_Standard", LootTableId = "LootTable_Standard", Quantity = 1 });
+            data.Rewards.Add(new Reward { Id = "Reward_LootPack", Count = 1, RewardRandomIds = new List<string> { "RewardRandom_Standard" } });
             data.LootPacks.Add(new LootPack
             {
                 Id = "LootPack_Standard",
@@ -591,6 +598,44 @@ namespace GameDataGenerator
                 PreviewContentIds = new List<string>(),
                 LootTableId = "LootTable_Standard"
             });
+        }
+
+        /// <summary>
+        /// What training, the gear sets and the forge spend: an XP pack, the Gunner's shards for its next rarity, and
+        /// common swords and pistols, in a starter kit a tutorial RequestReward step claims with /reward/request (the
+        /// forge melts as many copies as the upgrade configuration's common figure); the uncommon rarity they raise
+        /// to; and the Captain's second gear set, which its filled first set moves it to.
+        /// </summary>
+        private static void AddCrewUpgrades(GameData data)
+        {
+            // The rarity a rarity upgrade and the forge raise common heroes and gear to.
+            data.RarityLevelConfigurations.Add(Rarity("RarityLevel_Uncommon", RarityLevel.Uncommon));
+            data.CharacterConfigurations[0].RarityLevelIds.Add("RarityLevel_Uncommon");
+            data.GearConfigurations[0].RarityLevelIds.Add("RarityLevel_Uncommon");
+            data.XpPacks.Add(new XpPack { Id = "XpPack_Small", Rarity = RarityLevel.Common, Value = 100 });
+            data.RewardXpPacks.Add(new RewardXpPack { Id = "RewardXpPack_Small", XpPackId = "XpPack_Small", Quantity = 1 });
+            data.RewardCharacters.Add(new RewardCharacter { Id = "RewardCharacter_Gunner_Shards", CharacterId = GunnerId, ShardsQuantity = 20, Unlock = false });
+            data.RewardGears.Add(new RewardGear { Id = "RewardGear_Sword", WeaponTypeId = "WeaponType_Sword", Rarity = RarityLevel.Common });
+            data.RewardGears.Add(new RewardGear { Id = "RewardGear_Pistol", WeaponTypeId = "WeaponType_Pistol", Rarity = RarityLevel.Common });
+            var gears = new List<string> { "RewardGear_Pistol" };
+            for (int i = 0; i < data.UpgradeConfigurations[0].CommonUpgradeCost; i++)
+            {
+                gears.Add("RewardGear_Sword");
+            }
+            data.Rewards.Add(new Reward
+            {
+                Id = "Reward_Starter_Kit",
+                Currency = new Currency(0, 0, 0),
+                Count = 1,
+                RewardCharacterIds = new List<string> { "RewardCharacter_Gunner_Shards" },
+                RewardGearIds = gears,
+                RewardXpPackIds = new List<string> { "RewardXpPack_Small" }
+            });
+            data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Starter_Kit" });
+
+            data.GearSetRequirements.Add(new GearSetRequirement { Id = "GearRequirement_Sword_Uncommon", WeaponTypeId = "WeaponType_Sword", RarityLevel = RarityLevel.Uncommon, Quantity = 1 });
+            data.GearSets.Add(new GearSet { Id = "Character_Captain_GearSet_2", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword_Uncommon" }, TraitsIndexes = new List<int> { 0 } });
+            data.Characters.Find(c => c.Id == CaptainId).GearSetIds.Add("Character_Captain_GearSet_2");
         }
 
         private static void AddStore(GameData data)
