@@ -150,7 +150,7 @@ namespace Game.Tests
         // Job 29's rule: the item finder lists the loot packs and fights whose loot can give the
         // searched hero's shards or weapon.
         [Fact]
-        public void TheItemFinderFindsAHerosShardsInTheLootPacksThatDropThem()
+        public void TheItemFinderFindsTheLootPacksThatDropAHerosShardsOrWeapon()
         {
             LootPack pack = DataManager.Instance.LootDatabase.LootPacks.Single(p => p.Id == "LootPack_Standard");
             WeaponType sword = ServiceLocator.Get<IDataService>().WeaponTypes.Single(w => w.Id == "WeaponType_Sword");
