@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Lorrorio.Core;
 using Lorrorio.Http;
 using Lorrorio.JsonNet;
@@ -23,54 +20,21 @@ namespace Game.Tests
     /// </summary>
     public class GameServerTests : IDisposable
     {
-        private readonly Process _server;
+        private readonly ServerProcess _server;
         private readonly string _root;
 
         public GameServerTests()
         {
-            // The game reads Assets/ relative to the working directory: the repo root.
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
-            {
-                dir = dir.Parent;
-            }
-            Directory.SetCurrentDirectory(dir.FullName);
-            string data = Path.Combine(Path.GetTempPath(), "GameServerTests", Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, data);
+            _server = new ServerProcess("GameServerTests");
             Directory.CreateDirectory(Application.persistentDataPath);
             EngineHost.Reset();
             Serializer.SetJsonSerializationAdapter(new Adapter());
-
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
-            var start = File.Exists(built)
-                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + port)
-                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + port);
-            start.WorkingDirectory = dir.FullName;
-            start.UseShellExecute = false;
-            _server = Process.Start(start);
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
-            BuildInfo.RefreshConfiguration().MoveNext();
             _root = BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameGateway, ConfiguredItem.app);
-
-            // Up once the kill switch answers.
-            DateTime end = DateTime.UtcNow.AddSeconds(60);
-            while (Send("/", HttpMethod.GET, null, null).StatusCode != 200 && DateTime.UtcNow < end)
-            {
-                System.Threading.Thread.Sleep(200);
-            }
         }
 
         public void Dispose()
         {
-            _server.Kill(true);
             _server.Dispose();
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
-            BuildInfo.RefreshConfiguration().MoveNext();
-            EngineHost.Reset();
         }
 
         [Fact]
