@@ -28,20 +28,23 @@ namespace Game.Tests
 
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
             var start = File.Exists(built)
-                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + port)
-                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + port);
+                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + Port)
+                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + Port);
             start.WorkingDirectory = dir.FullName;
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             _process = Process.Start(start);
             _process.StandardOutput.ReadLine();
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", Port.ToString());
             BuildInfo.RefreshConfiguration().MoveNext();
         }
+
+        /// <summary>The loopback port the server listens on.</summary>
+        public int Port { get; }
 
         public void Dispose()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -28,33 +27,11 @@ namespace Game.Tests
     /// </summary>
     public class LoggedInGuest : IDisposable
     {
-        private readonly Process _server;
+        private readonly ServerProcess _server;
 
         public LoggedInGuest()
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
-            {
-                dir = dir.Parent;
-            }
-            Directory.SetCurrentDirectory(dir.FullName);
-            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "WorldMapTests", Guid.NewGuid().ToString("N")));
-
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string built = Path.Combine(dir.FullName, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
-            var start = File.Exists(built)
-                ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + Port)
-                : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + Port);
-            start.WorkingDirectory = dir.FullName;
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            _server = Process.Start(start);
-            _server.StandardOutput.ReadLine();
-            UsePort(Port);
-
+            _server = new ServerProcess("WorldMapTests");
             GameHost.Start();
             for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
             {
@@ -62,7 +39,10 @@ namespace Game.Tests
             }
         }
 
-        public int Port { get; }
+        public int Port
+        {
+            get { return _server.Port; }
+        }
 
         /// <summary>Points the game's gateway at a port of this machine.</summary>
         public static void UsePort(int? port)
@@ -73,10 +53,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            _server.Kill();
             _server.Dispose();
-            UsePort(null);
-            EngineHost.Reset();
         }
     }
 
