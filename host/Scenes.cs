@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Lorrorio.Boot;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.MessageBox;
@@ -143,7 +144,9 @@ namespace Host
 
             Blank.Make<TimeLimitedEventContext>("TimeLimitedEventContext", ui);
             Blank.Make<WorldDataComponent>("WorldData");
-            Blank.Make<UIWorldBannerComponent>("Banner", ui);
+            UIWorldBannerComponent banner = Blank.Make<UIWorldBannerComponent>("Banner", ui);
+            Blank.Registered(banner.gameObject, "WorldBanner");
+            Blank.Set(banner, "DefaultBannerPrefab", Prefabs.With<UIWorldBannerAnnouncementComponent>("Prefab_WorldBanner"));
             Blank.Make<NotifierContext>("NotifierContext", ui);
             Blank.Make<NotifierView>("NotifierView", ui);
             Blank.Make<NotifierController>("NotifierController", ui);
@@ -165,10 +168,30 @@ namespace Host
             Blank.Make<UICharacterScreenComponent>("CharacterScreen", ui);
             Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui);
             Blank.Set(Blank.Make<UIMessageBoxComponent>("MessageBox", ui), "_messageBoxView", messageBoxView);
-            Blank.Make<UIPrefightScreenComponent>("Prefight", ui);
+            UIPrefightScreenComponent prefight = Blank.Make<UIPrefightScreenComponent>("Prefight", ui);
+            Blank.Registered(prefight.gameObject, "Prefab_PreFightPanel");
+            // The prefight's Fight button holds the collider it turns off while the party is short; the prefight also
+            // looks up the currency bar (which looks up the options and reputation menus) and the quest pointers' root.
+            UIButton fightButton = Blank.Make<UIButton>("_fightButton", prefight.transform);
+            fightButton.gameObject.AddComponent<BoxCollider>();
+            Blank.Set(prefight, "_fightButton", fightButton);
+            Blank.Registered(Blank.Make<UICurrencyDisplayComponent>("CurrencyBar", ui).gameObject, "CurrencyBar");
+            Blank.Registered(Blank.Make<UIBaseOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
+            Blank.Registered(Blank.Make<UIReputationPanelComponent>("ReputationPanel", ui).gameObject, "ReputationPanel");
+            Blank.Registered(Blank.Child("QuestPointer_Root", ui), "QuestPointer_Root");
             Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
             Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);
             UIMultiplayerEventView multiplayerEvent = Blank.Make<UIMultiplayerEventView>("MultiplayerEvent", ui);
+            Blank.Registered(multiplayerEvent.gameObject, "MultiplayerEventView");
+            // An opponent's row holds four cameo anchors (its crew fills the last ones).
+            GameObject fightCell = Prefabs.With<UIMultiplayerFightCellView>("Prefab_MultiplayerFightCell");
+            var cameoAnchors = new List<Transform>();
+            for (int i = 0; i < 4; i++)
+            {
+                cameoAnchors.Add(Blank.Child("CameoAnchor_" + i, fightCell.transform).transform);
+            }
+            Blank.Set(fightCell.GetComponent<UIMultiplayerFightCellView>(), "_cameoAnchors", cameoAnchors);
+            Blank.Set(multiplayerEvent, "_fightCellViewPrefab", fightCell.GetComponent<UIMultiplayerFightCellView>());
             UITabController tabs = Blank.Make<UITabController>("Tabs", multiplayerEvent.transform);
             Blank.Set(tabs, "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
             Blank.Set(multiplayerEvent, "_tabController", tabs);

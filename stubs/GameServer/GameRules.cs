@@ -232,6 +232,7 @@ namespace GameServer
             {
                 StaticId = character.Id,
                 Level = 1,
+                GearSetLevel = 1,
                 Rarity = character.Rarity,
                 CrewState = inCrew ? CharacterCrewState.InCrew : CharacterCrewState.Locked,
                 CurrentGearSetProgression = new List<bool>()

@@ -286,6 +286,7 @@ namespace GameServer
                 throw new Refusal(410, "event not running");
             joined.IsJoined = true;
             account.JoinedEvents[eventId] = joined;
+            Rank(eventId);
             return new ServiceResponseMultiplayerJoinEvent { Event = joined };
         }
 
@@ -302,6 +303,7 @@ namespace GameServer
                     AccountId = a.Id,
                     Name = a.Nickname,
                     ReputationRank = _rules.Rank(a),
+                    LeaderboardRank = a.JoinedEvents[eventId].Rank,
                     Characters = a.Characters.Where(c => c.CrewState != CharacterCrewState.Locked).ToList()
                 }).ToList()
             };
@@ -346,15 +348,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Ranks the event's players by score.
+        /// Ranks the event's players by score (rank from 0) and gives each the leaderboards: the top five, and
+        /// the five rows around its own.
         /// </summary>
         private void Rank(int eventId)
         {
-            List<MultiplayerEvent> standings = _server.Accounts.Where(a => a.JoinedEvents.ContainsKey(eventId)).Select(a => a.JoinedEvents[eventId]).OrderByDescending(e => e.Score).ToList();
+            List<Account> standings = _server.Accounts.Where(a => a.JoinedEvents.ContainsKey(eventId)).OrderByDescending(a => a.JoinedEvents[eventId].Score).ToList();
             for (int i = 0; i < standings.Count; i++)
             {
-                standings[i].Rank = i + 1;
-                standings[i].PercentileRank = (int)Math.Ceiling(100.0 * (i + 1) / standings.Count);
+                MultiplayerEvent joined = standings[i].JoinedEvents[eventId];
+                joined.Rank = i;
+                joined.PercentileRank = (int)Math.Ceiling(100.0 * (i + 1) / standings.Count);
+                Func<Account, LeaderboardRow> row = a => new LeaderboardRow { Name = a.Nickname, Score = a.JoinedEvents[eventId].Score, ReputationRank = _rules.Rank(a), IsSelf = a == standings[i] };
+                joined.TopLeaderboard = standings.Take(5).Select(row).ToList();
+                joined.PersonalLeaderboard = standings.Skip(Math.Max(0, Math.Min(i - 2, standings.Count - 5))).Take(5).Select(row).ToList();
             }
         }
 

@@ -209,7 +209,7 @@ namespace GameServer
         {
             GearSet set = CurrentGearSet(character, rules);
             List<GearSet> sets = rules.Find<Character>(character.StaticId).GearSets;
-            if (character.GearSetLevel + 1 >= sets.Count)
+            if (character.GearSetLevel >= sets.Count)
                 throw new Refusal(412, "no higher gear set");
             if (character.CurrentGearSetProgression.Count < set.GearSetRequirements.Count || character.CurrentGearSetProgression.Take(set.GearSetRequirements.Count).Any(filled => !filled))
                 throw new Refusal(412, "gear set slots not all filled");
@@ -217,14 +217,17 @@ namespace GameServer
             character.CurrentGearSetProgression = new List<bool>();
         }
 
+        /// <summary>
+        /// The gear set the character is at: GearSetLevel counts from 1, as the client reads it.
+        /// </summary>
         private static GearSet CurrentGearSet(CharacterItem character, GameRules rules)
         {
             List<GearSet> sets = rules.Find<Character>(character.StaticId).GearSets;
-            if (sets == null || character.GearSetLevel >= sets.Count)
+            if (sets == null || character.GearSetLevel < 1 || character.GearSetLevel > sets.Count)
                 throw new Refusal(412, "no gear set");
             if (character.CurrentGearSetProgression == null)
                 character.CurrentGearSetProgression = new List<bool>();
-            return sets[character.GearSetLevel];
+            return sets[character.GearSetLevel - 1];
         }
     }
 }

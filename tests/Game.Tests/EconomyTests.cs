@@ -147,7 +147,7 @@ namespace Game.Tests
 
             Assert.Equal(GameLogicResult.Error, equip);
             Assert.Equal(GameLogicResult.Error, upgrade);
-            Assert.Equal(0, Crew("Captain").GearSetLevel);
+            Assert.Equal(1, Crew("Captain").GearSetLevel);
             Assert.DoesNotContain(true, Crew("Captain").CurrentGearSetProgression ?? new List<bool>());
         }
 

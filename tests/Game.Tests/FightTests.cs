@@ -233,12 +233,14 @@ namespace Game.Tests
             StageManager stage = BootToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
+            // The crew's own melee bonus before the rule (the captain's Rally trait, which his first gear set unlocks).
+            double before = hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee);
             new FightRulePermaBuff { BuffDataId = "Buff_Rally", BuffLevel = 1, ApplyToPlayer = true }.InitRule(stage.AdvancedFightRulesManager);
             GameHost.Frame();
 
             // What a melee hit multiplies its power by (SkillEffectTypeDamage): Rally's first level adds 10%.
-            Assert.Equal(0.1, hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
-            Assert.Equal(0.1, hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
+            Assert.Equal(before + 0.1, hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
+            Assert.Equal(before + 0.1, hero.BuffModifiers.GetCombatStatsMultiplierBonus(enemy).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
             Assert.Equal(0, enemy.BuffModifiers.GetCombatStatsMultiplierBonus(hero).GetStatRatioByAbilityType(AbilityType.AttackMelee), 3);
             Assert.True(Assert.Single(hero.BuffHandler.ActiveTraitBuffs).IsPermanent);
         }

@@ -53,8 +53,9 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The inbox, the multiplayer events' join and nickname, the settings and Facebook account, and the
-    /// tutorials, each driven through its own views, controllers and services on the world map of WorldFixture.
+    /// The inbox, the multiplayer events (join, matchmaking, battles) and nickname, the settings and Facebook
+    /// account, and the tutorials, each driven through its own views, controllers and services on the world map of
+    /// WorldFixture.
     /// </summary>
     public class SocialTests : IClassFixture<WorldFixture>
     {
@@ -176,6 +177,43 @@ namespace Game.Tests
             Assert.True(answered);
             Assert.Null(joined);
             Assert.Same(unknown, events.Single());
+        }
+
+        [Fact]
+        public void TheEventsBoatMatchesAPlayerInTheEventAndItsBattleIsPlayedOnTheServer()
+        {
+            // Another player, with the starter crew, joins the week's event (the boot joined this player to it).
+            string name = UniqueName();
+            string other = OtherPlayer();
+            Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = name }).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Post, "/reward/request", new ServiceRequestClaimReward { Reward_id = "Reward_Starter_Crew" }).StatusCode);
+            WorldEntityMultiplayer boat = RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.OfType<WorldEntityMultiplayer>().First();
+            RunUntil(() => boat.MultiplayerEvent.IsJoined);
+            Assert.True(boat.MultiplayerEvent.IsJoined);
+            Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Post, "/multiplayer/events/join", new ServiceRequestMultiplayerJoinEvent { Event_id = boat.MultiplayerEvent.Id }).StatusCode);
+
+            // The boat opens the event; matchmaking lists the other player, whose fight opens the prefight.
+            boat.OnEntityClicked();
+            UIMultiplayerEventView view = RegisterComponent.GetComponent<UIMultiplayerEventView>("MultiplayerEventView");
+            RunUntil(() => view.GetMatchesCount() > 0);
+            Field<List<UIMultiplayerFightCellView>>(view, "_fightCells").Single().OnFightButtonClicked();
+            Encounter battle = Field<Encounter>(RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel"), "_encounter");
+            Assert.Equal(name, battle.MultiplayerOpponent.Name);
+            Assert.Equal(new[] { "Captain", "Gunner" }, battle.Enemies.Select(e => e.Character.Name).OrderBy(n => n));
+
+            // The battle as the prefight's Fight button starts it (for the event's battle cost) and the fight's end reports it.
+            int energy = Player.Inventory.Currency.Energy;
+            EncounterServiceResult? started = null;
+            ServiceLocator.Get<IEncounterService>().StartMultiplayerEncounter(battle, Player.Crew.ActiveCharacters, r => started = r);
+            RunUntil(() => started.HasValue);
+            EncounterEndResult ended = null;
+            ServiceLocator.Get<IEncounterService>().EndMultiplayerEncounter(battle, true, new Currency(0, 0, 0), (r, result) => ended = result);
+            RunUntil(() => ended != null);
+
+            Assert.Equal(EncounterServiceResult.Success, started);
+            Assert.Equal(energy - boat.MultiplayerEvent.Data.Costs[0].Cost.Energy, Player.Inventory.Currency.Energy);
+            Assert.Equal(1, ended.MultiplayerInfos.Score);
+            Assert.Equal(0, ended.MultiplayerInfos.Rank);
         }
 
         [Fact]
@@ -317,30 +355,41 @@ namespace Game.Tests
         /// </summary>
         private HttpStatusCode OtherPlayerTakes(string nickname)
         {
-            using (var client = new HttpClient())
-            {
-                var init = new ServiceRequestInit
-                {
-                    Identifier = Guid.NewGuid().ToString(),
-                    Platform = "Android",
-                    Application_id = BuildInfo.ServiceDataValueAsString(ServiceId.LorrorioGameGateway, ConfiguredItem.app, "AppId"),
-                    SwrveUserId = "other"
-                };
-                HttpResponseMessage login = client.Send(Request(HttpMethod.Post, "/player/init", init));
-                var account = GameSerializer.Decode<ServiceResponseInit>(login.Content.ReadAsByteArrayAsync().Result, SerializationFormat.ThriftBinary).Account;
-                HttpRequestMessage set = Request(HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = nickname });
-                set.Headers.Authorization = new AuthenticationHeaderValue("Bearer", account.Token);
-                return client.Send(set).StatusCode;
-            }
+            return Send(OtherPlayer(), HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = nickname }).StatusCode;
         }
 
-        private HttpRequestMessage Request(HttpMethod method, string path, Thrift.Protocol.TBase body)
+        /// <summary>
+        /// Another guest logs in over the wire; gives its token.
+        /// </summary>
+        private string OtherPlayer()
         {
-            var request = new HttpRequestMessage(method, _world.Root + path);
-            request.Content = new ByteArrayContent(GameSerializer.Encode(body, SerializationFormat.ThriftBinary));
-            request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/x-thrift");
-            request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/x-thrift"));
-            return request;
+            var init = new ServiceRequestInit
+            {
+                Identifier = Guid.NewGuid().ToString(),
+                Platform = "Android",
+                Application_id = BuildInfo.ServiceDataValueAsString(ServiceId.LorrorioGameGateway, ConfiguredItem.app, "AppId"),
+                SwrveUserId = "other"
+            };
+            HttpResponseMessage login = Send(null, HttpMethod.Post, "/player/init", init);
+            return GameSerializer.Decode<ServiceResponseInit>(login.Content.ReadAsByteArrayAsync().Result, SerializationFormat.ThriftBinary).Account.Token;
+        }
+
+        private HttpResponseMessage Send(string token, HttpMethod method, string path, Thrift.Protocol.TBase body)
+        {
+            using (var client = new HttpClient())
+            {
+                var request = new HttpRequestMessage(method, _world.Root + path);
+                request.Content = new ByteArrayContent(GameSerializer.Encode(body, SerializationFormat.ThriftBinary));
+                request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/x-thrift");
+                request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/x-thrift"));
+                if (token != null)
+                {
+                    request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                }
+                HttpResponseMessage response = client.Send(request);
+                response.Content.LoadIntoBufferAsync().Wait();
+                return response;
+            }
         }
 
         private static T Field<T>(object target, string name)

@@ -278,11 +278,11 @@ namespace Game.Tests
             var step = new Task(new RetreiveEventsBootStep().Run());
             RunFramesUntil(() => !step.Running);
 
-            // The shipped data schedules no event; a guest is still offered the Facebook one (no definition in
-            // the shipped data, so it is never tracked). The tracked ids are rebuilt from the fetch.
+            // The server runs the shipped data's multiplayer event this week; a guest is also offered the Facebook
+            // one (no definition in the shipped data, so it is never tracked). The tracked ids are rebuilt from the fetch.
             Assert.False(step.Running);
-            Assert.Equal(new[] { "Facebook" }, received);
-            Assert.Empty(Player.Progression.TrackedEventIds);
+            Assert.Equal(new[] { "Event_Multiplayer_01", "Facebook" }, received);
+            Assert.DoesNotContain("Ended", Player.Progression.TrackedEventIds);
         }
 
         [Fact]

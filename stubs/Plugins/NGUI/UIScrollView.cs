@@ -1,6 +1,7 @@
 // Stand-in for NGUI's (Tasharen) UIScrollView: moves its content by moving itself and shifting its panel's clip offset.
 using UnityEngine;
 
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
     public enum Movement

@@ -94,6 +94,7 @@ namespace GameDataGenerator
             AddStore(data);
             AddDailyBounties(data);
             AddAchievements(data);
+            AddMultiplayerEvent(data);
             return data;
         }
 
@@ -232,8 +233,8 @@ namespace GameDataGenerator
                 FactionIds = new Dictionary<string, string>(),
                 DefaultAIDifficultyIds = new List<string> { "UnlockAIDifficulty_Harbour" },
                 RandomEncounterRank = 99,
-                MultiplayerRank = 99,
-                EventsRank = 99,
+                MultiplayerRank = 1,
+                EventsRank = 1,
                 ExoticRank = 99,
                 FocusRank = 99,
                 DailyBountiesRank = 1,
@@ -664,6 +665,62 @@ namespace GameDataGenerator
                     data.AchievementsData.Add(new AchievementData { Id = id, AchievementName = id, GoogleID = id, AmazonID = id, IosID = id, TargetCompletions = step * 10 });
                 }
             }
+        }
+
+        /// <summary>
+        /// One multiplayer event, which the server stand-in schedules for the current week: its banner opens the
+        /// event view, whose quest's one encounter is the template of a fight against a matched opponent's crew,
+        /// fought at the multiplayer location (a "_pvp_" name); five battles at 5 energy, and one participation
+        /// reward bracket for every player who fought.
+        /// </summary>
+        private static void AddMultiplayerEvent(GameData data)
+        {
+            data.Events.Add(new Event
+            {
+                Id = "Event_Multiplayer_01",
+                ValueId = "MultiplayerEvent_01",
+                AnnouncementType = AnnouncementType.MultiplayerEvent,
+                TitleLocId = "Event_Multiplayer_01_Title",
+                CallToActionLocId = "Event_Multiplayer_01_CallToAction",
+                BannerAssetIds = new List<string>(),
+                DisplayBanner = true,
+                Template = BannerTemplate.Default,
+                ActionType = BannerActionType.OpenMultiplayer
+            });
+            data.MultiplayerEventDatas.Add(new MultiplayerEventData
+            {
+                Id = "MultiplayerEvent_01",
+                QuestEntityDataId = "QuestEntity_Multiplayer_01",
+                CostIds = new List<string> { "MultiplayerEventCost_01" },
+                MultiplayerEventRewardDataIds = new List<string> { "MultiplayerEventReward_01" }
+            });
+            data.MultiplayerEventCostDatas.Add(new MultiplayerEventCostData { Id = "MultiplayerEventCost_01", Count = 5, Cost = new Currency(0, 0, 5) });
+            data.MultiplayerEventRewardDatas.Add(new MultiplayerEventRewardData { Id = "MultiplayerEventReward_01", MaxPercentRanking = 100, RewardId = "Reward_Event_Participation" });
+            data.Rewards.Add(new Reward { Id = "Reward_Event_Participation", Currency = new Currency(0, 20, 0), Count = 1 });
+
+            data.Locations.Add(new Location { Id = "Location_pvp_Boats", Name = "Location_pvp_Boats", Region = RegionType.Caribbean, Environment = "scn_floatingboats_day", ExcludeFromRandomEncounter = true });
+            Encounter battle = Encounter("Encounter_Multiplayer_01", "Encounter_Multiplayer_01", null, new List<string>());
+            // Its enemies are the opponent's crew; a battle's reward is the server's.
+            battle.Type = QuestType.Multiplayer;
+            battle.RewardId = null;
+            data.Encounters.Add(battle);
+            data.Quests.Add(new Quest
+            {
+                Id = "Quest_Multiplayer_01",
+                Name = "Quest_Multiplayer_01",
+                Type = QuestType.Multiplayer,
+                EncounterIds = new List<string> { "Encounter_Multiplayer_01" },
+                RankRequirement = 1
+            });
+            data.QuestEntitiesData.Add(new QuestEntityData
+            {
+                Id = "QuestEntity_Multiplayer_01",
+                DescriptionId = "Quest_Multiplayer_01_Desc",
+                CharacterPortraitName = "Tex_Cameo_Captain",
+                LocationIds = new List<string> { "Location_pvp_Boats" },
+                QuestIds = new List<string> { "Quest_Multiplayer_01" },
+                QuestType = QuestType.Multiplayer
+            });
         }
     }
 }
