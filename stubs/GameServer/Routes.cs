@@ -291,14 +291,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The other accounts in the same event, with their crews.
+        /// The other accounts in the same event that have a crew to fight, with their crews.
         /// </summary>
         private ServiceResponseMultiplayerGetMatches Matches(Account account, int eventId)
         {
             RunningEvent(account, eventId);
             return new ServiceResponseMultiplayerGetMatches
             {
-                Matches = _server.Accounts.Where(a => a != account && a.JoinedEvents.ContainsKey(eventId)).Select(a => new MatchmakingOpponent
+                Matches = _server.Accounts.Where(a => a != account && a.JoinedEvents.ContainsKey(eventId) && a.Characters.Any(c => c.CrewState != CharacterCrewState.Locked)).Select(a => new MatchmakingOpponent
                 {
                     AccountId = a.Id,
                     Name = a.Nickname,
