@@ -424,7 +424,7 @@ namespace Game.Tests
             RunFramesUntil(() => upgrade.HasValue);
 
             Assert.Equal(GameLogicResult.Success, upgrade);
-            Assert.Equal(1, Crew("Captain").GearSetLevel);
+            Assert.Equal(2, Crew("Captain").GearSetLevel);
         }
 
         // Job 27: the Train tab; an XP pack levels the hero up, its shards raise its rarity.
