@@ -130,6 +130,24 @@ namespace GameServer
                 account.Player.EnergyLastUpdated = Now;
         }
 
+        /// <summary>
+        /// Adds reputation and raises the rank while the reputation reaches the next rank's total (the design
+        /// configuration's points), granting each rank reached its reward. Gives the reputation added.
+        /// </summary>
+        public int GainReputation(Account account, int reputation)
+        {
+            PlayerProgressionItem progression = account.Player.ProgressionItem;
+            progression.Reputation += reputation;
+            RankConfiguration next;
+            while ((next = Configuration.RewardsConfiguration.Ranks.FirstOrDefault(r => r.Rank == progression.Rank + 1)) != null
+                && progression.Reputation >= Design.GetTotalReputationForRank(next.Rank))
+            {
+                progression.Rank = next.Rank;
+                Grant(account, next.Reward);
+            }
+            return reputation;
+        }
+
         public int MaxEnergy(Account account)
         {
             RankConfiguration rank = Configuration.RewardsConfiguration.Ranks.FirstOrDefault(r => r.Rank == Rank(account));

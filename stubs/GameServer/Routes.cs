@@ -159,7 +159,8 @@ namespace GameServer
 
         /// <summary>
         /// Ends the encounter started last: a rating above 0 is a win, which grants the encounter's
-        /// reward and the currency looted on the board, and keeps the best rating.
+        /// reward, the currency looted on the board and a reputation point per energy the encounter
+        /// costs, and keeps the best rating.
         /// </summary>
         private ServiceResponseEncounterEnd EndEncounter(Account account, ServiceRequestEncounterEnd request)
         {
@@ -169,18 +170,21 @@ namespace GameServer
             account.EncounterInProgress = null;
             KeepProgression(account, request.ProgressionItem);
             RewardItem reward = _rules.Grant(account, null);
+            int reputation = 0;
             if (request.Rating > 0)
             {
                 reward = GrantEncounterReward(account, encounter);
+                reputation = _rules.GainReputation(account, encounter.EnergyCost);
                 if (request.Bonus != null)
                     account.Player.InGameCurrency = account.Player.InGameCurrency + new Currency(Math.Max(0, request.Bonus.Doubloons), Math.Max(0, request.Bonus.Stones), 0);
                 Completion(account, encounter).Rating = Math.Max(Completion(account, encounter).Rating, request.Rating);
             }
-            return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward };
+            return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward, ReputationEarned = reputation };
         }
 
         /// <summary>
-        /// Plays an encounter already won, for its energy and its simulation cost in stones.
+        /// Plays an encounter already won, for its energy and its simulation cost in stones, with a
+        /// win's reward and reputation.
         /// </summary>
         private ServiceResponseEncounterEnd Simulate(Account account, ServiceRequestEncounterSimulate request)
         {
@@ -189,7 +193,8 @@ namespace GameServer
                 throw new Refusal(412, "only an encounter won before can be simulated");
             _rules.Pay(account, new Currency(0, encounter.SimulationCost, encounter.EnergyCost));
             RewardItem reward = GrantEncounterReward(account, encounter);
-            return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward };
+            int reputation = _rules.GainReputation(account, encounter.EnergyCost);
+            return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward, ReputationEarned = reputation };
         }
 
         /// <summary>

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using GalaSoft.MvvmLight.Messaging;
 using Host;
 using Lorrorio.AssetBundles;
@@ -30,56 +27,31 @@ namespace Game.Tests
     /// guest through LoginController with the shipped game data loaded, then runs the services,
     /// controllers and managers the menus call.
     /// </summary>
-    public class EconomyTests : IClassFixture<EconomyTests.ServerProcess>, IDisposable
+    public class EconomyTests : IClassFixture<EconomyTests.Server>, IDisposable
     {
         private const string CaptainId = "bbeb0f22-7324-4ac5-8c2c-4c41771f5949";
 
         /// <summary>
-        /// One server stand-in for the class, on a free loopback port.
+        /// One server stand-in for the class.
         /// </summary>
-        public class ServerProcess : IDisposable
+        public class Server : IDisposable
         {
-            public readonly int Port;
-            private readonly Process _process;
-
-            public ServerProcess()
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                string root = RepoRoot();
-                string built = Path.Combine(root, "stubs", "GameServer", "bin", "Debug", "net10.0", "GameServer.dll");
-                var start = File.Exists(built)
-                    ? new ProcessStartInfo("dotnet", "\"" + built + "\" " + Port)
-                    : new ProcessStartInfo("dotnet", "run --project stubs/GameServer -- " + Port);
-                start.WorkingDirectory = root;
-                start.UseShellExecute = false;
-                _process = Process.Start(start);
-            }
+            internal readonly ServerProcess Process = new ServerProcess("EconomyTests");
 
             public void Dispose()
             {
-                _process.Kill(true);
-                _process.Dispose();
+                Process.Dispose();
             }
         }
 
-        public EconomyTests(ServerProcess server)
+        public EconomyTests(Server server)
         {
-            Directory.SetCurrentDirectory(RepoRoot());
             Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "EconomyTests", Guid.NewGuid().ToString("N")));
             Directory.CreateDirectory(Application.persistentDataPath);
             EngineHost.Reset();
             Serializer.SetJsonSerializationAdapter(new Adapter());
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", server.Port.ToString());
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", server.Process.Port.ToString());
             BuildInfo.RefreshConfiguration().MoveNext();
-            string root = BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameGateway, ConfiguredItem.app);
-            DateTime end = DateTime.UtcNow.AddSeconds(60);
-            while (!Answers(root) && DateTime.UtcNow < end)
-            {
-                System.Threading.Thread.Sleep(200);
-            }
 
             // A new guest each test: the identifier the game keeps for this install.
             SystemInfoConfig.WriteGeneratedId(Guid.NewGuid().ToString("N"));
@@ -356,6 +328,31 @@ namespace Game.Tests
             Assert.Equal(rank.Rank.ToString(), ((UILabel)typeof(UIReputationMenuComponent).GetField("_rankNumber", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(menu)).text);
         }
 
+        // Job 35: winning encounters earns reputation; reaching the next rank's total raises the rank and grants its reward.
+        [Fact]
+        public void WinsEarnReputationUpToTheNextRankAndItsReward()
+        {
+            Encounter encounter = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First();
+            RankConfiguration next = DataManager.Instance.GameConfiguration.RewardsConfiguration.Ranks.Single(r => r.Rank == 2);
+            int doubloons = Player.Inventory.Currency.Doubloons;
+            var earned = new List<int>();
+            while (Player.Progression.Rank == 1 && earned.Count < 5)
+            {
+                EncounterServiceResult? started = null;
+                ServiceLocator.Get<IEncounterService>().StartEncounter(encounter, Player.Crew.ActiveCharacters, r => started = r);
+                RunFramesUntil(() => started.HasValue);
+                EncounterEndResult end = null;
+                ServiceLocator.Get<IEncounterService>().EndEncounter(new Currency(0, 0, 0), 3, (r, result) => end = result);
+                RunFramesUntil(() => end != null);
+                earned.Add(end.ReputationEarned);
+            }
+
+            Assert.All(earned, reputation => Assert.Equal(encounter.EnergyCost, reputation));
+            Assert.Equal(2, Player.Progression.Rank);
+            Assert.Equal(DataManager.Instance.DesignConfiguration.GetTotalReputationForRank(2), Player.Progression.Reputation);
+            Assert.Equal(doubloons + earned.Count * encounter.Reward.Currency.Doubloons + next.Reward.Currency.Doubloons, Player.Inventory.Currency.Doubloons);
+        }
+
         /// <summary>
         /// The store's controller as StoreContext wires it.
         /// </summary>
@@ -366,25 +363,6 @@ namespace Game.Tests
             controller.StoreEventDispatcher = dispatcher;
             controller.StoreService = ServiceLocator.Get<IStoreService>();
             return dispatcher;
-        }
-
-        private static bool Answers(string root)
-        {
-            IHttpRequest request = new HttpFactory().CreateSecure(root + "/", HttpMethod.GET, new Dictionary<string, string>(), null, 2000);
-            bool done = false;
-            request.Send(r => done = true);
-            RunFramesUntil(() => done);
-            return request.StatusCode == 200;
-        }
-
-        private static string RepoRoot()
-        {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Game.slnx")))
-            {
-                dir = dir.Parent;
-            }
-            return dir.FullName;
         }
 
         /// <summary>

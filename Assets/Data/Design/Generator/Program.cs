@@ -52,7 +52,7 @@ namespace GameDataGenerator
             {
                 Id = "DesignConfiguration_Default",
                 XpForNextLevel = new List<int> { 100, 250, 500, 900, 1400, 2000, 2800, 3800, 5000 },
-                ReputationPointsForRank = new List<int> { 0, 100, 300, 600, 1000, 1500, 2100, 2800, 3600, 4500 }
+                ReputationPointsForRank = new List<int> { 0, 10, 30, 60, 100, 150, 210, 280, 360, 450 }
             };
 
             foreach (string folder in new[] { "Assets/StreamingAssets/AssetBundles/data", "Assets/Data/Design" })
