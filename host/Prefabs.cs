@@ -103,7 +103,17 @@ namespace Host
                     prefab.AddComponent<HUDAnchorsComponent>();
                     break;
                 case "Gameplay/Prefabs/Prefab_Character_HUD":
-                    prefab.AddComponent<UICharacterHUDComponent>();
+                    // The buff icons' places: a group for each count of buffs a character may hold.
+                    Transform anchors = Blank.Child("Anchors", prefab.transform).transform;
+                    for (int count = 1; count <= DataManager.Instance.GameConfiguration.GameplayConfiguration.MaxBuffsAtSameTime; count++)
+                    {
+                        Transform anchor = Blank.Child("Anchor" + count, anchors).transform;
+                        for (int i = 1; i <= count; i++)
+                        {
+                            Blank.Child("BuffIcon" + i, anchor);
+                        }
+                    }
+                    Blank.Set(prefab.AddComponent<UICharacterHUDComponent>(), "_anchorsRoot", anchors);
                     break;
                 case "GUI/Prefabs/Prefab_Character_Health":
                     prefab.AddComponent<CharacterHealthComponent>();

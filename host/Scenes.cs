@@ -110,9 +110,10 @@ namespace Host
             anchor.tag = "Stage_Camera_Anchor";
             Blank.Child(ECameraType.Standard.Name, anchor.transform);
             Blank.Make<PuzzleCameraComponent>("PuzzleCamera").cameraGO = Blank.Make<Camera>("PuzzleCameraView").gameObject;
+            Blank.Registered(Blank.Make<Camera>("GridFX_Camera").gameObject, "GridFX_Camera");
             Blank.Make<GameplayManager>("GameplayManager");
             // The fight's spawn pools, with the effects the code spawns from them by name.
-            Pool(Pools.InGameUI, Prefabs.Create("Prefab_Text"), Prefabs.Create("Prefab_StunInGame"));
+            Pool(Pools.InGameUI, Prefabs.Create("Prefab_Text"), Prefabs.With<UIBuffIconComponent>("Prefab_StunInGame"));
             Pool(Pools.Tile, Prefabs.With<FocusComponent>("Prefab_FocusFX"), Prefabs.With<LinkComponent>("Prefab_LinkFX"), Prefabs.With<ClearingComponent>("Prefab_ClearingFX"));
             Pool(Pools.VFXGrid, Enumerable.Range(1, 3).Select(faces => Prefabs.With<TileComboFXComponent>("Prefab_FX_Grid_Combo_0" + faces)).ToArray());
             IEnumerable<SpecialType> specials = DataManager.Instance.SpecialTypeDatabase.SpecialTypes;
