@@ -196,7 +196,10 @@ namespace Host
             Blank.Registered(Blank.Make<UIReputationPanelComponent>("ReputationPanel", ui).gameObject, "ReputationPanel");
             Blank.Registered(Blank.Child("QuestPointer_Root", ui), "QuestPointer_Root");
             Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
-            Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);
+            // The quest navigation view a marker opens, with its encounter cell prefab.
+            UIQuestNavigationView questNavigation = Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);
+            Blank.Registered(questNavigation.gameObject, "QuestNavigationView");
+            Blank.Set(questNavigation, "_cellPrefab", Prefabs.With<UIQuestNavigationCellView>("Prefab_QuestNavigationCell").transform);
             UIMultiplayerEventView multiplayerEvent = Blank.Make<UIMultiplayerEventView>("MultiplayerEvent", ui);
             Blank.Registered(multiplayerEvent.gameObject, "MultiplayerEventView");
             // An opponent's row holds four cameo anchors (its crew fills the last ones).

@@ -4,12 +4,14 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using GalaSoft.MvvmLight.Messaging;
 using Host;
 using Lorrorio.AssetBundles;
 using Lorrorio.Core;
 using Lorrorio.LocalNotifications;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.TimeLimitedEvents;
@@ -59,7 +61,7 @@ namespace Game.Tests
 
     /// <summary>
     /// The jobs around the world map, after a new guest's boot: the bundles in place, achievements, the menu bar,
-    /// region travel, the level cap on fights, the event fetch and expiry, reminders, audio settings, deep links,
+    /// region travel, the level cap on fights, the daily, side and random quests, the event fetch and expiry, reminders, audio settings, deep links,
     /// and the gateway's error paths (a busy server, an expired login).
     /// </summary>
     public class WorldMapTests : IClassFixture<LoggedInGuest>, IDisposable
@@ -251,10 +253,11 @@ namespace Game.Tests
             var step = new Task(new RetreiveEventsBootStep().Run());
             RunFramesUntil(() => !step.Running);
 
-            // The server runs the shipped data's multiplayer event this week; a guest is also offered the Facebook
-            // one (no definition in the shipped data, so it is never tracked). The tracked ids are rebuilt from the fetch.
+            // The server runs the shipped data's side quest, daily quest and multiplayer events this week; a guest is also
+            // offered the Facebook one (no definition in the shipped data, so it is never tracked). The tracked ids are
+            // rebuilt from the fetch.
             Assert.False(step.Running);
-            Assert.Equal(new[] { "Event_Multiplayer_01", "Facebook" }, received);
+            Assert.Equal(new[] { "Event_Side_01", "Event_Daily_01", "Event_Multiplayer_01", "Facebook" }, received);
             Assert.DoesNotContain("Ended", Player.Progression.TrackedEventIds);
         }
 
@@ -276,6 +279,8 @@ namespace Game.Tests
 
             var fresh = new SingleplayerEvent { EventId = "New", Event = definition, EventActivationDateISO = "2015-06-08T00:00:00Z", EventEndDateISO = "2015-06-15T00:00:00Z" };
             controller.OnEventsReceived(EventServiceResult.Success, new Events { SingleplayerEventList = new List<SingleplayerEvent> { fresh }, MultiplayerEventList = new List<MultiplayerEvent>() });
+            // The server clock back to today for the other tests (this week's events).
+            TimeTracker.Instance.SetServerTimeISO(DateTime.UtcNow.ToString("o"));
 
             Assert.Equal(new[] { "Old" }, expired);
             Assert.Equal(new[] { "New" }, DataManager.Instance.EventDatabase.AllEvents.Select(e => e.EventId));
@@ -460,6 +465,64 @@ namespace Game.Tests
             popup.OnCenterButtonClick();
             EngineHost.Frames(2, 0.02f);
             Assert.Equal(new[] { Scene.LoginScene }, _loaded);
+        }
+
+        // Job 9 beyond the main quest: the week's daily quest has a marker whose quest navigation offers its encounter,
+        // the random encounter configuration offers one of the region's random encounters at the player's rank, and that
+        // one is started and won on the server as the prefight's Fight button and the fight's end do.
+        [Fact]
+        public void TheWorldMapOffersTheDailyQuestAndARandomEncounterWhichIsWonOnTheServer()
+        {
+            WorldDataComponent world = WorldScene();
+            world.Entities.Single(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Daily).OnEntityClicked();
+            UIQuestNavigationView navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
+            var cells = (List<UIQuestNavigationCellView>)typeof(UIQuestNavigationView).GetField("_cells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(navigation);
+            Assert.Equal(new[] { QuestType.Daily }, cells.Select(c => c.Encounter.Type));
+
+            Quest randoms = DataManager.Instance.QuestDatabase.Quests.Single(q => q.Type == QuestType.Random);
+            Encounter random = Assert.Single(RandomEncounterManager.LoadRandomEncountersForRegion(randoms, Player.Progression.CurrentRegion));
+            Assert.Equal(QuestType.Random, random.Type);
+            Assert.Equal(Player.Progression.Rank, random.LevelRating);
+            int reputation = Player.Progression.Reputation;
+            EncounterServiceResult? started = null;
+            ServiceLocator.Get<IEncounterService>().StartEncounter(random, Player.Crew.ActiveCharacters, r => started = r);
+            RunFramesUntil(() => started.HasValue);
+            EncounterEndResult end = null;
+            ServiceLocator.Get<IEncounterService>().EndEncounter(new Currency(0, 0, 0), 3, (r, result) => end = result);
+            RunFramesUntil(() => end != null);
+
+            Assert.Equal(EncounterServiceResult.Success, started);
+            Assert.Equal(random.EnergyCost, end.ReputationEarned);
+            Assert.Equal(reputation + random.EnergyCost, Player.Progression.Reputation);
+        }
+
+        // The side quest opens at rank 2: its marker tells a rank 1 player so and opens no quest navigation.
+        [Fact]
+        public void ASideQuestMarkerBelowItsRankShowsTheRankRequiredInsteadOfTheQuest()
+        {
+            WorldDataComponent world = WorldScene();
+            Assert.Equal(1, Player.Progression.Rank);
+
+            world.Entities.Single(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Side).OnEntityClicked();
+
+            UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
+            Assert.True(popup.transform.Find("_root").gameObject.activeSelf);
+            Assert.Equal("Rank 2 required", ((UILabel)typeof(UIPopup).GetField("_titleLabel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(popup)).text);
+            Assert.Null(typeof(UIQuestNavigationView).GetField("_questNavigationInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView")));
+        }
+
+        /// <summary>The world scene as the game loads it after the title, its boot run to the end.</summary>
+        private static WorldDataComponent WorldScene()
+        {
+            var recipient = new object();
+            bool booted = false;
+            Messenger.Default.Register<BootEvent>(recipient, e => booted |= e.Type == BootEventType.BootCompleted);
+            EngineHost.SceneLoader = Scenes.Load;
+            TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
+            RunFramesUntil(() => booted);
+            Messenger.Default.Unregister<BootEvent>(recipient);
+            Assert.True(booted);
+            return RegisterComponent.GetComponent<WorldDataComponent>("WorldData");
         }
 
         /// <summary>The world overview panel as the world scene holds it, with its carousel, given the dispatcher.</summary>

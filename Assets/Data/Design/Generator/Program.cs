@@ -98,6 +98,8 @@ namespace GameDataGenerator
             AddDailyBounties(data);
             AddAchievements(data);
             AddMultiplayerEvent(data);
+            AddSideAndDailyQuests(data);
+            AddRandomEncounters(data);
             return data;
         }
 
@@ -214,7 +216,7 @@ namespace GameDataGenerator
             data.RandomEncounterConfigurations.Add(new RandomEncounterConfiguration
             {
                 Id = "RandomEncounterConfiguration_Default",
-                RandomEncounterQuantity = 0,
+                RandomEncounterQuantity = 1,
                 MinRandomEnemies = 1,
                 MaxRandomEnemies = 1,
                 EnergyCost = 1,
@@ -236,7 +238,7 @@ namespace GameDataGenerator
                 CharacterIds = new Dictionary<string, string>(),
                 FactionIds = new Dictionary<string, string>(),
                 DefaultAIDifficultyIds = new List<string> { "UnlockAIDifficulty_Harbour" },
-                RandomEncounterRank = 99,
+                RandomEncounterRank = 1,
                 MultiplayerRank = 1,
                 EventsRank = 1,
                 ExoticRank = 99,
@@ -245,8 +247,8 @@ namespace GameDataGenerator
                 ForgeRank = 1,
                 WorldTravelRank = 99,
                 MessageBoxRank = 1,
-                SideQuestRank = 99,
-                DailyQuestRank = 99,
+                SideQuestRank = 2,
+                DailyQuestRank = 1,
                 PromotionRank = 1
             });
             data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = HarbourEncounterId, AiDifficultyId = "AIDifficulty_Default" });
@@ -818,6 +820,76 @@ namespace GameDataGenerator
                 LocationIds = new List<string> { "Location_pvp_Boats" },
                 QuestIds = new List<string> { "Quest_Multiplayer_01" },
                 QuestType = QuestType.Multiplayer
+            });
+        }
+
+        /// <summary>
+        /// A side quest and a daily quest: each a quest entity of one quest of one encounter, at a Caribbean location of its
+        /// own, offered by an event of its announcement type that the server runs this week (the world map adds their
+        /// markers from the events received). Side quests open at rank 2, daily quests at rank 1.
+        /// </summary>
+        private static void AddSideAndDailyQuests(GameData data)
+        {
+            AddEventQuest(data, "Side", QuestType.Side, AnnouncementType.SideQuest, "Location_Lagoon", "scn_r01_s01_v01_day");
+            AddEventQuest(data, "Daily", QuestType.Daily, AnnouncementType.DailyType, "Location_Fort", "scn_r01_s02_v01_day");
+        }
+
+        private static void AddEventQuest(GameData data, string name, QuestType type, AnnouncementType announcement, string locationId, string environment)
+        {
+            data.LocalizationInfos.Add(Loc(locationId));
+            data.Locations.Add(new Location { Id = locationId, Name = locationId, Region = RegionType.Caribbean, Environment = environment, LocalizationId = locationId + "_Loc" });
+            Encounter encounter = Encounter("Encounter_" + name + "_01", "Encounter_" + name + "_01", "Encounter_" + name + "_01_Title", new List<string> { "Enemy_Brigand" });
+            encounter.Type = type;
+            data.Encounters.Add(encounter);
+            data.Quests.Add(new Quest
+            {
+                Id = "Quest_" + name + "_01",
+                Name = "Quest_" + name + "_01",
+                Type = type,
+                EncounterIds = new List<string> { encounter.Id },
+                RankRequirement = 1
+            });
+            data.QuestEntitiesData.Add(new QuestEntityData
+            {
+                Id = "QuestEntity_" + name + "_01",
+                TitleId = "Quest_" + name + "_01_Title",
+                DescriptionId = "Quest_" + name + "_01_Desc",
+                CharacterPortraitName = "Tex_Cameo_Captain",
+                LocationIds = new List<string> { locationId },
+                QuestIds = new List<string> { "Quest_" + name + "_01" },
+                QuestType = type
+            });
+            data.Events.Add(new Event
+            {
+                Id = "Event_" + name + "_01",
+                ValueId = "QuestEntity_" + name + "_01",
+                AnnouncementType = announcement,
+                BannerAssetIds = new List<string>(),
+                DisplayBanner = false
+            });
+        }
+
+        /// <summary>
+        /// The random encounters: a quest of two encounters, of which the random encounter configuration offers one in the
+        /// player's region (fought at any of its locations open to random encounters), at the player's rank as level.
+        /// </summary>
+        private static void AddRandomEncounters(GameData data)
+        {
+            var encounterIds = new List<string>();
+            foreach (var enemies in new[] { new List<string> { "Enemy_Brigand" }, new List<string> { "Enemy_Brigand", "Enemy_Brigand" } })
+            {
+                Encounter encounter = Encounter("Encounter_Random_0" + enemies.Count, "Encounter_Random_0" + enemies.Count, "Encounter_Random_Title", enemies);
+                encounter.Type = QuestType.Random;
+                data.Encounters.Add(encounter);
+                encounterIds.Add(encounter.Id);
+            }
+            data.Quests.Add(new Quest { Id = "Quest_Random_Caribbean", Name = "Quest_Random_Caribbean", Type = QuestType.Random, EncounterIds = encounterIds, RankRequirement = 1 });
+            data.QuestEntitiesData.Add(new QuestEntityData
+            {
+                Id = "QuestEntity_Random_Caribbean",
+                LocationIds = new List<string>(),
+                QuestIds = new List<string> { "Quest_Random_Caribbean" },
+                QuestType = QuestType.Random
             });
         }
     }
