@@ -200,7 +200,12 @@ namespace Host
             // The quest navigation view a marker opens, with its encounter cell prefab.
             UIQuestNavigationView questNavigation = Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);
             Blank.Registered(questNavigation.gameObject, "QuestNavigationView");
-            Blank.Set(questNavigation, "_cellPrefab", Prefabs.With<UIQuestNavigationCellView>("Prefab_QuestNavigationCell").transform);
+            // The quest cell lists a state icon entry for each quest type.
+            UIQuestNavigationCellView questCell = Prefabs.With<UIQuestNavigationCellView>("Prefab_QuestNavigationCell").GetComponent<UIQuestNavigationCellView>();
+            StateIconName[] stateIcons = System.Enum.GetValues(typeof(QuestType)).Cast<QuestType>().Select(type => new StateIconName { QuestType = type }).ToArray();
+            Blank.Set(questCell, "_stateIconNames", stateIcons);
+            Blank.Set(questCell, "_gotoRegionStates", stateIcons);
+            Blank.Set(questNavigation, "_cellPrefab", questCell.transform);
             UIMultiplayerEventView multiplayerEvent = Blank.Make<UIMultiplayerEventView>("MultiplayerEvent", ui);
             Blank.Registered(multiplayerEvent.gameObject, "MultiplayerEventView");
             // An opponent's row holds four cameo anchors (its crew fills the last ones).
@@ -219,7 +224,7 @@ namespace Host
             Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
             Blank.Set(Blank.Make<UIPromotionButtonView>("PromotionButton", ui), "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
             Blank.Registered(Blank.Make<UIPopupPromotion>("PopupPromotion", ui).gameObject, "PopupPromotion");
-            Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui);
+            Blank.Set(Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui), "_questNavigationViewPrefab", questCell);
             Blank.Registered(Blank.Make<UIGearCardTooltipComponent>("GearTooltip", ui).gameObject, "GearTooltip");
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera").tag = "UI_Camera";
 

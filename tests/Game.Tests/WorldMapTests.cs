@@ -478,6 +478,7 @@ namespace Game.Tests
             UIQuestNavigationView navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
             var cells = (List<UIQuestNavigationCellView>)typeof(UIQuestNavigationView).GetField("_cells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(navigation);
             Assert.Equal(new[] { QuestType.Daily }, cells.Select(c => c.Encounter.Type));
+            Assert.True(cells.Single().IsCurrent);
 
             Quest randoms = DataManager.Instance.QuestDatabase.Quests.Single(q => q.Type == QuestType.Random);
             Encounter random = Assert.Single(RandomEncounterManager.LoadRandomEncountersForRegion(randoms, Player.Progression.CurrentRegion));

@@ -26,14 +26,18 @@ namespace GameDataGenerator
         private const string HarbourEncounterId = "8b0ab686-efdf-4643-8110-bfb2d48d03b7";
         private const string CoveEncounterId = "2a3e3fe8-560d-4cd7-8927-c2c73cdcbf73";
 
-        // Tutorial scenario types LoginController looks up by id, in progress order.
+        // Tutorial scenario types the code looks up by id: LoginController's, in progress order, then the quest cell's
+        // (automaton) and DataTracker's.
         private static readonly string[] TutorialScenarioIds =
         {
             "28da0a7e-ab58-4619-a767-3d153b488700",
             "4d36e7f1-b8cd-46a6-827d-5cf83f37bd4d",
             "3006dcf2-1ec7-48b1-b4a0-38f25f1edde0",
             "31a9d886-fe4a-4282-8ff8-11a12c400588",
-            "4e895d98-9447-4b9c-9253-a10064b6f030"
+            "4e895d98-9447-4b9c-9253-a10064b6f030",
+            "a7e42381-c642-4f3a-a29e-ad5574d7ddc0",
+            "657144d2-f82c-4336-8a46-8e03162e6880",
+            "90ab135c-bbe7-4fab-8e07-26553b32fb9e"
         };
 
         // The textures the data names (the characters add theirs), shipped as blank placeholders.

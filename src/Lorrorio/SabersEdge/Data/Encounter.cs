@@ -352,7 +352,30 @@ namespace Lorrorio.SabersEdge.Data
 
     public MatchmakingOpponent MultiplayerOpponent { get; set; }
 
-    public EncounterState State { get; set; }
+    /// <summary>
+    /// Where the encounter stands for the current player: won, a main or side encounter can be replayed and any other
+    /// is done; not won, a random encounter is playable, and any other is available only as its quest's next
+    /// encounter, a main quest's only while that quest is unlocked.
+    /// </summary>
+    public EncounterState State
+    {
+      get
+      {
+        QuestDatabase quests = DataManager.Instance.QuestDatabase;
+        if (DataManager.Instance.CurrentPlayer.Progression.IsEncounterCompleted(this))
+        {
+          return Type == QuestType.Main || Type == QuestType.Side ? EncounterState.CompletedReplayable : EncounterState.CompletedUnavailable;
+        }
+        if (Type == QuestType.Random)
+        {
+          return EncounterState.Playable;
+        }
+        Quest quest = quests.GetQuestForEncounter(this);
+        Encounter next = quest != null ? quests.GetCurrentEncounterForQuest(quest) : null;
+        bool open = next != null && next.Id == Id && (Type != QuestType.Main || quests.IsMainQuestUnlocked(quest));
+        return open ? EncounterState.CurrentAvailable : EncounterState.Unavailable;
+      }
+    }
 
     public List<Point> CurrentEnemyPositions
     {
