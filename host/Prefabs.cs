@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using Lorrorio.Boot;
+using Lorrorio.SabersEdge.Data;
 using UnityEngine;
 
 namespace Host
@@ -116,7 +118,7 @@ namespace Host
                     // A tile (TileType.Prefab).
                     if (path.StartsWith("Gameplay/Prefabs/Tiles/"))
                     {
-                        prefab.AddComponent<GameplayTileComponent>();
+                        AddTileComponent(prefab, path);
                         prefab.AddComponent<Animation>();
                         Blank.Child("BG", prefab.transform).AddComponent<SpriteRenderer>();
                         Blank.Child("Icon", prefab.transform).AddComponent<SpriteRenderer>();
@@ -133,6 +135,29 @@ namespace Host
                     break;
             }
             return prefab;
+        }
+
+        /// <summary>
+        /// A tile's script: an exotic tile (a tile type with no ability) has its own, with the label showing its reward;
+        /// any other tile is a gameplay tile.
+        /// </summary>
+        private static void AddTileComponent(GameObject prefab, string path)
+        {
+            TileType exotic = DataManager.Instance.TileTypeDatabase.GetTileTypesByAbility(AbilityType.None).FirstOrDefault(type => type.Prefab == path);
+            if (exotic != null && exotic.TypeId == ETileTypeId.EXOTIC_EXTRA_DOUBLOONS)
+            {
+                prefab.AddComponent<ExtraDoubloonsTileComponent>();
+            }
+            else if (exotic != null && exotic.TypeId == ETileTypeId.EXOTIC_EXTRA_STONES)
+            {
+                prefab.AddComponent<ExtraStonesTileComponent>();
+            }
+            else
+            {
+                prefab.AddComponent<GameplayTileComponent>();
+                return;
+            }
+            Blank.Child("Reward", prefab.transform).AddComponent<UILabel>();
         }
 
         internal static void Clear()

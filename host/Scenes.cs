@@ -109,6 +109,8 @@ namespace Host
             GameObject anchor = Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject;
             anchor.tag = "Stage_Camera_Anchor";
             Blank.Child(ECameraType.Standard.Name, anchor.transform);
+            // The camera the grid's effects show under (combos across faces, what an exotic tile gave).
+            Blank.Registered(Blank.Make<Camera>("GridFX_Camera").gameObject, "GridFX_Camera");
             Blank.Make<PuzzleCameraComponent>("PuzzleCamera").cameraGO = Blank.Make<Camera>("PuzzleCameraView").gameObject;
             Blank.Make<GameplayManager>("GameplayManager");
             // The fight's spawn pools, with the effects the code spawns from them by name.
@@ -118,7 +120,8 @@ namespace Host
             IEnumerable<SpecialType> specials = DataManager.Instance.SpecialTypeDatabase.SpecialTypes;
             Pool(Pools.VFXAttack, specials.Select(special => Prefabs.Create(special.VfxCastPrefab)).ToArray());
             Pool(Pools.VFXHit, specials.Select(special => Prefabs.Create(special.VfxTargetPrefab)).ToArray());
-            foreach (string pool in new[] { Pools.WorldUI, Pools.Prop, Pools.VFXSpecial, Pools.VFXExotic })
+            Pool(Pools.VFXExotic, ExoticEffect("Prefab_FX_Exotic_ExtraDoubloons"), ExoticEffect("Prefab_FX_Exotic_ExtraStones"));
+            foreach (string pool in new[] { Pools.WorldUI, Pools.Prop, Pools.VFXSpecial })
             {
                 Pool(pool);
             }
@@ -133,6 +136,15 @@ namespace Host
             Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
             Blank.Registered(Blank.Make<CameoHolderComponent>("CameoHolder", ui).gameObject, CRegistryKey.CameoHolder);
             Blank.Registered(Blank.Make<UIAbandonConfirmComponent>("ConfirmAbandonPopup", ui).gameObject, "ConfirmAbandonPopup");
+        }
+
+        /// <summary>An exotic tile's effect: its label says what the tile gave.</summary>
+        private static GameObject ExoticEffect(string name)
+        {
+            GameObject effect = Prefabs.Create(name);
+            effect.AddComponent<UILabel>();
+            effect.AddComponent<UILocalize>();
+            return effect;
         }
 
         private static void Pool(string name, params GameObject[] prefabs)

@@ -221,6 +221,71 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnExoticTileTheGridDealsPaysItsCurrencyWithTheWinOnceItDropsOffTheBottomOfTheBoard()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
+            {
+                GameHost.Frame();
+            }
+            // A new player's board holds a doubloon or stone tile the grid dealt, at most one a face, above the bottom row.
+            GridFaceComponent[] faces = stage.GridManager.GridComponent.Faces;
+            Assert.All(faces, face => Assert.True(face.SlotComponents.SelectMany(column => column).Count(slot => slot.Tile is BaseExoticTileComponent) <= 1));
+            var exotic = faces.SelectMany(face => face.SlotComponents.SelectMany(column => column)).Select(slot => slot.Tile).OfType<BaseExoticTileComponent>().First();
+            bool gold = exotic is ExtraDoubloonsTileComponent;
+            Assert.Equal(gold ? 10 : 1, exotic.RewardValue);
+            SlotComponent from = exotic.Slot;
+            GridFaceComponent board = from.Face;
+            Assert.True(from.Index.Y < GameplayConfig.GRID_SIZE - 1);
+
+            // A chain consumed the tiles under it: the grid's refill lets it fall to the bottom row.
+            for (int y = from.Index.Y + 1; y < GameplayConfig.GRID_SIZE; y++)
+            {
+                board.GetSlotAt(from.Index.X, y).ReleaseTile(true);
+            }
+            board.CheckForEmptySlotToFill();
+            Assert.Same(exotic, board.GetSlotAt(from.Index.X, GameplayConfig.GRID_SIZE - 1).Tile);
+            // The turn's evaluation drops it off the board, and its consume clip ends (the event the clip sends).
+            EStageEvents.ForceStageState(StageState.Standby);
+            for (int frame = 0; frame < 60 && exotic.State != TileState.Consuming; frame++)
+            {
+                GameHost.Frame();
+            }
+            exotic.FinishState();
+
+            // The evaluation's commands go to the stage once nothing more drops (the other tiles' clips send no event
+            // here, so the test hands them on): the tile's command shows what it gave.
+            CommandGroup evaluation = stage.GridManager.EvaluationCommandGroup;
+            Assert.IsType(gold ? typeof(ExtraDoubloonsCommand) : typeof(ExtraStonesCommand), Assert.Single(evaluation.CommandList));
+            stage.AddCommands(evaluation);
+            EStageEvents.ForceStageState(StageState.Action);
+            UILabel label = null;
+            for (int frame = 0; frame < 60 && (label == null || label.text.Contains("@")); frame++)
+            {
+                GameHost.Frame();
+                label = RegisterComponent.GetGameObject("GridFX_Camera").GetComponentInChildren<UILabel>();
+            }
+            Assert.Equal(gold ? "+10 doubloons" : "+1 stones", label.text);
+
+            // The amount counts toward the fight's rewards, which the server pays with the win.
+            foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
+            {
+                enemy.Character.Health = 0;
+            }
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+            int doubloons = DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons;
+            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
+            EncounterEndResult end = null;
+            EncounterManager.Instance.EndEncounter((result, endResult) => end = endResult);
+            for (int frame = 0; frame < 300 && end == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.Equal(doubloons + end.RewardItem.Currency.Doubloons + (gold ? 10 : 0), DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
+            Assert.Equal(stones + end.RewardItem.Currency.Stones + (gold ? 0 : 1), DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
+        }
+
+        [Fact]
         public void APermaBuffRuleGivesThePlayersSideItsMeleeBonusForGood()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());

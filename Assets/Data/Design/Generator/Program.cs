@@ -88,6 +88,7 @@ namespace GameDataGenerator
             AddConfigurations(data);
             AddCurrencies(data);
             AddTilesAndSkills(data);
+            AddExoticTiles(data);
             AddCharacters(data);
             AddWorld(data);
             AddLoot(data);
@@ -136,8 +137,12 @@ namespace GameDataGenerator
                 EnergyRegenerationRateInSeconds = 300,
                 EnergyHardCap = 200,
                 EnergyRegenerationValue = 1,
-                MaxExoticTilesPerGame = 0,
-                MaxExoticTilesPerBoard = 0,
+                MaxExoticTilesPerGame = 2,
+                MaxExoticTilesPerBoard = 1,
+                ExtraDoubloonsTileWeight = 1,
+                MaxExtraDoubloonsTiles = 1,
+                ExtraStonesTileWeight = 1,
+                MaxExtraStonesTiles = 1,
                 MaxBuffsAtSameTime = 4,
                 MaxFocusTilesPerGrid = 0,
                 SpeedUpMultiplier = 2
@@ -197,7 +202,9 @@ namespace GameDataGenerator
                 RankIds = new List<string> { "Rank_1", "Rank_2" },
                 RefreshCostInfoIds = new List<string>(),
                 DailyRewardIds = new List<string> { "Reward_Daily_1" },
-                LootIncentivePopupMaxAliveChar = 1
+                LootIncentivePopupMaxAliveChar = 1,
+                ExoticDoubloonConfigurationId = "ExoticCurrency_Doubloons",
+                ExoticStoneConfigurationId = "ExoticCurrency_Stones"
             });
             data.LocalizationInfos.Add(Loc("Rank_1"));
             data.LocalizationInfos.Add(Loc("Rank_2"));
@@ -239,7 +246,7 @@ namespace GameDataGenerator
                 RandomEncounterRank = 99,
                 MultiplayerRank = 1,
                 EventsRank = 1,
-                ExoticRank = 99,
+                ExoticRank = 1,
                 FocusRank = 99,
                 DailyBountiesRank = 1,
                 ForgeRank = 1,
@@ -304,7 +311,7 @@ namespace GameDataGenerator
             data.OffensiveSkills.Add(new OffensiveSkills
             {
                 Id = "OffensiveSkills_Default",
-                TileDistributionIds = new List<string> { "TileWeight_Sword", "TileWeight_Pistol", "TileWeight_Heal", "TileWeight_Faction_Pirates" },
+                TileDistributionIds = new List<string> { "TileWeight_Sword", "TileWeight_Pistol", "TileWeight_Heal", "TileWeight_Faction_Pirates", "TileWeight_Exotic" },
                 SpecialTypeId = "SpecialType_Heal"
             });
 
@@ -387,6 +394,25 @@ namespace GameDataGenerator
                 SkillLevelEffectIds = new List<string>(),
                 FocusUnlockLevel = 99
             };
+        }
+
+        /// <summary>
+        /// Exotic tiles: the exotic slot in every crew's tile distribution deals, up to twice a fight and once a board,
+        /// a doubloon or a stone tile, paid with the fight's rewards once it drops off the bottom of the board.
+        /// </summary>
+        private static void AddExoticTiles(GameData data)
+        {
+            data.TileTypes.Add(Tile("TileType_Exotic", ETileTypeId.VARIATION_EXOTIC, AbilityType.None, TargetingType.None, null, false));
+            TileType doubloons = Tile("TileType_Exotic_Doubloons", ETileTypeId.EXOTIC_EXTRA_DOUBLOONS, AbilityType.None, TargetingType.None, null, false);
+            doubloons.IsExotic = true;
+            data.TileTypes.Add(doubloons);
+            TileType stones = Tile("TileType_Exotic_Stones", ETileTypeId.EXOTIC_EXTRA_STONES, AbilityType.None, TargetingType.None, null, false);
+            stones.IsExotic = true;
+            data.TileTypes.Add(stones);
+            data.TileWeights.Add(new TileWeight { Id = "TileWeight_Exotic", TypeId = "TileType_Exotic", Weight = 1 });
+            // What a tile pays at the encounter's level rating (a level past the list pays its last).
+            data.ExoticCurrencyConfigurations.Add(new ExoticCurrencyConfiguration { Id = "ExoticCurrency_Doubloons", CurrencyLvls = new List<int> { 10 } });
+            data.ExoticCurrencyConfigurations.Add(new ExoticCurrencyConfiguration { Id = "ExoticCurrency_Stones", CurrencyLvls = new List<int> { 1 } });
         }
 
         private static void AddCharacters(GameData data)
