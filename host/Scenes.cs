@@ -116,7 +116,9 @@ namespace Host
             // The fight's spawn pools, with the effects the code spawns from them by name.
             Pool(Pools.InGameUI, Prefabs.Create("Prefab_Text"), Prefabs.Create("Prefab_StunInGame"));
             Pool(Pools.Tile, Prefabs.With<FocusComponent>("Prefab_FocusFX"), Prefabs.With<LinkComponent>("Prefab_LinkFX"), Prefabs.With<ClearingComponent>("Prefab_ClearingFX"));
-            Pool(Pools.VFXGrid, Enumerable.Range(1, 3).Select(faces => Prefabs.With<TileComboFXComponent>("Prefab_FX_Grid_Combo_0" + faces)).ToArray());
+            // The grid's: the combo effects by faces crossed, and the glow of a focus melee tile.
+            Pool(Pools.VFXGrid, Enumerable.Range(1, 3).Select(faces => Prefabs.With<TileComboFXComponent>("Prefab_FX_Grid_Combo_0" + faces))
+                .Concat(new[] { Prefabs.Create("Prefab_FX_SkillTiles_idle_Yellow") }).ToArray());
             IEnumerable<SpecialType> specials = DataManager.Instance.SpecialTypeDatabase.SpecialTypes;
             Pool(Pools.VFXAttack, specials.Select(special => Prefabs.Create(special.VfxCastPrefab)).ToArray());
             Pool(Pools.VFXHit, specials.Select(special => Prefabs.Create(special.VfxTargetPrefab)).ToArray());

@@ -286,6 +286,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChainThroughTheBoardsFocusSwordTileIsAFocusAttackWhoseSkillAlsoHealsTheHero()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
+            BaseTileComponent focus = Assert.Single(hero.GridFace.SlotComponents.SelectMany(column => column), slot => slot.Tile.IsFocusTile).Tile;
+            Assert.Same(sword, focus.TileType);
+            hero.Character.Health = hero.Character.MaxHealth / 2;
+
+            // The combo the connectivity builds from a chain holding the focus tile.
+            stage.AddCommands(stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { new ConnectionInfo(hero, sword, 3) }, true, true, 1)));
+            EStageEvents.ForceStageState(StageState.Action);
+            for (int frame = 0; frame < 30 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+            Assert.True(Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList).IsFocusCommand);
+            GameHost.Frame();
+            RegisterComponent.GetComponent<GameplayManager>("GameplayManager").SequenceManager.Trigger(new SequenceTriggerInfo(hero.CharacterAnimator.SequenceID + "_attack", "AttackOnHit", 0f), null);
+
+            Assert.True(hero.Character.Health > hero.Character.MaxHealth / 2, hero.Character.Health + "/" + hero.Character.MaxHealth);
+        }
+
+        [Fact]
         public void APermaBuffRuleGivesThePlayersSideItsMeleeBonusForGood()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());

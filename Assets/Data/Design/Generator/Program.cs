@@ -89,6 +89,7 @@ namespace GameDataGenerator
             AddCurrencies(data);
             AddTilesAndSkills(data);
             AddExoticTiles(data);
+            AddFocusTiles(data);
             AddCharacters(data);
             AddWorld(data);
             AddLoot(data);
@@ -144,7 +145,8 @@ namespace GameDataGenerator
                 ExtraStonesTileWeight = 1,
                 MaxExtraStonesTiles = 1,
                 MaxBuffsAtSameTime = 4,
-                MaxFocusTilesPerGrid = 0,
+                MaxFocusTilesPerGrid = 1,
+                FocusTileProbabilities = 1,
                 SpeedUpMultiplier = 2
             });
             data.CharacterConfigurations.Add(new CharacterConfiguration
@@ -247,7 +249,7 @@ namespace GameDataGenerator
                 MultiplayerRank = 1,
                 EventsRank = 1,
                 ExoticRank = 1,
-                FocusRank = 99,
+                FocusRank = 1,
                 DailyBountiesRank = 1,
                 ForgeRank = 1,
                 WorldTravelRank = 99,
@@ -413,6 +415,20 @@ namespace GameDataGenerator
             // What a tile pays at the encounter's level rating (a level past the list pays its last).
             data.ExoticCurrencyConfigurations.Add(new ExoticCurrencyConfiguration { Id = "ExoticCurrency_Doubloons", CurrencyLvls = new List<int> { 10 } });
             data.ExoticCurrencyConfigurations.Add(new ExoticCurrencyConfiguration { Id = "ExoticCurrency_Stones", CurrencyLvls = new List<int> { 1 } });
+        }
+
+        /// <summary>
+        /// Focus tiles: while a board holds none, the next sword tile it deals is one; a chain through it is a focus
+        /// chain, whose melee skill also heals the hero.
+        /// </summary>
+        private static void AddFocusTiles(GameData data)
+        {
+            Skill melee = data.Skills.Find(skill => skill.Id == "Skill_Attack_Melee");
+            melee.FocusUnlockLevel = 1;
+            melee.SkillEffectIds.Add("SkillEffect_Melee_Focus");
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Melee_Focus", SkillEffectTypeId = "SkillEffectType_Heal", TargetingType = TargetingType.Self, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Focus" });
+            data.SkillEffectConditions.Add(new SkillEffectConditions { Id = "SkillEffectConditions_Focus", ConditionIds = new List<string> { "SkillEffectCondition_Focus" } });
+            data.SkillEffectConditionsFocusAction.Add(new SkillEffectConditionFocusAction { Id = "SkillEffectCondition_Focus" });
         }
 
         private static void AddCharacters(GameData data)
