@@ -92,6 +92,8 @@ namespace GameDataGenerator
             AddConfigurations(data);
             AddCurrencies(data);
             AddTilesAndSkills(data);
+            AddExoticTiles(data);
+            AddFocusTiles(data);
             AddCharacters(data);
             AddWorld(data);
             AddLoot(data);
@@ -142,10 +144,15 @@ namespace GameDataGenerator
                 EnergyRegenerationRateInSeconds = 300,
                 EnergyHardCap = 200,
                 EnergyRegenerationValue = 1,
-                MaxExoticTilesPerGame = 0,
-                MaxExoticTilesPerBoard = 0,
+                MaxExoticTilesPerGame = 2,
+                MaxExoticTilesPerBoard = 1,
+                ExtraDoubloonsTileWeight = 1,
+                MaxExtraDoubloonsTiles = 1,
+                ExtraStonesTileWeight = 1,
+                MaxExtraStonesTiles = 1,
                 MaxBuffsAtSameTime = 4,
-                MaxFocusTilesPerGrid = 0,
+                MaxFocusTilesPerGrid = 1,
+                FocusTileProbabilities = 1,
                 SpeedUpMultiplier = 2
             });
             data.CharacterConfigurations.Add(new CharacterConfiguration
@@ -203,7 +210,9 @@ namespace GameDataGenerator
                 RankIds = new List<string> { "Rank_1", "Rank_2" },
                 RefreshCostInfoIds = new List<string>(),
                 DailyRewardIds = new List<string> { "Reward_Daily_1" },
-                LootIncentivePopupMaxAliveChar = 1
+                LootIncentivePopupMaxAliveChar = 1,
+                ExoticDoubloonConfigurationId = "ExoticCurrency_Doubloons",
+                ExoticStoneConfigurationId = "ExoticCurrency_Stones"
             });
             data.LocalizationInfos.Add(Loc("Rank_1"));
             data.LocalizationInfos.Add(Loc("Rank_2"));
@@ -245,8 +254,8 @@ namespace GameDataGenerator
                 RandomEncounterRank = 1,
                 MultiplayerRank = 1,
                 EventsRank = 1,
-                ExoticRank = 99,
-                FocusRank = 99,
+                ExoticRank = 1,
+                FocusRank = 1,
                 DailyBountiesRank = 1,
                 ForgeRank = 1,
                 WorldTravelRank = 99,
@@ -310,7 +319,7 @@ namespace GameDataGenerator
             data.OffensiveSkills.Add(new OffensiveSkills
             {
                 Id = "OffensiveSkills_Default",
-                TileDistributionIds = new List<string> { "TileWeight_Sword", "TileWeight_Pistol", "TileWeight_Heal", "TileWeight_Faction_Pirates" },
+                TileDistributionIds = new List<string> { "TileWeight_Sword", "TileWeight_Pistol", "TileWeight_Heal", "TileWeight_Faction_Pirates", "TileWeight_Exotic" },
                 SpecialTypeId = "SpecialType_Heal"
             });
 
@@ -393,6 +402,39 @@ namespace GameDataGenerator
                 SkillLevelEffectIds = new List<string>(),
                 FocusUnlockLevel = 99
             };
+        }
+
+        /// <summary>
+        /// Exotic tiles: the exotic slot in every crew's tile distribution deals, up to twice a fight and once a board,
+        /// a doubloon or a stone tile, paid with the fight's rewards once it drops off the bottom of the board.
+        /// </summary>
+        private static void AddExoticTiles(GameData data)
+        {
+            data.TileTypes.Add(Tile("TileType_Exotic", ETileTypeId.VARIATION_EXOTIC, AbilityType.None, TargetingType.None, null, false));
+            TileType doubloons = Tile("TileType_Exotic_Doubloons", ETileTypeId.EXOTIC_EXTRA_DOUBLOONS, AbilityType.None, TargetingType.None, null, false);
+            doubloons.IsExotic = true;
+            data.TileTypes.Add(doubloons);
+            TileType stones = Tile("TileType_Exotic_Stones", ETileTypeId.EXOTIC_EXTRA_STONES, AbilityType.None, TargetingType.None, null, false);
+            stones.IsExotic = true;
+            data.TileTypes.Add(stones);
+            data.TileWeights.Add(new TileWeight { Id = "TileWeight_Exotic", TypeId = "TileType_Exotic", Weight = 1 });
+            // What a tile pays at the encounter's level rating (a level past the list pays its last).
+            data.ExoticCurrencyConfigurations.Add(new ExoticCurrencyConfiguration { Id = "ExoticCurrency_Doubloons", CurrencyLvls = new List<int> { 10 } });
+            data.ExoticCurrencyConfigurations.Add(new ExoticCurrencyConfiguration { Id = "ExoticCurrency_Stones", CurrencyLvls = new List<int> { 1 } });
+        }
+
+        /// <summary>
+        /// Focus tiles: while a board holds none, the next sword tile it deals is one; a chain through it is a focus
+        /// chain, whose melee skill also heals the hero.
+        /// </summary>
+        private static void AddFocusTiles(GameData data)
+        {
+            Skill melee = data.Skills.Find(skill => skill.Id == "Skill_Attack_Melee");
+            melee.FocusUnlockLevel = 1;
+            melee.SkillEffectIds.Add("SkillEffect_Melee_Focus");
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Melee_Focus", SkillEffectTypeId = "SkillEffectType_Heal", TargetingType = TargetingType.Self, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Focus" });
+            data.SkillEffectConditions.Add(new SkillEffectConditions { Id = "SkillEffectConditions_Focus", ConditionIds = new List<string> { "SkillEffectCondition_Focus" } });
+            data.SkillEffectConditionsFocusAction.Add(new SkillEffectConditionFocusAction { Id = "SkillEffectCondition_Focus" });
         }
 
         private static void AddCharacters(GameData data)
