@@ -209,26 +209,25 @@ namespace Game.Tests
         [Fact]
         public void TravelGoesOnlyToAnUnlockedRegionAndLoadsTheWorldLoader()
         {
-            // The player is in the city (always open); the shipped data's one region opens with the first encounter.
+            // From the Caribbean, the desert opens once the main quest's cove encounter is won.
             RegionType home = Player.Progression.CurrentRegion;
-            Player.Progression.CurrentRegion = RegionType.City;
-            Region region = DataManager.Instance.RegionDatabase.Regions.Single();
-            Encounter opener = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First();
+            Region desert = DataManager.Instance.RegionDatabase.Regions.Single(r => r.Type == RegionType.Desert);
+            Encounter opener = DataManager.Instance.QuestDatabase.Quests.First().Encounters.Last();
             UIWorldOverviewMenuComponent overview = WorldOverview(new WorldMapEventDispatcher());
             overview.Open();
-            RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(region);
+            RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(desert);
             EngineHost.Frames(60, 0.05f);
             try
             {
                 overview.OnClick();
                 EngineHost.Frames(3, 0.02f);
-                Assert.Equal(RegionType.City, Player.Progression.CurrentRegion);
+                Assert.Equal(RegionType.Caribbean, Player.Progression.CurrentRegion);
                 Assert.True(overview.IsActive);
 
                 Player.EncounterCompletions[opener.Id] = new EncounterCompletion();
                 overview.OnClick();
                 EngineHost.Frames(3, 0.02f);
-                Assert.Equal(region.Type, Player.Progression.CurrentRegion);
+                Assert.Equal(RegionType.Desert, Player.Progression.CurrentRegion);
                 Assert.Equal(new[] { Scene.WorldLoaderScene }, _loaded);
                 Assert.False(overview.IsActive);
             }

@@ -247,7 +247,7 @@ namespace GameDataGenerator
             data.UnlockConfigurations.Add(new UnlockConfiguration
             {
                 Id = "UnlockConfiguration_Default",
-                RegionIds = new Dictionary<string, RegionType> { { HarbourEncounterId, RegionType.Caribbean } },
+                RegionIds = new Dictionary<string, RegionType> { { HarbourEncounterId, RegionType.Caribbean }, { CoveEncounterId, RegionType.Desert } },
                 CharacterIds = new Dictionary<string, string>(),
                 FactionIds = new Dictionary<string, string>(),
                 DefaultAIDifficultyIds = new List<string> { "UnlockAIDifficulty_Harbour" },
@@ -258,7 +258,7 @@ namespace GameDataGenerator
                 FocusRank = 1,
                 DailyBountiesRank = 1,
                 ForgeRank = 1,
-                WorldTravelRank = 99,
+                WorldTravelRank = 2,
                 MessageBoxRank = 1,
                 SideQuestRank = 2,
                 DailyQuestRank = 1,
@@ -558,6 +558,9 @@ namespace GameDataGenerator
             data.LocalizationInfos.Add(Loc("Location_Harbour"));
             data.LocalizationInfos.Add(Loc("Location_Cove"));
             data.Regions.Add(new Region { Id = "Region_Caribbean", Type = RegionType.Caribbean, LocalizationId = "Region_Caribbean_Loc", Prefab = "scn_worldmap_caribbean" });
+            // The desert, to travel to once the cove is won (its unlock entry is with the configurations).
+            data.LocalizationInfos.Add(Loc("Region_Desert"));
+            data.Regions.Add(new Region { Id = "Region_Desert", Type = RegionType.Desert, LocalizationId = "Region_Desert_Loc", Prefab = "scn_worldmap_desert" });
             data.Locations.Add(new Location { Id = "Location_Harbour", Name = "Location_Harbour", Region = RegionType.Caribbean, Environment = "scn_r01_s01_v01_day", LocalizationId = "Location_Harbour_Loc" });
             data.Locations.Add(new Location { Id = "Location_Cove", Name = "Location_Cove", Region = RegionType.Caribbean, Environment = "scn_r01_s02_v01_day", LocalizationId = "Location_Cove_Loc" });
 
