@@ -117,7 +117,7 @@ namespace Host
             Pool(Pools.InGameUI, Prefabs.Create("Prefab_Text"), Prefabs.With<UIBuffIconComponent>("Prefab_StunInGame"));
             Pool(Pools.Tile, Prefabs.With<FocusComponent>("Prefab_FocusFX"), Prefabs.With<LinkComponent>("Prefab_LinkFX"), Prefabs.With<ClearingComponent>("Prefab_ClearingFX"));
             // The grid's: the combo effects by faces crossed, and the glow of a focus melee tile.
-            Pool(Pools.VFXGrid, Enumerable.Range(1, 3).Select(faces => Prefabs.With<TileComboFXComponent>("Prefab_FX_Grid_Combo_0" + faces))
+            Pool(Pools.VFXGrid, Enumerable.Range(1, 3).Select(faces => ComboEffect("Prefab_FX_Grid_Combo_0" + faces))
                 .Concat(new[] { Prefabs.Create("Prefab_FX_SkillTiles_idle_Yellow") }).ToArray());
             IEnumerable<SpecialType> specials = DataManager.Instance.SpecialTypeDatabase.SpecialTypes;
             Pool(Pools.VFXAttack, specials.Select(special => Prefabs.Create(special.VfxCastPrefab)).ToArray());
@@ -147,6 +147,20 @@ namespace Host
             effect.AddComponent<UILabel>();
             effect.AddComponent<UILocalize>();
             return effect;
+        }
+
+        /// <summary>A combo effect: a root particle system and four under it, as TileComboFXComponent takes them.</summary>
+        private static GameObject ComboEffect(string name)
+        {
+            GameObject prefab = Prefabs.Create(name);
+            prefab.AddComponent<ParticleSystem>();
+            for (int i = 1; i <= 4; i++)
+            {
+                Blank.Child("Sub0" + i, prefab.transform).AddComponent<ParticleSystem>();
+            }
+            prefab.AddComponent<TileComboFXComponent>();
+            Blank.Fill(prefab);
+            return prefab;
         }
 
         private static void Pool(string name, params GameObject[] prefabs)

@@ -391,11 +391,14 @@ namespace Game.Tests
                 GameHost.Frame();
             }
             Assert.Equal(GridState.Idle, stage.GridManager.GridState);
-            List<SlotComponent> group = hero.GridFace.SlotComponents.SelectMany(column => column)
-                .Select(slot => hero.GridFace.FindLongestGroupBySlot(slot, slot.Tile.TileType, false))
-                .OrderByDescending(found => found.Count).First();
-            Func<SlotComponent, SlotComponent, bool> next = (p, q) => Math.Abs(p.Index.X - q.Index.X) + Math.Abs(p.Index.Y - q.Index.Y) == 1;
-            SlotComponent[] path = (from a in @group from b in @group where next(a, b) from c in @group where c != a && next(b, c) select new[] { a, b, c }).First();
+            // Three neighbouring plain tiles of the hero's face, away from its edges, dealt alike.
+            SlotComponent[] path = Enumerable.Range(0, GameplayConfig.GRID_SIZE)
+                .Select(y => Enumerable.Range(1, 3).Select(x => hero.GridFace.GetSlotAt(x, y)).ToArray())
+                .First(row => row.All(slot => slot.Tile.GetType() == typeof(GameplayTileComponent) && !slot.Tile.IsFocusTile));
+            foreach (SlotComponent slot in path)
+            {
+                slot.Tile.TileType = path[0].Tile.TileType;
+            }
 
             // The drag as the grid's state machine receives it from the touches on the slots.
             GridStateMachine grid = stage.GridManager.StateMachine;
