@@ -102,7 +102,15 @@ namespace Host
                     Blank.Registered(prefab, "SkillTileIconsInfo");
                     break;
                 case "GUI/Prefabs/Prefab_HUD_Anchors":
-                    prefab.AddComponent<HUDAnchorsComponent>();
+                    // A sparkle anchor for each row and column of the grid.
+                    HUDAnchorsComponent hudAnchors = prefab.AddComponent<HUDAnchorsComponent>();
+                    hudAnchors.RowGridSparkleAnchors = new Transform[GameplayConfig.GRID_SIZE];
+                    hudAnchors.ColumnGridSparkleAnchors = new Transform[GameplayConfig.GRID_SIZE];
+                    for (int i = 0; i < GameplayConfig.GRID_SIZE; i++)
+                    {
+                        hudAnchors.RowGridSparkleAnchors[i] = Blank.Child("Row_" + i, prefab.transform).transform;
+                        hudAnchors.ColumnGridSparkleAnchors[i] = Blank.Child("Column_" + i, prefab.transform).transform;
+                    }
                     break;
                 case "Gameplay/Prefabs/Prefab_Character_HUD":
                     // The buff icons' places: a group for each count of buffs a character may hold.

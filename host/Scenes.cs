@@ -123,7 +123,12 @@ namespace Host
             Pool(Pools.VFXAttack, specials.Select(special => Prefabs.Create(special.VfxCastPrefab)).ToArray());
             Pool(Pools.VFXHit, specials.Select(special => Prefabs.Create(special.VfxTargetPrefab)).ToArray());
             Pool(Pools.VFXExotic, ExoticEffect("Prefab_FX_Exotic_ExtraDoubloons"), ExoticEffect("Prefab_FX_Exotic_ExtraStones"));
-            foreach (string pool in new[] { Pools.WorldUI, Pools.Prop, Pools.VFXSpecial })
+            // The characters' effects: combo glows and sparkles, the defence shield, the fall.
+            GameObject shield = Prefabs.Create(Props.Defense_prefab);
+            Blank.Child("Shield", shield.transform).AddComponent<Animator>();
+            Pool(Pools.VFXSpecial, Prefabs.Create(Props.Combo_Character_FX_Start), Prefabs.Create(Props.Combo_Character_FX_Continuous), Prefabs.Create(Props.Combo_Character_FX_Death),
+                Prefabs.With<ComboSparkleComponent>(Props.Combo_Character_FX_Sparkle), Prefabs.Create(Props.Combo_Character_FX_SparkleActivation), shield);
+            foreach (string pool in new[] { Pools.WorldUI, Pools.Prop })
             {
                 Pool(pool);
             }

@@ -417,6 +417,40 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChainEndingOnAGroupAcrossTheFacesEdgeGoesOnAsAComboOfBothHeroes()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
+            {
+                GameHost.Frame();
+            }
+            // Three sword tiles down the face's right edge and three beside them on the next hero's face.
+            GridFaceComponent next = stage.GridManager.GridComponent.GetAdjacentFace(hero.GridFace, BoardDirection.EBoardDirection.RIGHT);
+            int last = GameplayConfig.GRID_SIZE - 1;
+            Func<int, SlotComponent[]> pair = y => new[] { hero.GridFace.GetSlotAt(last, y), next.GetSlotAt(0, y) };
+            int top = Enumerable.Range(0, last - 1).First(y => Enumerable.Range(y, 3).SelectMany(pair).All(slot => slot.Tile.GetType() == typeof(GameplayTileComponent)));
+            TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
+            foreach (SlotComponent slot in Enumerable.Range(top, 3).SelectMany(pair))
+            {
+                slot.Tile.TileType = sword;
+            }
+            hero.GridFace.CheckEdgeGroup(next);
+
+            GridStateMachine grid = stage.GridManager.StateMachine;
+            grid.OnDragSlotStarted(hero.GridFace.GetSlotAt(last, top));
+            grid.OnConnectSlot(hero.GridFace.GetSlotAt(last, top + 1));
+            grid.OnConnectSlot(hero.GridFace.GetSlotAt(last, top + 2));
+            grid.OnDragStopped();
+            for (int frame = 0; frame < 120 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            {
+                GameHost.Frame();
+            }
+
+            Assert.Equal(new[] { hero, next.CharacterComponent }, stage.CommandManager.CurrentCommandGroup.CommandList.Select(command => command.Character));
+        }
+
+        [Fact]
         public void ConfirmingTheAbandonEndsTheFightAsARetreat()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());
