@@ -19,6 +19,7 @@ using Lorrorio.SabersEdge.WorldMap;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Frames;
 
 namespace Game.Tests
 {
@@ -372,16 +373,6 @@ namespace Game.Tests
         {
             DateTime until = DateTime.UtcNow.AddMilliseconds(500);
             RunFramesUntil(() => DateTime.UtcNow > until);
-        }
-
-        private static void RunFramesUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(20);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Frame(0.02f);
-                System.Threading.Thread.Sleep(5);
-            }
         }
 
         // Job 25: the Equip buttons fill the gear set's slots with the starter kit's gear; the Set

@@ -11,6 +11,7 @@ using Lorrorio.SabersEdge.Services;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Frames;
 
 namespace Game.Tests
 {
@@ -103,16 +104,6 @@ namespace Game.Tests
             request.Send(r => done = true);
             RunFramesUntil(() => done);
             return request;
-        }
-
-        private static void RunFramesUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(20);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Frame(0.02f);
-                System.Threading.Thread.Sleep(5);
-            }
         }
     }
 }

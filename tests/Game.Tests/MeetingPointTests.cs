@@ -13,6 +13,7 @@ using Lorrorio.SabersEdge.Services;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Frames;
 
 namespace Game.Tests
 {
@@ -113,7 +114,7 @@ namespace Game.Tests
             popup.Close();
 
             var step = new Lorrorio.Core.Task(new CheckUpdateVersion().Run());
-            RunFramesUntil(() => popup.gameObject.activeSelf);
+            RunFramesUntil(() => popup.gameObject.activeSelf, 10);
 
             Assert.True(popup.gameObject.activeSelf);
             Assert.True(step.Running);
@@ -122,7 +123,7 @@ namespace Game.Tests
             // Retry: the check runs again and fails again; the boot still does not go on.
             popup.OnCenterButtonClick();
             Assert.False(popup.gameObject.activeSelf);
-            RunFramesUntil(() => popup.gameObject.activeSelf);
+            RunFramesUntil(() => popup.gameObject.activeSelf, 10);
 
             Assert.True(step.Running);
             Assert.Equal(2, Volatile.Read(ref _versionRequests));
@@ -131,16 +132,6 @@ namespace Game.Tests
         private void OnBootEvent(BootEvent bootEvent)
         {
             _bootEvents.Add(bootEvent.Type);
-        }
-
-        private static void RunFramesUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(10);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Frame(0.02f);
-                Thread.Sleep(5);
-            }
         }
 
         private void Serve()

@@ -19,6 +19,7 @@ using Lorrorio.SabersEdge.WorldMap;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Frames;
 
 namespace Game.Tests
 {
@@ -104,16 +105,6 @@ namespace Game.Tests
             };
             Application.LoadLevel("WorldMapTests");
             EngineHost.Frames(2, 0.02f);
-        }
-
-        private static void RunFramesUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(10);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Frame(0.02f);
-                System.Threading.Thread.Sleep(5);
-            }
         }
 
         [Fact]
@@ -250,7 +241,7 @@ namespace Game.Tests
             Player.Progression.TrackedEventIdsAdd("Ended");
 
             var step = new Task(new RetreiveEventsBootStep().Run());
-            RunFramesUntil(() => !step.Running);
+            RunFramesUntil(() => !step.Running, 10);
 
             // The server runs the shipped data's side quest, daily quest and multiplayer events this week; a guest is also
             // offered the Facebook one (no definition in the shipped data, so it is never tracked). The tracked ids are
@@ -414,12 +405,12 @@ namespace Game.Tests
             try
             {
                 save.Save();
-                RunFramesUntil(() => shown.activeSelf);
+                RunFramesUntil(() => shown.activeSelf, 10);
                 Assert.True(shown.activeSelf);
                 Assert.Empty(results);
 
                 popup.OnCenterButtonClick();
-                RunFramesUntil(() => results.Count > 0);
+                RunFramesUntil(() => results.Count > 0, 10);
                 Assert.Equal(new[] { SaveGameResult.Success }, results);
                 Assert.False(shown.activeSelf);
                 lock (paths)
@@ -452,7 +443,7 @@ namespace Game.Tests
             {
                 Player.Progression.IsDirty = true;
                 ServiceLocator.Get<ISaveGameService>().SavePlayerProgression(results.Add);
-                RunFramesUntil(() => shown.activeSelf);
+                RunFramesUntil(() => shown.activeSelf, 10);
             }
             finally
             {
@@ -486,10 +477,10 @@ namespace Game.Tests
             int reputation = Player.Progression.Reputation;
             EncounterServiceResult? started = null;
             ServiceLocator.Get<IEncounterService>().StartEncounter(random, Player.Crew.ActiveCharacters, r => started = r);
-            RunFramesUntil(() => started.HasValue);
+            RunFramesUntil(() => started.HasValue, 10);
             EncounterEndResult end = null;
             ServiceLocator.Get<IEncounterService>().EndEncounter(new Currency(0, 0, 0), 3, (r, result) => end = result);
-            RunFramesUntil(() => end != null);
+            RunFramesUntil(() => end != null, 10);
 
             Assert.Equal(EncounterServiceResult.Success, started);
             Assert.Equal(random.EnergyCost, end.ReputationEarned);
@@ -519,7 +510,7 @@ namespace Game.Tests
             Messenger.Default.Register<BootEvent>(recipient, e => booted |= e.Type == BootEventType.BootCompleted);
             EngineHost.SceneLoader = Scenes.Load;
             TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
-            RunFramesUntil(() => booted);
+            RunFramesUntil(() => booted, 10);
             Messenger.Default.Unregister<BootEvent>(recipient);
             Assert.True(booted);
             return RegisterComponent.GetComponent<WorldDataComponent>("WorldData");
