@@ -270,8 +270,8 @@ namespace GameServer
         private IEnumerable<MultiplayerEvent> MultiplayerEvents(Account account)
         {
             // Each week's run of an event has an id of its own: a run that ended leaves the list, and the client then asks its reward.
-            int weekNumber = (int)(WeekStart.Ticks / TimeSpan.TicksPerDay / 7);
-            return ScheduledEvents.Select((e, index) => new { e, id = weekNumber * ScheduledEvents.Count() + index + 1 }).Where(x => IsMultiplayer(x.e)).Select(x =>
+            int firstId = (int)(WeekStart.Ticks / TimeSpan.TicksPerDay / 7) * ScheduledEvents.Count() + 1;
+            return ScheduledEvents.Select((e, index) => new { e, id = firstId + index }).Where(x => IsMultiplayer(x.e)).Select(x =>
             {
                 MultiplayerEvent joined;
                 return account.JoinedEvents.TryGetValue(x.id, out joined) ? joined : new MultiplayerEvent
