@@ -117,12 +117,15 @@ namespace UnityEngine
             get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
         }
 
-        /// <summary>A stable id for this machine and user (a hash of their names, as hex).</summary>
+        /// <summary>
+        /// A stable id for this machine, user and persistent data folder (a hash of their names, as hex): each folder
+        /// plays one device, as a phone keeps its own storage.
+        /// </summary>
         public static string deviceUniqueIdentifier
         {
             get
             {
-                byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+                byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName + "/" + Application.persistentDataPath));
                 return Convert.ToHexString(hash).ToLowerInvariant();
             }
         }

@@ -227,7 +227,7 @@ namespace Game.Tests
             social.OnFacebookLoginClicked();
 
             Assert.True(Field<GameObject>(popup, "_root").activeSelf);
-            Assert.Equal(Localization.GetString(PopupMessage.LoginFailedTitle), Field<UILabel>(popup, "_titleLabel").text);
+            Assert.Equal("Login failed", Field<UILabel>(popup, "_titleLabel").text);
             Assert.True(Field<GameObject>(popup, "_centerButton").activeSelf);
             Assert.False(Field<GameObject>(popup, "_blocker").activeSelf);
             Assert.Equal(Platform.Local, DataManager.Instance.CurrentPlatform);

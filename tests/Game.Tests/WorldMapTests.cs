@@ -277,29 +277,28 @@ namespace Game.Tests
             Assert.Equal(new[] { "New" }, Player.Progression.TrackedEventIds);
         }
 
+        // The shipped data's reminders: the world boot replaces the scheduled ones with the comebacks, a day and three
+        // days after leaving; an energy spend (an encounter started, then lost) adds the energy reminder, due once energy is full.
         [Fact]
-        public void TheWorldBootReplacesTheScheduledRemindersWithTheComebackOnes()
+        public void TheWorldBootSchedulesTheComebackRemindersAndAnEnergySpendTheEnergyReminder()
         {
-            // The shipped data holds no reminder; one comeback reminder a day after leaving.
-            List<NotificationDescription> comebacks = DataManager.Instance.GameConfiguration.NotificationConfiguration.ComebackNotifications;
-            comebacks.Add(new NotificationDescription { Id = "Comeback_1", ComebackTimeHours = 24, LocalizationTitleId = "UI_Loading_CheckForUpdates_Msg", LocalizationDescId = "UI_Loading_CheckForUpdates_Msg" });
+            var scheduled = (Dictionary<int, Notification>)typeof(NotificationService).GetField("_scheduled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(NotificationService.Instance);
             NotificationService.Instance.Post(new Notification { Id = 5, Delay = 600 });
-            try
-            {
-                new Task(new PostLocalNotifications().Run());
-                EngineHost.Frame(0.02f);
+            new Task(new PostLocalNotifications().Run());
+            EngineHost.Frame(0.02f);
 
-                var scheduled = (Dictionary<int, Notification>)typeof(NotificationService).GetField("_scheduled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(NotificationService.Instance);
-                Notification comeback = Assert.Single(scheduled.Values);
-                Assert.Equal(24, comeback.Id);
-                Assert.Equal(24 * 3600, comeback.Delay);
-                Assert.Equal("Checking for updates", comeback.Title);
-            }
-            finally
-            {
-                comebacks.RemoveAt(comebacks.Count - 1);
-                NotificationService.Instance.CancelAll();
-            }
+            Assert.Equal(new[] { 24, 72 }, scheduled.Keys.OrderBy(id => id));
+            Assert.Equal(72 * 3600, scheduled[72].Delay);
+            Assert.Equal("Your crew is waiting", scheduled[24].Title);
+
+            Quest randoms = DataManager.Instance.QuestDatabase.Quests.Single(q => q.Type == QuestType.Random);
+            Encounter random = RandomEncounterManager.LoadRandomEncountersForRegion(randoms, Player.Progression.CurrentRegion).First();
+            Assert.Equal(EncounterServiceResult.Success, Play(random, 0).Key);
+            Notification energy = scheduled[77];
+            Assert.Equal("Energy full", energy.Title);
+            int refill = DataManager.Instance.GameConfiguration.GameplayConfiguration.EnergyRegenerationRateInSeconds * (Player.Inventory.MaxEnergy - Player.Inventory.Currency.Energy);
+            Assert.InRange(energy.Delay, refill - 10, refill);
+            NotificationService.Instance.CancelAll();
         }
 
         [Fact]
@@ -407,6 +406,7 @@ namespace Game.Tests
                 save.Save();
                 RunFramesUntil(() => shown.activeSelf, 10);
                 Assert.True(shown.activeSelf);
+                Assert.Equal("Server busy", Label(popup, "_titleLabel"));
                 Assert.Empty(results);
 
                 popup.OnCenterButtonClick();
@@ -451,10 +451,17 @@ namespace Game.Tests
             }
 
             Assert.True(shown.activeSelf);
+            Assert.Equal("Connection lost", Label(popup, "_titleLabel"));
             Assert.Empty(results);
             popup.OnCenterButtonClick();
             EngineHost.Frames(2, 0.02f);
             Assert.Equal(new[] { Scene.LoginScene }, _loaded);
+        }
+
+        /// <summary>The text a popup's label shows.</summary>
+        private static string Label(UIPopup popup, string field)
+        {
+            return ((UILabel)typeof(UIPopup).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(popup)).text;
         }
 
         // Job 9 beyond the main quest: the week's daily quest has a marker whose quest navigation offers its encounter,
@@ -475,16 +482,26 @@ namespace Game.Tests
             Assert.Equal(QuestType.Random, random.Type);
             Assert.Equal(Player.Progression.Rank, random.LevelRating);
             int reputation = Player.Progression.Reputation;
+            KeyValuePair<EncounterServiceResult?, EncounterEndResult> played = Play(random, 3);
+
+            Assert.Equal(EncounterServiceResult.Success, played.Key);
+            Assert.Equal(random.EnergyCost, played.Value.ReputationEarned);
+            Assert.Equal(reputation + random.EnergyCost, Player.Progression.Reputation);
+        }
+
+        /// <summary>
+        /// An encounter started as the prefight's Fight button starts it and ended with the rating the fight gives (0 a
+        /// loss); gives the start's result and the end's.
+        /// </summary>
+        private static KeyValuePair<EncounterServiceResult?, EncounterEndResult> Play(Encounter encounter, int rating)
+        {
             EncounterServiceResult? started = null;
-            ServiceLocator.Get<IEncounterService>().StartEncounter(random, Player.Crew.ActiveCharacters, r => started = r);
+            ServiceLocator.Get<IEncounterService>().StartEncounter(encounter, Player.Crew.ActiveCharacters, r => started = r);
             RunFramesUntil(() => started.HasValue, 10);
             EncounterEndResult end = null;
-            ServiceLocator.Get<IEncounterService>().EndEncounter(new Currency(0, 0, 0), 3, (r, result) => end = result);
+            ServiceLocator.Get<IEncounterService>().EndEncounter(new Currency(0, 0, 0), rating, (r, result) => end = result);
             RunFramesUntil(() => end != null, 10);
-
-            Assert.Equal(EncounterServiceResult.Success, started);
-            Assert.Equal(random.EnergyCost, end.ReputationEarned);
-            Assert.Equal(reputation + random.EnergyCost, Player.Progression.Reputation);
+            return new KeyValuePair<EncounterServiceResult?, EncounterEndResult>(started, end);
         }
 
         // The side quest opens at rank 2: its marker tells a rank 1 player so and opens no quest navigation.

@@ -106,6 +106,7 @@ namespace GameDataGenerator
             AddMultiplayerEvent(data);
             AddSideAndDailyQuests(data);
             AddRandomEncounters(data);
+            AddReminders(data);
             return data;
         }
 
@@ -940,6 +941,26 @@ namespace GameDataGenerator
                 QuestIds = new List<string> { "Quest_Random_Caribbean" },
                 QuestType = QuestType.Random
             });
+        }
+
+        /// <summary>
+        /// The local reminders LocalNotificationController schedules: comebacks a day and three days after leaving, the
+        /// next free loot pack and full energy; and the crew level at which the world map asks to rate the game.
+        /// </summary>
+        private static void AddReminders(GameData data)
+        {
+            NotificationConfiguration notifications = data.NotificationConfigurations.Find(n => n.Id == "NotificationConfiguration_Default");
+            foreach (int days in new[] { 1, 3 })
+            {
+                string key = "Notification_Comeback_" + days;
+                data.NotificationDescriptions.Add(new NotificationDescription { Id = key, LocalizationTitleId = key + "_Title", LocalizationDescId = key + "_Desc", ComebackTimeHours = days * 24 });
+                notifications.ComebackNotificationIds.Add(key);
+            }
+            data.NotificationDescriptions.Add(new NotificationDescription { Id = "Notification_FreeLoot", LocalizationTitleId = "Notification_FreeLoot_Title", LocalizationDescId = "Notification_FreeLoot_Desc" });
+            data.NotificationDescriptions.Add(new NotificationDescription { Id = "Notification_Energy", LocalizationTitleId = "Notification_Energy_Title", LocalizationDescId = "Notification_Energy_Desc" });
+            notifications.FreeLootNotificationId = "Notification_FreeLoot";
+            notifications.EnergyNotificationId = "Notification_Energy";
+            notifications.RateThisAppCharacterLevels.Add(2);
         }
     }
 }
