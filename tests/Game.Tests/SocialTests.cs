@@ -34,14 +34,19 @@ namespace Game.Tests
         {
             _server = new ServerProcess("SocialTests");
             Root = BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameGateway, ConfiguredItem.app);
+            Boot();
+        }
 
+        /// <summary>The game started from host/'s start, logged in and booted to the world map as after a battle.</summary>
+        public static void Boot()
+        {
+            var booted = new List<bool>();
             GameHost.Start();
             SocialTests.RunUntil(() => GameHost.Tapped, 1800);
-            bool booted = false;
-            Messenger.Default.Register<BootEvent>(this, e => booted |= e.Type == BootEventType.BootCompleted);
+            Messenger.Default.Register<BootEvent>(booted, e => booted.Add(e.Type == BootEventType.BootCompleted));
             TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
-            SocialTests.RunUntil(() => booted, 1800);
-            Messenger.Default.Unregister<BootEvent>(this);
+            SocialTests.RunUntil(() => booted.Contains(true), 1800);
+            Messenger.Default.Unregister<BootEvent>(booted);
         }
 
         public string Root { get; private set; }
@@ -187,33 +192,52 @@ namespace Game.Tests
             string other = OtherPlayer();
             Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = name }).StatusCode);
             Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Post, "/reward/request", new ServiceRequestClaimReward { Reward_id = "Reward_Starter_Crew" }).StatusCode);
-            WorldEntityMultiplayer boat = RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.OfType<WorldEntityMultiplayer>().First();
-            RunUntil(() => boat.MultiplayerEvent.IsJoined);
-            Assert.True(boat.MultiplayerEvent.IsJoined);
-            Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Post, "/multiplayer/events/join", new ServiceRequestMultiplayerJoinEvent { Event_id = boat.MultiplayerEvent.Id }).StatusCode);
+            RunUntil(() => Boat.MultiplayerEvent.IsJoined);
+            Assert.True(Boat.MultiplayerEvent.IsJoined);
+            Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Post, "/multiplayer/events/join", new ServiceRequestMultiplayerJoinEvent { Event_id = Boat.MultiplayerEvent.Id }).StatusCode);
 
-            // The boat opens the event; matchmaking lists the other player, whose fight opens the prefight.
-            boat.OnEntityClicked();
-            UIMultiplayerEventView view = RegisterComponent.GetComponent<UIMultiplayerEventView>("MultiplayerEventView");
-            RunUntil(() => view.GetMatchesCount() > 0);
-            Field<List<UIMultiplayerFightCellView>>(view, "_fightCells").Single().OnFightButtonClicked();
-            Encounter battle = Field<Encounter>(RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel"), "_encounter");
+            int energy = Player.Inventory.Currency.Energy;
+            (Encounter battle, EncounterEndResult ended) = FightTheEventsBattle(o => o.Name == name);
+
             Assert.Equal(name, battle.MultiplayerOpponent.Name);
             Assert.Equal(new[] { "Captain", "Gunner" }, battle.Enemies.Select(e => e.Character.Name).OrderBy(n => n));
-
-            // The battle as the prefight's Fight button starts it (for the event's battle cost) and the fight's end reports it.
-            int energy = Player.Inventory.Currency.Energy;
-            EncounterServiceResult? started = null;
-            ServiceLocator.Get<IEncounterService>().StartMultiplayerEncounter(battle, Player.Crew.ActiveCharacters, r => started = r);
-            RunUntil(() => started.HasValue);
-            EncounterEndResult ended = null;
-            ServiceLocator.Get<IEncounterService>().EndMultiplayerEncounter(battle, true, new Currency(0, 0, 0), (r, result) => ended = result);
-            RunUntil(() => ended != null);
-
-            Assert.Equal(EncounterServiceResult.Success, started);
-            Assert.Equal(energy - boat.MultiplayerEvent.Data.Costs[0].Cost.Energy, Player.Inventory.Currency.Energy);
+            Assert.Equal(energy - Boat.MultiplayerEvent.Data.Costs[0].Cost.Energy, Player.Inventory.Currency.Energy);
             Assert.Equal(1, ended.MultiplayerInfos.Score);
             Assert.Equal(0, ended.MultiplayerInfos.Rank);
+        }
+
+        // Two games started with their own data folders against one server of their own (one after the other in this
+        // process, the engine being one game per process): two accounts, each meeting the other's crew in the week's
+        // event and fighting it. Then this class's game again, against its server.
+        [Fact]
+        public void TwoGamesWithTheirOwnDataFoldersAreTwoPlayersWhoMeetAndFightEachOthersCrew()
+        {
+            string folder = Environment.GetEnvironmentVariable(Application.PersistentDataPathVariable);
+            string port = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
+            try
+            {
+                using (new ServerProcess("SocialTests"))
+                {
+                    string own = Environment.GetEnvironmentVariable(Application.PersistentDataPathVariable);
+                    int first = StartAGameWithTheStarterCrew(own + "-first");
+                    int second = StartAGameWithTheStarterCrew(own + "-second");
+                    Assert.NotEqual(first, second);
+                    Assert.Equal(first, FightTheEventsBattle(o => o.AccountId == first).Battle.MultiplayerOpponent.AccountId);
+
+                    Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, own + "-first");
+                    WorldFixture.Boot();
+                    Assert.Equal(first, DataManager.Instance.Account.Account_id);
+                    Encounter battle = FightTheEventsBattle(o => o.AccountId == second).Battle;
+                    Assert.Equal(new[] { "Captain", "Gunner" }, battle.Enemies.Select(e => e.Character.Name).OrderBy(n => n));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, folder);
+                Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port);
+                BuildInfo.RefreshConfiguration().MoveNext();
+                WorldFixture.Boot();
+            }
         }
 
         [Fact]
@@ -311,6 +335,53 @@ namespace Game.Tests
             Assert.False(tutorial.transform.GetChild(0).gameObject.activeSelf);
             Assert.False(stepPlayed);
             UnityEngine.Object.Destroy(tutorial);
+        }
+
+        /// <summary>
+        /// The game started with the given data folder, the starter crew claimed as a tutorial RequestReward step claims
+        /// it, once the world boot has joined the player to the week's event; gives the player's account id.
+        /// </summary>
+        private static int StartAGameWithTheStarterCrew(string folder)
+        {
+            Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, folder);
+            WorldFixture.Boot();
+            GameLogicResult? crew = null;
+            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Crew", (r, item) => crew = r);
+            RunUntil(() => crew.HasValue);
+            Assert.Equal(GameLogicResult.Success, crew);
+            RunUntil(() => Boat.MultiplayerEvent.IsJoined);
+            Assert.True(Boat.MultiplayerEvent.IsJoined);
+            return DataManager.Instance.Account.Account_id;
+        }
+
+        private static WorldEntityMultiplayer Boat
+        {
+            get { return RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.OfType<WorldEntityMultiplayer>().First(); }
+        }
+
+        /// <summary>
+        /// The boat opens the event; matchmaking lists the opponent's crew, whose fight opens the prefight; the battle
+        /// played as the prefight's Fight button starts it (for the event's battle cost) and the fight's end reports it
+        /// won.
+        /// </summary>
+        private static (Encounter Battle, EncounterEndResult Ended) FightTheEventsBattle(Func<MatchmakingOpponent, bool> opponent)
+        {
+            Boat.OnEntityClicked();
+            UIMultiplayerEventView view = RegisterComponent.GetComponent<UIMultiplayerEventView>("MultiplayerEventView");
+            Func<UIMultiplayerFightCellView> cell = () => Field<List<UIMultiplayerFightCellView>>(view, "_fightCells").FirstOrDefault(c => opponent(Field<MatchmakingOpponent>(c, "_opponent")));
+            RunUntil(() => cell() != null);
+            cell().OnFightButtonClicked();
+            Encounter battle = Field<Encounter>(RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel"), "_encounter");
+
+            EncounterServiceResult? started = null;
+            ServiceLocator.Get<IEncounterService>().StartMultiplayerEncounter(battle, Player.Crew.ActiveCharacters, r => started = r);
+            RunUntil(() => started.HasValue);
+            EncounterEndResult ended = null;
+            ServiceLocator.Get<IEncounterService>().EndMultiplayerEncounter(battle, true, new Currency(0, 0, 0), (r, result) => ended = result);
+            RunUntil(() => ended != null);
+            Assert.Equal(EncounterServiceResult.Success, started);
+            Assert.NotNull(ended);
+            return (battle, ended);
         }
 
         /// <summary>
