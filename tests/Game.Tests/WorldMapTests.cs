@@ -62,7 +62,7 @@ namespace Game.Tests
 
     /// <summary>
     /// The jobs around the world map, after a new guest's boot: the bundles in place, achievements, the menu bar,
-    /// region travel, the level cap on fights, the daily, side and random quests, the event fetch and expiry, reminders, audio settings, deep links,
+    /// region travel, the level cap on fights, the daily, side and random quests, the event fetch and expiry, reminders, the rate-me prompt, audio settings, deep links,
     /// and the gateway's error paths (a busy server, an expired login).
     /// </summary>
     public class WorldMapTests : IClassFixture<LoggedInGuest>, IDisposable
@@ -502,6 +502,38 @@ namespace Game.Tests
             ServiceLocator.Get<IEncounterService>().EndEncounter(new Currency(0, 0, 0), rating, (r, result) => end = result);
             RunFramesUntil(() => end != null, 10);
             return new KeyValuePair<EncounterServiceResult?, EncounterEndResult>(started, end);
+        }
+
+        // The rate-me prompt comes as the world map opens once a crew member stands at the data's level (2): here the
+        // starter crew's Gunner, trained with the starter kit's XP pack (both claimed as a tutorial RequestReward step
+        // claims a reward).
+        [Fact]
+        public void TheRateMePromptComesOnTheWorldMapOnceACrewMemberReachesItsLevel()
+        {
+            foreach (string reward in new[] { "Reward_Starter_Crew", "Reward_Starter_Kit" })
+            {
+                GameLogicResult? claimed = null;
+                ServiceLocator.Get<IGameLogicService>().ClaimReward(reward, (r, item) => claimed = r);
+                RunFramesUntil(() => claimed.HasValue, 10);
+                Assert.Equal(GameLogicResult.Success, claimed);
+            }
+            Character gunner = Player.Crew.AllCharacters.Single(c => c.Name == "Gunner");
+            GameCurrencyPurchaseResult? xp = null;
+            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseXpUpgrade(new Dictionary<string, int> { { "XpPack_Small", 1 } }, gunner, r => xp = r);
+            RunFramesUntil(() => xp.HasValue, 10);
+            Assert.Equal(2, gunner.Level);
+
+            // The world boot, then the loading screen tapped away.
+            WorldScene();
+            UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
+            for (int frame = 0; frame < 100 && Label(popup, "_titleLabel") != "Enjoying the game?"; frame++)
+            {
+                GameHost.Frame();
+            }
+
+            Assert.Equal("Enjoying the game?", Label(popup, "_titleLabel"));
+            Assert.True(popup.transform.Find("_root").gameObject.activeSelf);
+            Assert.Equal(1, Player.Tracking.RateMeNotificationIndex);
         }
 
         // The side quest opens at rank 2: its marker tells a rank 1 player so and opens no quest navigation.
