@@ -8,6 +8,7 @@ using Lorrorio.SabersEdge.Notifier;
 using Lorrorio.SabersEdge.Social;
 using Lorrorio.SabersEdge.Store;
 using Lorrorio.SabersEdge.TimeLimitedEvents;
+using Lorrorio.SabersEdge.Tutorial;
 using Lorrorio.SabersEdge.WorldMap;
 using UnityEngine;
 
@@ -41,11 +42,13 @@ namespace Host
                     Boot(BootComponent.BootProcedures.WorldOverview);
                     Popups();
                     World();
+                    Tutorials();
                     break;
                 case Scene.MainGameScene:
                     Boot(BootComponent.BootProcedures.MainGame);
                     Popups();
                     Fight();
+                    Tutorials();
                     break;
                 case Scene.WorldLoaderScene:
                     Boot(BootComponent.BootProcedures.WorldLoader);
@@ -94,6 +97,19 @@ namespace Host
         {
             Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup");
             Blank.Make<UIPopupConnectionError>("PopupConnectionError");
+        }
+
+        /// <summary>
+        /// The scene's tutorials: a manager for each tutorial scenario type of the data, with no steps and no conditions
+        /// (those are scene content), so the scene's first show-tutorial event records each as done.
+        /// </summary>
+        private static void Tutorials()
+        {
+            Transform tutorials = Blank.Child("Tutorials", null).transform;
+            foreach (ScenarioType scenario in DataManager.Instance.ScenarioTypeDatabase.ScenarioTypes)
+            {
+                Blank.Set(Blank.Make<TutorialStepManager>(scenario.Name, tutorials), "_tutorialId", scenario.Id);
+            }
         }
 
         /// <summary>The fight: the gameplay manager, the fight UI and the end of game screens.</summary>

@@ -74,11 +74,6 @@ namespace Game.Tests
             new InitDailyBountiesManagerStep().Run().MoveNext();
             // LoginController saves the new player last; let that save land first.
             Settle();
-            // The starter crew, claimed as the tutorial's RequestReward step claims it.
-            GameLogicResult? crew = null;
-            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Crew", (r, item) => crew = r);
-            RunFramesUntil(() => crew.HasValue);
-            Assert.Equal(GameLogicResult.Success, crew);
         }
 
         public void Dispose()

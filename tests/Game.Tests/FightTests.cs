@@ -6,6 +6,7 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Services;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Frames;
 
 namespace Game.Tests
 {
@@ -27,58 +28,25 @@ namespace Game.Tests
             _server.Dispose();
         }
 
-        /// <summary>Boots the first fight and runs it until its first turn; gives the stage states it went through.</summary>
-        private static StageManager BootToFirstTurn(List<StageState> states)
-        {
-            // A new guest boots to the world map. Once it holds the starter crew (claimed as the tutorial's
-            // RequestReward step claims it), the next start sends that crew into the tutorial fight.
-            GameHost.Start();
-            for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
-            {
-                GameHost.Frame();
-            }
-            GameLogicResult? crew = null;
-            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Crew", (r, item) => crew = r);
-            for (int frame = 0; frame < 300 && crew == null; frame++)
-            {
-                GameHost.Frame();
-            }
-            Assert.Equal(GameLogicResult.Success, crew);
-            EngineHost.Reset();
-            GameHost.Start();
-            StageManager stage = null;
-            for (int frame = 0; frame < 2400 && (stage == null || stage.CurrentStageState != StageState.Idle); frame++)
-            {
-                GameHost.Frame();
-                if (stage == null && Application.loadedLevelName == Scene.MainGameScene)
-                {
-                    stage = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager;
-                }
-                if (stage != null && (states.Count == 0 || states[states.Count - 1] != stage.CurrentStageState))
-                {
-                    states.Add(stage.CurrentStageState);
-                }
-            }
-            return stage;
-        }
-
         [Fact]
         public void FirstFightOpensWithTheEncountersCrewsAndGivesThePlayerTheFirstTurn()
         {
             var states = new List<StageState>();
-            StageManager stage = BootToFirstTurn(states);
+            StageManager stage = StartToFirstTurn(states);
 
             Assert.Equal(new[] { StageState.SceneOpen, StageState.GameStartIntro, StageState.BattleDialogue, StageState.UpdateSpeeds, StageState.Idle }, states);
             Assert.False(stage.PlayerManager.IsCurrentPlayerAI);
             Assert.Equal(new[] { "Character_Brigand" }, stage.PlayerManager.EnemyCharacters.Select(c => c.Character.Id));
-            Assert.Equal(DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Select(c => c.Id), stage.PlayerManager.PlayerCharacters.Select(c => c.Character.Id));
+            // A new guest's first fight: the harbour encounter, fought by the Captain and the Gunner.
+            Assert.Equal("8b0ab686-efdf-4643-8110-bfb2d48d03b7", TransitionManager.Instance.Encounter.Id);
+            Assert.Equal(new[] { "Captain", "Gunner" }, stage.PlayerManager.PlayerCharacters.Select(c => c.Character.Name));
             Assert.Contains(stage.PlayerManager.CurrentCharacter, stage.PlayerManager.PlayerCharacters);
         }
 
         [Fact]
         public void FellingEveryEnemyEndsTheFightWonWithThreeStarsAndTheServerEndsTheEncounter()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
             {
                 enemy.Character.Health = 0;
@@ -105,7 +73,7 @@ namespace Game.Tests
         [Fact]
         public void ALongerChainHitsHarder()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
 
@@ -119,7 +87,7 @@ namespace Game.Tests
         [Fact]
         public void ASwordChainIsAMeleeAttackThatWoundsTheEnemyWhenItsAnimationHits()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
             int health = enemy.Character.Health;
@@ -144,7 +112,7 @@ namespace Game.Tests
         [Fact]
         public void TwoHeroesChainedInOneDragAreAComboWithABonusAndACommandEach()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent[] heroes = stage.PlayerManager.PlayerCharacters.Take(2).ToArray();
             TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
 
@@ -157,7 +125,7 @@ namespace Game.Tests
         [Fact]
         public void OnAnEnemysTurnTheAIQueuesItsChainAndEndsTheTurn()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
             stage.PlayerManager.CurrentCharacter = enemy;
 
@@ -181,7 +149,7 @@ namespace Game.Tests
         [Fact]
         public void AMoveWalksTheHeroToTheCellChosenOnItsSide()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             BoardCell from = stage.GameBoard.GetCellByContent(hero);
             BoardCell to = stage.GameBoard.GetEmptyCellsByPlayerName(from.PlayerName).First();
@@ -201,7 +169,7 @@ namespace Game.Tests
         [Fact]
         public void ExoticCurrencyTilesCountTowardTheRewardsWhileOtherExoticsStopOnceTheEnemiesFell()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             GridFaceComponent face = stage.PlayerManager.CurrentCharacter.GridFace;
             BonusCounter bonus = stage.GridManager.BonusCounter;
 
@@ -223,7 +191,7 @@ namespace Game.Tests
         [Fact]
         public void AnExoticTileTheGridDealsPaysItsCurrencyWithTheWinOnceItDropsOffTheBottomOfTheBoard()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
             {
                 GameHost.Frame();
@@ -288,7 +256,7 @@ namespace Game.Tests
         [Fact]
         public void AChainThroughTheBoardsFocusSwordTileIsAFocusAttackWhoseSkillAlsoHealsTheHero()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
             BaseTileComponent focus = Assert.Single(hero.GridFace.SlotComponents.SelectMany(column => column), slot => slot.Tile.IsFocusTile).Tile;
@@ -312,7 +280,7 @@ namespace Game.Tests
         [Fact]
         public void APermaBuffRuleGivesThePlayersSideItsMeleeBonusForGood()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
             // The crew's own melee bonus before the rule (the captain's Rally trait, which his first gear set unlocks).
@@ -330,7 +298,7 @@ namespace Game.Tests
         [Fact]
         public void ReachingTheRulesActionLimitLosesTheFightWithNoStars()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             new FightRuleMaxActions { MaxActions = 2 }.InitRule(stage.AdvancedFightRulesManager);
 
             stage.AdvancedFightRulesManager.EndOfPlayerCharacterTurn();
@@ -347,7 +315,7 @@ namespace Game.Tests
         [Fact]
         public void AHealChainHealsTheWoundedHeroWhenItsAnimationReachesTheHealingEffect()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             hero.Character.Health = hero.Character.MaxHealth / 2;
             var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.SPECIAL_HEAL), 3);
@@ -370,7 +338,7 @@ namespace Game.Tests
         [Fact]
         public void AFactionChainCraftsAFactionCommandThatRunsAlongsideTheRest()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             TileType faction = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.FACTION_PIRATES);
 
@@ -383,7 +351,7 @@ namespace Game.Tests
         [Fact]
         public void DraggingAcrossThreeLikeTilesOfTheHerosFaceQueuesTheHerosAction()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             ConnectivityController connectivity = stage.GridManager.GridComponent.ConnectivityController;
             for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
@@ -419,7 +387,7 @@ namespace Game.Tests
         [Fact]
         public void AChainEndingOnAGroupAcrossTheFacesEdgeGoesOnAsAComboOfBothHeroes()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
             {
@@ -453,7 +421,7 @@ namespace Game.Tests
         [Fact]
         public void ConfirmingTheAbandonEndsTheFightAsARetreat()
         {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
+            StageManager stage = StartToFirstTurn(new List<StageState>());
             var abandon = RegisterComponent.GetComponent<UIAbandonConfirmComponent>("ConfirmAbandonPopup");
 
             abandon.Open();

@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
+using GalaSoft.MvvmLight.Messaging;
+using Host;
+using Lorrorio.SabersEdge.Events;
 using UnityEngine;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The engine's frames as the tests run them while the game waits on the server stand-in.
+    /// The engine's frames as the tests run them while the game waits on the server stand-in, and a new guest's first
+    /// run as host/ starts it.
     /// </summary>
     internal static class Frames
     {
@@ -17,6 +22,60 @@ namespace Game.Tests
                 EngineHost.Frame(0.02f);
                 System.Threading.Thread.Sleep(5);
             }
+        }
+
+        /// <summary>
+        /// host/'s start for a new guest, whose first start goes into the harbour fight, run until the fight's first turn;
+        /// adds the stage states it went through to states.
+        /// </summary>
+        internal static StageManager StartToFirstTurn(List<StageState> states)
+        {
+            GameHost.Start();
+            StageManager stage = null;
+            for (int frame = 0; frame < 2400 && (stage == null || stage.CurrentStageState != StageState.Idle); frame++)
+            {
+                GameHost.Frame();
+                if (stage == null && Application.loadedLevelName == Scene.MainGameScene)
+                {
+                    stage = RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager;
+                }
+                if (stage != null && (states.Count == 0 || states[states.Count - 1] != stage.CurrentStageState))
+                {
+                    states.Add(stage.CurrentStageState);
+                }
+            }
+            return stage;
+        }
+
+        /// <summary>
+        /// A new guest's first run up to the world map: the harbour fight won (its enemies' health brought to 0, as the
+        /// fight tests do until fights run by drags) and the win paid by the server; then the game started again, which
+        /// opens on the world map, booted up to the tap. (The victory screen's own way back to the map waits on the end
+        /// of battle: GameOverComponent.OnEncounterWon throws today.)
+        /// </summary>
+        internal static void FirstRunToWorldMap()
+        {
+            StageManager stage = StartToFirstTurn(new List<StageState>());
+            foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
+            {
+                enemy.Character.Health = 0;
+            }
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+            string harbour = TransitionManager.Instance.Encounter.Id;
+            for (int frame = 0; frame < 300 && !DataManager.Instance.CurrentPlayer.EncounterCompletions.ContainsKey(harbour); frame++)
+            {
+                GameHost.Frame();
+            }
+            // The title's boot, then the world map's, each ends on the loading screen's tap.
+            var recipient = new object();
+            int loadings = 0;
+            Messenger.Default.Register<BootEvent>(recipient, e => loadings += e.Type == BootEventType.LoadingCompleted ? 1 : 0);
+            GameHost.Start();
+            for (int frame = 0; frame < 2400 && loadings < 2; frame++)
+            {
+                GameHost.Frame();
+            }
+            Messenger.Default.Unregister<BootEvent>(recipient);
         }
     }
 }

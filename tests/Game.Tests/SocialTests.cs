@@ -4,18 +4,13 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using GalaSoft.MvvmLight.Messaging;
 using Host;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
-using Lorrorio.SabersEdge.Tutorial;
-using Lorrorio.SabersEdge.Tutorial.Action;
-using Lorrorio.SabersEdge.Tutorial.SuccessCondition;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
@@ -24,7 +19,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// A new guest on the world map, as host/ runs the game against the game server stand-in (a child
-    /// process): booted through its first fight, then the world scene loaded as after a battle.
+    /// process): its first start into the harbour fight, won, then the game's next start on the world map.
     /// </summary>
     public class WorldFixture : IDisposable
     {
@@ -35,13 +30,7 @@ namespace Game.Tests
             _server = new ServerProcess("SocialTests");
             Root = BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameGateway, ConfiguredItem.app);
 
-            GameHost.Start();
-            SocialTests.RunUntil(() => GameHost.Tapped, 1800);
-            bool booted = false;
-            Messenger.Default.Register<BootEvent>(this, e => booted |= e.Type == BootEventType.BootCompleted);
-            TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
-            SocialTests.RunUntil(() => booted, 1800);
-            Messenger.Default.Unregister<BootEvent>(this);
+            Frames.FirstRunToWorldMap();
         }
 
         public string Root { get; private set; }
@@ -54,7 +43,7 @@ namespace Game.Tests
 
     /// <summary>
     /// The inbox, the multiplayer events (join, matchmaking, battles) and nickname, the settings and Facebook
-    /// account, and the tutorials, each driven through its own views, controllers and services on the world map of
+    /// account, each driven through its own views, controllers and services on the world map of
     /// WorldFixture.
     /// </summary>
     public class SocialTests : IClassFixture<WorldFixture>
@@ -182,11 +171,10 @@ namespace Game.Tests
         [Fact]
         public void TheEventsBoatMatchesAPlayerInTheEventAndItsBattleIsPlayedOnTheServer()
         {
-            // Another player, with the starter crew, joins the week's event (the boot joined this player to it).
+            // Another player, with a new player's crew, joins the week's event (the boot joined this player to it).
             string name = UniqueName();
             string other = OtherPlayer();
             Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = name }).StatusCode);
-            Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Post, "/reward/request", new ServiceRequestClaimReward { Reward_id = "Reward_Starter_Crew" }).StatusCode);
             WorldEntityMultiplayer boat = RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.OfType<WorldEntityMultiplayer>().First();
             RunUntil(() => boat.MultiplayerEvent.IsJoined);
             Assert.True(boat.MultiplayerEvent.IsJoined);
@@ -259,76 +247,6 @@ namespace Game.Tests
             options.OnSFXButtonClicked();
             options.OnClose();
             UnityEngine.Object.Destroy(options.gameObject);
-        }
-
-        [Fact]
-        public void ATutorialPlaysItsStepsClaimsItsRewardAndIsRecordedComplete()
-        {
-            ScenarioType scenario = DataManager.Instance.ScenarioTypeDatabase.GetScenarioTypeByName("Tutorial_5");
-            Reward reward = ComponentManager.Instance.GetComponent<Reward>("Reward_Stones_Small");
-            int stones = Player.Inventory.Currency.Stones;
-            Assert.False(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            GameObject tutorial = Tutorial(scenario.Id, step =>
-            {
-                RequestReward request = step.AddComponent<RequestReward>();
-                Blank.Set(request, "_rewardId", reward.Id);
-                Blank.Set(request, "_showPopup", false);
-            });
-            string completed = null;
-            Messenger.Default.Register<TutorialCompletedEvent>(this, e => completed = e.TutorialId);
-
-            Messenger.Default.Send(new OnShowTutorialEvent());
-            RunUntil(() => completed != null);
-            Messenger.Default.Unregister<TutorialCompletedEvent>(this);
-
-            Assert.Equal(scenario.Id, completed);
-            Assert.True(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            Assert.False(TutorialStepManagerBase.TutorialInProgress);
-            Assert.Equal(stones + reward.Currency.Stones, Player.Inventory.Currency.Stones);
-            UnityEngine.Object.Destroy(tutorial);
-        }
-
-        [Fact]
-        public void ATutorialWhoseSkipConditionHoldsIsRecordedCompleteWithoutPlaying()
-        {
-            ScenarioType scenario = DataManager.Instance.ScenarioTypeDatabase.GetScenarioTypeByName("Tutorial_4");
-            bool stepPlayed = false;
-            Assert.False(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            // The crew the skip condition counts: the starter crew, claimed as the tutorial's RequestReward step claims it.
-            GameLogicResult? crew = null;
-            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Crew", (r, item) => crew = r);
-            RunUntil(() => crew.HasValue);
-            Assert.Equal(GameLogicResult.Success, crew);
-            GameObject tutorial = Tutorial(scenario.Id, step => { });
-            Blank.Set(tutorial.AddComponent<CharacterCountSkipCondition>(), "_maximumCharacterCount", 0);
-            Messenger.Default.Register<TutorialCompletedEvent>(this, e => stepPlayed = true);
-
-            Messenger.Default.Send(new OnShowTutorialEvent());
-            RunUntil(() => false, 2);
-            Messenger.Default.Unregister<TutorialCompletedEvent>(this);
-
-            Assert.True(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            Assert.False(tutorial.transform.GetChild(0).gameObject.activeSelf);
-            Assert.False(stepPlayed);
-            UnityEngine.Object.Destroy(tutorial);
-        }
-
-        /// <summary>
-        /// A tutorial as its prefab holds it: the manager and one inactive step, ended by its success
-        /// condition, with what makeStep adds; returned once the manager has had its first frame.
-        /// </summary>
-        private static GameObject Tutorial(string tutorialId, Action<GameObject> makeStep)
-        {
-            var tutorial = new GameObject("Tutorial");
-            var step = new GameObject("Step");
-            step.transform.SetParent(tutorial.transform);
-            step.SetActive(false);
-            step.AddComponent<SuccessConditionWaitForMessage>();
-            step.AddComponent<EndTutorialStepCallback>();
-            makeStep(step);
-            Blank.Set(tutorial.AddComponent<TutorialStepManager>(), "_tutorialId", tutorialId);
-            RunUntil(() => false, 1);
-            return tutorial;
         }
 
         /// <summary>

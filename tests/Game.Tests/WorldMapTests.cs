@@ -24,7 +24,7 @@ using static Game.Tests.Frames;
 namespace Game.Tests
 {
     /// <summary>
-    /// A new guest logged in as host/ boots the game (BootScene up to the tap), against the game server
+    /// A new guest's first run as host/ starts it (Frames.FirstRunToWorldMap), against the game server
     /// stand-in in a child process. Each test then runs in a scene of its own; the data, player and services stay, with
     /// what the boot keeps across scenes (the data registry, the server clock, the loading screen).
     /// </summary>
@@ -35,11 +35,7 @@ namespace Game.Tests
         public LoggedInGuest()
         {
             _server = new ServerProcess("WorldMapTests");
-            GameHost.Start();
-            for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
-            {
-                GameHost.Frame();
-            }
+            FirstRunToWorldMap();
         }
 
         public int Port

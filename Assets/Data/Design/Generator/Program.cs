@@ -16,8 +16,8 @@ namespace GameDataGenerator
     /// </summary>
     public static class Program
     {
-        // Player characters: the crew ids the tutorial looks for (LoginController). A new guest gets none of them
-        // (no default characters), so LoginController queues no tutorial fight and sends the player to the world map.
+        // Player characters: the crew ids the tutorial looks for (LoginController). A new guest gets the Captain and the
+        // Gunner (the default characters), so LoginController sends the player into the harbour fight first.
         private const string CaptainId = "bbeb0f22-7324-4ac5-8c2c-4c41771f5949";
         private const string GunnerId = "61e0d655-a345-4513-bcb1-597cc71be93a";
         private const string BrigandId = "Character_Brigand";
@@ -26,8 +26,10 @@ namespace GameDataGenerator
         private const string HarbourEncounterId = "8b0ab686-efdf-4643-8110-bfb2d48d03b7";
         private const string CoveEncounterId = "2a3e3fe8-560d-4cd7-8927-c2c73cdcbf73";
 
-        // Tutorial scenario types the code looks up by id: LoginController's, in progress order, then the quest cell's
-        // (automaton) and DataTracker's.
+        // Tutorial scenario types, their progress index their place here. Those the code looks up by id: LoginController's,
+        // in progress order, then the quest cell's (automaton), DataTracker's and the loot list's; then those it checks by
+        // progress index only: 9 (the carousel goes to a quest's region), 10 (the world overview's main button), 11 (the
+        // item finder, the Facebook reminder) and 12 (TutorialId.Daily, the daily reward).
         private static readonly string[] TutorialScenarioIds =
         {
             "28da0a7e-ab58-4619-a767-3d153b488700",
@@ -37,7 +39,12 @@ namespace GameDataGenerator
             "4e895d98-9447-4b9c-9253-a10064b6f030",
             "a7e42381-c642-4f3a-a29e-ad5574d7ddc0",
             "657144d2-f82c-4336-8a46-8e03162e6880",
-            "90ab135c-bbe7-4fab-8e07-26553b32fb9e"
+            "90ab135c-bbe7-4fab-8e07-26553b32fb9e",
+            "7d76eaec-bb7c-4328-b2e8-b72fb7dd8383",
+            "Tutorial_GoToRegion",
+            "Tutorial_WorldOverview",
+            "Tutorial_ItemFinder",
+            "Tutorial_Daily"
         };
 
         // The textures the data names (the characters add theirs), shipped as blank placeholders.
@@ -56,7 +63,7 @@ namespace GameDataGenerator
             {
                 Id = "DesignConfiguration_Default",
                 XpForNextLevel = new List<int> { 100, 250, 500, 900, 1400, 2000, 2800, 3800, 5000 },
-                ReputationPointsForRank = new List<int> { 0, 10, 30, 60, 100, 150, 210, 280, 360, 450 }
+                ReputationPointsForRank = new List<int> { 0, 15, 30, 60, 100, 150, 210, 280, 360, 450 }
             };
 
             foreach (string folder in new[] { "Assets/StreamingAssets/AssetBundles/data", "Assets/Data/Design" })
@@ -114,7 +121,7 @@ namespace GameDataGenerator
             data.GameConfigurations.Add(new GameConfiguration
             {
                 Id = "GameConfiguration_Default",
-                DefaultCharacterIds = new List<string>(),
+                DefaultCharacterIds = new List<string> { CaptainId, GunnerId },
                 DefaultCurrencyId = "Currency_Start",
                 GameplayConfigurationId = "GameplayConfiguration_Default",
                 CharacterConfigurationId = "CharacterConfiguration_Default",
@@ -472,12 +479,6 @@ namespace GameDataGenerator
             AddCharacter(data, CaptainId, "Captain", RarityLevel.Rare, 14, 8, 260, new List<string> { "Skill_Trait_Rally" });
             AddCharacter(data, GunnerId, "Gunner", RarityLevel.Common, 8, 14, 220, new List<string>());
             AddCharacter(data, BrigandId, "Brigand", RarityLevel.Common, 10, 6, 200, new List<string>());
-
-            // The starter crew: a tutorial step's RequestReward claims it with /reward/request, unlocking both heroes.
-            data.RewardCharacters.Add(new RewardCharacter { Id = "RewardCharacter_Starter_Captain", CharacterId = CaptainId, ShardsQuantity = 0, GearSetLevel = 0, Unlock = true });
-            data.RewardCharacters.Add(new RewardCharacter { Id = "RewardCharacter_Starter_Gunner", CharacterId = GunnerId, ShardsQuantity = 0, GearSetLevel = 0, Unlock = true });
-            data.Rewards.Add(new Reward { Id = "Reward_Starter_Crew", Currency = new Currency(0, 0, 0), Count = 1, RewardCharacterIds = new List<string> { "RewardCharacter_Starter_Captain", "RewardCharacter_Starter_Gunner" } });
-            data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Starter_Crew" });
         }
 
         private static void AddWeapon(GameData data, string id, GearType gearType, string visualId)
@@ -719,7 +720,7 @@ namespace GameDataGenerator
                 CanOnlyBePurchasedOnce = false,
                 VisibleInPromotion = false
             });
-            // Rewards a client may claim with /reward/request: the one the IAP grants (the starter crew is listed with the characters).
+            // Rewards a client may claim with /reward/request: the one the IAP grants (the starter kit is listed with the crew upgrades).
             data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Stones_Small" });
         }
 
