@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using GalaSoft.MvvmLight.Messaging;
@@ -6,6 +7,7 @@ using Host;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
+using Lorrorio.SabersEdge.WorldMap;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Frames;
@@ -66,14 +68,53 @@ namespace Game.Tests
             Assert.False(DataManager.Instance.Account.Is_new);
             Assert.True(Player.EncounterCompletions.ContainsKey(HarbourEncounterId));
             Assert.All(DataManager.Instance.ScenarioTypeDatabase.ScenarioTypes, s => Assert.True(Player.Progression.TutorialsCompletedContains(s.ProgressIndex), s.Name));
-            Assert.Equal(0, Player.LastDailyRewardIndex);
+            // This start asked the server for the day's reward (the panel showing it is the world scene's DailyRewardPanel).
+            Assert.True(Player.DailyRewardLastClaimed > 0);
 
+            UIMainMenuComponent menu = UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>();
             // The world button opens the world overview, whose carousel reveals the region the win unlocked.
-            UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnWorldClicked();
+            menu.OnWorldClicked();
             RunFramesUntil(() => Player.Progression.IsRegionUnlocked(RegionType.Caribbean), 10);
             Assert.True(Player.Progression.IsRegionUnlocked(RegionType.Caribbean));
             var title = (UILocalize)typeof(UIWorldOverviewMenuComponent).GetField("_titleLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(UnityEngine.Object.FindObjectOfType<UIWorldOverviewMenuComponent>());
             Assert.Equal("Region_Caribbean_Name", title.key);
+        }
+
+        [Fact]
+        public void TheWonHarbourEncounterIsAutomatedAndItsCharacterRewardRefreshedFromItsQuestCell()
+        {
+            FirstRunToWorldMap();
+            // The main quest's marker opens its quest navigation, whose harbour cell offers the automaton and the refresh.
+            RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.First(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Main).OnEntityClicked();
+            UIQuestNavigationView navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
+            var cells = (List<UIQuestNavigationCellView>)typeof(UIQuestNavigationView).GetField("_cells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(navigation);
+            UIQuestNavigationCellView harbour = cells.Single(c => c.Encounter != null && c.Encounter.Id == HarbourEncounterId);
+            Assert.True(Field<GameObject>(harbour, "_automatonRoot").activeSelf);
+            Assert.True(Field<UICustomButton>(harbour, "_automatonButton").isEnabled);
+            Assert.True(Field<GameObject>(harbour, "_refreshRoot").activeSelf);
+            Assert.True(Field<UICustomButton>(harbour, "_refreshButton").isEnabled);
+            Currency now = Player.Inventory.Currency;
+            var before = new Currency(now.Doubloons, now.Stones, now.Energy);
+            int shards = Player.Crew.AllCharacters.Single(c => c.Name == "Captain").Shards;
+
+            // Refreshed, the day's Captain shard can be looted again: the automated win brings it.
+            harbour.OnRefreshRewardsClicked();
+            RunFramesUntil(() => !Player.Progression.IsCharacterShardCollected(harbour.Encounter), 10);
+            Assert.False(Player.Progression.IsCharacterShardCollected(harbour.Encounter));
+            harbour.OnAutomateClicked();
+            RunFramesUntil(() => Player.Progression.IsCharacterShardCollected(harbour.Encounter), 10);
+
+            Assert.True(Player.Progression.IsCharacterShardCollected(harbour.Encounter));
+            Assert.Equal(shards + 1, Player.Crew.AllCharacters.Single(c => c.Name == "Captain").Shards);
+            int refresh = DataManager.Instance.GameConfiguration.RewardsConfiguration.RefreshCostInfos.Single(i => i.QuestType == QuestType.Main).SoulstonesCostPerUse[0];
+            Assert.Equal(before.Stones - refresh - harbour.Encounter.SimulationCost, Player.Inventory.Currency.Stones);
+            Assert.Equal(before.Energy - harbour.Encounter.EnergyCost, Player.Inventory.Currency.Energy);
+            Assert.Equal(before.Doubloons + harbour.Encounter.Reward.Currency.Doubloons, Player.Inventory.Currency.Doubloons);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
     }
 }

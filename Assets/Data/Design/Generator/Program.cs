@@ -113,6 +113,7 @@ namespace GameDataGenerator
             AddMultiplayerEvent(data);
             AddSideAndDailyQuests(data);
             AddRandomEncounters(data);
+            AddRewardRefresh(data);
             return data;
         }
 
@@ -941,6 +942,19 @@ namespace GameDataGenerator
                 QuestIds = new List<string> { "Quest_Random_Caribbean" },
                 QuestType = QuestType.Random
             });
+        }
+
+        /// <summary>
+        /// A won main quest encounter's character reward, lootable once a day, can be made lootable again for stones:
+        /// the harbour's reward holds a Captain shard.
+        /// </summary>
+        private static void AddRewardRefresh(GameData data)
+        {
+            data.RefreshCostInfos.Add(new RefreshCostInfo { Id = "RefreshCost_Main", QuestType = QuestType.Main, SoulstonesCostPerUse = new List<int> { 5, 10 } });
+            data.RewardsConfigurations[0].RefreshCostInfoIds.Add("RefreshCost_Main");
+            data.RewardCharacters.Add(new RewardCharacter { Id = "RewardCharacter_Captain_Shard", CharacterId = CaptainId, ShardsQuantity = 1, Unlock = false });
+            data.Rewards.Add(new Reward { Id = "Reward_Encounter_Harbour", Currency = new Currency(50, 0, 0), Count = 1, RewardCharacterIds = new List<string> { "RewardCharacter_Captain_Shard" } });
+            data.Encounters.Find(e => e.Id == HarbourEncounterId).RewardId = "Reward_Encounter_Harbour";
         }
     }
 }
