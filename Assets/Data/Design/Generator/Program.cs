@@ -41,10 +41,10 @@ namespace GameDataGenerator
             "657144d2-f82c-4336-8a46-8e03162e6880",
             "90ab135c-bbe7-4fab-8e07-26553b32fb9e",
             "7d76eaec-bb7c-4328-b2e8-b72fb7dd8383",
-            "Tutorial_GoToRegion",
-            "Tutorial_WorldOverview",
-            "Tutorial_ItemFinder",
-            "Tutorial_Daily"
+            "ScenarioType_GoToRegion",
+            "ScenarioType_WorldOverview",
+            "ScenarioType_ItemFinder",
+            "ScenarioType_Daily"
         };
 
         // The textures the data names (the characters add theirs), shipped as blank placeholders.
