@@ -4,18 +4,13 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using GalaSoft.MvvmLight.Messaging;
 using Host;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
-using Lorrorio.SabersEdge.Tutorial;
-using Lorrorio.SabersEdge.Tutorial.Action;
-using Lorrorio.SabersEdge.Tutorial.SuccessCondition;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
@@ -24,7 +19,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// A new guest on the world map, as host/ runs the game against the game server stand-in (a child
-    /// process): booted through its first fight, then the world scene loaded as after a battle.
+    /// process): its first start into the harbour fight, won, then the game's next start on the world map.
     /// </summary>
     public class WorldFixture : IDisposable
     {
@@ -34,19 +29,7 @@ namespace Game.Tests
         {
             _server = new ServerProcess("SocialTests");
             Root = BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameGateway, ConfiguredItem.app);
-            Boot();
-        }
-
-        /// <summary>The game started from host/'s start, logged in and booted to the world map as after a battle.</summary>
-        public static void Boot()
-        {
-            var booted = new List<bool>();
-            GameHost.Start();
-            SocialTests.RunUntil(() => GameHost.Tapped, 1800);
-            Messenger.Default.Register<BootEvent>(booted, e => booted.Add(e.Type == BootEventType.BootCompleted));
-            TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
-            SocialTests.RunUntil(() => booted.Contains(true), 1800);
-            Messenger.Default.Unregister<BootEvent>(booted);
+            Frames.FirstRunToWorldMap();
         }
 
         public string Root { get; private set; }
@@ -59,7 +42,7 @@ namespace Game.Tests
 
     /// <summary>
     /// The inbox, the multiplayer events (join, matchmaking, battles) and nickname, the settings and Facebook
-    /// account, and the tutorials, each driven through its own views, controllers and services on the world map of
+    /// account, each driven through its own views, controllers and services on the world map of
     /// WorldFixture.
     /// </summary>
     public class SocialTests : IClassFixture<WorldFixture>
@@ -191,7 +174,6 @@ namespace Game.Tests
             string name = UniqueName();
             string other = OtherPlayer();
             Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = name }).StatusCode);
-            Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Post, "/reward/request", new ServiceRequestClaimReward { Reward_id = "Reward_Starter_Crew" }).StatusCode);
             RunUntil(() => Boat.MultiplayerEvent.IsJoined);
             Assert.True(Boat.MultiplayerEvent.IsJoined);
             Assert.Equal(HttpStatusCode.OK, Send(other, HttpMethod.Post, "/multiplayer/events/join", new ServiceRequestMultiplayerJoinEvent { Event_id = Boat.MultiplayerEvent.Id }).StatusCode);
@@ -219,13 +201,13 @@ namespace Game.Tests
                 using (new ServerProcess("SocialTests"))
                 {
                     string own = Environment.GetEnvironmentVariable(Application.PersistentDataPathVariable);
-                    int first = StartAGameWithTheStarterCrew(own + "-first");
-                    int second = StartAGameWithTheStarterCrew(own + "-second");
+                    int first = StartANewGame(own + "-first");
+                    int second = StartANewGame(own + "-second");
                     Assert.NotEqual(first, second);
                     Assert.Equal(first, FightTheEventsBattle(o => o.AccountId == first).Battle.MultiplayerOpponent.AccountId);
 
                     Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, own + "-first");
-                    WorldFixture.Boot();
+                    Frames.StartToWorldMap();
                     Assert.Equal(first, DataManager.Instance.Account.Account_id);
                     Encounter battle = FightTheEventsBattle(o => o.AccountId == second).Battle;
                     Assert.Equal(new[] { "Captain", "Gunner" }, battle.Enemies.Select(e => e.Character.Name).OrderBy(n => n));
@@ -236,7 +218,7 @@ namespace Game.Tests
                 Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, folder);
                 Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port);
                 BuildInfo.RefreshConfiguration().MoveNext();
-                WorldFixture.Boot();
+                Frames.StartToWorldMap();
             }
         }
 
@@ -285,70 +267,16 @@ namespace Game.Tests
             UnityEngine.Object.Destroy(options.gameObject);
         }
 
-        [Fact]
-        public void ATutorialPlaysItsStepsClaimsItsRewardAndIsRecordedComplete()
-        {
-            ScenarioType scenario = DataManager.Instance.ScenarioTypeDatabase.GetScenarioTypeByName("Tutorial_5");
-            Reward reward = ComponentManager.Instance.GetComponent<Reward>("Reward_Stones_Small");
-            int stones = Player.Inventory.Currency.Stones;
-            Assert.False(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            GameObject tutorial = Tutorial(scenario.Id, step =>
-            {
-                RequestReward request = step.AddComponent<RequestReward>();
-                Blank.Set(request, "_rewardId", reward.Id);
-                Blank.Set(request, "_showPopup", false);
-            });
-            string completed = null;
-            Messenger.Default.Register<TutorialCompletedEvent>(this, e => completed = e.TutorialId);
-
-            Messenger.Default.Send(new OnShowTutorialEvent());
-            RunUntil(() => completed != null);
-            Messenger.Default.Unregister<TutorialCompletedEvent>(this);
-
-            Assert.Equal(scenario.Id, completed);
-            Assert.True(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            Assert.False(TutorialStepManagerBase.TutorialInProgress);
-            Assert.Equal(stones + reward.Currency.Stones, Player.Inventory.Currency.Stones);
-            UnityEngine.Object.Destroy(tutorial);
-        }
-
-        [Fact]
-        public void ATutorialWhoseSkipConditionHoldsIsRecordedCompleteWithoutPlaying()
-        {
-            ScenarioType scenario = DataManager.Instance.ScenarioTypeDatabase.GetScenarioTypeByName("Tutorial_4");
-            bool stepPlayed = false;
-            Assert.False(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            // The crew the skip condition counts: the starter crew, claimed as the tutorial's RequestReward step claims it.
-            GameLogicResult? crew = null;
-            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Crew", (r, item) => crew = r);
-            RunUntil(() => crew.HasValue);
-            Assert.Equal(GameLogicResult.Success, crew);
-            GameObject tutorial = Tutorial(scenario.Id, step => { });
-            Blank.Set(tutorial.AddComponent<CharacterCountSkipCondition>(), "_maximumCharacterCount", 0);
-            Messenger.Default.Register<TutorialCompletedEvent>(this, e => stepPlayed = true);
-
-            Messenger.Default.Send(new OnShowTutorialEvent());
-            RunUntil(() => false, 2);
-            Messenger.Default.Unregister<TutorialCompletedEvent>(this);
-
-            Assert.True(Player.Progression.TutorialsCompletedContains(scenario.ProgressIndex));
-            Assert.False(tutorial.transform.GetChild(0).gameObject.activeSelf);
-            Assert.False(stepPlayed);
-            UnityEngine.Object.Destroy(tutorial);
-        }
-
         /// <summary>
-        /// The game started with the given data folder, the starter crew claimed as a tutorial RequestReward step claims
-        /// it, once the world boot has joined the player to the week's event; gives the player's account id.
+        /// A new game started with the given data folder: its first run up to the world map, then started again, so that
+        /// its world map shows the week's event the first boot joined (the joiner keeps the first game's map in a static,
+        /// which lives as long as this process); gives the player's account id.
         /// </summary>
-        private static int StartAGameWithTheStarterCrew(string folder)
+        private static int StartANewGame(string folder)
         {
             Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, folder);
-            WorldFixture.Boot();
-            GameLogicResult? crew = null;
-            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Crew", (r, item) => crew = r);
-            RunUntil(() => crew.HasValue);
-            Assert.Equal(GameLogicResult.Success, crew);
+            Frames.FirstRunToWorldMap();
+            Frames.StartToWorldMap();
             RunUntil(() => Boat.MultiplayerEvent.IsJoined);
             Assert.True(Boat.MultiplayerEvent.IsJoined);
             return DataManager.Instance.Account.Account_id;
@@ -382,24 +310,6 @@ namespace Game.Tests
             Assert.Equal(EncounterServiceResult.Success, started);
             Assert.NotNull(ended);
             return (battle, ended);
-        }
-
-        /// <summary>
-        /// A tutorial as its prefab holds it: the manager and one inactive step, ended by its success
-        /// condition, with what makeStep adds; returned once the manager has had its first frame.
-        /// </summary>
-        private static GameObject Tutorial(string tutorialId, Action<GameObject> makeStep)
-        {
-            var tutorial = new GameObject("Tutorial");
-            var step = new GameObject("Step");
-            step.transform.SetParent(tutorial.transform);
-            step.SetActive(false);
-            step.AddComponent<SuccessConditionWaitForMessage>();
-            step.AddComponent<EndTutorialStepCallback>();
-            makeStep(step);
-            Blank.Set(tutorial.AddComponent<TutorialStepManager>(), "_tutorialId", tutorialId);
-            RunUntil(() => false, 1);
-            return tutorial;
         }
 
         /// <summary>

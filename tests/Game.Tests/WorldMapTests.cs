@@ -24,7 +24,7 @@ using static Game.Tests.Frames;
 namespace Game.Tests
 {
     /// <summary>
-    /// A new guest logged in as host/ boots the game (BootScene up to the tap), against the game server
+    /// A new guest's first run as host/ starts it (Frames.FirstRunToWorldMap), against the game server
     /// stand-in in a child process. Each test then runs in a scene of its own; the data, player and services stay, with
     /// what the boot keeps across scenes (the data registry, the server clock, the loading screen).
     /// </summary>
@@ -35,11 +35,7 @@ namespace Game.Tests
         public LoggedInGuest()
         {
             _server = new ServerProcess("WorldMapTests");
-            GameHost.Start();
-            for (int frame = 0; frame < 1800 && !GameHost.Tapped; frame++)
-            {
-                GameHost.Frame();
-            }
+            FirstRunToWorldMap();
         }
 
         public int Port
@@ -278,7 +274,8 @@ namespace Game.Tests
         }
 
         // The shipped data's reminders: the world boot replaces the scheduled ones with the comebacks, a day and three
-        // days after leaving; an energy spend (an encounter started, then lost) adds the energy reminder, due once energy is full.
+        // days after leaving (beside the energy reminder the harbour fight's spend left); an energy spend (an encounter
+        // started, then lost) posts the energy reminder again, due once energy is full.
         [Fact]
         public void TheWorldBootSchedulesTheComebackRemindersAndAnEnergySpendTheEnergyReminder()
         {
@@ -287,7 +284,7 @@ namespace Game.Tests
             new Task(new PostLocalNotifications().Run());
             EngineHost.Frame(0.02f);
 
-            Assert.Equal(new[] { 24, 72 }, scheduled.Keys.OrderBy(id => id));
+            Assert.Equal(new[] { 24, 72 }, scheduled.Keys.Where(id => id != 77).OrderBy(id => id));
             Assert.Equal(72 * 3600, scheduled[72].Delay);
             Assert.Equal("Your crew is waiting", scheduled[24].Title);
 
@@ -505,18 +502,15 @@ namespace Game.Tests
         }
 
         // The rate-me prompt comes as the world map opens once a crew member stands at the data's level (2): here the
-        // starter crew's Gunner, trained with the starter kit's XP pack (both claimed as a tutorial RequestReward step
-        // claims a reward).
+        // new player's Gunner, trained with the starter kit's XP pack (claimed as a tutorial RequestReward step claims a
+        // reward).
         [Fact]
         public void TheRateMePromptComesOnTheWorldMapOnceACrewMemberReachesItsLevel()
         {
-            foreach (string reward in new[] { "Reward_Starter_Crew", "Reward_Starter_Kit" })
-            {
-                GameLogicResult? claimed = null;
-                ServiceLocator.Get<IGameLogicService>().ClaimReward(reward, (r, item) => claimed = r);
-                RunFramesUntil(() => claimed.HasValue, 10);
-                Assert.Equal(GameLogicResult.Success, claimed);
-            }
+            GameLogicResult? claimed = null;
+            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Kit", (r, item) => claimed = r);
+            RunFramesUntil(() => claimed.HasValue, 10);
+            Assert.Equal(GameLogicResult.Success, claimed);
             Character gunner = Player.Crew.AllCharacters.Single(c => c.Name == "Gunner");
             GameCurrencyPurchaseResult? xp = null;
             ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseXpUpgrade(new Dictionary<string, int> { { "XpPack_Small", 1 } }, gunner, r => xp = r);
