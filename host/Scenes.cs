@@ -136,13 +136,62 @@ namespace Host
             ui.gameObject.AddComponent<UIRoot>();
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera");
             Blank.Registered(Blank.Make<Camera>("GameUICamera", ui).gameObject, "GameUICamera");
-            Blank.Registered(Blank.Make<UIFightHeaderComponent>("FightHeader", ui).gameObject, "FightHeader");
-            Blank.Registered(Blank.Make<UIBaseOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
-            Blank.Make<GameOverComponent>("GameOver", ui);
             Blank.Registered(Blank.Make<UIInGameText>("InGameText", ui).gameObject, "InGameText");
             Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
             Blank.Registered(Blank.Make<CameoHolderComponent>("CameoHolder", ui).gameObject, CRegistryKey.CameoHolder);
-            Blank.Registered(Blank.Make<UIAbandonConfirmComponent>("ConfirmAbandonPopup", ui).gameObject, "ConfirmAbandonPopup");
+            FightScreens();
+        }
+
+        /// <summary>
+        /// What the player taps in and after the fight, under a root of its own (the boot hides the registered "UI"):
+        /// the header with its options menu and faction chart, the speed-up, the abandon popup and the end screens.
+        /// </summary>
+        private static void FightScreens()
+        {
+            Transform screens = Blank.Child("FightScreens", null).transform;
+            UIFightOptionsComponent options = Blank.Make<UIFightOptionsComponent>("GameOptions", screens);
+            Blank.Set(options, "_inGame", true);
+            Blank.Registered(options.gameObject, "GameOptions");
+            UIFightHeaderComponent header = Blank.Make<UIFightHeaderComponent>("FightHeader", screens);
+            header.OptionsMenu = options;
+            Blank.Registered(header.gameObject, "FightHeader");
+            Blank.Registered(Blank.Make<UISpeedUpComponent>("SpeedUp", screens).gameObject, "SpeedUpComponent");
+            Blank.Registered(Blank.Make<UIPopupFactions>("PopupFactions", screens).gameObject, "PopupFactions");
+            Blank.Registered(Blank.Make<UIAbandonConfirmComponent>("ConfirmAbandonPopup", screens).gameObject, "ConfirmAbandonPopup");
+            Blank.Make<GameOverComponent>("GameOver", screens).VictoryPanelPrefab = EndCombatPanel();
+        }
+
+        /// <summary>The end of battle panel: its victory and defeat screens.</summary>
+        private static GameObject EndCombatPanel()
+        {
+            GameObject panel = Prefabs.Create("Prefab_EndCombat");
+            UIEndCombatComponent endCombat = panel.AddComponent<UIEndCombatComponent>();
+            endCombat.VictoryAnimPanel = Blank.Make<UIEndGameVictoryComponent>("Victory", panel.transform).gameObject;
+            endCombat.DefeatAnimPanel = Blank.Make<UIEndGameDefeatComponent>("Defeat", panel.transform).gameObject;
+            Blank.Fill(panel);
+            // The anchors for one to four cameos or rewards hold that many places, named from 1.
+            string[] counts = { "_one", "_two", "_three", "_four" };
+            foreach (Transform anchor in panel.GetComponentsInChildren<Transform>(true))
+            {
+                int count = System.Array.FindIndex(counts, c => anchor.name.StartsWith(c) && anchor.name.Contains("Anchor")) + 1;
+                for (int i = 1; i <= count; i++)
+                {
+                    Blank.Child(i.ToString(), anchor);
+                }
+            }
+            // The cameos and rewards the screens instantiate.
+            GameObject defeatCameo = Prefabs.With<UIEndGameDefeatCameoComponent>("Prefab_DefeatCameo");
+            object experience = Blank.Get(endCombat.VictoryAnimPanel.GetComponent<UIEndGameVictoryComponent>(), "_experienceStep");
+            Blank.Set(experience, "_aliveCameoPrefab", Prefabs.With<UIEndGameVictoryCameoComponent>("Prefab_VictoryCameo"));
+            Blank.Set(experience, "_deadCameoPrefab", defeatCameo);
+            Blank.Set(Blank.Get(endCombat.DefeatAnimPanel.GetComponent<UIEndGameDefeatComponent>(), "_cameosStep"), "_cameoPrefab", defeatCameo);
+            GameObject reward = Prefabs.With<UIRewardComponent>("Prefab_Reward");
+            Blank.Set(Blank.Get(endCombat.VictoryAnimPanel.GetComponent<UIEndGameVictoryComponent>(), "_uniqueRewardStep"), "_rewardPrefab", reward.transform);
+            foreach (UIEndGameCurrencyDisplay display in panel.GetComponentsInChildren<UIEndGameCurrencyDisplay>(true))
+            {
+                Blank.Set(display, "_rewardPrefab", reward);
+            }
+            return panel;
         }
 
         /// <summary>An exotic tile's effect: its label says what the tile gave.</summary>

@@ -51,6 +51,7 @@ public class GameOverComponent : MonoBehaviour
 		_endGamePanelGO = Instantiate(VictoryPanelPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 		_endGamePanelGO.ReParent(transform);
 		_endGamePanelGO.SetActive(false);
+		_endCombatComponent = _endGamePanelGO.GetComponent<UIEndCombatComponent>();
 
         EStageEvents.GameOverEvent += OnGameOver;
 		EHUDEvents.EndGameClickedEvent += OnBackToWorld;
@@ -136,6 +137,13 @@ public class GameOverComponent : MonoBehaviour
 	IEnumerator GameOver(EncounterCompletedResult result)
 	{
 		_result = result;
+		// What the end screens compare the server's answer with: the crew, the reputation and the
+		// multiplayer score from before it ends the encounter, and the currency the exotic tiles gave.
+		_victoryCharacterInfos = result.Team.Select(c => new UIEndGameVictoryComponent.VictoryCharacterInfos { Character = c, PreviousLevel = c.Level, PreviousXpForNextLevel = c.XpForNextLevel, IsCrewMember = c.InCrew }).ToList();
+		_reputationReward = new PlayerEncounterRewardsInfo.ReputationRewards { PreviousRank = DataManager.Instance.CurrentPlayer.Progression.Rank, PreviousReputation = DataManager.Instance.CurrentPlayer.Progression.Reputation };
+		_bonusLootedCurrency = new Currency(result.BonusGoldAmount, result.BonusStoneAmount, 0);
+		InitMultiplayerRewardsInfos();
+		_isMultiplayer = _result.MultiplayerRewards != null;
 
 		// Every highlight on faces, characters, enemies and reserve spawners is turned off before
 		// any end screen is shown.
@@ -169,14 +177,15 @@ public class GameOverComponent : MonoBehaviour
 
 		if (_result.Victory == GameResult.Defeat)
 		{
-			if (result.Encounter.Type == QuestType.MultiplayerDuel)
+			if (_isMultiplayer)
 			{
-				// In a multiplayer duel, the defeat screen shows only after the server ends the
+				// In a multiplayer battle, the defeat screen shows only after the server ends the
 				// encounter successfully, so the new scores can be shown.
 				EncounterManager.Instance.EndEncounter((serviceResult, encounterResult) => 
 				    {
 					    if (serviceResult == EncounterServiceResult.Success)
 					    {
+						    SetEndEncounterMultiplayerRewardsInfos(encounterResult);
 						    ShowVisualEncounterLost(_result.MultiplayerRewards);
 					    }
 				    });
@@ -195,6 +204,7 @@ public class GameOverComponent : MonoBehaviour
 
 	void ShowVisualEncounterLost(MultiplayerRewardsInfo multiplayerRewardsInfo = null)
 	{
+		_endGamePanelGO.SetActive(true);
 		_endCombatComponent.ShowDefeat();
 		
 		UIEndGameDefeatComponent defeatUI = _endCombatComponent.GetComponentInChildren<UIEndGameDefeatComponent>();
@@ -233,6 +243,7 @@ public class GameOverComponent : MonoBehaviour
 			
 			SetEndEncounterMultiplayerRewardsInfos(encounterResult);
 
+			_endGamePanelGO.SetActive(true);
 			_endCombatComponent.ShowVictory();
 			UIEndGameVictoryComponent victoryUI = _endCombatComponent.GetComponentInChildren<UIEndGameVictoryComponent>();
 			victoryUI.SetVictoryInfos(DataManager.Instance.CurrentPlayer, _victoryCharacterInfos, encounterRewards , _result.Rating, _result.MultiplayerRewards);

@@ -1,3 +1,4 @@
+using Lorrorio.Core;
 using Lorrorio.SabersEdge.Events;
 using UnityEngine;
 using System.Collections;
@@ -51,6 +52,7 @@ public class UIAbandonConfirmComponent : MonoBehaviour, IBackButtonListener
         // Hidden before GameOver so the popup and back-button listener do not outlive the fight.
         Hide();
         EStageEvents.GameOver(result);
+        new Task(LoadNextScene());
     }
 
     IEnumerator LoadNextScene()

@@ -9,7 +9,8 @@ namespace UnityEngine
     /// <summary>
     /// Clones a GameObject with its components and children. As Unity does, the serialized fields (public or
     /// [SerializeField], not readonly or [NonSerialized]) are copied; references to the original's own objects
-    /// and components point to the clone's, and lists/arrays of them are new lists with remapped elements.
+    /// and components point to the clone's, lists/arrays of them are new lists with remapped elements, and an instance of a
+    /// [Serializable] class is copied with its serialized fields.
     /// Fields of the stand-ins' own components (this engine, the plug-ins) are all copied. Other fields keep the values the constructor gives.
     /// </summary>
     internal static class ObjectCloner
@@ -108,9 +109,9 @@ namespace UnityEngine
             return go;
         }
 
-        private static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+        private static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
             {
                 bool engineType = t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins";
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -153,6 +154,15 @@ namespace UnityEngine
                 {
                     copy.Add(Remap(item, map));
                 }
+                return copy;
+            }
+            // An instance of a [Serializable] class of the game's is serialized by value: the clone gets a copy of its own.
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly
+                && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            {
+                object copy = Activator.CreateInstance(type, true);
+                CopyFields(value, copy, map);
                 return copy;
             }
             return value;

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GalaSoft.MvvmLight.Messaging;
 using Host;
 using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
 using UnityEngine;
 using Xunit;
@@ -73,33 +75,6 @@ namespace Game.Tests
             Assert.Equal(new[] { "Character_Brigand" }, stage.PlayerManager.EnemyCharacters.Select(c => c.Character.Id));
             Assert.Equal(DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Select(c => c.Id), stage.PlayerManager.PlayerCharacters.Select(c => c.Character.Id));
             Assert.Contains(stage.PlayerManager.CurrentCharacter, stage.PlayerManager.PlayerCharacters);
-        }
-
-        [Fact]
-        public void FellingEveryEnemyEndsTheFightWonWithThreeStarsAndTheServerEndsTheEncounter()
-        {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
-            foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
-            {
-                enemy.Character.Health = 0;
-            }
-            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
-
-            Assert.True(stage.IsGameOver);
-            Assert.Equal(StageState.GameOver, stage.CurrentStageState);
-            Assert.Equal(GameResult.Victory, DataManager.Instance.LastGameResult.Victory);
-            Assert.Equal(3, DataManager.Instance.LastGameResult.Rating);
-
-            // What GameOverComponent asks once the end screen is due: the server ends the encounter.
-            EncounterServiceResult? answer = null;
-            EncounterEndResult end = null;
-            EncounterManager.Instance.EndEncounter((result, endResult) => { answer = result; end = endResult; });
-            for (int frame = 0; frame < 300 && answer == null; frame++)
-            {
-                GameHost.Frame();
-            }
-            Assert.Equal(EncounterServiceResult.Success, answer);
-            Assert.NotNull(end);
         }
 
         [Fact]
@@ -451,19 +426,125 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ConfirmingTheAbandonEndsTheFightAsARetreat()
+        public void FellingEveryEnemyWinsWithThreeStarsShowsTheVictoryScreenThenGoesBackToTheWorldMapWhereTheBountyIsWon()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            int reputation = DataManager.Instance.CurrentPlayer.Progression.Reputation;
+            Fell(stage, stage.PlayerManager.EnemyCharacters);
+
+            Assert.True(stage.IsGameOver);
+            Assert.Equal(StageState.GameOver, stage.CurrentStageState);
+            Assert.Equal(GameResult.Victory, DataManager.Instance.LastGameResult.Victory);
+            Assert.Equal(3, DataManager.Instance.LastGameResult.Rating);
+            // The victory screen shows once the server has ended the encounter, with the reputation it earned.
+            UIEndGameVictoryComponent victory = EndScreen<UIEndGameVictoryComponent>();
+            int earned = DataManager.Instance.CurrentPlayer.Progression.Reputation - reputation;
+            Assert.True(earned > 0);
+            Assert.EndsWith("(+" + earned + ")", victory.transform.Find("_reputationTxtValue").GetComponent<UILabel>().text);
+            TapToTheWorldMap(victory);
+            Assert.True(DailyBountiesManager.Instance.CurrentDailyBounties.Single(b => b.Id == "DailyBounty_WinMain").Completed);
+        }
+
+        [Fact]
+        public void ALostFightShowsTheDefeatScreenThenGoesBackToTheWorldMap()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            Fell(stage, stage.PlayerManager.PlayerCharacters);
+
+            TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());
+        }
+
+        /// <summary>Brings the characters' health to 0 and lets the turn's check end the fight.</summary>
+        private static void Fell(StageManager stage, IEnumerable<CharacterComponent> characters)
+        {
+            foreach (CharacterComponent character in characters)
+            {
+                character.Character.Health = 0;
+            }
+            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
+        }
+
+        /// <summary>Runs frames until the end screen T shows.</summary>
+        private static T EndScreen<T>() where T : Component
+        {
+            T screen = null;
+            for (int frame = 0; frame < 300 && screen == null; frame++)
+            {
+                GameHost.Frame();
+                screen = UnityEngine.Object.FindObjectOfType<T>();
+            }
+            Assert.NotNull(screen);
+            return screen;
+        }
+
+        /// <summary>Taps the end screen through (its panel's map button), then runs until the world map's boot completes.</summary>
+        private static void TapToTheWorldMap(Component screen)
+        {
+            UIEndCombatComponent panel = screen.transform.parent.GetComponent<UIEndCombatComponent>();
+            for (int tap = 0; tap < 10 && screen.gameObject.activeSelf; tap++)
+            {
+                panel.OnMapClick();
+                for (int frame = 0; frame < 30; frame++)
+                {
+                    GameHost.Frame();
+                }
+            }
+            Assert.False(screen.gameObject.activeSelf);
+            WorldMap();
+        }
+
+        /// <summary>Runs until the world map's boot completes.</summary>
+        private static void WorldMap()
+        {
+            var recipient = new object();
+            bool booted = false;
+            Messenger.Default.Register<BootEvent>(recipient, e => booted |= e.Type == BootEventType.BootCompleted && Application.loadedLevelName == Scene.WorldGameScene);
+            for (int frame = 0; frame < 1800 && !booted; frame++)
+            {
+                GameHost.Frame();
+            }
+            Messenger.Default.Unregister<BootEvent>(recipient);
+            Assert.True(booted);
+        }
+
+        [Fact]
+        public void TheHeaderOpensAndClosesTheOptionsAndTheFactionChartAndTheSpeedUpDoublesTheTimeScale()
+        {
+            BootToFirstTurn(new List<StageState>());
+            var header = RegisterComponent.GetComponent<UIFightHeaderComponent>("FightHeader");
+            GameObject menu = RegisterComponent.GetGameObject("GameOptions").transform.Find("_menuRoot").gameObject;
+            var factions = RegisterComponent.GetComponent<UIPopupFactions>("PopupFactions");
+            var speedUp = RegisterComponent.GetComponent<UISpeedUpComponent>("SpeedUpComponent");
+
+            header.OnOptionClick();
+            Assert.True(menu.activeInHierarchy);
+            header.OnOptionClick();
+            Assert.False(menu.activeInHierarchy);
+            header.OnFactionsClick();
+            Assert.True(factions.gameObject.activeInHierarchy);
+            factions.Close();
+            Assert.False(factions.gameObject.activeInHierarchy);
+            speedUp.OnClicked();
+            Assert.Equal(2f, Time.timeScale);
+            speedUp.OnClicked();
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
+        public void ConfirmingTheAbandonEndsTheFightAsARetreatAndGoesBackToTheWorldMap()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());
             var abandon = RegisterComponent.GetComponent<UIAbandonConfirmComponent>("ConfirmAbandonPopup");
 
-            abandon.Open();
-            Assert.True(abandon.root.activeSelf);
+            RegisterComponent.GetComponent<UIFightOptionsComponent>("GameOptions").OnAbandonFightClicked();
+            Assert.True(abandon.root.activeInHierarchy);
             abandon.OnAbandonConfirm();
 
             Assert.False(abandon.root.activeSelf);
             Assert.Equal(StageState.GameOver, stage.CurrentStageState);
             Assert.Equal(GameResult.Retreat, DataManager.Instance.LastGameResult.Victory);
             Assert.Same(TransitionManager.Instance.Encounter, DataManager.Instance.LastGameResult.Encounter);
+            WorldMap();
         }
     }
 }
