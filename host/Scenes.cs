@@ -179,14 +179,18 @@ namespace Host
                     Blank.Child(i.ToString(), anchor);
                 }
             }
+            // The stars' animator sends its clips' events to the listener beside it.
+            UIEndGameVictoryComponent victory = endCombat.VictoryAnimPanel.GetComponent<UIEndGameVictoryComponent>();
+            object reputation = Blank.Get(victory, "_reputationStep");
+            Blank.Set(reputation, "_ratingAnimEventListener", ((Animator)Blank.Get(reputation, "_ratingAnimator")).gameObject.AddComponent<UIEndGameVictoryAnimEventListener>());
             // The cameos and rewards the screens instantiate.
             GameObject defeatCameo = Prefabs.With<UIEndGameDefeatCameoComponent>("Prefab_DefeatCameo");
-            object experience = Blank.Get(endCombat.VictoryAnimPanel.GetComponent<UIEndGameVictoryComponent>(), "_experienceStep");
+            object experience = Blank.Get(victory, "_experienceStep");
             Blank.Set(experience, "_aliveCameoPrefab", Prefabs.With<UIEndGameVictoryCameoComponent>("Prefab_VictoryCameo"));
             Blank.Set(experience, "_deadCameoPrefab", defeatCameo);
             Blank.Set(Blank.Get(endCombat.DefeatAnimPanel.GetComponent<UIEndGameDefeatComponent>(), "_cameosStep"), "_cameoPrefab", defeatCameo);
             GameObject reward = Prefabs.With<UIRewardComponent>("Prefab_Reward");
-            Blank.Set(Blank.Get(endCombat.VictoryAnimPanel.GetComponent<UIEndGameVictoryComponent>(), "_uniqueRewardStep"), "_rewardPrefab", reward.transform);
+            Blank.Set(Blank.Get(victory, "_uniqueRewardStep"), "_rewardPrefab", reward.transform);
             foreach (UIEndGameCurrencyDisplay display in panel.GetComponentsInChildren<UIEndGameCurrencyDisplay>(true))
             {
                 Blank.Set(display, "_rewardPrefab", reward);

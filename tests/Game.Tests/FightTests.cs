@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using GalaSoft.MvvmLight.Messaging;
 using Host;
+using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
@@ -452,6 +454,32 @@ namespace Game.Tests
             Fell(stage, stage.PlayerManager.PlayerCharacters);
 
             TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());
+        }
+
+        [Fact]
+        public void AMultiplayerBattleLostIsReportedToTheServerThenGoesBackToTheWorldMap()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            Fell(stage, stage.PlayerManager.EnemyCharacters);
+            TapToTheWorldMap(EndScreen<UIEndGameVictoryComponent>());
+            // Another player joins the week's event; the boat's matchmaking offers its crew, whose battle the prefight starts.
+            string other = SocialTests.OtherPlayer();
+            SocialTests.Send(other, HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = "Other" + Guid.NewGuid().ToString("N").Substring(0, 8) });
+            SocialTests.Send(other, HttpMethod.Post, "/reward/request", new ServiceRequestClaimReward { Reward_id = "Reward_Starter_Crew" });
+            WorldEntityMultiplayer boat = RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.OfType<WorldEntityMultiplayer>().First();
+            SocialTests.RunUntil(() => boat.MultiplayerEvent.IsJoined);
+            SocialTests.Send(other, HttpMethod.Post, "/multiplayer/events/join", new ServiceRequestMultiplayerJoinEvent { Event_id = boat.MultiplayerEvent.Id });
+            boat.OnEntityClicked();
+            UIMultiplayerEventView view = RegisterComponent.GetComponent<UIMultiplayerEventView>("MultiplayerEventView");
+            SocialTests.RunUntil(() => view.GetMatchesCount() > 0);
+            ((List<UIMultiplayerFightCellView>)typeof(UIMultiplayerEventView).GetField("_fightCells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view)).Single().OnFightButtonClicked();
+            RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel").OnFightClicked();
+            StageManager battle = null;
+            SocialTests.RunUntil(() => (battle = Application.loadedLevelName == Scene.MainGameScene ? RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager : null) != null && battle.CurrentStageState == StageState.Idle, 2400);
+
+            Fell(battle, battle.PlayerManager.PlayerCharacters);
+            TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());
+            Assert.Equal(1, DataManager.Instance.EventDatabase.MultiplayerEvents.Single().BattlesPlayed);
         }
 
         /// <summary>Brings the characters' health to 0 and lets the turn's check end the fight.</summary>

@@ -361,7 +361,7 @@ namespace Game.Tests
         /// <summary>
         /// Another guest logs in over the wire; gives its token.
         /// </summary>
-        private string OtherPlayer()
+        internal static string OtherPlayer()
         {
             var init = new ServiceRequestInit
             {
@@ -374,11 +374,11 @@ namespace Game.Tests
             return GameSerializer.Decode<ServiceResponseInit>(login.Content.ReadAsByteArrayAsync().Result, SerializationFormat.ThriftBinary).Account.Token;
         }
 
-        private HttpResponseMessage Send(string token, HttpMethod method, string path, Thrift.Protocol.TBase body)
+        internal static HttpResponseMessage Send(string token, HttpMethod method, string path, Thrift.Protocol.TBase body)
         {
             using (var client = new HttpClient())
             {
-                var request = new HttpRequestMessage(method, _world.Root + path);
+                var request = new HttpRequestMessage(method, BuildInfo.ServiceAppBasedConnectRootUrl(ServiceId.LorrorioGameGateway, ConfiguredItem.app) + path);
                 request.Content = new ByteArrayContent(GameSerializer.Encode(body, SerializationFormat.ThriftBinary));
                 request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/x-thrift");
                 request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/x-thrift"));
