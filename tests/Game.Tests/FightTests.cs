@@ -428,7 +428,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FellingEveryEnemyWinsWithThreeStarsShowsTheVictoryScreenThenGoesBackToTheWorldMapWhereTheBountyIsWon()
+        public void FellingEveryEnemyWinsWithThreeStarsShowsTheVictoryScreenThenGoesBackToTheWorldMapWhereItsBountyIsClaimed()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());
             int reputation = DataManager.Instance.CurrentPlayer.Progression.Reputation;
@@ -444,7 +444,14 @@ namespace Game.Tests
             Assert.True(earned > 0);
             Assert.EndsWith("(+" + earned + ")", victory.transform.Find("_reputationTxtValue").GetComponent<UILabel>().text);
             TapToTheWorldMap(victory);
-            Assert.True(DailyBountiesManager.Instance.CurrentDailyBounties.Single(b => b.Id == "DailyBounty_WinMain").Completed);
+            DailyBounty bounty = DailyBountiesManager.Instance.CurrentDailyBounties.Single(b => b.Id == "DailyBounty_WinMain");
+            Assert.True(bounty.Completed);
+            // The bounties menu claims it.
+            UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
+            SocialTests.RunUntil(() => false, 10);
+            UnityEngine.Object.FindObjectsOfType(typeof(UIDailyBountiesCellView)).Cast<UIDailyBountiesCellView>().Single(cell => cell.DailyBounty == bounty).OnClaimClicked();
+            SocialTests.RunUntil(() => bounty.Claimed);
+            Assert.True(bounty.Claimed);
         }
 
         [Fact]
