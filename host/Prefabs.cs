@@ -128,6 +128,9 @@ namespace Host
                 case "GUI/Prefabs/Prefab_Character_Health":
                     prefab.AddComponent<CharacterHealthComponent>();
                     break;
+                case "GUI/Prefabs/Prefab_Cell_RankReward":
+                    prefab.AddComponent<UIRankRewardCellComponent>();
+                    break;
                 case "Environments/Prefabs/Prefab_CharacterPlacement":
                     Blank.Registered(Blank.Child("PlayerCharactersHolder", prefab.transform), "PlayerCharactersHolder");
                     Blank.Registered(Blank.Child("AICharactersHolder", prefab.transform), "AICharactersHolder");

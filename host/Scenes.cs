@@ -32,10 +32,10 @@ namespace Host
                     Boot(BootComponent.BootProcedures.Start);
                     Blank.Make<LoginView>("LoginView");
                     Popups();
+                    BundleLoadingBar();
                     break;
                 case Scene.AudioScene:
-                    Blank.Registered(Blank.Make<MasterAudio>("MasterAudio").gameObject, CRegistryKey.MasterAudio);
-                    Blank.Registered(Blank.Child("AudioParent", null), CRegistryKey.AudioParent);
+                    Audio();
                     break;
                 case Scene.WorldGameScene:
                     Boot(BootComponent.BootProcedures.WorldOverview);
@@ -58,7 +58,7 @@ namespace Host
                     // A region's world map scene registers its root; an encounter's environment scene its settings, with a blank intro clip.
                     if (DataManager.Instance.RegionDatabase.Regions.Exists(region => region.Prefab == name))
                     {
-                        Blank.Registered(Blank.Child(name, null), "Region");
+                        RegionMap(Blank.Registered(Blank.Child(name, null), "Region"), name);
                     }
                     else if (DataManager.Instance.LocationDatabase.Locations.Any(location => location.Environment == name))
                     {
@@ -225,7 +225,7 @@ namespace Host
             fightButton.gameObject.AddComponent<BoxCollider>();
             Blank.Set(prefight, "_fightButton", fightButton);
             Blank.Registered(Blank.Make<UICurrencyDisplayComponent>("CurrencyBar", ui).gameObject, "CurrencyBar");
-            Blank.Registered(Blank.Make<UIBaseOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
+            Blank.Registered(Blank.Make<UIGameOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
             Blank.Registered(Blank.Make<UIReputationPanelComponent>("ReputationPanel", ui).gameObject, "ReputationPanel");
             Blank.Registered(Blank.Child("QuestPointer_Root", ui), "QuestPointer_Root");
             Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
@@ -264,6 +264,83 @@ namespace Host
             Blank.Registered(Blank.Make<UITavern>("Tavern3D").gameObject, "Tavern3D");
             Blank.Registered(Blank.Child("TavernGeo3D", null), "TavernGeo3D");
             Blank.Registered(Blank.Make<UIPrefightGroundComponent>("PreFight3D").gameObject, "PreFight3D");
+            WorldScreens(ui);
+        }
+
+        /// <summary>
+        /// The world's popups and panels the code looks up by id or type, the social settings inside the options, the tooltips'
+        /// gesture recognizers on the UI cameras and the pooled rows and pointers the screens spawn.
+        /// </summary>
+        private static void WorldScreens(Transform ui)
+        {
+            Blank.Registered(ui.gameObject, "UIRoot").AddComponent<UIRoot>();
+            // The options' Facebook part holds the account buttons.
+            GameObject options = GameObject.Find("GameOptions");
+            Blank.Set(options.GetComponent<UIBaseOptionsComponent>(), "_facebookRoot", Blank.Make<UISocialComponent>("_facebookRoot", options.transform).gameObject);
+            foreach (KeyValuePair<string, System.Type> screen in new Dictionary<string, System.Type>
+            {
+                { "DailyRewardPanel", typeof(UIDailyReward) },
+                { "PopupFactions", typeof(UIPopupFactions) },
+                { "PopUpQuest", typeof(UIPopupQuest) },
+                { "CharacterUnlock", typeof(UICharacterUnlockComponent) },
+                { "Prefab_Panel_GatchaCharacterUnlock", typeof(UIGatchaCharacterUnlockComponent) },
+                { "QuestNavigationVictoryPopup", typeof(UIQuestNavigationVictoryPopup) },
+                { "NameCreation", typeof(UIPopupNameCreation) },
+                { "CharacterTooltip", typeof(UICharacterTooltipComponent) },
+            })
+            {
+                Blank.Registered(Blank.Child(screen.Key, ui), screen.Key).AddComponent(screen.Value);
+            }
+            // The quest navigation is saved closed.
+            GameObject questNavigationRoot = Blank.Child("_root", GameObject.Find("QuestNavigation").transform);
+            questNavigationRoot.SetActive(false);
+            Blank.Set(GameObject.Find("QuestNavigation").GetComponent<UIQuestNavigationView>(), "_root", questNavigationRoot);
+            GameObject.Find("UICamera").AddComponent<TooltipGestureRecognizerComponent>();
+            Blank.Registered(Blank.Make<Camera>("PreFightRenderCam").gameObject, "PreFightRenderCam").AddComponent<TooltipGestureRecognizerComponent>();
+            PathologicalGames.SpawnPool pool = GameObject.Find(Pools.WorldUI + "Pool").GetComponent<PathologicalGames.SpawnPool>();
+            pool.prefabs.Add(Prefabs.With<MessageItemView>("Prefab_UI_MessageItemView").transform);
+            // A quest pointer is given its node when spawned.
+            GameObject pointer = Prefabs.Create("Prefab_QuestPointer");
+            pointer.AddComponent<UIQuestPointer>().ArrowSprite = Blank.Make<UISprite>("Arrow", pointer.transform);
+            pool.prefabs.Add(pointer.transform);
+        }
+
+        /// <summary>The content progress bar: its label is localized.</summary>
+        private static void BundleLoadingBar()
+        {
+            ContentUpdateComponent bar = Blank.Make<ContentUpdateComponent>("BundleLoadingBar");
+            Blank.Registered(bar.gameObject, "BundleLoadingBar");
+            UILabel label = Blank.Make<UILabel>("_textLabel", bar.transform);
+            label.gameObject.AddComponent<UILocalize>();
+            Blank.Set(bar, "_textLabel", label);
+        }
+
+        /// <summary>A region's map: the camera's drag settings and a node for each of the region's locations, holding its marker.</summary>
+        private static void RegionMap(GameObject root, string name)
+        {
+            Blank.Make<CameraDragSettingsComponent>("CameraDragSettings", root.transform);
+            RegionType region = DataManager.Instance.RegionDatabase.Regions.Find(r => r.Prefab == name).Type;
+            Transform marker = Prefabs.With<LocationMarkerComponent>("Prefab_LocationMarker").transform;
+            foreach (Location location in DataManager.Instance.LocationDatabase.Locations.Where(l => l.Region == region))
+            {
+                LocationNodeComponent node = Blank.Make<LocationNodeComponent>(location.Name, root.transform);
+                node.LocationNodeId = location.Name;
+                Blank.Set(node, "_markerPrefab", marker);
+            }
+        }
+
+        /// <summary>
+        /// The audio scene: Master Audio, kept across scenes (its Persist Across Scenes option), holding the audio parent and
+        /// the music pool with a track for each region's world music and the menu's.
+        /// </summary>
+        private static void Audio()
+        {
+            GameObject masterAudio = Blank.Registered(Blank.Make<MasterAudio>("MasterAudio").gameObject, CRegistryKey.MasterAudio);
+            Blank.Registered(Blank.Child("AudioParent", masterAudio.transform), CRegistryKey.AudioParent);
+            PathologicalGames.SpawnPool music = Blank.Make<PathologicalGames.SpawnPool>(Pools.Music + "Pool", masterAudio.transform);
+            music.prefabs.AddRange(System.Enum.GetValues(typeof(RegionType)).Cast<RegionType>().Select(region => AudioManager.WorldMusicPrefix + region)
+                .Concat(new[] { AudioManager.MenuMusic }).Select(track => Prefabs.Create(track).transform));
+            Object.DontDestroyOnLoad(masterAudio);
         }
     }
 }
