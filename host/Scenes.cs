@@ -291,10 +291,13 @@ namespace Host
             {
                 Blank.Registered(Blank.Child(screen.Key, ui), screen.Key).AddComponent(screen.Value);
             }
-            // The quest navigation is saved closed.
-            GameObject questNavigationRoot = Blank.Child("_root", GameObject.Find("QuestNavigation").transform);
-            questNavigationRoot.SetActive(false);
-            Blank.Set(GameObject.Find("QuestNavigation").GetComponent<UIQuestNavigationView>(), "_root", questNavigationRoot);
+            // The quest navigation, name popup and unlock popup are saved closed.
+            foreach (string closed in new[] { "QuestNavigation", "NameCreation", "CharacterUnlock" })
+            {
+                GameObject root = Blank.Child("_root", GameObject.Find(closed).transform);
+                root.SetActive(false);
+                Blank.Set(GameObject.Find(closed).GetComponents<MonoBehaviour>().First(c => !(c is RegisterComponent)), "_root", root);
+            }
             GameObject.Find("UICamera").AddComponent<TooltipGestureRecognizerComponent>();
             Blank.Registered(Blank.Make<Camera>("PreFightRenderCam").gameObject, "PreFightRenderCam").AddComponent<TooltipGestureRecognizerComponent>();
             PathologicalGames.SpawnPool pool = GameObject.Find(Pools.WorldUI + "Pool").GetComponent<PathologicalGames.SpawnPool>();

@@ -61,26 +61,26 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The jobs around the world map, after a new guest's boot: the bundles in place, achievements, the menu bar,
-    /// region travel, the level cap on fights, the daily, side and random quests, the event fetch and expiry, reminders, audio settings, deep links,
-    /// and the gateway's error paths (a busy server, an expired login).
+    /// The jobs around the world map, after a new guest's boot, each test in host/'s world scene loaded afresh: the bundles in
+    /// place, achievements, the markers, menus, popups and tooltips of the map, region travel, the level cap on fights, the
+    /// daily, side and random quests, the event fetch and expiry, reminders, music and audio settings, deep links, and the
+    /// gateway's error paths (a busy server, an expired login).
     /// </summary>
     public class WorldMapTests : IClassFixture<LoggedInGuest>, IDisposable
     {
         private readonly LoggedInGuest _guest;
-        private readonly List<string> _loaded = new List<string>();
+        private readonly WorldDataComponent _world;
 
         public WorldMapTests(LoggedInGuest guest)
         {
             _guest = guest;
-            LoadScene(() => { });
+            _world = WorldScene();
         }
 
         public void Dispose()
         {
             DataManager.Instance.EventDatabase.ClearEvents();
             Player.Progression.ClearTrackedEvents();
-            LoadScene(() => { });
         }
 
         private static Player Player
@@ -88,23 +88,14 @@ namespace Game.Tests
             get { return DataManager.Instance.CurrentPlayer; }
         }
 
-        /// <summary>Loads a scene holding what build makes, as Unity reads one; later scene loads are only noted.</summary>
-        private void LoadScene(Action build)
+        private static UIMainMenuComponent Menu
         {
-            EngineHost.SceneLoader = name =>
-            {
-                if (name == "WorldMapTests")
-                {
-                    build();
-                    Blank.FillMade();
-                }
-                else
-                {
-                    _loaded.Add(name);
-                }
-            };
-            Application.LoadLevel("WorldMapTests");
-            EngineHost.Frames(2, 0.02f);
+            get { return UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>(); }
+        }
+
+        private static UICurrencyDisplayComponent CurrencyBar
+        {
+            get { return RegisterComponent.GetComponent<UICurrencyDisplayComponent>("CurrencyBar"); }
         }
 
         [Fact]
@@ -151,40 +142,62 @@ namespace Game.Tests
             }
         }
 
+        // Crew is left out: its screen waits on the tavern's objects (TavernLightBeams), which another job gives the world scene.
         [Fact]
-        public void MenuButtonsOpenTheirPanelAndASecondTapClosesIt()
+        public void EachMenuButtonOpensItsPanelAndASecondTapClosesItWithTheButtonFollowing()
         {
-            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
-            UIWorldOverviewMenuComponent overview = WorldOverview(dispatcher);
-            IWorldMapController controller = new GameObject("WorldMapController").AddComponent<WorldMapController>();
-            controller.WorldMapEventDispatcher = dispatcher;
-            var log = new List<string>();
-            dispatcher.OnMenuClose.AddListener(menu => log.Add("close " + menu));
-            dispatcher.OnMenuOpen.AddListener(menu => log.Add("open " + menu));
-            dispatcher.OnEnterWorldMap.AddListener(() => log.Add("map"));
+            var taps = new Dictionary<MenuType, Action>
+            {
+                { MenuType.Loot, Menu.OnLootClicked },
+                { MenuType.Bounties, Menu.OnBountiesClicked },
+                { MenuType.Inbox, Menu.OnSocialClicked },
+                { MenuType.WorldOverview, Menu.OnWorldClicked },
+            };
+            foreach (KeyValuePair<MenuType, Action> tap in taps)
+            {
+                tap.Value();
+                EngineHost.Frame(0.02f);
+                Assert.Equal(tap.Key, UIMainMenuComponent.ActiveMenu);
+                Assert.True(Menu.GetButtonByMenuType(tap.Key).ToggleState, tap.Key.ToString());
 
-            dispatcher.OnMenuButtonClicked.Invoke(MenuType.WorldOverview);
-            Assert.True(overview.IsActive);
+                tap.Value();
+                EngineHost.Frame(0.02f);
+                Assert.Equal(MenuType.None, UIMainMenuComponent.ActiveMenu);
+                Assert.False(Menu.GetButtonByMenuType(tap.Key).ToggleState, tap.Key.ToString());
+            }
+        }
 
-            dispatcher.OnMenuButtonClicked.Invoke(MenuType.WorldOverview);
-            Assert.False(overview.IsActive);
-            Assert.Equal(new[] { "close WorldOverview", "open WorldOverview", "close WorldOverview", "map", "open WorldOverview" }, log);
+        // Each location of the region has its marker; the main and daily quests' markers open their quest navigation.
+        [Fact]
+        public void EachLocationOfTheRegionHasItsMarkerWhichOpensItsQuestNavigation()
+        {
+            UIQuestNavigationView navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
+            GameObject shown = navigation.transform.Find("_root").gameObject;
+            Assert.False(shown.activeSelf);
+            IEnumerable<Location> locations = DataManager.Instance.LocationDatabase.Locations.Where(l => l.Region == Player.Progression.CurrentRegion);
+            Assert.Equal(locations.Select(l => l.Name).OrderBy(n => n), _world.Entities.Select(e => e.QuestNavigationInfo.Location.Name).OrderBy(n => n));
+            foreach (WorldEntity entity in _world.Entities.Where(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Main || e.QuestNavigationInfo.Data.QuestType == QuestType.Daily))
+            {
+                Marker(entity.QuestNavigationInfo.Location.Name).OnClick();
+                Assert.True(shown.activeSelf, entity.QuestNavigationInfo.Location.Name);
+                Assert.Same(entity.QuestNavigationInfo, Field<QuestNavigationInfo>(navigation, "_questNavigationInfo"));
+                navigation.OnBackButton();
+                Assert.False(shown.activeSelf);
+            }
         }
 
         [Fact]
         public void AFightAboveTheRanksLevelCapIsRefusedWithAPopup()
         {
-            UIPopup popup = null;
-            LoadScene(() => popup = Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup").GetComponent<UIPopup>());
-            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
-            IWorldMapController controller = new GameObject("WorldMapController").AddComponent<WorldMapController>();
-            controller.WorldMapEventDispatcher = dispatcher;
-            Encounter encounter = DataManager.Instance.QuestDatabase.Quests.First().Encounters.First();
+            UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
+            Marker(_world.Entities.First(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Main).QuestNavigationInfo.Location.Name).OnClick();
+            UIQuestNavigationCellView cell = NavigationCells().First(c => c.IsCurrent);
+            Encounter encounter = cell.Encounter;
             int level = encounter.LevelRating;
             encounter.LevelRating = DataManager.Instance.GameConfiguration.RewardsConfiguration.GetEncouterLevelCapForRank(Player.Progression.Rank) + 1;
             try
             {
-                dispatcher.OnEncounterFightClicked.Invoke(encounter);
+                cell.OnCellUIButtonClicked();
             }
             finally
             {
@@ -204,10 +217,11 @@ namespace Game.Tests
             RegionType home = Player.Progression.CurrentRegion;
             Region desert = DataManager.Instance.RegionDatabase.Regions.Single(r => r.Type == RegionType.Desert);
             Encounter opener = DataManager.Instance.QuestDatabase.Quests.First().Encounters.Last();
-            UIWorldOverviewMenuComponent overview = WorldOverview(new WorldMapEventDispatcher());
-            overview.Open();
+            UIWorldOverviewMenuComponent overview = RegisterComponent.GetComponent<UIWorldOverviewMenuComponent>(CRegistryKey.WorldOverviewMenu);
+            Menu.OnWorldClicked();
             RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(desert);
             EngineHost.Frames(60, 0.05f);
+            List<string> loaded = NoteSceneLoads();
             try
             {
                 overview.OnClick();
@@ -219,11 +233,12 @@ namespace Game.Tests
                 overview.OnClick();
                 EngineHost.Frames(3, 0.02f);
                 Assert.Equal(RegionType.Desert, Player.Progression.CurrentRegion);
-                Assert.Equal(new[] { Scene.WorldLoaderScene }, _loaded);
+                Assert.Equal(new[] { Scene.WorldLoaderScene }, loaded);
                 Assert.False(overview.IsActive);
             }
             finally
             {
+                EngineHost.SceneLoader = Scenes.Load;
                 Player.EncounterCompletions.Remove(opener.Id);
                 Player.Progression.CurrentRegion = home;
             }
@@ -232,10 +247,7 @@ namespace Game.Tests
         [Fact]
         public void TheWorldBootFetchesTheEventsIntoTheEventDatabase()
         {
-            var controller = new GameObject("TimeLimitedEventsController").AddComponent<TimeLimitedEventController>();
-            ITimeLimitedEventDispatcher dispatcher = new TimeLimitedEventDispatcher();
-            ((ITimeLimitedEventController)controller).TimeLimitedEventDispatcher = dispatcher;
-            ((ITimeLimitedEventController)controller).EventService = new EventService();
+            ITimeLimitedEventDispatcher dispatcher = ((ITimeLimitedEventController)UnityEngine.Object.FindObjectOfType<TimeLimitedEventController>()).TimeLimitedEventDispatcher;
             var received = new List<string>();
             dispatcher.OnEventsReceived.AddListener(events => received.AddRange(events.Select(e => e.EventId)));
             Player.Progression.TrackedEventIdsAdd("Ended");
@@ -254,9 +266,8 @@ namespace Game.Tests
         [Fact]
         public void AnExpiredTrackedEventIsDroppedAndAnnouncedAndAnActiveOneTracked()
         {
-            var controller = new GameObject("TimeLimitedEventsController").AddComponent<TimeLimitedEventController>();
-            ITimeLimitedEventDispatcher dispatcher = new TimeLimitedEventDispatcher();
-            ((ITimeLimitedEventController)controller).TimeLimitedEventDispatcher = dispatcher;
+            var controller = UnityEngine.Object.FindObjectOfType<TimeLimitedEventController>();
+            ITimeLimitedEventDispatcher dispatcher = ((ITimeLimitedEventController)controller).TimeLimitedEventDispatcher;
             var expired = new List<string>();
             dispatcher.OnEventExpired.AddListener(expired.Add);
             TimeTracker.Instance.SetServerTimeISO("2015-06-10T12:00:00Z");
@@ -305,18 +316,18 @@ namespace Game.Tests
         [Fact]
         public void MusicTurnedOffInTheOptionsIsKeptWithThePlayerAndMutedAtTheNextBoot()
         {
-            UIBaseOptionsComponent options = null;
-            LoadScene(() =>
-            {
-                Blank.Make<MasterAudio>("MasterAudio");
-                options = Blank.Make<UIBaseOptionsComponent>("GameOptions");
-            });
+            UIGameOptionsComponent options = RegisterComponent.GetComponent<UIGameOptionsComponent>("GameOptions");
+            GameObject shown = Field<GameObject>(options, "_menuRoot");
             Assert.True(Player.Tracking.MusicActivated);
             try
             {
-                options.OnOpen();
+                // The options open from the currency bar, showing the account, and close from it.
+                CurrencyBar.OnOptionClick();
+                Assert.True(shown.activeSelf);
+                Assert.Equal(ServiceLocator.Get<IAuthenticationService>().AccountID.ToString(), options.UserIdLabel.text);
                 options.OnMusicButtonClicked();
-                options.OnClose();
+                CurrencyBar.OnOptionClick();
+                Assert.False(shown.activeSelf);
                 Assert.False(Player.Tracking.MusicActivated);
                 Assert.True(Player.Tracking.SFXActivated);
 
@@ -338,25 +349,22 @@ namespace Game.Tests
         [Fact]
         public void ADeepLinkFromAnInAppMessageOpensItsMenu()
         {
-            UIMainMenuComponent menu = null;
-            LoadScene(() => menu = Blank.Make<UIMainMenuComponent>("MainMenu"));
-            IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
-            menu.WorldMapEventDispatcher = dispatcher;
             var clicked = new List<MenuType>();
-            dispatcher.OnMenuButtonClicked.AddListener(clicked.Add);
+            Menu.WorldMapEventDispatcher.OnMenuButtonClicked.AddListener(clicked.Add);
 
             Swrve.Messaging.ISwrveCustomButtonListener swrve = new Lorrorio.SabersEdge.Analytics.SwrveService();
-            swrve.OnAction("sabersedge://open?goto=crew");
+            swrve.OnAction("sabersedge://open?goto=loot");
             swrve.OnAction("sabersedge://open?goto=Tavern");
 
-            Assert.Equal(new[] { MenuType.Crew }, clicked);
+            Assert.Equal(new[] { MenuType.Loot }, clicked);
+            Assert.Equal(MenuType.Loot, UIMainMenuComponent.ActiveMenu);
+            Menu.OnLootClicked();
         }
 
         [Fact]
         public void ASaveThatMeetsABusyServerWaitsBehindTheRetryPopupAndGoesThroughOnRetry()
         {
-            UIPopupConnectionError popup = null;
-            LoadScene(() => popup = Blank.Make<UIPopupConnectionError>("PopupConnectionError"));
+            UIPopupConnectionError popup = UnityEngine.Object.FindObjectOfType<UIPopupConnectionError>();
             GameObject shown = popup.transform.Find("_root").gameObject;
             Assert.False(shown.activeSelf);
 
@@ -429,12 +437,7 @@ namespace Game.Tests
         [Fact]
         public void AnExpiredLoginSendsThePlayerBackToTheTitle()
         {
-            UIPopup popup = null;
-            LoadScene(() =>
-            {
-                popup = Blank.Registered(Blank.Make<UIPopup>("Popup").gameObject, "Popup").GetComponent<UIPopup>();
-                Blank.Make<UIPopupConnectionError>("PopupConnectionError");
-            });
+            UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
             GameObject shown = popup.transform.Find("_root").gameObject;
             string token = DataManager.Instance.Account.Token;
             DataManager.Instance.Account.Token = "expired";
@@ -452,9 +455,16 @@ namespace Game.Tests
 
             Assert.True(shown.activeSelf);
             Assert.Empty(results);
+            List<string> loaded = NoteSceneLoads();
+            bool booted = false;
+            Messenger.Default.Register<BootEvent>(loaded, e => booted |= e.Type == BootEventType.BootCompleted);
             popup.OnCenterButtonClick();
-            EngineHost.Frames(2, 0.02f);
-            Assert.Equal(new[] { Scene.LoginScene }, _loaded);
+            // The title boots again, to its tap.
+            RunFramesUntil(() => booted, 20);
+            Messenger.Default.Unregister<BootEvent>(loaded);
+            EngineHost.SceneLoader = Scenes.Load;
+            Assert.Equal(Scene.LoginScene, loaded.First());
+            Assert.True(booted);
         }
 
         // Job 9 beyond the main quest: the week's daily quest has a marker whose quest navigation offers its encounter,
@@ -463,10 +473,8 @@ namespace Game.Tests
         [Fact]
         public void TheWorldMapOffersTheDailyQuestAndARandomEncounterWhichIsWonOnTheServer()
         {
-            WorldDataComponent world = WorldScene();
-            world.Entities.Single(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Daily).OnEntityClicked();
-            UIQuestNavigationView navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
-            var cells = (List<UIQuestNavigationCellView>)typeof(UIQuestNavigationView).GetField("_cells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(navigation);
+            Marker(_world.Entities.Single(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Daily).QuestNavigationInfo.Location.Name).OnClick();
+            List<UIQuestNavigationCellView> cells = NavigationCells();
             Assert.Equal(new[] { QuestType.Daily }, cells.Select(c => c.Encounter.Type));
             Assert.True(cells.Single().IsCurrent);
 
@@ -491,15 +499,14 @@ namespace Game.Tests
         [Fact]
         public void ASideQuestMarkerBelowItsRankShowsTheRankRequiredInsteadOfTheQuest()
         {
-            WorldDataComponent world = WorldScene();
             Assert.Equal(1, Player.Progression.Rank);
 
-            world.Entities.Single(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Side).OnEntityClicked();
+            Marker(_world.Entities.Single(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Side).QuestNavigationInfo.Location.Name).OnClick();
 
             UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
             Assert.True(popup.transform.Find("_root").gameObject.activeSelf);
-            Assert.Equal("Rank 2 required", ((UILabel)typeof(UIPopup).GetField("_titleLabel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(popup)).text);
-            Assert.Null(typeof(UIQuestNavigationView).GetField("_questNavigationInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView")));
+            Assert.Equal("Rank 2 required", Field<UILabel>(popup, "_titleLabel").text);
+            Assert.Null(Field<QuestNavigationInfo>(RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView"), "_questNavigationInfo"));
         }
 
         /// <summary>The world scene as the game loads it after the title, its boot run to the end.</summary>
@@ -516,20 +523,37 @@ namespace Game.Tests
             return RegisterComponent.GetComponent<WorldDataComponent>("WorldData");
         }
 
-        /// <summary>The world overview panel as the world scene holds it, with its carousel, given the dispatcher.</summary>
-        private UIWorldOverviewMenuComponent WorldOverview(IWorldMapEventDispatcher dispatcher)
+        /// <summary>The names of the scenes the game loads from now on, each loaded as host/ loads it.</summary>
+        private static List<string> NoteSceneLoads()
         {
-            UIWorldOverviewMenuComponent overview = null;
-            LoadScene(() =>
+            var loaded = new List<string>();
+            EngineHost.SceneLoader = name =>
             {
-                Blank.Registered(Blank.Make<UIWorldCarouselComponent>("WorldOverviewCarousel").gameObject, "WorldOverviewCarousel");
-                overview = Blank.Make<UIWorldOverviewMenuComponent>("WorldOverviewMenu");
-                overview.gameObject.AddComponent<BoxCollider>();
-            });
-            overview.WorldMapEventDispatcher = dispatcher;
-            overview.Initialize();
-            EngineHost.Frame(0.02f);
-            return overview;
+                loaded.Add(name);
+                Scenes.Load(name);
+            };
+            return loaded;
+        }
+
+        /// <summary>The marker of a location on the region's map.</summary>
+        private static LocationMarkerComponent Marker(string location)
+        {
+            return LocationNodeComponent.GetLocationNodeById(location).GetComponentsInChildren<LocationMarkerComponent>(true).Single();
+        }
+
+        private static List<UIQuestNavigationCellView> NavigationCells()
+        {
+            return Field<List<UIQuestNavigationCellView>>(RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView"), "_cells");
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            Type type = target.GetType();
+            while (type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
         }
     }
 }
