@@ -291,6 +291,24 @@ namespace Host
             {
                 Blank.Registered(Blank.Child(screen.Key, ui), screen.Key).AddComponent(screen.Value);
             }
+            // The daily reward calendar's cards, each with its stamps' animators.
+            GameObject day = Prefabs.Create("Prefab_DailyRewardItem");
+            Blank.Set(day.AddComponent<DailyRewardItemView>(), "_stampIcons", Enumerable.Range(0, 3).Select(i => Blank.Make<UISprite>("Stamp_" + i, day.transform)).ToList());
+            foreach (UISprite stamp in day.GetComponentsInChildren<UISprite>(true))
+            {
+                stamp.gameObject.AddComponent<Animator>();
+            }
+            Blank.Fill(day);
+            GameObject dailyReward = GameObject.Find("DailyRewardPanel");
+            DailyRewardView calendar = Blank.Make<DailyRewardView>("_dailyRewardView", dailyReward.transform);
+            Blank.Set(calendar, "_itemPrefab", day.transform);
+            Blank.Set(dailyReward.GetComponent<UIDailyReward>(), "_dailyRewardView", calendar);
+            // The unlock screen plays its own animator, an effect per rarity and the UI camera's layers.
+            GameObject unlock = GameObject.Find("Prefab_Panel_GatchaCharacterUnlock");
+            unlock.AddComponent<Animator>();
+            Blank.Set(unlock.GetComponent<UIGatchaCharacterUnlockComponent>(), "_upgradeFXPrefab", System.Enum.GetValues(typeof(RarityLevel)).Cast<RarityLevel>()
+                .Where(rarity => rarity >= 0).Select(rarity => Prefabs.Create("Prefab_FX_Unlock_" + rarity)).ToArray());
+            GameObject.Find("UICamera").AddComponent<UICameraLayerSelector>();
             // The quest navigation, name popup and unlock popup are saved closed.
             foreach (string closed in new[] { "QuestNavigation", "NameCreation", "CharacterUnlock" })
             {
@@ -301,7 +319,13 @@ namespace Host
             GameObject.Find("UICamera").AddComponent<TooltipGestureRecognizerComponent>();
             Blank.Registered(Blank.Make<Camera>("PreFightRenderCam").gameObject, "PreFightRenderCam").AddComponent<TooltipGestureRecognizerComponent>();
             PathologicalGames.SpawnPool pool = GameObject.Find(Pools.WorldUI + "Pool").GetComponent<PathologicalGames.SpawnPool>();
-            pool.prefabs.Add(Prefabs.With<MessageItemView>("Prefab_UI_MessageItemView").transform);
+            // A message row's icon loads from its url.
+            GameObject row = Prefabs.Create("Prefab_UI_MessageItemView");
+            UITexture icon = Blank.Make<UITexture>("_iconTexture", row.transform);
+            icon.gameObject.AddComponent<URLImage>();
+            Blank.Set(row.AddComponent<MessageItemView>(), "_iconTexture", icon);
+            Blank.Fill(row);
+            pool.prefabs.Add(row.transform);
             // A quest pointer is given its node when spawned.
             GameObject pointer = Prefabs.Create("Prefab_QuestPointer");
             pointer.AddComponent<UIQuestPointer>().ArrowSprite = Blank.Make<UISprite>("Arrow", pointer.transform);

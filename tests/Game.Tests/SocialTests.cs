@@ -13,6 +13,7 @@ using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
+using Lorrorio.SabersEdge.Social;
 using Lorrorio.SabersEdge.Tutorial;
 using Lorrorio.SabersEdge.Tutorial.Action;
 using Lorrorio.SabersEdge.Tutorial.SuccessCondition;
@@ -136,11 +137,10 @@ namespace Game.Tests
             Assert.False(Field<GameObject>(popup, "_root").activeSelf);
             // The server holds it now: another player can't take it.
             Assert.Equal(HttpStatusCode.Conflict, OtherPlayerTakes(name));
-            UnityEngine.Object.Destroy(popup.gameObject);
         }
 
         [Fact]
-        public void ANicknameAnotherPlayerHoldsIsRefusedAndCannotBeResentUnchanged()
+        public void ANicknameAnotherPlayerHoldsIsRefusedAndCannotBeResentUnchangedNorEmpty()
         {
             string name = UniqueName();
             Assert.Equal(HttpStatusCode.OK, OtherPlayerTakes(name));
@@ -156,7 +156,11 @@ namespace Game.Tests
             Assert.Equal(before, Player.Nickname);
             Assert.True(Field<GameObject>(popup, "_root").activeSelf);
             Assert.False(Field<UIButton>(popup, "_button").isEnabled);
-            UnityEngine.Object.Destroy(popup.gameObject);
+            // An empty name can't be sent either.
+            Field<UIInput>(popup, "_nameInput").value = string.Empty;
+            RunUntil(() => false, 2);
+            Assert.False(Field<UIButton>(popup, "_button").isEnabled);
+            popup.Close();
         }
 
         [Fact]
@@ -216,31 +220,31 @@ namespace Game.Tests
             Assert.Equal(0, ended.MultiplayerInfos.Rank);
         }
 
+        // The Facebook popup's login button signs in through the options' Facebook part; the sign-in stand-in refuses, and
+        // the refusal offers a retry, which tries again (the stand-in refuses within the tap, so the tap's own close hides
+        // that second refusal).
         [Fact]
         public void AFacebookLoginFacebookRefusesOffersARetryAndKeepsTheGuestAccount()
         {
-            UISocialComponent social = Blank.Make<UISocialComponent>("SocialTest");
-            Blank.FillMade();
-            RunUntil(() => false, 1);
             UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
+            GameObject shown = Field<GameObject>(popup, "_root");
 
-            social.OnFacebookLoginClicked();
+            UnityEngine.Object.FindObjectOfType<UIFacebookLoginPopupComponent>().OnFacebookLoginClicked();
 
-            Assert.True(Field<GameObject>(popup, "_root").activeSelf);
+            Assert.True(shown.activeSelf);
             Assert.Equal(Localization.GetString(PopupMessage.LoginFailedTitle), Field<UILabel>(popup, "_titleLabel").text);
             Assert.True(Field<GameObject>(popup, "_centerButton").activeSelf);
             Assert.False(Field<GameObject>(popup, "_blocker").activeSelf);
+            popup.OnCenterButtonClick();
+            Assert.False(shown.activeSelf);
+            Assert.Equal(Localization.GetString(PopupMessage.LoginFailedTitle), Field<UILabel>(popup, "_titleLabel").text);
             Assert.Equal(Platform.Local, DataManager.Instance.CurrentPlatform);
-            popup.Close();
-            UnityEngine.Object.Destroy(social.gameObject);
         }
 
         [Fact]
         public void SettingsToggleMusicAndSoundAndKeepThemOnClose()
         {
-            UIGameOptionsComponent options = Blank.Make<UIGameOptionsComponent>("GameOptionsTest");
-            Blank.FillMade();
-            RunUntil(() => false, 1);
+            UIGameOptionsComponent options = RegisterComponent.GetComponent<UIGameOptionsComponent>("GameOptions");
             bool music = Player.Tracking.MusicActivated;
             bool sfx = Player.Tracking.SFXActivated;
 
@@ -258,7 +262,6 @@ namespace Game.Tests
             options.OnMusicButtonClicked();
             options.OnSFXButtonClicked();
             options.OnClose();
-            UnityEngine.Object.Destroy(options.gameObject);
         }
 
         [Fact]
@@ -332,12 +335,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The name popup opened, with the name typed in and its checks run for a frame.
+        /// The world's name popup opened, with the name typed in and its checks run for a frame.
         /// </summary>
         private static UIPopupNameCreation NamePopup(string name)
         {
-            UIPopupNameCreation popup = Blank.Make<UIPopupNameCreation>("NameCreationTest");
-            Blank.FillMade();
+            UIPopupNameCreation popup = RegisterComponent.GetComponent<UIPopupNameCreation>("NameCreation");
             popup.Open();
             Field<UIInput>(popup, "_nameInput").value = name;
             RunUntil(() => false, 2);
