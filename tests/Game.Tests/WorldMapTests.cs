@@ -26,8 +26,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// A new guest logged in as host/ boots the game (BootScene up to the tap), against the game server
-    /// stand-in in a child process. Each test then runs in a scene of its own; the data, player and services stay, with
-    /// what the boot keeps across scenes (the data registry, the server clock, the loading screen).
+    /// stand-in in a child process. Each test then loads host/'s world scene; the data, player and services stay, with
+    /// what the boot keeps across scenes (the data registry, the server clock, the loading screen, the audio).
     /// </summary>
     public class LoggedInGuest : IDisposable
     {
