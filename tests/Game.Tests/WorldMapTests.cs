@@ -166,6 +166,15 @@ namespace Game.Tests
                 Assert.Equal(MenuType.None, UIMainMenuComponent.ActiveMenu);
                 Assert.False(Menu.GetButtonByMenuType(tap.Key).ToggleState, tap.Key.ToString());
             }
+
+            // A menu tapped while another is open takes its place.
+            Menu.OnBountiesClicked();
+            Menu.OnLootClicked();
+            EngineHost.Frame(0.02f);
+            Assert.Equal(MenuType.Loot, UIMainMenuComponent.ActiveMenu);
+            Assert.True(Menu.GetButtonByMenuType(MenuType.Loot).ToggleState);
+            Assert.False(Menu.GetButtonByMenuType(MenuType.Bounties).ToggleState);
+            Menu.OnLootClicked();
         }
 
         // Each location of the region has its marker; the main and daily quests' markers open their quest navigation.
