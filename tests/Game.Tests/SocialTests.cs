@@ -228,6 +228,10 @@ namespace Game.Tests
         {
             UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
             GameObject shown = Field<GameObject>(popup, "_root");
+            // The options offer a guest the Facebook login.
+            UISocialComponent social = UnityEngine.Object.FindObjectOfType<UISocialComponent>();
+            Assert.True(social.FacebookLoginButton.activeSelf);
+            Assert.False(social.FacebookLogoutButton.activeSelf);
 
             UnityEngine.Object.FindObjectOfType<UIFacebookLoginPopupComponent>().OnFacebookLoginClicked();
 
