@@ -11,9 +11,10 @@ public class UIFightOptionsComponent : UIBaseOptionsComponent
 
     protected override void Start()
     {
-        // Closed first to hide it; since it is not yet open, input is not re-enabled here.
-        OnClose();
+        // The settings are loaded before the close, which saves them; since it is not yet open, input is not
+        // re-enabled here.
         base.Start();
+        OnClose();
     }
 
     public override void OnOpen()

@@ -11,6 +11,7 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
+using Lorrorio.SabersEdge.Social;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
@@ -124,11 +125,10 @@ namespace Game.Tests
             Assert.False(Field<GameObject>(popup, "_root").activeSelf);
             // The server holds it now: another player can't take it.
             Assert.Equal(HttpStatusCode.Conflict, OtherPlayerTakes(name));
-            UnityEngine.Object.Destroy(popup.gameObject);
         }
 
         [Fact]
-        public void ANicknameAnotherPlayerHoldsIsRefusedAndCannotBeResentUnchanged()
+        public void ANicknameAnotherPlayerHoldsIsRefusedAndCannotBeResentUnchangedNorEmpty()
         {
             string name = UniqueName();
             Assert.Equal(HttpStatusCode.OK, OtherPlayerTakes(name));
@@ -144,7 +144,11 @@ namespace Game.Tests
             Assert.Equal(before, Player.Nickname);
             Assert.True(Field<GameObject>(popup, "_root").activeSelf);
             Assert.False(Field<UIButton>(popup, "_button").isEnabled);
-            UnityEngine.Object.Destroy(popup.gameObject);
+            // An empty name can't be sent either.
+            Field<UIInput>(popup, "_nameInput").value = string.Empty;
+            RunUntil(() => false, 2);
+            Assert.False(Field<UIButton>(popup, "_button").isEnabled);
+            popup.Close();
         }
 
         [Fact]
@@ -222,31 +226,35 @@ namespace Game.Tests
             }
         }
 
+        // The Facebook popup's login button signs in through the options' Facebook part; the sign-in stand-in refuses, and
+        // the refusal offers a retry, which tries again (the stand-in refuses within the tap, so the tap's own close hides
+        // that second refusal).
         [Fact]
         public void AFacebookLoginFacebookRefusesOffersARetryAndKeepsTheGuestAccount()
         {
-            UISocialComponent social = Blank.Make<UISocialComponent>("SocialTest");
-            Blank.FillMade();
-            RunUntil(() => false, 1);
             UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
+            GameObject shown = Field<GameObject>(popup, "_root");
+            // The options offer a guest the Facebook login.
+            UISocialComponent social = UnityEngine.Object.FindObjectOfType<UISocialComponent>();
+            Assert.True(social.FacebookLoginButton.activeSelf);
+            Assert.False(social.FacebookLogoutButton.activeSelf);
 
-            social.OnFacebookLoginClicked();
+            UnityEngine.Object.FindObjectOfType<UIFacebookLoginPopupComponent>().OnFacebookLoginClicked();
 
-            Assert.True(Field<GameObject>(popup, "_root").activeSelf);
+            Assert.True(shown.activeSelf);
             Assert.Equal("Login failed", Field<UILabel>(popup, "_titleLabel").text);
             Assert.True(Field<GameObject>(popup, "_centerButton").activeSelf);
             Assert.False(Field<GameObject>(popup, "_blocker").activeSelf);
+            popup.OnCenterButtonClick();
+            Assert.False(shown.activeSelf);
+            Assert.Equal("Login failed", Field<UILabel>(popup, "_titleLabel").text);
             Assert.Equal(Platform.Local, DataManager.Instance.CurrentPlatform);
-            popup.Close();
-            UnityEngine.Object.Destroy(social.gameObject);
         }
 
         [Fact]
         public void SettingsToggleMusicAndSoundAndKeepThemOnClose()
         {
-            UIGameOptionsComponent options = Blank.Make<UIGameOptionsComponent>("GameOptionsTest");
-            Blank.FillMade();
-            RunUntil(() => false, 1);
+            UIGameOptionsComponent options = RegisterComponent.GetComponent<UIGameOptionsComponent>("GameOptions");
             bool music = Player.Tracking.MusicActivated;
             bool sfx = Player.Tracking.SFXActivated;
 
@@ -264,19 +272,16 @@ namespace Game.Tests
             options.OnMusicButtonClicked();
             options.OnSFXButtonClicked();
             options.OnClose();
-            UnityEngine.Object.Destroy(options.gameObject);
         }
 
         /// <summary>
-        /// A new game started with the given data folder: its first run up to the world map, then started again, so that
-        /// its world map shows the week's event the first boot joined (the joiner keeps the first game's map in a static,
-        /// which lives as long as this process); gives the player's account id.
+        /// A new game started with the given data folder: its first run up to the world map, once the world boot has
+        /// joined the player to the week's event; gives the player's account id.
         /// </summary>
         private static int StartANewGame(string folder)
         {
             Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, folder);
             Frames.FirstRunToWorldMap();
-            Frames.StartToWorldMap();
             RunUntil(() => Boat.MultiplayerEvent.IsJoined);
             Assert.True(Boat.MultiplayerEvent.IsJoined);
             return DataManager.Instance.Account.Account_id;
@@ -313,12 +318,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The name popup opened, with the name typed in and its checks run for a frame.
+        /// The world's name popup opened, with the name typed in and its checks run for a frame.
         /// </summary>
         private static UIPopupNameCreation NamePopup(string name)
         {
-            UIPopupNameCreation popup = Blank.Make<UIPopupNameCreation>("NameCreationTest");
-            Blank.FillMade();
+            UIPopupNameCreation popup = RegisterComponent.GetComponent<UIPopupNameCreation>("NameCreation");
             popup.Open();
             Field<UIInput>(popup, "_nameInput").value = name;
             RunUntil(() => false, 2);

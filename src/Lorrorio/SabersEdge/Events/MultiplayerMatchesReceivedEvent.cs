@@ -6,7 +6,7 @@ using Lorrorio.SabersEdge.Data;
 public static class MultiplayerEventJoiner
 {
 	/// <summary>
-	/// Filled lazily on the first JoinEvent and reused by every later call.
+	/// Filled lazily on the first JoinEvent and reused by every later call while the world scene that holds them lives.
 	/// </summary>
 	static IEventService _eventService;
 	static UIMultiplayerEventView _multiplayerView;
@@ -30,7 +30,7 @@ public static class MultiplayerEventJoiner
 	/// event, or null on failure.
 	/// </summary>
 	public static void JoinEvent (MultiplayerEvent mpEvent, List<MultiplayerEvent> eventGroups, bool isMultiplayerPanelOpen, Action<MultiplayerEvent> OnEventJoined = null) {
-		if(!_isInitialized)
+		if(!_isInitialized || _multiplayerView == null)
 			Initialize();
 
 		// Only an unjoined event goes to the service; an already joined one goes straight to
