@@ -137,7 +137,7 @@ namespace Host
                     if (path.StartsWith("Gameplay/Prefabs/Tiles/"))
                     {
                         AddTileComponent(prefab, path);
-                        prefab.AddComponent<Animation>();
+                        Clips.Tile(prefab.AddComponent<Animation>());
                         Blank.Child("BG", prefab.transform).AddComponent<SpriteRenderer>();
                         Blank.Child("Icon", prefab.transform).AddComponent<SpriteRenderer>();
                         break;
@@ -147,8 +147,12 @@ namespace Host
                     {
                         return prefab.name.StartsWith("Prefab_") ? prefab : null;
                     }
+                    // The model under it plays the fighter's clips; their events go to its AnimationEventHelper.
                     prefab.AddComponent<CharacterComponent>();
-                    prefab.AddComponent<CharacterAnimatorComponent>();
+                    GameObject model = Blank.Child("Model", prefab.transform);
+                    prefab.AddComponent<CharacterAnimatorComponent>().CharacterAnimator = model.AddComponent<Animator>();
+                    model.GetComponent<Animator>().runtimeAnimatorController = Clips.Fighter();
+                    model.AddComponent<AnimationEventHelper>();
                     Blank.Child("ParticleAnchor", prefab.transform);
                     break;
             }

@@ -5,6 +5,7 @@ using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Notifier;
+using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.Social;
 using Lorrorio.SabersEdge.Store;
 using Lorrorio.SabersEdge.TimeLimitedEvents;
@@ -114,14 +115,16 @@ namespace Host
             Blank.Make<PuzzleCameraComponent>("PuzzleCamera").cameraGO = Blank.Make<Camera>("PuzzleCameraView").gameObject;
             Blank.Make<GameplayManager>("GameplayManager");
             // The fight's spawn pools, with the effects the code spawns from them by name.
-            Pool(Pools.InGameUI, Prefabs.Create("Prefab_Text"), Prefabs.With<UIBuffIconComponent>("Prefab_StunInGame"));
+            Pool(Pools.InGameUI, Prefabs.With<HealthTextComponent>("Prefab_Text"), Prefabs.With<UIBuffIconComponent>("Prefab_StunInGame"));
             Pool(Pools.Tile, Prefabs.With<FocusComponent>("Prefab_FocusFX"), Prefabs.With<LinkComponent>("Prefab_LinkFX"), Prefabs.With<ClearingComponent>("Prefab_ClearingFX"));
             // The grid's: the combo effects by faces crossed, and the glow of a focus melee tile.
             Pool(Pools.VFXGrid, Enumerable.Range(1, 3).Select(faces => ComboEffect("Prefab_FX_Grid_Combo_0" + faces))
                 .Concat(new[] { Prefabs.Create("Prefab_FX_SkillTiles_idle_Yellow") }).ToArray());
             IEnumerable<SpecialType> specials = DataManager.Instance.SpecialTypeDatabase.SpecialTypes;
-            Pool(Pools.VFXAttack, specials.Select(special => Prefabs.Create(special.VfxCastPrefab)).ToArray());
-            Pool(Pools.VFXHit, specials.Select(special => Prefabs.Create(special.VfxTargetPrefab)).ToArray());
+            // The specials' and the weapons' (one a level of attack) cast and hit effects.
+            IEnumerable<WeaponType> weapons = ServiceLocator.Get<IDataService>().WeaponTypes;
+            Pool(Pools.VFXAttack, specials.Select(special => special.VfxCastPrefab).Concat(weapons.SelectMany(weapon => weapon.VfxAttackPrefabs)).Distinct().Select(Prefabs.Create).ToArray());
+            Pool(Pools.VFXHit, specials.Select(special => special.VfxTargetPrefab).Concat(weapons.SelectMany(weapon => weapon.VfxHitPrefabs)).Distinct().Select(Prefabs.Create).ToArray());
             Pool(Pools.VFXExotic, ExoticEffect("Prefab_FX_Exotic_ExtraDoubloons"), ExoticEffect("Prefab_FX_Exotic_ExtraStones"));
             // The characters' effects: combo glows and sparkles, the defence shield, the fall.
             GameObject shield = Prefabs.Create(Props.Defense_prefab);

@@ -57,6 +57,7 @@ namespace UnityEngine
             RunCallback("Update");
             DelayedCalls.Run();
             CoroutineRunner.RunFrame();
+            Animate();
             RunCallback("LateUpdate");
             CoroutineRunner.RunEndOfFrame();
             RunDestroyQueue();
@@ -73,6 +74,24 @@ namespace UnityEngine
                 }
                 PlayerPrefs.Save();
                 QuitRequested = true;
+            }
+        }
+
+        /// <summary>The frame's animation, between Update and LateUpdate: the live Animation and Animator components play on.</summary>
+        private static void Animate()
+        {
+            foreach (Object animated in new List<Object>(FindLive(typeof(Behaviour))))
+            {
+                Animation animation = animated as Animation;
+                Animator animator = animated as Animator;
+                if (animation != null)
+                {
+                    animation.Advance(Time.deltaTime);
+                }
+                else if (animator != null)
+                {
+                    animator.Advance(Time.deltaTime);
+                }
             }
         }
 

@@ -62,6 +62,115 @@ namespace Game.Tests
             return stage;
         }
 
+        /// <summary>Runs frames until the player may drag on the current hero's face (once the board has settled a moment, as a player sees it), or the fight is over.</summary>
+        private static bool WaitForPlayersTurn(StageManager stage)
+        {
+            int settled = 0;
+            for (int frame = 0; frame < 3000 && !stage.IsGameOver && settled < 10; frame++)
+            {
+                EngineHost.Frame(GameHost.FrameTime);
+                bool idle = stage.CurrentStageState == StageState.Idle && stage.GridManager.GridState == GridState.Idle;
+                settled = idle && !stage.PlayerManager.IsCurrentPlayerAI ? settled + 1 : 0;
+            }
+            return settled == 10;
+        }
+
+        /// <summary>
+        /// A drag across the slots as the grid's state machine takes the touches; if the connectivity takes the chain, the
+        /// frames run until the hero's action is over (the stage back in Idle, or the fight over).
+        /// </summary>
+        private static bool Drag(StageManager stage, params SlotComponent[] chain)
+        {
+            GridStateMachine grid = stage.GridManager.StateMachine;
+            grid.OnDragSlotStarted(chain[0]);
+            foreach (SlotComponent slot in chain.Skip(1))
+            {
+                grid.OnConnectSlot(slot);
+            }
+            bool valid = stage.GridManager.GridComponent.ConnectivityController.IsConnectivityValid();
+            grid.OnDragStopped();
+            for (int frame = 0; frame < 60 && valid && stage.CurrentStageState == StageState.Idle; frame++)
+            {
+                EngineHost.Frame(GameHost.FrameTime);
+            }
+            for (int frame = 0; frame < 1500 && valid && stage.CurrentStageState != StageState.Idle && !stage.IsGameOver; frame++)
+            {
+                EngineHost.Frame(GameHost.FrameTime);
+            }
+            return valid;
+        }
+
+        /// <summary>The current hero's turn: of the chains of three like plain tiles on its face, the first in the given order that the connectivity takes.</summary>
+        private static TileType PlayATurn(StageManager stage, Func<SlotComponent[], int> order)
+        {
+            var slots = stage.PlayerManager.CurrentCharacter.GridFace.SlotComponents.SelectMany(column => column).Where(slot => slot.Tile.GetType() == typeof(GameplayTileComponent)).ToList();
+            Func<SlotComponent, SlotComponent, bool> alike = (a, b) => Near(a, b) && a.Tile.TileType == b.Tile.TileType;
+            var chains = from a in slots from b in slots where alike(a, b) from c in slots where c != a && alike(b, c) select new[] { a, b, c };
+            foreach (SlotComponent[] chain in chains.OrderBy(order).ToList())
+            {
+                TileType type = chain[0].Tile.TileType;
+                if (Drag(stage, chain))
+                {
+                    return type;
+                }
+            }
+            return null;
+        }
+
+        private static bool Near(SlotComponent a, SlotComponent b)
+        {
+            return a != b && Math.Abs(a.Index.X - b.Index.X) <= 1 && Math.Abs(a.Index.Y - b.Index.Y) <= 1;
+        }
+
+        [Fact]
+        public void AFightPlayedByDragsGoesOnUntilTheEnemyFallsAndCountsTheExoticTilesThatDroppedOff()
+        {
+            StageManager stage = BootToFirstTurn(new List<StageState>());
+            CharacterComponent[] heroes = stage.PlayerManager.PlayerCharacters.ToArray();
+            var played = new Dictionary<AbilityType, int>();
+            var seen = new HashSet<string>();
+            // Each turn a heal as soon as a hero is wounded, else a chain under an exotic tile, of the kind played least.
+            Func<SlotComponent[], int> order = chain =>
+            {
+                AbilityType ability = chain[0].Tile.TileType.AbilityType;
+                bool wounded = heroes.Any(hero => hero.Character.Health < hero.Character.MaxHealth);
+                bool underExotic = chain.Any(slot => Enumerable.Range(0, slot.Index.Y).Any(y => slot.Face.GetSlotAt(slot.Index.X, y).Tile is BaseExoticTileComponent));
+                return ability == AbilityType.Special && wounded ? -1 : (played.TryGetValue(ability, out int count) ? count : 0) + (underExotic ? 0 : 4);
+            };
+            while (WaitForPlayersTurn(stage))
+            {
+                CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+                int heroesHealth = heroes.Sum(c => c.Character.Health);
+                int enemiesHealth = stage.PlayerManager.EnemyCharacters.Sum(c => c.Character.Health);
+                if (heroes.Any(c => c.Character.Health < c.Character.MaxHealth))
+                {
+                    seen.Add("the AI wounds");
+                }
+                TileType type = PlayATurn(stage, order);
+                Assert.NotNull(type);
+                played[type.AbilityType] = played.TryGetValue(type.AbilityType, out int count) ? count + 1 : 1;
+                if (stage.PlayerManager.EnemyCharacters.Sum(c => c.Character.Health) < enemiesHealth)
+                {
+                    seen.Add(type.AbilityType + " wounds");
+                }
+                if (heroes.Sum(c => c.Character.Health) > heroesHealth)
+                {
+                    seen.Add(type.AbilityType + " heals");
+                }
+                if (type.AbilityType == AbilityType.Faction && hero.BuffHandler.ActiveBuffs.Count > 0)
+                {
+                    seen.Add("the faction rallies");
+                }
+            }
+
+            Assert.True(stage.IsGameOver, stage.CurrentStageState + " " + stage.GridManager.GridState + " " + string.Join(",", seen));
+            Assert.Equal(GameResult.Victory, DataManager.Instance.LastGameResult.Victory);
+            Assert.Subset(seen, new HashSet<string> { "AttackMelee wounds", "AttackRanged wounds", "Special heals", "the faction rallies", "the AI wounds" });
+            BonusCounter bonus = stage.GridManager.BonusCounter;
+            Assert.True(bonus.BonusGoldTiles + bonus.BonusStoneTiles > 0, "no exotic tile dropped off");
+            Assert.Equal(bonus.BonusGoldAmount, DataManager.Instance.LastGameResult.BonusGoldAmount);
+        }
+
         [Fact]
         public void FirstFightOpensWithTheEncountersCrewsAndGivesThePlayerTheFirstTurn()
         {
@@ -117,31 +226,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ASwordChainIsAMeleeAttackThatWoundsTheEnemyWhenItsAnimationHits()
-        {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
-            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
-            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
-            int health = enemy.Character.Health;
-            var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD), 3);
-
-            CommandGroup group = stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { chain }));
-            Assert.IsType<AttackMeleeCommand>(Assert.Single(group.CommandList));
-            Assert.True(group.IsSequential);
-            stage.AddCommands(group);
-            EStageEvents.ForceStageState(StageState.Action);
-            for (int frame = 0; frame < 30 && stage.CommandManager.CurrentCommandGroup == null; frame++)
-            {
-                GameHost.Frame();
-            }
-            GameHost.Frame();
-            // The event the hero's attack animation sends when the blow lands.
-            RegisterComponent.GetComponent<GameplayManager>("GameplayManager").SequenceManager.Trigger(new SequenceTriggerInfo(hero.CharacterAnimator.SequenceID + "_attack", "AttackOnHit", 0f), null);
-
-            Assert.True(enemy.Character.Health < health);
-        }
-
-        [Fact]
         public void TwoHeroesChainedInOneDragAreAComboWithABonusAndACommandEach()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());
@@ -152,30 +236,6 @@ namespace Game.Tests
 
             Assert.True(combo.ComboBonus > 1);
             Assert.Equal(2, stage.CommandManager.CommandCrafter.CreateCommands(combo).CommandList.Count);
-        }
-
-        [Fact]
-        public void OnAnEnemysTurnTheAIQueuesItsChainAndEndsTheTurn()
-        {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
-            CharacterComponent enemy = stage.PlayerManager.EnemyCharacters.First();
-            stage.PlayerManager.CurrentCharacter = enemy;
-
-            DataManager.Instance.AIPlayer.Play();
-            for (int frame = 0; frame < 90 && stage.CurrentStageState == StageState.Idle; frame++)
-            {
-                GameHost.Frame();
-            }
-
-            Assert.NotEqual(StageState.Idle, stage.CurrentStageState);
-            Assert.True(stage.CommandManager.HasPendingCommands());
-            for (int frame = 0; frame < 150 && stage.CommandManager.CurrentCommandGroup == null; frame++)
-            {
-                GameHost.Frame();
-            }
-            CommandGroup group = stage.CommandManager.CurrentCommandGroup;
-            Assert.NotEmpty(group.CommandList);
-            Assert.All(group.CommandList, command => Assert.Same(enemy, command.Character));
         }
 
         [Fact]
@@ -221,90 +281,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnExoticTileTheGridDealsPaysItsCurrencyWithTheWinOnceItDropsOffTheBottomOfTheBoard()
-        {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
-            for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
-            {
-                GameHost.Frame();
-            }
-            // A new player's board holds a doubloon or stone tile the grid dealt, at most one a face, above the bottom row.
-            GridFaceComponent[] faces = stage.GridManager.GridComponent.Faces;
-            Assert.All(faces, face => Assert.True(face.SlotComponents.SelectMany(column => column).Count(slot => slot.Tile is BaseExoticTileComponent) <= 1));
-            var exotic = faces.SelectMany(face => face.SlotComponents.SelectMany(column => column)).Select(slot => slot.Tile).OfType<BaseExoticTileComponent>().First();
-            bool gold = exotic is ExtraDoubloonsTileComponent;
-            Assert.Equal(gold ? 10 : 1, exotic.RewardValue);
-            SlotComponent from = exotic.Slot;
-            GridFaceComponent board = from.Face;
-            Assert.True(from.Index.Y < GameplayConfig.GRID_SIZE - 1);
-
-            // A chain consumed the tiles under it: the grid's refill lets it fall to the bottom row.
-            for (int y = from.Index.Y + 1; y < GameplayConfig.GRID_SIZE; y++)
-            {
-                board.GetSlotAt(from.Index.X, y).ReleaseTile(true);
-            }
-            board.CheckForEmptySlotToFill();
-            Assert.Same(exotic, board.GetSlotAt(from.Index.X, GameplayConfig.GRID_SIZE - 1).Tile);
-            // The turn's evaluation drops it off the board, and its consume clip ends (the event the clip sends).
-            EStageEvents.ForceStageState(StageState.Standby);
-            for (int frame = 0; frame < 60 && exotic.State != TileState.Consuming; frame++)
-            {
-                GameHost.Frame();
-            }
-            exotic.FinishState();
-
-            // The evaluation's commands go to the stage once nothing more drops (the other tiles' clips send no event
-            // here, so the test hands them on): the tile's command shows what it gave.
-            CommandGroup evaluation = stage.GridManager.EvaluationCommandGroup;
-            Assert.IsType(gold ? typeof(ExtraDoubloonsCommand) : typeof(ExtraStonesCommand), Assert.Single(evaluation.CommandList));
-            stage.AddCommands(evaluation);
-            EStageEvents.ForceStageState(StageState.Action);
-            UILabel label = null;
-            for (int frame = 0; frame < 60 && (label == null || label.text.Contains("@")); frame++)
-            {
-                GameHost.Frame();
-                label = RegisterComponent.GetGameObject("GridFX_Camera").GetComponentInChildren<UILabel>();
-            }
-            Assert.Equal(gold ? "+10 doubloons" : "+1 stones", label.text);
-
-            // The amount counts toward the fight's rewards, which the server pays with the win.
-            foreach (CharacterComponent enemy in stage.PlayerManager.EnemyCharacters)
-            {
-                enemy.Character.Health = 0;
-            }
-            stage.PlayerManager.OnStageStateChanged(StageState.Idle);
-            int doubloons = DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons;
-            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
-            EncounterEndResult end = null;
-            EncounterManager.Instance.EndEncounter((result, endResult) => end = endResult);
-            for (int frame = 0; frame < 300 && end == null; frame++)
-            {
-                GameHost.Frame();
-            }
-            Assert.Equal(doubloons + end.RewardItem.Currency.Doubloons + (gold ? 10 : 0), DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
-            Assert.Equal(stones + end.RewardItem.Currency.Stones + (gold ? 0 : 1), DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
-        }
-
-        [Fact]
         public void AChainThroughTheBoardsFocusSwordTileIsAFocusAttackWhoseSkillAlsoHealsTheHero()
         {
             StageManager stage = BootToFirstTurn(new List<StageState>());
+            Assert.True(WaitForPlayersTurn(stage));
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             TileType sword = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_SWORD);
-            BaseTileComponent focus = Assert.Single(hero.GridFace.SlotComponents.SelectMany(column => column), slot => slot.Tile.IsFocusTile).Tile;
-            Assert.Same(sword, focus.TileType);
+            SlotComponent[] slots = hero.GridFace.SlotComponents.SelectMany(column => column).ToArray();
+            SlotComponent focus = Assert.Single(slots, slot => slot.Tile.IsFocusTile);
+            Assert.Same(sword, focus.Tile.TileType);
             hero.Character.Health = hero.Character.MaxHealth / 2;
 
-            // The combo the connectivity builds from a chain holding the focus tile.
-            stage.AddCommands(stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { new ConnectionInfo(hero, sword, 3) }, true, true, 1)));
-            EStageEvents.ForceStageState(StageState.Action);
-            for (int frame = 0; frame < 30 && stage.CommandManager.CurrentCommandGroup == null; frame++)
+            // A drag across the focus tile and two plain tiles beside it, dealt alike.
+            SlotComponent[] sides = slots.Where(slot => Near(slot, focus) && slot.Tile.GetType() == typeof(GameplayTileComponent)).Take(2).ToArray();
+            foreach (SlotComponent slot in sides)
             {
-                GameHost.Frame();
+                slot.Tile.TileType = sword;
             }
-            Assert.True(Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList).IsFocusCommand);
-            GameHost.Frame();
-            RegisterComponent.GetComponent<GameplayManager>("GameplayManager").SequenceManager.Trigger(new SequenceTriggerInfo(hero.CharacterAnimator.SequenceID + "_attack", "AttackOnHit", 0f), null);
+            Assert.True(Drag(stage, sides[0], focus, sides[1]));
 
             Assert.True(hero.Character.Health > hero.Character.MaxHealth / 2, hero.Character.Health + "/" + hero.Character.MaxHealth);
         }
@@ -342,78 +336,6 @@ namespace Game.Tests
             Assert.True(stage.IsGameOver);
             Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
             Assert.Equal(0, DataManager.Instance.LastGameResult.Rating);
-        }
-
-        [Fact]
-        public void AHealChainHealsTheWoundedHeroWhenItsAnimationReachesTheHealingEffect()
-        {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
-            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
-            hero.Character.Health = hero.Character.MaxHealth / 2;
-            var chain = new ConnectionInfo(hero, DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.SPECIAL_HEAL), 3);
-
-            stage.AddCommands(stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { chain })));
-            EStageEvents.ForceStageState(StageState.Action);
-            for (int frame = 0; frame < 30 && stage.CommandManager.CurrentCommandGroup == null; frame++)
-            {
-                GameHost.Frame();
-            }
-            Assert.IsType<HealCommand>(Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList));
-            GameHost.Frame();
-            // The event the caster's healing animation sends.
-            RegisterComponent.GetComponent<GameplayManager>("GameplayManager").SequenceManager.Trigger(new SequenceTriggerInfo(hero.CharacterAnimator.SequenceID + "_special", "HealingEffect", 0f), null);
-
-            Assert.True(hero.Character.Health > hero.Character.MaxHealth / 2, hero.Character.Health + "/" + hero.Character.MaxHealth);
-            Assert.True(hero.Character.Health <= hero.Character.MaxHealth);
-        }
-
-        [Fact]
-        public void AFactionChainCraftsAFactionCommandThatRunsAlongsideTheRest()
-        {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
-            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
-            TileType faction = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.FACTION_PIRATES);
-
-            CommandGroup group = stage.CommandManager.CommandCrafter.CreateCommands(new ComboInfo(new List<ConnectionInfo> { new ConnectionInfo(hero, faction, 3) }));
-
-            Assert.IsType<FactionCommand>(Assert.Single(group.CommandList));
-            Assert.False(group.IsSequential);
-        }
-
-        [Fact]
-        public void DraggingAcrossThreeLikeTilesOfTheHerosFaceQueuesTheHerosAction()
-        {
-            StageManager stage = BootToFirstTurn(new List<StageState>());
-            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
-            ConnectivityController connectivity = stage.GridManager.GridComponent.ConnectivityController;
-            for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
-            {
-                GameHost.Frame();
-            }
-            Assert.Equal(GridState.Idle, stage.GridManager.GridState);
-            // Three neighbouring plain tiles of the hero's face, away from its edges, dealt alike.
-            SlotComponent[] path = Enumerable.Range(0, GameplayConfig.GRID_SIZE)
-                .Select(y => Enumerable.Range(1, 3).Select(x => hero.GridFace.GetSlotAt(x, y)).ToArray())
-                .First(row => row.All(slot => slot.Tile.GetType() == typeof(GameplayTileComponent) && !slot.Tile.IsFocusTile));
-            foreach (SlotComponent slot in path)
-            {
-                slot.Tile.TileType = path[0].Tile.TileType;
-            }
-
-            // The drag as the grid's state machine receives it from the touches on the slots.
-            GridStateMachine grid = stage.GridManager.StateMachine;
-            grid.OnDragSlotStarted(path[0]);
-            grid.OnConnectSlot(path[1]);
-            Assert.False(connectivity.IsConnectivityValid());
-            grid.OnConnectSlot(path[2]);
-            Assert.True(connectivity.IsConnectivityValid());
-            grid.OnDragStopped();
-
-            for (int frame = 0; frame < 60 && stage.CommandManager.CurrentCommandGroup == null; frame++)
-            {
-                GameHost.Frame();
-            }
-            Assert.Same(hero, Assert.Single(stage.CommandManager.CurrentCommandGroup.CommandList).Character);
         }
 
         [Fact]

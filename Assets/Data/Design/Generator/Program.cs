@@ -495,8 +495,9 @@ namespace GameDataGenerator
                 WieldingType = WieldingType.RightHanded,
                 AnimationId = 0,
                 WeaponTypeLevelVisualId = id + "_Visuals",
-                VfxAttackPrefabs = new List<string>(),
-                VfxHitPrefabs = new List<string>()
+                // An attack's cast and hit effects by its level (1 to 3, by the chain's length).
+                VfxAttackPrefabs = new List<string> { "VFX_" + id + "_Attack_01", "VFX_" + id + "_Attack_02", "VFX_" + id + "_Attack_03" },
+                VfxHitPrefabs = new List<string> { "VFX_" + id + "_Hit_01", "VFX_" + id + "_Hit_02", "VFX_" + id + "_Hit_03" }
             });
         }
 
