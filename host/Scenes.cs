@@ -117,9 +117,9 @@ namespace Host
             // The fight's spawn pools, with the effects the code spawns from them by name.
             Pool(Pools.InGameUI, Prefabs.With<HealthTextComponent>("Prefab_Text"), Prefabs.With<UIBuffIconComponent>("Prefab_StunInGame"));
             Pool(Pools.Tile, Prefabs.With<FocusComponent>("Prefab_FocusFX"), Prefabs.With<LinkComponent>("Prefab_LinkFX"), Prefabs.With<ClearingComponent>("Prefab_ClearingFX"));
-            // The grid's: the combo effects by faces crossed, and the glow of a focus melee tile.
+            // The grid's: the combo effects by faces crossed, and the glow of a focus tile by its ability.
             Pool(Pools.VFXGrid, Enumerable.Range(1, 3).Select(faces => ComboEffect("Prefab_FX_Grid_Combo_0" + faces))
-                .Concat(new[] { Prefabs.Create("Prefab_FX_SkillTiles_idle_Yellow") }).ToArray());
+                .Concat(new[] { "Yellow", "Red", "Green", "Blue" }.Select(colour => Prefabs.Create("Prefab_FX_SkillTiles_idle_" + colour))).ToArray());
             IEnumerable<SpecialType> specials = DataManager.Instance.SpecialTypeDatabase.SpecialTypes;
             // The specials' and the weapons' (one a level of attack) cast and hit effects.
             IEnumerable<WeaponType> weapons = ServiceLocator.Get<IDataService>().WeaponTypes;

@@ -62,14 +62,18 @@ namespace Game.Tests
             return stage;
         }
 
-        /// <summary>Runs frames until the player may drag on the current hero's face (once the board has settled a moment, as a player sees it), or the fight is over.</summary>
+        /// <summary>
+        /// Runs frames until the player may drag on the current hero's face (the inputs taking touches, once the board has
+        /// settled a moment, as a player sees it), or the fight is over.
+        /// </summary>
         private static bool WaitForPlayersTurn(StageManager stage)
         {
+            InGameInputs inputs = RegisterComponent.GetComponent<InGameInputs>("Grid");
             int settled = 0;
             for (int frame = 0; frame < 3000 && !stage.IsGameOver && settled < 10; frame++)
             {
                 EngineHost.Frame(GameHost.FrameTime);
-                bool idle = stage.CurrentStageState == StageState.Idle && stage.GridManager.GridState == GridState.Idle;
+                bool idle = stage.CurrentStageState == StageState.Idle && stage.GridManager.GridState == GridState.Idle && inputs.enabled;
                 settled = idle && !stage.PlayerManager.IsCurrentPlayerAI ? settled + 1 : 0;
             }
             return settled == 10;
@@ -89,7 +93,7 @@ namespace Game.Tests
             }
             bool valid = stage.GridManager.GridComponent.ConnectivityController.IsConnectivityValid();
             grid.OnDragStopped();
-            for (int frame = 0; frame < 60 && valid && stage.CurrentStageState == StageState.Idle; frame++)
+            for (int frame = 0; frame < 300 && valid && stage.CurrentStageState == StageState.Idle; frame++)
             {
                 EngineHost.Frame(GameHost.FrameTime);
             }
@@ -163,7 +167,7 @@ namespace Game.Tests
                 }
             }
 
-            Assert.True(stage.IsGameOver, stage.CurrentStageState + " " + stage.GridManager.GridState + " " + string.Join(",", seen));
+            Assert.True(stage.IsGameOver, stage.CurrentStageState + " " + stage.GridManager.GridState);
             Assert.Equal(GameResult.Victory, DataManager.Instance.LastGameResult.Victory);
             Assert.Subset(seen, new HashSet<string> { "AttackMelee wounds", "AttackRanged wounds", "Special heals", "the faction rallies", "the AI wounds" });
             BonusCounter bonus = stage.GridManager.BonusCounter;
