@@ -48,10 +48,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A new guest's first run up to the world map: the harbour fight won (its enemies' health brought to 0, as the
-        /// fight tests do until fights run by drags) and the win paid by the server; then the game started again, which
-        /// opens on the world map, booted up to the tap. (The victory screen's own way back to the map waits on the end
-        /// of battle: GameOverComponent.OnEncounterWon throws today.)
+        /// A new guest's first run up to the world map, in short: the harbour fight won (its enemies' health brought to 0;
+        /// FightTests plays it by drags and through the victory screen) and the win paid by the server; then the game
+        /// started again, which opens on the world map, booted up to the tap.
         /// </summary>
         internal static void FirstRunToWorldMap()
         {
