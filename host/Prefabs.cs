@@ -147,6 +147,12 @@ namespace Host
                     {
                         return prefab.name.StartsWith("Prefab_") ? prefab : null;
                     }
+                    // Its menu model (the tavern's and the prefight's).
+                    if (path.EndsWith("_menu"))
+                    {
+                        prefab.AddComponent<CharacterMenuComponent>();
+                        break;
+                    }
                     prefab.AddComponent<CharacterComponent>();
                     prefab.AddComponent<CharacterAnimatorComponent>();
                     Blank.Child("ParticleAnchor", prefab.transform);

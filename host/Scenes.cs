@@ -58,7 +58,7 @@ namespace Host
                     // A region's world map scene registers its root; an encounter's environment scene its settings, with a blank intro clip.
                     if (DataManager.Instance.RegionDatabase.Regions.Exists(region => region.Prefab == name))
                     {
-                        Blank.Registered(Blank.Child(name, null), "Region");
+                        Blank.Make<CameraDragSettingsComponent>("CameraDragSettings", Blank.Registered(Blank.Child(name, null), "Region").transform);
                     }
                     else if (DataManager.Instance.LocationDatabase.Locations.Any(location => location.Environment == name))
                     {
@@ -215,7 +215,7 @@ namespace Host
             Pool(Pools.WorldUI);
             Blank.Make<UIGatchaComponent>("Gatcha", ui);
             Blank.Make<UICharacterScreenComponent>("CharacterScreen", ui);
-            Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui);
+            Blank.Registered(Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui).gameObject, "UpgradePanelComponent");
             Blank.Set(Blank.Make<UIMessageBoxComponent>("MessageBox", ui), "_messageBoxView", messageBoxView);
             UIPrefightScreenComponent prefight = Blank.Make<UIPrefightScreenComponent>("Prefight", ui);
             Blank.Registered(prefight.gameObject, "Prefab_PreFightPanel");
@@ -256,7 +256,7 @@ namespace Host
             Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
             Blank.Set(Blank.Make<UIPromotionButtonView>("PromotionButton", ui), "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
             Blank.Registered(Blank.Make<UIPopupPromotion>("PopupPromotion", ui).gameObject, "PopupPromotion");
-            Blank.Set(Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui), "_questNavigationViewPrefab", questCell);
+            Blank.Set(Blank.Registered(Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui).gameObject, "ItemFinderScreen").GetComponent<UIItemFinderScreenComponent>(), "_questNavigationViewPrefab", questCell);
             Blank.Registered(Blank.Make<UIGearCardTooltipComponent>("GearTooltip", ui).gameObject, "GearTooltip");
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera").tag = "UI_Camera";
 
@@ -264,6 +264,58 @@ namespace Host
             Blank.Registered(Blank.Make<UITavern>("Tavern3D").gameObject, "Tavern3D");
             Blank.Registered(Blank.Child("TavernGeo3D", null), "TavernGeo3D");
             Blank.Registered(Blank.Make<UIPrefightGroundComponent>("PreFight3D").gameObject, "PreFight3D");
+            CrewScreens(ui);
+        }
+
+        /// <summary>What the crew, forge, item finder, loot and store screens look up, and the parts their prefabs hold.</summary>
+        private static void CrewScreens(Transform ui)
+        {
+            // The tavern's rarity light, the ground its upgrade effects stand on, and the blocker the crew screen raises while the server answers.
+            Blank.Registered(Blank.Make<ParticleSystem>("TavernLightBeams").gameObject, "TavernLightBeams");
+            Blank.Registered(Blank.Make<ParticleSystem>("TavernLightParticles").gameObject, "TavernLightParticles");
+            Blank.Registered(Blank.Child("TavernGround", null), "TavernGround");
+            Blank.Registered(Blank.Child("CharacterScreenInputBlocker", ui), "CharacterScreenInputBlocker");
+            // A hero's details: a train tab with a beam colour and an upgrade effect per rarity, an equipment tab with a card anchor per gear set slot.
+            var details = Part<UICharacterScreenDetailsComponent>(Object.FindObjectOfType(typeof(UICharacterScreenComponent)), "_characterDetails");
+            Blank.Set(Part<UITabController>(details, "_tabController"), "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
+            var train = Part<UICharacterScreenDetailsTrainComponent>(details, "_trainComponent");
+            int rarities = System.Enum.GetValues(typeof(RarityLevel)).Length - 1;
+            Blank.Set(train, "_rarityBeamColors", Enumerable.Repeat(UnityEngine.Color.white, rarities).ToArray());
+            Blank.Set(train, "_upgradeFXPrefab", Enumerable.Range(0, rarities).Select(rarity => Prefabs.Create("Prefab_FX_RarityUpgrade_" + rarity)).ToArray());
+            int slots = DataManager.Instance.CharacterDatabase.Characters.SelectMany(character => character.GearSets).Max(set => set.GearSetRequirementIds.Count);
+            Blank.Set(Part<UICharacterScreenDetailsEquipmentComponent>(details, "_equipmentComponent"), "_cardAnchors",
+                Enumerable.Range(0, slots).Select(slot => Blank.Child("CardAnchor_" + slot, details.transform).transform).ToList());
+            Forge();
+        }
+
+        /// <summary>The forge: its inventory cards, and the slots the chosen gear and its copies go in (as many as a common gear's forge takes), all cards of the material prefab.</summary>
+        private static void Forge()
+        {
+            var forge = Object.FindObjectOfType(typeof(UIUpgradePanelComponent));
+            Blank.Set(Part<UIInventoryListComponent>(forge, "_inventoryList"), "InventoryItemPrefab", Prefabs.With<UIInventoryListItemComponent>("Prefab_InventoryListItem"));
+            GameObject material = Prefabs.Create("Prefab_UpgradeMaterial");
+            material.AddComponent<Animator>();
+            material.AddComponent<UIUpgradeMaterialComponent>();
+            Blank.Fill(material);
+            GameObject effect = Prefabs.Create("Prefab_FX_MaterialUpdated");
+            effect.AddComponent<ParticleSystem>();
+            var slots = new List<UIUpgradeMaterialSlotComponent>();
+            for (int i = 0; i < DataManager.Instance.GameConfiguration.UpgradeConfiguration.CommonUpgradeCost; i++)
+            {
+                slots.Add(Blank.Make<UIUpgradeMaterialSlotComponent>("MaterialSlot_" + i, ((Component)forge).transform));
+            }
+            Blank.Set(forge, "_materialSlots", slots);
+            slots.AddRange(new[] { "_prePopulatedTargetSlot", "_targetSlot", "_oldTargetSlot" }.Select(field => Part<UIUpgradeMaterialSlotComponent>(forge, field)));
+            slots.ForEach(slot => Blank.Set(slot, "MaterialItemPrefab", material));
+            slots.ForEach(slot => Blank.Set(slot, "_materialUpdateFXPrefab", effect.transform));
+        }
+
+        /// <summary>A part of owner's held in its field, made before the blank fill so that it can be given its own parts.</summary>
+        private static T Part<T>(Object owner, string field) where T : Component
+        {
+            T part = Blank.Make<T>(field, ((Component)owner).transform);
+            Blank.Set(owner, field, part);
+            return part;
         }
     }
 }

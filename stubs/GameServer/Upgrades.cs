@@ -178,12 +178,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Puts gear from the inventory into slots of the character's current gear set: each slot
-        /// takes the quantity of the weapon type and rarity its requirement names.
+        /// Puts gear from the inventory into slots of the character's next gear set (the one its progression
+        /// fills, as the client reads it): each slot takes the quantity of the weapon type and rarity its requirement names.
         /// </summary>
         private static void FillGearSlots(Account account, CharacterItem character, List<int> slots, GameRules rules)
         {
-            GearSet set = CurrentGearSet(character, rules);
+            GearSet set = NextGearSet(character, rules);
             foreach (int slot in slots)
             {
                 if (slot < 0 || slot >= set.GearSetRequirements.Count)
@@ -207,10 +207,7 @@ namespace GameServer
         /// </summary>
         private static void UpgradeGearSet(CharacterItem character, GameRules rules)
         {
-            GearSet set = CurrentGearSet(character, rules);
-            List<GearSet> sets = rules.Find<Character>(character.StaticId).GearSets;
-            if (character.GearSetLevel >= sets.Count)
-                throw new Refusal(412, "no higher gear set");
+            GearSet set = NextGearSet(character, rules);
             if (character.CurrentGearSetProgression.Count < set.GearSetRequirements.Count || character.CurrentGearSetProgression.Take(set.GearSetRequirements.Count).Any(filled => !filled))
                 throw new Refusal(412, "gear set slots not all filled");
             character.GearSetLevel++;
@@ -218,16 +215,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The gear set the character is at: GearSetLevel counts from 1, as the client reads it.
+        /// The gear set after the one the character is at (GearSetLevel counts from 1, as the client reads it).
         /// </summary>
-        private static GearSet CurrentGearSet(CharacterItem character, GameRules rules)
+        private static GearSet NextGearSet(CharacterItem character, GameRules rules)
         {
             List<GearSet> sets = rules.Find<Character>(character.StaticId).GearSets;
-            if (sets == null || character.GearSetLevel < 1 || character.GearSetLevel > sets.Count)
-                throw new Refusal(412, "no gear set");
+            if (sets == null || character.GearSetLevel < 0 || character.GearSetLevel >= sets.Count)
+                throw new Refusal(412, "no higher gear set");
             if (character.CurrentGearSetProgression == null)
                 character.CurrentGearSetProgression = new List<bool>();
-            return sets[character.GearSetLevel - 1];
+            return sets[character.GearSetLevel];
         }
     }
 }

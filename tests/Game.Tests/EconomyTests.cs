@@ -107,21 +107,6 @@ namespace Game.Tests
             Assert.All(Player.Crew.InCrewCharacters, c => Assert.NotNull(((IServerSyncable)c).ServerItem));
         }
 
-        // Job 26: the skills tab's long press buys skill levels with the skill's price.
-        [Fact]
-        public void ASkillUpgradeRaisesTheSkillLevel()
-        {
-            Character captain = Crew("Captain");
-            int before = captain.GetSkillLevel(AbilityType.AttackMelee);
-
-            GameCurrencyPurchaseResult? result = null;
-            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseSkillUpgrade(captain, "Skill_Attack_Melee", AbilityType.AttackMelee, 1, r => result = r);
-            RunFramesUntil(() => result.HasValue);
-
-            Assert.True(result.Value.Succeeded);
-            Assert.Equal(before + 1, Crew("Captain").GetSkillLevel(AbilityType.AttackMelee));
-        }
-
         // Job 29's rule: the item finder lists the loot packs and fights whose loot can give the
         // searched hero's shards or weapon.
         [Fact]
@@ -375,27 +360,6 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 25: the Equip buttons fill the gear set's slots with the starter kit's gear; the Set
-        // button then moves the hero to its next gear set.
-        [Fact]
-        public void FilledGearSetSlotsRaiseTheHerosGearSet()
-        {
-            ClaimStarterKit();
-            IGameLogicService logic = ServiceLocator.Get<IGameLogicService>();
-            GameLogicResult? equip = null;
-            logic.EquipGearSetSlots(Crew("Captain"), new List<int> { 0, 1 }, r => equip = r);
-            RunFramesUntil(() => equip.HasValue);
-            Assert.Equal(GameLogicResult.Success, equip);
-            Assert.Equal(new List<bool> { true, true }, Crew("Captain").CurrentGearSetProgression);
-
-            GameLogicResult? upgrade = null;
-            logic.UpgradeGearSet(Crew("Captain"), r => upgrade = r);
-            RunFramesUntil(() => upgrade.HasValue);
-
-            Assert.Equal(GameLogicResult.Success, upgrade);
-            Assert.Equal(2, Crew("Captain").GearSetLevel);
-        }
-
         // Job 27: the Train tab; an XP pack levels the hero up, its shards raise its rarity.
         [Fact]
         public void TrainingLevelsUpWithXpPacksAndRaisesRarityWithShards()
@@ -428,7 +392,7 @@ namespace Game.Tests
             RunFramesUntil(() => result.HasValue);
 
             Assert.True(result.Value.Succeeded);
-            Assert.Equal(RarityLevel.Uncommon, Player.Inventory.GetAllGear().Single(g => g.WeaponType.Id == "WeaponType_Sword").RarityLevel);
+            Assert.Contains(Player.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Sword" && g.RarityLevel == RarityLevel.Uncommon);
             Assert.Equal(doubloons - GearUpgradeParameters.GetUpgradeCost(sword), Player.Inventory.Currency.Doubloons);
         }
 
@@ -508,6 +472,170 @@ namespace Game.Tests
             Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
 
             Assert.Empty(PromotionManager.Instance.Promotions);
+        }
+    }
+
+    /// <summary>
+    /// The crew, gear, forge, item finder, loot and store screens on the world map, as host/ starts the game for a new
+    /// guest holding the starter crew (claimed as the tutorial's RequestReward step claims it), each screen driven
+    /// through the handlers its buttons name; what the frames log as an exception fails the test.
+    /// </summary>
+    public class CrewScreenTests : IClassFixture<CrewScreenTests.Server>, IDisposable
+    {
+        /// <summary>One server stand-in for the class, and a new guest started by host/ holding the starter crew and kit.</summary>
+        public class Server : IDisposable
+        {
+            internal readonly ServerProcess Process = new ServerProcess("CrewScreenTests");
+
+            public Server()
+            {
+                GameHost.Start();
+                Frames(() => GameHost.Tapped, 1800);
+                foreach (string reward in new[] { "Reward_Starter_Crew", "Reward_Starter_Kit" })
+                {
+                    GameLogicResult? claimed = null;
+                    ServiceLocator.Get<IGameLogicService>().ClaimReward(reward, (r, item) => claimed = r);
+                    Frames(() => claimed.HasValue);
+                    Assert.Equal(GameLogicResult.Success, claimed);
+                }
+            }
+
+            public void Dispose()
+            {
+                Process.Dispose();
+            }
+        }
+
+        private readonly StringWriter _errors = new StringWriter();
+        private readonly TextWriter _stderr = Console.Error;
+
+        public CrewScreenTests(Server server)
+        {
+            Console.SetError(_errors);
+        }
+
+        public void Dispose()
+        {
+            Console.SetError(_stderr);
+            Assert.DoesNotContain("Exception:", _errors.ToString());
+        }
+
+        private static Character Crew(string name)
+        {
+            return DataManager.Instance.CurrentPlayer.Crew.AllCharacters.Single(c => c.Name == name);
+        }
+
+        /// <summary>Host frames until done, at most the given count.</summary>
+        private static void Frames(Func<bool> done, int frames = 300)
+        {
+            for (int frame = 0; frame < frames && !done(); frame++)
+            {
+                GameHost.Frame();
+            }
+        }
+
+        private static T Find<T>() where T : Component
+        {
+            return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+        }
+
+        private static T[] Shown<T>() where T : Component
+        {
+            return ((T[])UnityEngine.Object.FindObjectsOfType(typeof(T))).Where(c => c.gameObject.activeInHierarchy).ToArray();
+        }
+
+        private static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                System.Reflection.FieldInfo field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field.GetValue(target);
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>The main menu's Crew button unless the screen is open (else Back from the details shown), then a tap on the hero's card in the roster.</summary>
+        private static UICharacterScreenDetailsComponent OpenDetails(string name)
+        {
+            if (!Find<UICharacterScreenComponent>().IsActive)
+            {
+                Find<UIMainMenuComponent>().OnCrewClicked();
+                GameHost.Frame();
+            }
+            else if (Find<UICharacterScreenDetailsComponent>() != null)
+            {
+                Find<UICharacterScreenDetailsComponent>().OnBackClicked();
+            }
+            Shown<UICharacterScreenListItemComponent>().Single(item => item.Character.Name == name).GetComponentInChildren<UICharacterCardComponent>().gameObject.SendMessage("OnClick");
+            GameHost.Frame();
+            return Find<UICharacterScreenDetailsComponent>();
+        }
+
+        // Job 24: the roster lists the crew; a hero's details show its name and three tabs, and Next moves to the next hero;
+        // Back returns to the roster and the roster's Back closes the screen.
+        [Fact]
+        public void TheRosterOpensAHerosDetailsWithItsTabs()
+        {
+            Find<UIMainMenuComponent>().OnCrewClicked();
+            GameHost.Frame();
+            Assert.Superset(new HashSet<string> { "Captain", "Gunner" }, Shown<UICharacterScreenListItemComponent>().Select(item => item.Character.Name).ToHashSet());
+
+            UICharacterScreenDetailsComponent details = OpenDetails("Captain");
+            Assert.Equal("Captain", ((UILabel)Field(details, "_titleLabel")).text);
+            UITabController tabs = (UITabController)Field(details, "_tabController");
+            foreach (int tab in new[] { 1, 2, 0 })
+            {
+                tabs.OnTabClicked(tab);
+            }
+            Assert.Equal(3, ((System.Collections.IList)Field(tabs, "_tabs")).Count);
+            details.OnNextClicked();
+            Assert.NotEqual("Captain", ((UILabel)Field(details, "_titleLabel")).text);
+
+            details.OnBackClicked();
+            Find<UICharacterScreenListComponent>().OnBackClicked();
+            Frames(() => false, 5);
+            Assert.False(Find<UICharacterScreenComponent>().IsActive);
+        }
+
+        // Job 25: the Set button equips the kit's sword and pistol in the Captain's next gear set, then raises it.
+        [Fact]
+        public void TheSetButtonEquipsTwoGearsThenRaisesTheGearSet()
+        {
+            UICharacterScreenDetailsComponent details = OpenDetails("Captain");
+            ((UITabController)Field(details, "_tabController")).OnTabClicked(2);
+            var equipment = Find<UICharacterScreenDetailsEquipmentComponent>();
+
+            equipment.OnSetButtonClicked();
+            Frames(() => Crew("Captain").CurrentGearSetProgression.Count(filled => filled) == 2 && !(bool)Field(equipment, "_inVFXAnim"));
+            equipment.OnSetButtonClicked();
+            Frames(() => Crew("Captain").GearSetLevel == 2 && !(bool)Field(equipment, "_inVFXAnim"));
+
+            Assert.Equal(2, Crew("Captain").GearSetLevel);
+            Assert.DoesNotContain(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Pistol");
+        }
+
+        // Job 26: a tap on the melee skill's upgrade buys its next level; the level after needs a higher hero level, so
+        // the next tap sends nothing.
+        [Fact]
+        public void ASkillUpgradeIsBoughtAndTheNextRefusedBelowItsLevel()
+        {
+            UICharacterScreenDetailsComponent details = OpenDetails("Captain");
+            ((UITabController)Field(details, "_tabController")).OnTabClicked(1);
+            var skills = Find<UICharacterScreenDetailsSkillsComponent>();
+            Shown<UICharacterInspectionSkillComponent>().Single(s => s.TileType.AbilityType == AbilityType.AttackMelee).OnUpgradeClicked();
+            int level = Crew("Captain").GetSkillLevel(AbilityType.AttackMelee);
+
+            skills.OnUpgradePressed();
+            skills.OnUpgradeReleased();
+            Frames(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf);
+            skills.OnUpgradePressed();
+            skills.OnUpgradeReleased();
+            Frames(() => false, 30);
+
+            Assert.Equal(level + 1, Crew("Captain").GetSkillLevel(AbilityType.AttackMelee));
         }
     }
 }

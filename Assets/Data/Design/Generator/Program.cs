@@ -269,7 +269,7 @@ namespace GameDataGenerator
             data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1, EnergyRefillCost = 10 });
             data.NotifiersConfigurations.Add(new NotifiersConfiguration { Id = "NotifiersConfiguration_Default" });
             data.UiConfigurations.Add(new UIConfiguration { Id = "UIConfiguration_Default", TooltipPressDelay = 0.5f, TooltipPressScreenWidthRatioSensibility = 0.05f, HealthSeparatorValue = 100, StatsTypeInfoIds = new List<string> { "StatsTypeInfo_Health" } });
-            data.StatsTypeInfos.Add(new StatsTypeInfo { Id = "StatsTypeInfo_Health", StatsType = StatsType.Health, StatLocKey = "UI_Stat_Health", SpriteName = "Icon_Health" });
+            data.StatsTypeInfos.Add(new StatsTypeInfo { Id = "StatsTypeInfo_Health", StatsType = StatsType.Health, StatLocKey = "UI_Stat_Health", SpriteName = "Icon_Health", UpgradeTitleLocKey = "UI_Stat_Health_Upgrade", UpgradeDescLocKey = "UI_Stat_Health_Upgrade_Desc" });
             data.LoadingTips.Add(new LoadingTips
             {
                 Id = "LoadingTips_Default",
@@ -335,11 +335,13 @@ namespace GameDataGenerator
             data.Skills.Add(Skill("Skill_Special_Heal", "SkillEffect_Heal"));
             data.Skills.Add(Skill("Skill_Trait_Rally", "SkillEffect_Rally"));
             data.Skills.Add(Skill("Skill_Faction_Rally", "SkillEffect_Faction_Rally"));
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Melee", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill });
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Ranged", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill });
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Heal", SkillEffectTypeId = "SkillEffectType_Heal", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill });
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnGameStart });
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Faction_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Melee", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Always" });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Ranged", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Always" });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Heal", SkillEffectTypeId = "SkillEffectType_Heal", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Always" });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnGameStart, ActivationConditionsId = "SkillEffectConditions_Always" });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Faction_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Always" });
+            // An effect with no condition to meet still holds its (empty) conditions, as every effect does.
+            data.SkillEffectConditions.Add(new SkillEffectConditions { Id = "SkillEffectConditions_Always", ConditionIds = new List<string>() });
             data.SkillEffectTypesDamage.Add(new SkillEffectTypeDamage
             {
                 Id = "SkillEffectType_Damage",
@@ -677,7 +679,7 @@ namespace GameDataGenerator
             data.RewardGears.Add(new RewardGear { Id = "RewardGear_Sword", WeaponTypeId = "WeaponType_Sword", Rarity = RarityLevel.Common });
             data.RewardGears.Add(new RewardGear { Id = "RewardGear_Pistol", WeaponTypeId = "WeaponType_Pistol", Rarity = RarityLevel.Common });
             var gears = new List<string> { "RewardGear_Pistol" };
-            for (int i = 0; i < data.UpgradeConfigurations[0].CommonUpgradeCost; i++)
+            for (int i = 0; i <= data.UpgradeConfigurations[0].CommonUpgradeCost; i++)
             {
                 gears.Add("RewardGear_Sword");
             }
@@ -692,9 +694,24 @@ namespace GameDataGenerator
             });
             data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Starter_Kit" });
 
-            data.GearSetRequirements.Add(new GearSetRequirement { Id = "GearRequirement_Sword_Uncommon", WeaponTypeId = "WeaponType_Sword", RarityLevel = RarityLevel.Uncommon, Quantity = 1 });
-            data.GearSets.Add(new GearSet { Id = "Character_Captain_GearSet_2", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword_Uncommon" }, TraitsIndexes = new List<int> { 0 } });
+            // The Captain's next gear set takes the kit's pistol and one of its swords (the kit holds one beyond the forge's price).
+            data.GearSets.Add(new GearSet { Id = "Character_Captain_GearSet_2", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword", "GearRequirement_Pistol" }, TraitsIndexes = new List<int> { 0 } });
+            // Each weapon's look at the other rarities gear comes in (the forge shows a card for each).
+            foreach (WeaponTypeLevelVisual visuals in data.WeaponTypeLevelVisuals)
+            {
+                foreach (RarityLevel rarity in new[] { RarityLevel.Uncommon, RarityLevel.Rare })
+                {
+                    string visualId = visuals.VisualIds[0] + "_" + rarity;
+                    data.LocalizationInfos.Add(Loc(visualId));
+                    data.GearVisuals.Add(new GearVisual { Id = visualId, Name = visualId, RarityLevel = rarity, LocalizationId = visualId + "_Loc", Icon = "Icon_" + visualId, Prefab = "Weapons/Prefabs/Prefab_" + visualId });
+                    visuals.VisualIds.Add(visualId);
+                }
+            }
             data.Characters.Find(c => c.Id == CaptainId).GearSetIds.Add("Character_Captain_GearSet_2");
+            // What a gear set and each of its slots add to the hero's stats.
+            data.CombatStats.Add(new CombatStats { Id = "Stats_Gear_Bonus", Melee = 1, Ranged = 1, Health = 5 });
+            data.GearSets.ForEach(set => set.BonusCombatStatsId = "Stats_Gear_Bonus");
+            data.GearSetRequirements.ForEach(requirement => requirement.BonusCombatStatsId = "Stats_Gear_Bonus");
         }
 
         private static void AddStore(GameData data)
