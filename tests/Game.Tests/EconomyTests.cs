@@ -360,25 +360,6 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 27: the Train tab; an XP pack levels the hero up, its shards raise its rarity.
-        [Fact]
-        public void TrainingLevelsUpWithXpPacksAndRaisesRarityWithShards()
-        {
-            ClaimStarterKit();
-            int level = Crew("Gunner").Level;
-            GameCurrencyPurchaseResult? xp = null;
-            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseXpUpgrade(new Dictionary<string, int> { { "XpPack_Small", 1 } }, Crew("Gunner"), r => xp = r);
-            RunFramesUntil(() => xp.HasValue);
-            GameLogicResult? upgrade = null;
-            ServiceLocator.Get<IGameLogicService>().CharacterUpgrade(Crew("Gunner"), r => upgrade = r);
-            RunFramesUntil(() => upgrade.HasValue);
-
-            Assert.True(xp.Value.Succeeded);
-            Assert.Equal(level + 1, Crew("Gunner").Level);
-            Assert.Equal(GameLogicResult.Success, upgrade);
-            Assert.Equal(RarityLevel.Uncommon, Crew("Gunner").Rarity);
-        }
-
         // Job 28: the forge melts a stack's copies into one gear of the next rarity, for its price.
         [Fact]
         public void TheForgeMeltsCopiesIntoGearOfTheNextRarity()
@@ -615,6 +596,32 @@ namespace Game.Tests
 
             Assert.Equal(2, Crew("Captain").GearSetLevel);
             Assert.DoesNotContain(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Pistol");
+        }
+
+        // Job 27: holding the Gunner's XP card consumes the packs held, no more, and levels him up; his shards raise his
+        // rarity; the Find button lists where more shards drop.
+        [Fact]
+        public void AnXpPackHeldLevelsTheGunnerAndHisShardsRaiseHisRarity()
+        {
+            int level = Crew("Gunner").Level;
+            ((UITabController)Field(OpenDetails("Gunner"), "_tabController")).OnTabClicked(0);
+            UIXpCardView card = Shown<UIXpCardView>().Single(c => c.XpPack.Id == "XpPack_Small");
+
+            card.OnPress(true);
+            Frames(() => false, 40);
+            card.OnPress(false);
+            Frames(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf, 60);
+            var train = Find<UICharacterScreenDetailsTrainComponent>();
+            train.OnUpgradeRarity();
+            Frames(() => Crew("Gunner").Rarity == RarityLevel.Uncommon);
+            train.OnFindButtonClicked();
+            GameHost.Frame();
+
+            Assert.Equal(level + 1, Crew("Gunner").Level);
+            Assert.DoesNotContain(DataManager.Instance.CurrentPlayer.Inventory.XpPackItems, p => p.Quantity != 0);
+            Assert.Equal(RarityLevel.Uncommon, Crew("Gunner").Rarity);
+            Assert.NotEmpty(Shown<UIItemFinderCellView>());
+            Find<UIItemFinderScreenComponent>().OnBackButton();
         }
 
         // Job 26: a tap on the melee skill's upgrade buys its next level; the level after needs a higher hero level, so
