@@ -275,6 +275,8 @@ namespace Host
             Blank.Registered(Blank.Make<ParticleSystem>("TavernLightParticles").gameObject, "TavernLightParticles");
             Blank.Registered(Blank.Child("TavernGround", null), "TavernGround");
             Blank.Registered(Blank.Child("CharacterScreenInputBlocker", ui), "CharacterScreenInputBlocker");
+            // The UI's root, as the forge's gear tooltip looks it up to place itself.
+            ui.gameObject.AddComponent<UIRoot>();
             // A hero's details: a train tab with a beam colour and an upgrade effect per rarity, an equipment tab with a card anchor per gear set slot.
             var details = Part<UICharacterScreenDetailsComponent>(Object.FindObjectOfType(typeof(UICharacterScreenComponent)), "_characterDetails");
             Blank.Set(Part<UITabController>(details, "_tabController"), "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
@@ -305,9 +307,11 @@ namespace Host
                 slots.Add(Blank.Make<UIUpgradeMaterialSlotComponent>("MaterialSlot_" + i, ((Component)forge).transform));
             }
             Blank.Set(forge, "_materialSlots", slots);
-            slots.AddRange(new[] { "_prePopulatedTargetSlot", "_targetSlot", "_oldTargetSlot" }.Select(field => Part<UIUpgradeMaterialSlotComponent>(forge, field)));
-            slots.ForEach(slot => Blank.Set(slot, "MaterialItemPrefab", material));
-            slots.ForEach(slot => Blank.Set(slot, "_materialUpdateFXPrefab", effect.transform));
+            foreach (UIUpgradeMaterialSlotComponent slot in slots.Concat(new[] { "_prePopulatedTargetSlot", "_targetSlot", "_oldTargetSlot" }.Select(field => Part<UIUpgradeMaterialSlotComponent>(forge, field))))
+            {
+                Blank.Set(slot, "MaterialItemPrefab", material);
+                Blank.Set(slot, "_materialUpdateFXPrefab", effect.transform);
+            }
         }
 
         /// <summary>A part of owner's held in its field, made before the blank fill so that it can be given its own parts.</summary>

@@ -360,34 +360,6 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 28: the forge melts a stack's copies into one gear of the next rarity, for its price.
-        [Fact]
-        public void TheForgeMeltsCopiesIntoGearOfTheNextRarity()
-        {
-            ClaimStarterKit();
-            Gear sword = Player.Inventory.GetAllGear().Single(g => g.WeaponType.Id == "WeaponType_Sword");
-            int doubloons = Player.Inventory.Currency.Doubloons;
-
-            GameCurrencyPurchaseResult? result = null;
-            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseGearUpgrade(sword, r => result = r);
-            RunFramesUntil(() => result.HasValue);
-
-            Assert.True(result.Value.Succeeded);
-            Assert.Contains(Player.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Sword" && g.RarityLevel == RarityLevel.Uncommon);
-            Assert.Equal(doubloons - GearUpgradeParameters.GetUpgradeCost(sword), Player.Inventory.Currency.Doubloons);
-        }
-
-        /// <summary>
-        /// The starter kit (gear, an XP pack, shards), claimed as a tutorial RequestReward step claims a reward.
-        /// </summary>
-        private static void ClaimStarterKit()
-        {
-            GameLogicResult? kit = null;
-            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Kit", (r, item) => kit = r);
-            RunFramesUntil(() => kit.HasValue);
-            Assert.Equal(GameLogicResult.Success, kit);
-        }
-
         // Job 32: the Gunner's unlock (as the standard chest's shards unlock him) triggers the shipped promotion:
         // its popup shows the stone offer, then the map's promotion button lists it; bought from there, it goes to the
         // store, whose billing answers unpaid, and the offer stays with the stones unchanged.
@@ -581,13 +553,34 @@ namespace Game.Tests
             Assert.False(Find<UICharacterScreenComponent>().IsActive);
         }
 
-        // Job 25: the Set button equips the kit's sword and pistol in the Captain's next gear set, then raises it.
+        // Jobs 29, 28 and 25: the Captain's next gear set asks for an uncommon sword; its card's Find lists the forge, whose
+        // go-to opens the forge on swords, where the kit's swords melt into one. The Set button then equips it and the
+        // kit's pistol, and raises the gear set.
         [Fact]
-        public void TheSetButtonEquipsTwoGearsThenRaisesTheGearSet()
+        public void TheForgeFoundFromAGearCardMakesTheSwordTheSetButtonEquipsWithThePistol()
         {
-            UICharacterScreenDetailsComponent details = OpenDetails("Captain");
-            ((UITabController)Field(details, "_tabController")).OnTabClicked(2);
+            ((UITabController)Field(OpenDetails("Captain"), "_tabController")).OnTabClicked(2);
             var equipment = Find<UICharacterScreenDetailsEquipmentComponent>();
+            var cards = (List<UICharacterScreenWeaponSetItemComponent>)Field(equipment, "_setWeaponCards");
+            cards[0].GetComponentInChildren<UIWeaponCardComponent>().gameObject.SendMessage("OnClick");
+            equipment.OnFindItemClicked();
+            var finder = Find<UIItemFinderScreenComponent>();
+            ((UIItemFinderCellView)Field(finder, "_forgeCell")).OnButtonClicked();
+            Func<UIInventoryListItemComponent[]> swords = () => Shown<UIInventoryListItemComponent>().Where(item => item.Gear.RarityLevel == RarityLevel.Common && item.Gear.Quantity > 0).ToArray();
+            Frames(() => swords().Length > 0, 30);
+            swords().Single().OnCardClicked();
+            var forge = Find<UIUpgradePanelComponent>();
+            Frames(() => ((UIButton)Field(forge, "_forgeButton")).isEnabled, 90);
+            forge.OnForgeClick();
+            Frames(() => !forge.IsForging, 120);
+            // The forged gear's popup, tapped away once it takes taps.
+            Frames(() => false, 60);
+            var tap = (UIFullScreenInputComponent)Field(forge, "_fullScreenInput");
+            tap.OnPress();
+            tap.OnRelease();
+            Assert.Contains(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Sword" && g.RarityLevel == RarityLevel.Uncommon);
+            forge.OnBackButton();
+            finder.OnBackButton();
 
             equipment.OnSetButtonClicked();
             Frames(() => Crew("Captain").CurrentGearSetProgression.Count(filled => filled) == 2 && !(bool)Field(equipment, "_inVFXAnim"));
@@ -595,7 +588,7 @@ namespace Game.Tests
             Frames(() => Crew("Captain").GearSetLevel == 2 && !(bool)Field(equipment, "_inVFXAnim"));
 
             Assert.Equal(2, Crew("Captain").GearSetLevel);
-            Assert.DoesNotContain(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Pistol");
+            Assert.Empty(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear());
         }
 
         // Job 27: holding the Gunner's XP card consumes the packs held, no more, and levels him up; his shards raise his

@@ -679,7 +679,7 @@ namespace GameDataGenerator
             data.RewardGears.Add(new RewardGear { Id = "RewardGear_Sword", WeaponTypeId = "WeaponType_Sword", Rarity = RarityLevel.Common });
             data.RewardGears.Add(new RewardGear { Id = "RewardGear_Pistol", WeaponTypeId = "WeaponType_Pistol", Rarity = RarityLevel.Common });
             var gears = new List<string> { "RewardGear_Pistol" };
-            for (int i = 0; i <= data.UpgradeConfigurations[0].CommonUpgradeCost; i++)
+            for (int i = 0; i < data.UpgradeConfigurations[0].CommonUpgradeCost; i++)
             {
                 gears.Add("RewardGear_Sword");
             }
@@ -694,8 +694,9 @@ namespace GameDataGenerator
             });
             data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Starter_Kit" });
 
-            // The Captain's next gear set takes the kit's pistol and one of its swords (the kit holds one beyond the forge's price).
-            data.GearSets.Add(new GearSet { Id = "Character_Captain_GearSet_2", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword", "GearRequirement_Pistol" }, TraitsIndexes = new List<int> { 0 } });
+            // The Captain's next gear set takes the kit's pistol and the sword its swords forge into.
+            data.GearSetRequirements.Add(new GearSetRequirement { Id = "GearRequirement_Sword_Uncommon", WeaponTypeId = "WeaponType_Sword", RarityLevel = RarityLevel.Uncommon, Quantity = 1 });
+            data.GearSets.Add(new GearSet { Id = "Character_Captain_GearSet_2", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword_Uncommon", "GearRequirement_Pistol" }, TraitsIndexes = new List<int> { 0 } });
             // Each weapon's look at the other rarities gear comes in (the forge shows a card for each).
             foreach (WeaponTypeLevelVisual visuals in data.WeaponTypeLevelVisuals)
             {
