@@ -51,8 +51,11 @@ namespace Host
                     Boot(BootComponent.BootProcedures.WorldLoader);
                     break;
                 case Scene.GatchaIntroScene:
-                case Scene.GatchaScene:
                     Blank.Registered(Blank.Child(name, null), name);
+                    break;
+                case Scene.GatchaScene:
+                    // The chest a loot pack's draw opens.
+                    Blank.Registered(Blank.Make<GatchaChestComponent>(name).gameObject, name);
                     break;
                 default:
                     // A region's world map scene registers its root; an encounter's environment scene its settings, with a blank intro clip.
@@ -288,6 +291,7 @@ namespace Host
             Blank.Set(Part<UICharacterScreenDetailsEquipmentComponent>(details, "_equipmentComponent"), "_cardAnchors",
                 Enumerable.Range(0, slots).Select(slot => Blank.Child("CardAnchor_" + slot, details.transform).transform).ToList());
             Forge();
+            Loot(ui);
         }
 
         /// <summary>The forge: its inventory cards, and the slots the chosen gear and its copies go in (as many as a common gear's forge takes), all cards of the material prefab.</summary>
@@ -312,6 +316,68 @@ namespace Host
                 Blank.Set(slot, "MaterialItemPrefab", material);
                 Blank.Set(slot, "_materialUpdateFXPrefab", effect.transform);
             }
+        }
+
+        /// <summary>The loot menu: a drawer per loot pack, with the arrow and backgrounds of each pack visual; the chest panel its draw shows in.</summary>
+        private static void Loot(Transform ui)
+        {
+            GameObject drawer = Prefabs.Create("Prefab_GatchaPack");
+            drawer.AddComponent<BoxCollider>();
+            var slot = drawer.AddComponent<UIGatchaListSlotComponent>();
+            System.Type infoType = typeof(UIGatchaListSlotComponent).GetNestedType("LootPackVisualInfos", System.Reflection.BindingFlags.NonPublic);
+            var infos = (System.Collections.IList)System.Activator.CreateInstance(typeof(List<>).MakeGenericType(infoType));
+            foreach (LootPackVisual visual in DataManager.Instance.LootDatabase.LootPacks.Select(pack => pack.Visual).Distinct())
+            {
+                object info = System.Activator.CreateInstance(infoType, true);
+                Blank.Set(info, "Visual", visual);
+                Blank.Set(info, "Arrow", Blank.Child("Arrow_" + visual, drawer.transform));
+                Blank.Set(info, "Backgrounds", new List<GameObject> { Blank.Child("Background_" + visual, drawer.transform) });
+                infos.Add(info);
+            }
+            Blank.Set(slot, "_visualsInfos", infos);
+            // The free claim's row shows only for a pack with a special option.
+            Part<UIGatchaPackOption>(slot, "_lootFree").gameObject.SetActive(false);
+            Blank.Fill(drawer);
+            var list = Part<UIGatchaListComponent>(Object.FindObjectOfType(typeof(UIGatchaComponent)), "_uiListComponent");
+            Blank.Set(list, "_gatchaPackPrefab", slot);
+            // The drawers' table in the list's scroll view, whose panel the drawers refresh.
+            UIScrollView scrollView = Part<UIScrollView>(list, "_scrollView");
+            scrollView.gameObject.AddComponent<UIPanel>();
+            Blank.Set(list, "_table", Blank.Make<UITable>("_table", scrollView.transform));
+            // The chest panel: its card anchors (the first the cards start from, the n-th holding the places of n cards; a draw
+            // shows five at a time), its card, a flip delay per rarity; the white fade it opens behind, the UI camera's layers.
+            UIGatchaChestComponent chest = Blank.Make<UIGatchaChestComponent>("Prefab_Panel_Gatcha_Chest", ui);
+            Blank.Registered(chest.gameObject, "Prefab_Panel_Gatcha_Chest");
+            Transform anchors = Blank.Child("_lootCardAnchors", chest.transform).transform;
+            for (int count = 0; count <= 5; count++)
+            {
+                Transform layout = Blank.Child("Layout_" + count, anchors).transform;
+                for (int i = 0; i < count; i++)
+                {
+                    Blank.Child("Card_" + i, layout);
+                }
+            }
+            Blank.Set(chest, "_lootCardAnchors", anchors);
+            // A card's back is a sprite; its character face holds the script that shows the hero, and two rarity banners.
+            GameObject card = Prefabs.Create("Prefab_GatchaLootCard");
+            card.AddComponent<Animator>();
+            GatchaLootCard cardScript = card.AddComponent<GatchaLootCard>();
+            Blank.Set(cardScript, "_cardBack", Blank.Make<UISprite>("_cardBack", card.transform).gameObject);
+            GatchaLootCardCharacter characterFace = Blank.Make<GatchaLootCardCharacter>("_characterFace", card.transform);
+            Blank.Set(cardScript, "_characterFace", characterFace.gameObject);
+            Blank.Set(cardScript, "_gatchaLootCardCharacter", characterFace);
+            Blank.Set(characterFace, "_rarityBanners", new[] { Blank.Child("RarityBanner_0", characterFace.transform), Blank.Child("RarityBanner_1", characterFace.transform) });
+            Blank.Fill(card);
+            Blank.Set(chest, "_lootCardPrefab", card);
+            Blank.Set(chest, "_delays", new UIGatchaChestComponent.GatchaChestDelays { cardFlip = new float[System.Enum.GetValues(typeof(RarityLevel)).Length] });
+            Blank.Registered(Blank.Make<UIScreenFadeComponent>("WhiteScreenFade", ui).gameObject, "WhiteScreenFadeComponent");
+            ui.Find("UICamera").gameObject.AddComponent<UICameraLayerSelector>();
+            // The unlock screen a drawn hero's last shards open (an animator, an upgrade effect per rarity), over the tavern's camera.
+            UIGatchaCharacterUnlockComponent unlock = Blank.Make<UIGatchaCharacterUnlockComponent>("Prefab_Panel_GatchaCharacterUnlock", ui);
+            unlock.gameObject.AddComponent<Animator>();
+            Blank.Set(unlock, "_upgradeFXPrefab", System.Enum.GetValues(typeof(RarityLevel)).Cast<RarityLevel>().Where(rarity => rarity >= 0).Select(rarity => Prefabs.Create("Prefab_FX_Unlock_" + rarity)).ToArray());
+            Blank.Registered(unlock.gameObject, "Prefab_Panel_GatchaCharacterUnlock");
+            Blank.Registered(Blank.Make<Animator>("TavernRenderCam").gameObject, "TavernRenderCam");
         }
 
         /// <summary>A part of owner's held in its field, made before the blank fill so that it can be given its own parts.</summary>

@@ -98,6 +98,12 @@ namespace Game.Tests
             return Player.Crew.AllCharacters.Single(c => c.Name == name);
         }
 
+        /// <summary>The hero whose unlock starts the shipped promotion.</summary>
+        private static Character Brigand
+        {
+            get { return DataManager.Instance.CharacterDatabase.Characters.Single(c => c.Name == "Brigand"); }
+        }
+
         // Job 24: the crew menu lists the crew the server holds; each hero keeps its server record,
         // which every crew, skill, training and gear action sends.
         [Fact]
@@ -119,28 +125,6 @@ namespace Game.Tests
             Assert.False(pack.YieldsCharacter(Crew("Captain")));
             Assert.DoesNotContain(ServiceLocator.Get<IDataService>().Encounters, e => e.Reward != null && e.Reward.YieldsCharacter(Crew("Gunner")));
             Assert.True(pack.YieldsItem(sword));
-        }
-
-        // Job 30: a loot pack bought through the store controller, as the loot menu raises it.
-        [Fact]
-        public void ALootPackPurchasePaysTheOptionAndGrantsItsLoot()
-        {
-            IStoreEventDispatcher store = StoreController();
-            LootPack pack = DataManager.Instance.LootDatabase.LootPacks.Single(p => p.Id == "LootPack_Standard");
-            List<StoreLootpack> offered = null;
-            ServiceLocator.Get<IGameLogicService>().RetrieveLootPacksInfo(new[] { pack }, (r, packs) => offered = packs.ToList());
-            RunFramesUntil(() => offered != null);
-            LootPackOption option = offered.Single(p => p.PackId == pack.Id).DefaultPurchaseOptions.First().LootPackOption;
-            int doubloons = Player.Inventory.Currency.Doubloons;
-
-            GameCurrencyPurchaseResult? result = null;
-            RewardItem reward = null;
-            store.OnPurchaseLootPack.Invoke(pack, option, false, (r, item) => { result = r; reward = item; });
-            RunFramesUntil(() => result.HasValue);
-
-            Assert.True(result.Value.Succeeded);
-            Assert.Equal(1, reward.CharacterShardItems.Count + reward.GearItems.Count);
-            Assert.Equal(doubloons - option.Cost.Doubloons, Player.Inventory.Currency.Doubloons);
         }
 
         // Job 31: an offer sold for money goes through the platform billing, which answers unpaid.
@@ -360,69 +344,34 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 32: the Gunner's unlock (as the standard chest's shards unlock him) triggers the shipped promotion:
-        // its popup shows the stone offer, then the map's promotion button lists it; bought from there, it goes to the
-        // store, whose billing answers unpaid, and the offer stays with the stones unchanged.
-        [Fact]
-        public void TheGunnersUnlockOffersAStoneOfferThatTheStoreSellsOnlyForMoney()
-        {
-            IStoreEventDispatcher store = StoreController();
-            var map = new WorldMapEventDispatcher();
-            // The map's popup and button as the world scene holds them, awake once filled.
-            GameObject ui = new GameObject("UI");
-            ui.SetActive(false);
-            Blank.Registered(Blank.Make<UIPopup>("Popup", ui.transform).gameObject, "Popup");
-            UIPopupPromotion popup = Blank.Make<UIPopupPromotion>("PopupPromotion", ui.transform);
-            Blank.Registered(popup.gameObject, "PopupPromotion");
-            UIPromotionButtonView button = Blank.Make<UIPromotionButtonView>("PromotionButton", ui.transform);
-            Blank.Set(button, "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
-            Blank.Fill(ui);
-            ui.SetActive(true);
-            EngineHost.Frame(0.02f);
-            // As StoreContext, WorldMapContext and the world boot's InitPromotionManager step wire them.
-            popup.StoreEventDispatcher = store;
-            button.WorldMapEventDispatcher = map;
-            PromotionManager.Instance.WorldMapEventDispatcher = map;
-            new InitPromotionManagerStep().Run().MoveNext();
-            IAPItem offer = ServiceLocator.Get<IDataService>().IAPItems.Single(i => i.Id == "IAP_Stones_Offer");
-            Func<object, string, object> field = (view, name) => view.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
-
-            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
-            Assert.True(popup.gameObject.activeSelf);
-            Assert.Equal(Lorrorio.Localization.Localization.GetString(offer.IAPVisual.PackName), ((UILabel)field(popup, "_labelBuyDetail")).text);
-            popup.Close();
-            EngineHost.Frame(0.02f);
-            Assert.True(((GameObject)field(button, "_buttonRoot")).activeSelf);
-            button.OnButtonClicked();
-            button.GetComponentInChildren<UIPromotionButtonCellView>().OnButtonClicked();
-            Assert.True(popup.gameObject.activeSelf);
-
-            int stones = Player.Inventory.Currency.Stones;
-            bool failed = false;
-            store.OnPurchaseServiceError.AddListener(code => failed = true);
-            popup.Buy();
-            RunFramesUntil(() => failed);
-
-            Assert.True(failed);
-            Assert.Equal(stones, Player.Inventory.Currency.Stones);
-            Assert.Contains(offer, PromotionManager.Instance.GetStoreItems());
-        }
-
         // Job 32's rule: a promotion once shown is in the player's tracking, so after a restart of the promotion
         // singletons (as ResetStaticContent and the next world boot do) the same trigger offers it no more.
         [Fact]
         public void AShownPromotionIsNotOfferedAgainAfterARestart()
         {
+            // The Brigand unlocked as the loot menu unlocks him: his pack bought, then the unlock his drawn shards call for.
+            LootPack pack = DataManager.Instance.LootDatabase.LootPacks.Single(p => p.Id == "LootPack_Brigand");
+            List<StoreLootpack> offered = null;
+            ServiceLocator.Get<IGameLogicService>().RetrieveLootPacksInfo(new[] { pack }, (r, packs) => offered = packs.ToList());
+            RunFramesUntil(() => offered != null);
+            GameCurrencyPurchaseResult? bought = null;
+            StoreController().OnPurchaseLootPack.Invoke(pack, offered.Single(p => p.PackId == pack.Id).DefaultPurchaseOptions.First().LootPackOption, false, (r, item) => bought = r);
+            RunFramesUntil(() => bought.HasValue);
+            GameLogicResult? unlocked = null;
+            ServiceLocator.Get<IGameLogicService>().CharacterUpgrade(Player.Crew.GetCharacterById(Brigand.Id, true), r => unlocked = r);
+            RunFramesUntil(() => unlocked.HasValue);
+            Assert.Equal(GameLogicResult.Success, unlocked);
+
             PromotionManager.Instance.WorldMapEventDispatcher = new WorldMapEventDispatcher();
             new InitPromotionManagerStep().Run().MoveNext();
-            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
+            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Brigand));
             Assert.Equal(PromotionState.Display, PromotionManager.Instance.Promotions.Single().State);
 
             PromotionManager.Instance.Reset();
             PromotionTriggerHandler.Instance.Reset();
             PromotionManager.Instance.WorldMapEventDispatcher = new WorldMapEventDispatcher();
             new InitPromotionManagerStep().Run().MoveNext();
-            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
+            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Brigand));
 
             Assert.Empty(PromotionManager.Instance.Promotions);
         }
@@ -615,6 +564,84 @@ namespace Game.Tests
             Assert.Equal(RarityLevel.Uncommon, Crew("Gunner").Rarity);
             Assert.NotEmpty(Shown<UIItemFinderCellView>());
             Find<UIItemFinderScreenComponent>().OnBackButton();
+        }
+
+        // Jobs 30 and 32: the loot menu's Brigand pack draws the shards that unlock him; the chest panel shows them, then
+        // the unlock screen, and his unlock starts the shipped promotion, whose popup and map button offer it. A pack the
+        // doubloons left can't pay is refused with the missing doubloons offered, and nothing changes hands.
+        [Fact]
+        public void TheBrigandsPackDrawsHisUnlockAndItsPromotionAndAPackBeyondTheDoubloonsIsRefused()
+        {
+            Find<UIMainMenuComponent>().OnLootClicked();
+            Frames(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            var chest = RegisterComponent.GetComponent<UIGatchaChestComponent>("Prefab_Panel_Gatcha_Chest");
+            var unlock = RegisterComponent.GetComponent<UIGatchaCharacterUnlockComponent>("Prefab_Panel_GatchaCharacterUnlock");
+            int doubloons = DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons;
+
+            BrigandsPack().Purchase();
+            bool opened = false;
+            bool unlockShown = false;
+            // Taps on the chest (to open it, then to go on once its cards are turned) and on the unlock screen, until the
+            // menu's list is back.
+            for (int tap = 0; tap < 12 && !(opened && Find<UIGatchaListComponent>() != null); tap++)
+            {
+                Frames(() => false, 45);
+                opened |= ((GameObject)Field(chest, "_root")).activeSelf;
+                unlockShown |= unlock.gameObject.activeSelf && Crew("Brigand").InCrew;
+                foreach (UIFullScreenInputComponent input in new[] { (UIFullScreenInputComponent)Field(chest, "_fullScreenInput"), (UIFullScreenInputComponent)Field(unlock, "_fullScreenInput") })
+                {
+                    input.OnPress();
+                    input.OnRelease();
+                }
+            }
+
+            Assert.True(opened);
+            Assert.True(unlockShown);
+            Assert.True(Crew("Brigand").InCrew);
+            Assert.Equal(doubloons - 300, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
+
+            // The menu lists its packs again, and the Brigand's once more.
+            Frames(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            BrigandsPack().Purchase();
+            Frames(() => Find<InsufficientFundsPopupView>() != null, 60);
+            Find<InsufficientFundsPopupView>().OnCancelClicked();
+            Frames(() => false, 10);
+            Assert.Equal(doubloons - 300, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
+            Find<UIGatchaListComponent>().OnBackButtonClicked();
+            Frames(() => false, 5);
+            Assert.False(Find<UIGatchaComponent>().IsActive);
+
+            // Back on the world map (as after a fight), the promotion shows; closed, the map's promotion button lists it.
+            // Bought from there, the billing answers unpaid and the stones stay.
+            var booted = new object();
+            bool boot = false;
+            Messenger.Default.Register<BootEvent>(booted, e => boot |= e.Type == BootEventType.BootCompleted);
+            TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
+            Frames(() => boot, 900);
+            Messenger.Default.Unregister<BootEvent>(booted);
+            var popup = RegisterComponent.GetComponent<UIPopupPromotion>("PopupPromotion");
+            Frames(() => popup.gameObject.activeSelf, 300);
+            Assert.True(popup.gameObject.activeSelf);
+            popup.Close();
+            var button = Find<UIPromotionButtonView>();
+            button.OnButtonClicked();
+            button.GetComponentInChildren<UIPromotionButtonCellView>().OnButtonClicked();
+            Assert.True(popup.gameObject.activeSelf);
+            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
+            bool unpaid = false;
+            popup.StoreEventDispatcher.OnPurchaseServiceError.AddListener(code => unpaid = true);
+            popup.Buy();
+            Frames(() => unpaid);
+
+            Assert.True(unpaid);
+            Assert.Equal(stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
+            popup.Close();
+        }
+
+        /// <summary>The Brigand's pack's purchase option in the loot menu.</summary>
+        private static UIGatchaPackOption BrigandsPack()
+        {
+            return Shown<UIGatchaPackOption>().Single(option => ((LootPackOption)Field(option, "_option")).Id == "LootPackOption_Brigand_1");
         }
 
         // Job 26: a tap on the melee skill's upgrade buys its next level; the level after needs a higher hero level, so

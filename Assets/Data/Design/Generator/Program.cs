@@ -37,7 +37,9 @@ namespace GameDataGenerator
             "4e895d98-9447-4b9c-9253-a10064b6f030",
             "a7e42381-c642-4f3a-a29e-ad5574d7ddc0",
             "657144d2-f82c-4336-8a46-8e03162e6880",
-            "90ab135c-bbe7-4fab-8e07-26553b32fb9e"
+            "90ab135c-bbe7-4fab-8e07-26553b32fb9e",
+            // The loot menu's, which shows the hidden loot packs once done.
+            "7d76eaec-bb7c-4328-b2e8-b72fb7dd8383"
         };
 
         // The textures the data names (the characters add theirs), shipped as blank placeholders.
@@ -659,6 +661,38 @@ namespace GameDataGenerator
                 PreviewContentIds = new List<string>(),
                 LootTableId = "LootTable_Standard"
             });
+
+            // The Brigand's pack: its option draws as many of his shards as unlock him.
+            data.CharacterLootWeight.Add(new CharacterLootWeight { Id = "CharacterLootWeight_Brigand", CharacterId = BrigandId, Weight = 1 });
+            data.LootTypeWeights.Add(new LootTypeWeight { Id = "LootTypeWeight_ShardsOnly", Type = LootType.CharacterShards, Weight = 1 });
+            data.LootTables.Add(new LootTable
+            {
+                Id = "LootTable_Brigand",
+                LootTypeWeightIds = new List<string> { "LootTypeWeight_ShardsOnly" },
+                RarityLevelLootWeightIds = new List<string>(),
+                WeaponTypeLootWeightIds = new List<string>(),
+                CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Brigand" },
+                XpPackLootWeightIds = new List<string>()
+            });
+            data.LocalizationInfos.Add(Loc("LootPack_Brigand"));
+            data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_Brigand_1", Cost = new Currency(300, 0, 0), RewardId = "Reward_LootPack_Brigand", LocalizationInfoId = "LootPack_Brigand_Loc" });
+            int unlock = data.CharacterUpgradeRequirements.Find(requirements => requirements.Id == "UpgradeRequirements_Default").Unlock;
+            data.RewardRandoms.Add(new RewardRandom { Id = "RewardRandom_Brigand", LootTableId = "LootTable_Brigand", Quantity = unlock });
+            data.Rewards.Add(new Reward { Id = "Reward_LootPack_Brigand", Count = 1, RewardRandomIds = new List<string> { "RewardRandom_Brigand" } });
+            data.LootPacks.Add(new LootPack
+            {
+                Id = "LootPack_Brigand",
+                Name = "LootPack_Brigand",
+                LocalizationInfoId = "LootPack_Brigand_Loc",
+                LootCategory = LootCategory.Standard,
+                PreviewTextureName = "Tex_Gacha_Brigand",
+                GridIndex = 1,
+                DefaultOptionIds = new List<string> { "LootPackOption_Brigand_1" },
+                ReengagementOptionIds = new List<string>(),
+                Visible = true,
+                PreviewContentIds = new List<string>(),
+                LootTableId = "LootTable_Brigand"
+            });
         }
 
         /// <summary>
@@ -764,13 +798,13 @@ namespace GameDataGenerator
                 CanOnlyBePurchasedOnce = true,
                 VisibleInPromotion = true
             });
-            data.PromotionTriggers.Add(new PromotionTrigger { Id = "PromotionTrigger_Unlock_Gunner", Type = PromotionTriggerType.UnlockCharacter, ValueId = GunnerId });
+            data.PromotionTriggers.Add(new PromotionTrigger { Id = "PromotionTrigger_Unlock_Brigand", Type = PromotionTriggerType.UnlockCharacter, ValueId = BrigandId });
             data.PromotionDatas.Add(new PromotionData
             {
                 Id = "Promotion_Stones_Offer",
                 IAPItemId = "IAP_Stones_Offer",
                 VisualType = PopupVisualType.Empty,
-                TriggerIds = new List<string> { "PromotionTrigger_Unlock_Gunner" },
+                TriggerIds = new List<string> { "PromotionTrigger_Unlock_Brigand" },
                 Active = true,
                 Duration = 48,
                 Cooldown = 7

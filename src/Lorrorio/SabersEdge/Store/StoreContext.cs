@@ -44,6 +44,9 @@ namespace Lorrorio.SabersEdge.Store
 			this._controller.StoreEventDispatcher = this._eventDispatcher;
 			this._controller.StoreService = this._service;
 
+			// The loot menu follows the store view through the player's inventory.
+			DataManager.Instance.CurrentPlayer.Inventory.StoreEventDispatcher = this._eventDispatcher;
+
 			UICurrencyDisplayComponent currencyDisplay = FindObjectOfType<UICurrencyDisplayComponent>();
 			if (currencyDisplay != null)
 			{
