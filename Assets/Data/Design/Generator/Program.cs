@@ -642,25 +642,8 @@ namespace GameDataGenerator
                 CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Gunner" },
                 XpPackLootWeightIds = new List<string>()
             });
-            data.LocalizationInfos.Add(Loc("LootPack_Standard"));
-            data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_Standard_1", Cost = new Currency(100, 0, 0), RewardId = "Reward_LootPack", LocalizationInfoId = "LootPack_Standard_Loc" });
             // The pack's option draws once from the pack's loot table.
-            data.RewardRandoms.Add(new RewardRandom { Id = "RewardRandom_Standard", LootTableId = "LootTable_Standard", Quantity = 1 });
-            data.Rewards.Add(new Reward { Id = "Reward_LootPack", Count = 1, RewardRandomIds = new List<string> { "RewardRandom_Standard" } });
-            data.LootPacks.Add(new LootPack
-            {
-                Id = "LootPack_Standard",
-                Name = "LootPack_Standard",
-                LocalizationInfoId = "LootPack_Standard_Loc",
-                LootCategory = LootCategory.Standard,
-                PreviewTextureName = "Tex_Gacha_Gunner",
-                GridIndex = 0,
-                DefaultOptionIds = new List<string> { "LootPackOption_Standard_1" },
-                ReengagementOptionIds = new List<string>(),
-                Visible = true,
-                PreviewContentIds = new List<string>(),
-                LootTableId = "LootTable_Standard"
-            });
+            AddLootPack(data, "Standard", "Reward_LootPack", 100, 1, 0, "Tex_Gacha_Gunner");
 
             // The Brigand's pack: its option draws as many of his shards as unlock him.
             data.CharacterLootWeight.Add(new CharacterLootWeight { Id = "CharacterLootWeight_Brigand", CharacterId = BrigandId, Weight = 1 });
@@ -674,24 +657,30 @@ namespace GameDataGenerator
                 CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Brigand" },
                 XpPackLootWeightIds = new List<string>()
             });
-            data.LocalizationInfos.Add(Loc("LootPack_Brigand"));
-            data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_Brigand_1", Cost = new Currency(300, 0, 0), RewardId = "Reward_LootPack_Brigand", LocalizationInfoId = "LootPack_Brigand_Loc" });
             int unlock = data.CharacterUpgradeRequirements.Find(requirements => requirements.Id == "UpgradeRequirements_Default").Unlock;
-            data.RewardRandoms.Add(new RewardRandom { Id = "RewardRandom_Brigand", LootTableId = "LootTable_Brigand", Quantity = unlock });
-            data.Rewards.Add(new Reward { Id = "Reward_LootPack_Brigand", Count = 1, RewardRandomIds = new List<string> { "RewardRandom_Brigand" } });
+            AddLootPack(data, "Brigand", "Reward_LootPack_Brigand", 300, unlock, 1, "Tex_Gacha_Brigand");
+        }
+
+        /// <summary>The loot pack LootPack_key: its one option, for the doubloons given, draws from the loot table LootTable_key.</summary>
+        private static void AddLootPack(GameData data, string key, string rewardId, int doubloons, int draws, int gridIndex, string preview)
+        {
+            data.LocalizationInfos.Add(Loc("LootPack_" + key));
+            data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_" + key + "_1", Cost = new Currency(doubloons, 0, 0), RewardId = rewardId, LocalizationInfoId = "LootPack_" + key + "_Loc" });
+            data.RewardRandoms.Add(new RewardRandom { Id = "RewardRandom_" + key, LootTableId = "LootTable_" + key, Quantity = draws });
+            data.Rewards.Add(new Reward { Id = rewardId, Count = 1, RewardRandomIds = new List<string> { "RewardRandom_" + key } });
             data.LootPacks.Add(new LootPack
             {
-                Id = "LootPack_Brigand",
-                Name = "LootPack_Brigand",
-                LocalizationInfoId = "LootPack_Brigand_Loc",
+                Id = "LootPack_" + key,
+                Name = "LootPack_" + key,
+                LocalizationInfoId = "LootPack_" + key + "_Loc",
                 LootCategory = LootCategory.Standard,
-                PreviewTextureName = "Tex_Gacha_Brigand",
-                GridIndex = 1,
-                DefaultOptionIds = new List<string> { "LootPackOption_Brigand_1" },
+                PreviewTextureName = preview,
+                GridIndex = gridIndex,
+                DefaultOptionIds = new List<string> { "LootPackOption_" + key + "_1" },
                 ReengagementOptionIds = new List<string>(),
                 Visible = true,
                 PreviewContentIds = new List<string>(),
-                LootTableId = "LootTable_Brigand"
+                LootTableId = "LootTable_" + key
             });
         }
 
