@@ -292,6 +292,8 @@ namespace Host
                 Enumerable.Range(0, slots).Select(slot => Blank.Child("CardAnchor_" + slot, details.transform).transform).ToList());
             Forge();
             Loot(ui);
+            Store();
+            PrefightTeams();
         }
 
         /// <summary>The forge: its inventory cards, and the slots the chosen gear and its copies go in (as many as a common gear's forge takes), all cards of the material prefab.</summary>
@@ -378,6 +380,32 @@ namespace Host
             Blank.Set(unlock, "_upgradeFXPrefab", System.Enum.GetValues(typeof(RarityLevel)).Cast<RarityLevel>().Where(rarity => rarity >= 0).Select(rarity => Prefabs.Create("Prefab_FX_Unlock_" + rarity)).ToArray());
             Blank.Registered(unlock.gameObject, "Prefab_Panel_GatchaCharacterUnlock");
             Blank.Registered(Blank.Make<Animator>("TavernRenderCam").gameObject, "TavernRenderCam");
+        }
+
+        /// <summary>The store: its tabs, and the Store pool its item views are spawned from.</summary>
+        private static void Store()
+        {
+            var store = Object.FindObjectOfType(typeof(StoreView));
+            Blank.Set(Part<UITabController>(store, "_tabController"), "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
+            GameObject item = Prefabs.With<StoreItemView>("Prefab_StoreItem");
+            GameObject subscription = Prefabs.With<StoreSubscriptionItemView>("Prefab_StoreSubscriptionItem");
+            GameObject promotion = Prefabs.With<StorePromotionItemView>("Prefab_StorePromotionItem");
+            Blank.Set(store, "_itemViewPrefab", item.GetComponent<StoreItemView>());
+            Blank.Set(store, "_subscriptionItemViewPrefab", subscription.GetComponent<StoreSubscriptionItemView>());
+            Blank.Set(store, "_promotionItemViewPrefab", promotion.GetComponent<StorePromotionItemView>());
+            Pool(Pools.Store, item, subscription, promotion);
+        }
+
+        /// <summary>The prefight's two teams: a card slot for each hero a fight takes.</summary>
+        private static void PrefightTeams()
+        {
+            var prefight = Object.FindObjectOfType(typeof(UIPrefightScreenComponent));
+            int size = DataManager.Instance.GameConfiguration.EncounterConfiguration.MaxCharactersInFight;
+            foreach (string field in new[] { "_playerTeam", "_enemyTeam" })
+            {
+                UIPrefightTeamComponent team = Part<UIPrefightTeamComponent>(prefight, field);
+                Blank.Set(team, "_characterCardSlots", Enumerable.Range(0, size).Select(i => Blank.Make<UIPrefightCharacterCardSlotComponent>("CardSlot_" + i, team.transform)).ToList());
+            }
         }
 
         /// <summary>A part of owner's held in its field, made before the blank fill so that it can be given its own parts.</summary>

@@ -127,28 +127,6 @@ namespace Game.Tests
             Assert.True(pack.YieldsItem(sword));
         }
 
-        // Job 31: an offer sold for money goes through the platform billing, which answers unpaid.
-        [Fact]
-        public void AnIapBoughtForMoneyComesOutUnpaid()
-        {
-            IStoreEventDispatcher store = StoreController();
-            IAPItem item = ServiceLocator.Get<IDataService>().IAPItems.Single(i => i.Id == "IAP_Stones_Small");
-            int stones = Player.Inventory.Currency.Stones;
-            bool succeeded = false;
-            bool failed = false;
-            store.OnPurchaseSuccessful.AddListener(i => succeeded = true);
-            store.OnPurchaseFailed.AddListener(i => failed = true);
-            store.OnPurchaseServiceError.AddListener(code => failed = true);
-            store.OnPurchaseCancelled.AddListener(() => failed = true);
-
-            store.OnIAPItemClicked.Invoke(item);
-            RunFramesUntil(() => succeeded || failed);
-
-            Assert.True(failed);
-            Assert.False(succeeded);
-            Assert.Equal(stones, Player.Inventory.Currency.Stones);
-        }
-
         // Job 31's shortfall rule: a cost in stones the player lacks asks for the missing stones;
         // accepting opens the store on the stone packs and answers the asker that nothing was bought.
         [Fact]
@@ -642,6 +620,47 @@ namespace Game.Tests
         private static UIGatchaPackOption BrigandsPack()
         {
             return Shown<UIGatchaPackOption>().Single(option => ((LootPackOption)Field(option, "_option")).Id == "LootPackOption_Brigand_1");
+        }
+
+        // Job 31: the currency bar's stones open the store, which lists its items; one bought for money comes out unpaid
+        // and the stones stay.
+        [Fact]
+        public void TheStoreListsItsItemsAndOneBoughtForMoneyComesOutUnpaid()
+        {
+            Find<UICurrencyDisplayComponent>().OnInAppClickHard();
+            Frames(() => Shown<StoreItemView>().Length > 0, 60);
+            StoreItemView item = Shown<StoreItemView>().Single(view => ((IStoreItemView)view).IAPItem.Id == "IAP_Stones_Small");
+            IStoreEventDispatcher store = ((IStoreView)Find<StoreView>()).StoreEventDispatcher;
+            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
+            bool unpaid = false;
+            store.OnPurchaseServiceError.AddListener(code => unpaid = true);
+            store.OnPurchaseFailed.AddListener(failed => unpaid = true);
+
+            item.OnIAPItemClicked();
+            Frames(() => unpaid);
+            Find<StoreView>().OnBackButton();
+            Frames(() => false, 5);
+
+            Assert.True(unpaid);
+            Assert.Equal(stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
+            Assert.Null(Find<StoreItemView>());
+        }
+
+        // The prefight a main quest's marker opens through its quest navigation shows the crew's power.
+        [Fact]
+        public void ThePrefightShowsTheCrewsPower()
+        {
+            RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.First(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Main).OnEntityClicked();
+            var navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
+            ((List<UIQuestNavigationCellView>)Field(navigation, "_cells")).First().OnCellUIButtonClicked();
+            Frames(() => false, 10);
+            var prefight = RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel");
+            string power = ((UILabel)Field(Field(prefight, "_playerTeam"), "_powerLabel")).text;
+            prefight.OnBackButton();
+            Frames(() => false, 5);
+
+            Assert.EndsWith(" " + DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Sum(c => c.TotalPOW), power);
+            Assert.NotEqual("0", power.Split(' ').Last());
         }
 
         // Job 26: a tap on the melee skill's upgrade buys its next level; the level after needs a higher hero level, so
