@@ -284,9 +284,8 @@ namespace Host
             var details = Part<UICharacterScreenDetailsComponent>(Object.FindObjectOfType(typeof(UICharacterScreenComponent)), "_characterDetails");
             Blank.Set(Part<UITabController>(details, "_tabController"), "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
             var train = Part<UICharacterScreenDetailsTrainComponent>(details, "_trainComponent");
-            int rarities = System.Enum.GetValues(typeof(RarityLevel)).Length - 1;
-            Blank.Set(train, "_rarityBeamColors", Enumerable.Repeat(UnityEngine.Color.white, rarities).ToArray());
-            Blank.Set(train, "_upgradeFXPrefab", Enumerable.Range(0, rarities).Select(rarity => Prefabs.Create("Prefab_FX_RarityUpgrade_" + rarity)).ToArray());
+            Blank.Set(train, "_rarityBeamColors", Enumerable.Repeat(UnityEngine.Color.white, Rarities).ToArray());
+            Blank.Set(train, "_upgradeFXPrefab", Enumerable.Range(0, Rarities).Select(rarity => Prefabs.Create("Prefab_FX_RarityUpgrade_" + rarity)).ToArray());
             int slots = DataManager.Instance.CharacterDatabase.Characters.SelectMany(character => character.GearSets).Max(set => set.GearSetRequirementIds.Count);
             Blank.Set(Part<UICharacterScreenDetailsEquipmentComponent>(details, "_equipmentComponent"), "_cardAnchors",
                 Enumerable.Range(0, slots).Select(slot => Blank.Child("CardAnchor_" + slot, details.transform).transform).ToList());
@@ -371,13 +370,13 @@ namespace Host
             Blank.Set(characterFace, "_rarityBanners", new[] { Blank.Child("RarityBanner_0", characterFace.transform), Blank.Child("RarityBanner_1", characterFace.transform) });
             Blank.Fill(card);
             Blank.Set(chest, "_lootCardPrefab", card);
-            Blank.Set(chest, "_delays", new UIGatchaChestComponent.GatchaChestDelays { cardFlip = new float[System.Enum.GetValues(typeof(RarityLevel)).Length] });
+            Blank.Set(chest, "_delays", new UIGatchaChestComponent.GatchaChestDelays { cardFlip = new float[Rarities] });
             Blank.Registered(Blank.Make<UIScreenFadeComponent>("WhiteScreenFade", ui).gameObject, "WhiteScreenFadeComponent");
             ui.Find("UICamera").gameObject.AddComponent<UICameraLayerSelector>();
             // The unlock screen a drawn hero's last shards open (an animator, an upgrade effect per rarity), over the tavern's camera.
             UIGatchaCharacterUnlockComponent unlock = Blank.Make<UIGatchaCharacterUnlockComponent>("Prefab_Panel_GatchaCharacterUnlock", ui);
             unlock.gameObject.AddComponent<Animator>();
-            Blank.Set(unlock, "_upgradeFXPrefab", System.Enum.GetValues(typeof(RarityLevel)).Cast<RarityLevel>().Where(rarity => rarity >= 0).Select(rarity => Prefabs.Create("Prefab_FX_Unlock_" + rarity)).ToArray());
+            Blank.Set(unlock, "_upgradeFXPrefab", Enumerable.Range(0, Rarities).Select(rarity => Prefabs.Create("Prefab_FX_Unlock_" + rarity)).ToArray());
             Blank.Registered(unlock.gameObject, "Prefab_Panel_GatchaCharacterUnlock");
             Blank.Registered(Blank.Make<Animator>("TavernRenderCam").gameObject, "TavernRenderCam");
         }
@@ -406,6 +405,12 @@ namespace Host
                 UIPrefightTeamComponent team = Part<UIPrefightTeamComponent>(prefight, field);
                 Blank.Set(team, "_characterCardSlots", Enumerable.Range(0, size).Select(i => Blank.Make<UIPrefightCharacterCardSlotComponent>("CardSlot_" + i, team.transform)).ToList());
             }
+        }
+
+        /// <summary>The rarities a hero or gear can have (RarityLevel without NONE): the arrays indexed by rarity hold one entry each.</summary>
+        private static int Rarities
+        {
+            get { return System.Enum.GetValues(typeof(RarityLevel)).Length - 1; }
         }
 
         /// <summary>A part of owner's held in its field, made before the blank fill so that it can be given its own parts.</summary>
