@@ -150,6 +150,12 @@ namespace Host
                     {
                         return prefab.name.StartsWith("Prefab_") ? prefab : null;
                     }
+                    // Its menu model (the tavern's and the prefight's).
+                    if (path.EndsWith("_menu"))
+                    {
+                        prefab.AddComponent<CharacterMenuComponent>();
+                        break;
+                    }
                     // The model under it plays the fighter's clips; their events go to its AnimationEventHelper.
                     prefab.AddComponent<CharacterComponent>();
                     GameObject model = Blank.Child("Model", prefab.transform);

@@ -55,8 +55,11 @@ namespace Host
                     Boot(BootComponent.BootProcedures.WorldLoader);
                     break;
                 case Scene.GatchaIntroScene:
-                case Scene.GatchaScene:
                     Blank.Registered(Blank.Child(name, null), name);
+                    break;
+                case Scene.GatchaScene:
+                    // The chest a loot pack's draw opens.
+                    Blank.Registered(Blank.Make<GatchaChestComponent>(name).gameObject, name);
                     break;
                 default:
                     // A region's world map scene registers its root; an encounter's environment scene its settings, with a blank intro clip.
@@ -292,7 +295,7 @@ namespace Host
             Pool(Pools.WorldUI);
             Blank.Make<UIGatchaComponent>("Gatcha", ui);
             Blank.Make<UICharacterScreenComponent>("CharacterScreen", ui);
-            Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui);
+            Blank.Registered(Blank.Make<UIUpgradePanelComponent>("UpgradePanel", ui).gameObject, "UpgradePanelComponent");
             Blank.Set(Blank.Make<UIMessageBoxComponent>("MessageBox", ui), "_messageBoxView", messageBoxView);
             UIPrefightScreenComponent prefight = Blank.Make<UIPrefightScreenComponent>("Prefight", ui);
             Blank.Registered(prefight.gameObject, "Prefab_PreFightPanel");
@@ -333,7 +336,7 @@ namespace Host
             Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
             Blank.Set(Blank.Make<UIPromotionButtonView>("PromotionButton", ui), "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
             Blank.Registered(Blank.Make<UIPopupPromotion>("PopupPromotion", ui).gameObject, "PopupPromotion");
-            Blank.Set(Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui), "_questNavigationViewPrefab", questCell);
+            Blank.Set(Blank.Registered(Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui).gameObject, "ItemFinderScreen").GetComponent<UIItemFinderScreenComponent>(), "_questNavigationViewPrefab", questCell);
             Blank.Registered(Blank.Make<UIGearCardTooltipComponent>("GearTooltip", ui).gameObject, "GearTooltip");
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera").tag = "UI_Camera";
 
@@ -342,6 +345,7 @@ namespace Host
             Blank.Registered(Blank.Child("TavernGeo3D", null), "TavernGeo3D");
             Blank.Registered(Blank.Make<UIPrefightGroundComponent>("PreFight3D").gameObject, "PreFight3D");
             WorldScreens(ui);
+            CrewScreens(ui);
         }
 
         /// <summary>
@@ -445,6 +449,150 @@ namespace Host
             music.prefabs.AddRange(System.Enum.GetValues(typeof(RegionType)).Cast<RegionType>().Select(region => AudioManager.WorldMusicPrefix + region)
                 .Concat(new[] { AudioManager.MenuMusic }).Select(track => Prefabs.Create(track).transform));
             Object.DontDestroyOnLoad(masterAudio);
+        }
+
+        /// <summary>What the crew, forge, item finder, loot and store screens look up, and the parts their prefabs hold.</summary>
+        private static void CrewScreens(Transform ui)
+        {
+            // The tavern's rarity light, the ground its upgrade effects stand on, and the blocker the crew screen raises while the server answers.
+            Blank.Registered(Blank.Make<ParticleSystem>("TavernLightBeams").gameObject, "TavernLightBeams");
+            Blank.Registered(Blank.Make<ParticleSystem>("TavernLightParticles").gameObject, "TavernLightParticles");
+            Blank.Registered(Blank.Child("TavernGround", null), "TavernGround");
+            Blank.Registered(Blank.Child("CharacterScreenInputBlocker", ui), "CharacterScreenInputBlocker");
+            // A hero's details: a train tab with a beam colour and an upgrade effect per rarity, an equipment tab with a card anchor per gear set slot.
+            var details = Part<UICharacterScreenDetailsComponent>(Object.FindObjectOfType(typeof(UICharacterScreenComponent)), "_characterDetails");
+            Blank.Set(Part<UITabController>(details, "_tabController"), "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
+            var train = Part<UICharacterScreenDetailsTrainComponent>(details, "_trainComponent");
+            Blank.Set(train, "_rarityBeamColors", Enumerable.Repeat(UnityEngine.Color.white, Rarities).ToArray());
+            Blank.Set(train, "_upgradeFXPrefab", Enumerable.Range(0, Rarities).Select(rarity => Prefabs.Create("Prefab_FX_RarityUpgrade_" + rarity)).ToArray());
+            int slots = DataManager.Instance.CharacterDatabase.Characters.SelectMany(character => character.GearSets).Max(set => set.GearSetRequirementIds.Count);
+            Blank.Set(Part<UICharacterScreenDetailsEquipmentComponent>(details, "_equipmentComponent"), "_cardAnchors",
+                Enumerable.Range(0, slots).Select(slot => Blank.Child("CardAnchor_" + slot, details.transform).transform).ToList());
+            Forge();
+            Loot(ui);
+            Store();
+            PrefightTeams();
+        }
+
+        /// <summary>The forge: its inventory cards, and the slots the chosen gear and its copies go in (as many as a common gear's forge takes), all cards of the material prefab.</summary>
+        private static void Forge()
+        {
+            var forge = Object.FindObjectOfType(typeof(UIUpgradePanelComponent));
+            Blank.Set(Part<UIInventoryListComponent>(forge, "_inventoryList"), "InventoryItemPrefab", Prefabs.With<UIInventoryListItemComponent>("Prefab_InventoryListItem"));
+            GameObject material = Prefabs.Create("Prefab_UpgradeMaterial");
+            material.AddComponent<Animator>();
+            material.AddComponent<UIUpgradeMaterialComponent>();
+            Blank.Fill(material);
+            GameObject effect = Prefabs.Create("Prefab_FX_MaterialUpdated");
+            effect.AddComponent<ParticleSystem>();
+            var slots = new List<UIUpgradeMaterialSlotComponent>();
+            for (int i = 0; i < DataManager.Instance.GameConfiguration.UpgradeConfiguration.CommonUpgradeCost; i++)
+            {
+                slots.Add(Blank.Make<UIUpgradeMaterialSlotComponent>("MaterialSlot_" + i, ((Component)forge).transform));
+            }
+            Blank.Set(forge, "_materialSlots", slots);
+            foreach (UIUpgradeMaterialSlotComponent slot in slots.Concat(new[] { "_prePopulatedTargetSlot", "_targetSlot", "_oldTargetSlot" }.Select(field => Part<UIUpgradeMaterialSlotComponent>(forge, field))))
+            {
+                Blank.Set(slot, "MaterialItemPrefab", material);
+                Blank.Set(slot, "_materialUpdateFXPrefab", effect.transform);
+            }
+        }
+
+        /// <summary>The loot menu: a drawer per loot pack, with the arrow and backgrounds of each pack visual; the chest panel its draw shows in.</summary>
+        private static void Loot(Transform ui)
+        {
+            GameObject drawer = Prefabs.Create("Prefab_GatchaPack");
+            drawer.AddComponent<BoxCollider>();
+            var slot = drawer.AddComponent<UIGatchaListSlotComponent>();
+            System.Type infoType = typeof(UIGatchaListSlotComponent).GetNestedType("LootPackVisualInfos", System.Reflection.BindingFlags.NonPublic);
+            var infos = (System.Collections.IList)System.Activator.CreateInstance(typeof(List<>).MakeGenericType(infoType));
+            foreach (LootPackVisual visual in DataManager.Instance.LootDatabase.LootPacks.Select(pack => pack.Visual).Distinct())
+            {
+                object info = System.Activator.CreateInstance(infoType, true);
+                Blank.Set(info, "Visual", visual);
+                Blank.Set(info, "Arrow", Blank.Child("Arrow_" + visual, drawer.transform));
+                Blank.Set(info, "Backgrounds", new List<GameObject> { Blank.Child("Background_" + visual, drawer.transform) });
+                infos.Add(info);
+            }
+            Blank.Set(slot, "_visualsInfos", infos);
+            // The free claim's row shows only for a pack with a special option.
+            Part<UIGatchaPackOption>(slot, "_lootFree").gameObject.SetActive(false);
+            Blank.Fill(drawer);
+            var list = Part<UIGatchaListComponent>(Object.FindObjectOfType(typeof(UIGatchaComponent)), "_uiListComponent");
+            Blank.Set(list, "_gatchaPackPrefab", slot);
+            // The drawers' table in the list's scroll view, whose panel the drawers refresh.
+            UIScrollView scrollView = Part<UIScrollView>(list, "_scrollView");
+            scrollView.gameObject.AddComponent<UIPanel>();
+            Blank.Set(list, "_table", Blank.Make<UITable>("_table", scrollView.transform));
+            // The chest panel: its card anchors (the first the cards start from, the n-th holding the places of n cards; a draw
+            // shows five at a time), its card, a flip delay per rarity; the white fade it opens behind, the UI camera's layers.
+            UIGatchaChestComponent chest = Blank.Make<UIGatchaChestComponent>("Prefab_Panel_Gatcha_Chest", ui);
+            Blank.Registered(chest.gameObject, "Prefab_Panel_Gatcha_Chest");
+            Transform anchors = Blank.Child("_lootCardAnchors", chest.transform).transform;
+            for (int count = 0; count <= 5; count++)
+            {
+                Transform layout = Blank.Child("Layout_" + count, anchors).transform;
+                for (int i = 0; i < count; i++)
+                {
+                    Blank.Child("Card_" + i, layout);
+                }
+            }
+            Blank.Set(chest, "_lootCardAnchors", anchors);
+            // A card's back is a sprite; its character face holds the script that shows the hero, and two rarity banners.
+            GameObject card = Prefabs.Create("Prefab_GatchaLootCard");
+            card.AddComponent<Animator>();
+            GatchaLootCard cardScript = card.AddComponent<GatchaLootCard>();
+            Blank.Set(cardScript, "_cardBack", Blank.Make<UISprite>("_cardBack", card.transform).gameObject);
+            GatchaLootCardCharacter characterFace = Blank.Make<GatchaLootCardCharacter>("_characterFace", card.transform);
+            Blank.Set(cardScript, "_characterFace", characterFace.gameObject);
+            Blank.Set(cardScript, "_gatchaLootCardCharacter", characterFace);
+            Blank.Set(characterFace, "_rarityBanners", new[] { Blank.Child("RarityBanner_0", characterFace.transform), Blank.Child("RarityBanner_1", characterFace.transform) });
+            Blank.Fill(card);
+            Blank.Set(chest, "_lootCardPrefab", card);
+            Blank.Set(chest, "_delays", new UIGatchaChestComponent.GatchaChestDelays { cardFlip = new float[Rarities] });
+            Blank.Registered(Blank.Make<UIScreenFadeComponent>("WhiteScreenFade", ui).gameObject, "WhiteScreenFadeComponent");
+            // The tavern's camera, over which the unlock screen shows a drawn hero.
+            Blank.Registered(Blank.Make<Animator>("TavernRenderCam").gameObject, "TavernRenderCam");
+        }
+
+        /// <summary>The store: its tabs, and the Store pool its item views are spawned from.</summary>
+        private static void Store()
+        {
+            var store = Object.FindObjectOfType(typeof(StoreView));
+            Blank.Set(Part<UITabController>(store, "_tabController"), "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
+            GameObject item = Prefabs.With<StoreItemView>("Prefab_StoreItem");
+            GameObject subscription = Prefabs.With<StoreSubscriptionItemView>("Prefab_StoreSubscriptionItem");
+            GameObject promotion = Prefabs.With<StorePromotionItemView>("Prefab_StorePromotionItem");
+            Blank.Set(store, "_itemViewPrefab", item.GetComponent<StoreItemView>());
+            Blank.Set(store, "_subscriptionItemViewPrefab", subscription.GetComponent<StoreSubscriptionItemView>());
+            Blank.Set(store, "_promotionItemViewPrefab", promotion.GetComponent<StorePromotionItemView>());
+            Pool(Pools.Store, item, subscription, promotion);
+        }
+
+        /// <summary>The prefight's two teams: a card slot for each hero a fight takes.</summary>
+        private static void PrefightTeams()
+        {
+            var prefight = Object.FindObjectOfType(typeof(UIPrefightScreenComponent));
+            int size = DataManager.Instance.GameConfiguration.EncounterConfiguration.MaxCharactersInFight;
+            foreach (string field in new[] { "_playerTeam", "_enemyTeam" })
+            {
+                UIPrefightTeamComponent team = Part<UIPrefightTeamComponent>(prefight, field);
+                Blank.Set(team, "_characterCardSlots", Enumerable.Range(0, size).Select(i => Blank.Make<UIPrefightCharacterCardSlotComponent>("CardSlot_" + i, team.transform)).ToList());
+            }
+        }
+
+        /// <summary>The rarities a hero or gear can have (RarityLevel without NONE): the arrays indexed by rarity hold one entry each.</summary>
+        private static int Rarities
+        {
+            get { return System.Enum.GetValues(typeof(RarityLevel)).Length - 1; }
+        }
+
+        /// <summary>A part of owner's held in its field, made before the blank fill so that it can be given its own parts.</summary>
+        private static T Part<T>(Object owner, string field) where T : Component
+        {
+            T part = Blank.Make<T>(field, ((Component)owner).transform);
+            Blank.Set(owner, field, part);
+            return part;
         }
     }
 }

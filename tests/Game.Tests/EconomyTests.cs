@@ -93,6 +93,12 @@ namespace Game.Tests
             return Player.Crew.AllCharacters.Single(c => c.Name == name);
         }
 
+        /// <summary>The hero whose unlock starts the shipped promotion.</summary>
+        private static Character Brigand
+        {
+            get { return DataManager.Instance.CharacterDatabase.Characters.Single(c => c.Name == "Brigand"); }
+        }
+
         // Job 24: the crew menu lists the crew the server holds; each hero keeps its server record,
         // which every crew, skill, training and gear action sends.
         [Fact]
@@ -100,21 +106,6 @@ namespace Game.Tests
         {
             Assert.Equal(new[] { "Captain", "Gunner" }, Player.Crew.InCrewCharacters.Select(c => c.Name).OrderBy(n => n));
             Assert.All(Player.Crew.InCrewCharacters, c => Assert.NotNull(((IServerSyncable)c).ServerItem));
-        }
-
-        // Job 26: the skills tab's long press buys skill levels with the skill's price.
-        [Fact]
-        public void ASkillUpgradeRaisesTheSkillLevel()
-        {
-            Character captain = Crew("Captain");
-            int before = captain.GetSkillLevel(AbilityType.AttackMelee);
-
-            GameCurrencyPurchaseResult? result = null;
-            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseSkillUpgrade(captain, "Skill_Attack_Melee", AbilityType.AttackMelee, 1, r => result = r);
-            RunFramesUntil(() => result.HasValue);
-
-            Assert.True(result.Value.Succeeded);
-            Assert.Equal(before + 1, Crew("Captain").GetSkillLevel(AbilityType.AttackMelee));
         }
 
         // Job 29's rule: the item finder lists the loot packs and fights whose loot can give the
@@ -129,50 +120,6 @@ namespace Game.Tests
             Assert.False(pack.YieldsCharacter(Crew("Captain")));
             Assert.DoesNotContain(ServiceLocator.Get<IDataService>().Encounters, e => e.Reward != null && e.Reward.YieldsCharacter(Crew("Gunner")));
             Assert.True(pack.YieldsItem(sword));
-        }
-
-        // Job 30: a loot pack bought through the store controller, as the loot menu raises it.
-        [Fact]
-        public void ALootPackPurchasePaysTheOptionAndGrantsItsLoot()
-        {
-            IStoreEventDispatcher store = StoreController();
-            LootPack pack = DataManager.Instance.LootDatabase.LootPacks.Single(p => p.Id == "LootPack_Standard");
-            List<StoreLootpack> offered = null;
-            ServiceLocator.Get<IGameLogicService>().RetrieveLootPacksInfo(new[] { pack }, (r, packs) => offered = packs.ToList());
-            RunFramesUntil(() => offered != null);
-            LootPackOption option = offered.Single(p => p.PackId == pack.Id).DefaultPurchaseOptions.First().LootPackOption;
-            int doubloons = Player.Inventory.Currency.Doubloons;
-
-            GameCurrencyPurchaseResult? result = null;
-            RewardItem reward = null;
-            store.OnPurchaseLootPack.Invoke(pack, option, false, (r, item) => { result = r; reward = item; });
-            RunFramesUntil(() => result.HasValue);
-
-            Assert.True(result.Value.Succeeded);
-            Assert.Equal(1, reward.CharacterShardItems.Count + reward.GearItems.Count);
-            Assert.Equal(doubloons - option.Cost.Doubloons, Player.Inventory.Currency.Doubloons);
-        }
-
-        // Job 31: an offer sold for money goes through the platform billing, which answers unpaid.
-        [Fact]
-        public void AnIapBoughtForMoneyComesOutUnpaid()
-        {
-            IStoreEventDispatcher store = StoreController();
-            IAPItem item = ServiceLocator.Get<IDataService>().IAPItems.Single(i => i.Id == "IAP_Stones_Small");
-            int stones = Player.Inventory.Currency.Stones;
-            bool succeeded = false;
-            bool failed = false;
-            store.OnPurchaseSuccessful.AddListener(i => succeeded = true);
-            store.OnPurchaseFailed.AddListener(i => failed = true);
-            store.OnPurchaseServiceError.AddListener(code => failed = true);
-            store.OnPurchaseCancelled.AddListener(() => failed = true);
-
-            store.OnIAPItemClicked.Invoke(item);
-            RunFramesUntil(() => succeeded || failed);
-
-            Assert.True(failed);
-            Assert.False(succeeded);
-            Assert.Equal(stones, Player.Inventory.Currency.Stones);
         }
 
         // Job 31's shortfall rule: a cost in stones the player lacks asks for the missing stones;
@@ -370,139 +317,368 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 25: the Equip buttons fill the gear set's slots with the starter kit's gear; the Set
-        // button then moves the hero to its next gear set.
-        [Fact]
-        public void FilledGearSetSlotsRaiseTheHerosGearSet()
-        {
-            ClaimStarterKit();
-            IGameLogicService logic = ServiceLocator.Get<IGameLogicService>();
-            GameLogicResult? equip = null;
-            logic.EquipGearSetSlots(Crew("Captain"), new List<int> { 0, 1 }, r => equip = r);
-            RunFramesUntil(() => equip.HasValue);
-            Assert.Equal(GameLogicResult.Success, equip);
-            Assert.Equal(new List<bool> { true, true }, Crew("Captain").CurrentGearSetProgression);
-
-            GameLogicResult? upgrade = null;
-            logic.UpgradeGearSet(Crew("Captain"), r => upgrade = r);
-            RunFramesUntil(() => upgrade.HasValue);
-
-            Assert.Equal(GameLogicResult.Success, upgrade);
-            Assert.Equal(2, Crew("Captain").GearSetLevel);
-        }
-
-        // Job 27: the Train tab; an XP pack levels the hero up, its shards raise its rarity.
-        [Fact]
-        public void TrainingLevelsUpWithXpPacksAndRaisesRarityWithShards()
-        {
-            ClaimStarterKit();
-            int level = Crew("Gunner").Level;
-            GameCurrencyPurchaseResult? xp = null;
-            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseXpUpgrade(new Dictionary<string, int> { { "XpPack_Small", 1 } }, Crew("Gunner"), r => xp = r);
-            RunFramesUntil(() => xp.HasValue);
-            GameLogicResult? upgrade = null;
-            ServiceLocator.Get<IGameLogicService>().CharacterUpgrade(Crew("Gunner"), r => upgrade = r);
-            RunFramesUntil(() => upgrade.HasValue);
-
-            Assert.True(xp.Value.Succeeded);
-            Assert.Equal(level + 1, Crew("Gunner").Level);
-            Assert.Equal(GameLogicResult.Success, upgrade);
-            Assert.Equal(RarityLevel.Uncommon, Crew("Gunner").Rarity);
-        }
-
-        // Job 28: the forge melts a stack's copies into one gear of the next rarity, for its price.
-        [Fact]
-        public void TheForgeMeltsCopiesIntoGearOfTheNextRarity()
-        {
-            ClaimStarterKit();
-            Gear sword = Player.Inventory.GetAllGear().Single(g => g.WeaponType.Id == "WeaponType_Sword");
-            int doubloons = Player.Inventory.Currency.Doubloons;
-
-            GameCurrencyPurchaseResult? result = null;
-            ServiceLocator.Get<IGameCurrencyPurchaseService>().PurchaseGearUpgrade(sword, r => result = r);
-            RunFramesUntil(() => result.HasValue);
-
-            Assert.True(result.Value.Succeeded);
-            Assert.Equal(RarityLevel.Uncommon, Player.Inventory.GetAllGear().Single(g => g.WeaponType.Id == "WeaponType_Sword").RarityLevel);
-            Assert.Equal(doubloons - GearUpgradeParameters.GetUpgradeCost(sword), Player.Inventory.Currency.Doubloons);
-        }
-
-        /// <summary>
-        /// The starter kit (gear, an XP pack, shards), claimed as a tutorial RequestReward step claims a reward.
-        /// </summary>
-        private static void ClaimStarterKit()
-        {
-            GameLogicResult? kit = null;
-            ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Kit", (r, item) => kit = r);
-            RunFramesUntil(() => kit.HasValue);
-            Assert.Equal(GameLogicResult.Success, kit);
-        }
-
-        // Job 32: the Gunner's unlock (as the standard chest's shards unlock him) triggers the shipped promotion:
-        // its popup shows the stone offer, then the map's promotion button lists it; bought from there, it goes to the
-        // store, whose billing answers unpaid, and the offer stays with the stones unchanged.
-        [Fact]
-        public void TheGunnersUnlockOffersAStoneOfferThatTheStoreSellsOnlyForMoney()
-        {
-            IStoreEventDispatcher store = StoreController();
-            var map = new WorldMapEventDispatcher();
-            // The map's popup and button as the world scene holds them, awake once filled.
-            GameObject ui = new GameObject("UI");
-            ui.SetActive(false);
-            Blank.Registered(Blank.Make<UIPopup>("Popup", ui.transform).gameObject, "Popup");
-            UIPopupPromotion popup = Blank.Make<UIPopupPromotion>("PopupPromotion", ui.transform);
-            Blank.Registered(popup.gameObject, "PopupPromotion");
-            UIPromotionButtonView button = Blank.Make<UIPromotionButtonView>("PromotionButton", ui.transform);
-            Blank.Set(button, "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
-            Blank.Fill(ui);
-            ui.SetActive(true);
-            EngineHost.Frame(0.02f);
-            // As StoreContext, WorldMapContext and the world boot's InitPromotionManager step wire them.
-            popup.StoreEventDispatcher = store;
-            button.WorldMapEventDispatcher = map;
-            PromotionManager.Instance.WorldMapEventDispatcher = map;
-            new InitPromotionManagerStep().Run().MoveNext();
-            IAPItem offer = ServiceLocator.Get<IDataService>().IAPItems.Single(i => i.Id == "IAP_Stones_Offer");
-            Func<object, string, object> field = (view, name) => view.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
-
-            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
-            Assert.True(popup.gameObject.activeSelf);
-            Assert.Equal(Lorrorio.Localization.Localization.GetString(offer.IAPVisual.PackName), ((UILabel)field(popup, "_labelBuyDetail")).text);
-            popup.Close();
-            EngineHost.Frame(0.02f);
-            Assert.True(((GameObject)field(button, "_buttonRoot")).activeSelf);
-            button.OnButtonClicked();
-            button.GetComponentInChildren<UIPromotionButtonCellView>().OnButtonClicked();
-            Assert.True(popup.gameObject.activeSelf);
-
-            int stones = Player.Inventory.Currency.Stones;
-            bool failed = false;
-            store.OnPurchaseServiceError.AddListener(code => failed = true);
-            popup.Buy();
-            RunFramesUntil(() => failed);
-
-            Assert.True(failed);
-            Assert.Equal(stones, Player.Inventory.Currency.Stones);
-            Assert.Contains(offer, PromotionManager.Instance.GetStoreItems());
-        }
-
         // Job 32's rule: a promotion once shown is in the player's tracking, so after a restart of the promotion
         // singletons (as ResetStaticContent and the next world boot do) the same trigger offers it no more.
         [Fact]
         public void AShownPromotionIsNotOfferedAgainAfterARestart()
         {
+            // The Brigand unlocked as the loot menu unlocks him: his pack bought, then the unlock his drawn shards call for.
+            LootPack pack = DataManager.Instance.LootDatabase.LootPacks.Single(p => p.Id == "LootPack_Brigand");
+            List<StoreLootpack> offered = null;
+            ServiceLocator.Get<IGameLogicService>().RetrieveLootPacksInfo(new[] { pack }, (r, packs) => offered = packs.ToList());
+            RunFramesUntil(() => offered != null);
+            GameCurrencyPurchaseResult? bought = null;
+            StoreController().OnPurchaseLootPack.Invoke(pack, offered.Single(p => p.PackId == pack.Id).DefaultPurchaseOptions.First().LootPackOption, false, (r, item) => bought = r);
+            RunFramesUntil(() => bought.HasValue);
+            GameLogicResult? unlocked = null;
+            ServiceLocator.Get<IGameLogicService>().CharacterUpgrade(Player.Crew.GetCharacterById(Brigand.Id, true), r => unlocked = r);
+            RunFramesUntil(() => unlocked.HasValue);
+            Assert.Equal(GameLogicResult.Success, unlocked);
+
             PromotionManager.Instance.WorldMapEventDispatcher = new WorldMapEventDispatcher();
             new InitPromotionManagerStep().Run().MoveNext();
-            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
+            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Brigand));
             Assert.Equal(PromotionState.Display, PromotionManager.Instance.Promotions.Single().State);
 
             PromotionManager.Instance.Reset();
             PromotionTriggerHandler.Instance.Reset();
             PromotionManager.Instance.WorldMapEventDispatcher = new WorldMapEventDispatcher();
             new InitPromotionManagerStep().Run().MoveNext();
-            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Crew("Gunner")));
+            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Brigand));
 
             Assert.Empty(PromotionManager.Instance.Promotions);
+        }
+    }
+
+    /// <summary>
+    /// The crew, gear, forge, item finder, loot and store screens on the world map, as host/ starts the game for a new
+    /// guest past its first run (the harbour fight) holding the starter kit (claimed as a tutorial's RequestReward step claims it), each screen driven
+    /// through the handlers its buttons name; what the frames log as an exception fails the test.
+    /// </summary>
+    public class CrewScreenTests : IClassFixture<CrewScreenTests.Server>, IDisposable
+    {
+        /// <summary>One server stand-in for the class, and a new guest started by host/ through its first run, holding the starter kit.</summary>
+        public class Server : IDisposable
+        {
+            internal readonly ServerProcess Process = new ServerProcess("CrewScreenTests");
+
+            public Server()
+            {
+                Game.Tests.Frames.FirstRunToWorldMap();
+                // The day's reward panel opens first on the map; its claim lets the map's other screens (promotions) come.
+                UIDailyReward daily = RegisterComponent.GetComponent<UIDailyReward>("DailyRewardPanel");
+                var calendar = (Component)Field(daily, "_dailyRewardView");
+                Frames(() => calendar.gameObject.activeSelf, 150);
+                daily.OnClaimClick();
+                Frames(() => !calendar.gameObject.activeSelf, 150);
+                GameLogicResult? claimed = null;
+                ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Kit", (r, item) => claimed = r);
+                Frames(() => claimed.HasValue);
+                Assert.Equal(GameLogicResult.Success, claimed);
+            }
+
+            public void Dispose()
+            {
+                Process.Dispose();
+            }
+        }
+
+        private readonly StringWriter _errors = new StringWriter();
+        private readonly TextWriter _stderr = Console.Error;
+
+        public CrewScreenTests(Server server)
+        {
+            Console.SetError(_errors);
+        }
+
+        public void Dispose()
+        {
+            Console.SetError(_stderr);
+            Assert.DoesNotContain("Exception:", _errors.ToString());
+        }
+
+        private static Character Crew(string name)
+        {
+            return DataManager.Instance.CurrentPlayer.Crew.AllCharacters.Single(c => c.Name == name);
+        }
+
+        /// <summary>Host frames until done, at most the given count.</summary>
+        private static void Frames(Func<bool> done, int frames = 300)
+        {
+            for (int frame = 0; frame < frames && !done(); frame++)
+            {
+                GameHost.Frame();
+            }
+        }
+
+        private static T Find<T>() where T : Component
+        {
+            return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+        }
+
+        private static T[] Shown<T>() where T : Component
+        {
+            return ((T[])UnityEngine.Object.FindObjectsOfType(typeof(T))).Where(c => c.gameObject.activeInHierarchy).ToArray();
+        }
+
+        private static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                System.Reflection.FieldInfo field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field.GetValue(target);
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>The main menu's Crew button unless the screen is open (else Back from the details shown), then a tap on the hero's card in the roster.</summary>
+        private static UICharacterScreenDetailsComponent OpenDetails(string name)
+        {
+            if (!Find<UICharacterScreenComponent>().IsActive)
+            {
+                Find<UIMainMenuComponent>().OnCrewClicked();
+                GameHost.Frame();
+            }
+            else if (Find<UICharacterScreenDetailsComponent>() != null)
+            {
+                Find<UICharacterScreenDetailsComponent>().OnBackClicked();
+            }
+            Shown<UICharacterScreenListItemComponent>().Single(item => item.Character.Name == name).GetComponentInChildren<UICharacterCardComponent>().gameObject.SendMessage("OnClick");
+            GameHost.Frame();
+            return Find<UICharacterScreenDetailsComponent>();
+        }
+
+        // Job 24: the roster lists the crew; a hero's details show its name and three tabs, and Next moves to the next hero;
+        // Back returns to the roster and the roster's Back closes the screen.
+        [Fact]
+        public void TheRosterOpensAHerosDetailsWithItsTabs()
+        {
+            Find<UIMainMenuComponent>().OnCrewClicked();
+            GameHost.Frame();
+            Assert.Superset(new HashSet<string> { "Captain", "Gunner" }, Shown<UICharacterScreenListItemComponent>().Select(item => item.Character.Name).ToHashSet());
+
+            UICharacterScreenDetailsComponent details = OpenDetails("Captain");
+            Assert.Equal("Captain", ((UILabel)Field(details, "_titleLabel")).text);
+            UITabController tabs = (UITabController)Field(details, "_tabController");
+            foreach (int tab in new[] { 1, 2, 0 })
+            {
+                tabs.OnTabClicked(tab);
+            }
+            Assert.Equal(3, ((System.Collections.IList)Field(tabs, "_tabs")).Count);
+            details.OnNextClicked();
+            Assert.NotEqual("Captain", ((UILabel)Field(details, "_titleLabel")).text);
+
+            details.OnBackClicked();
+            Find<UICharacterScreenListComponent>().OnBackClicked();
+            Frames(() => false, 5);
+            Assert.False(Find<UICharacterScreenComponent>().IsActive);
+        }
+
+        // Jobs 29, 28 and 25: the Captain's next gear set asks for an uncommon sword; its card's Find lists the forge, whose
+        // go-to opens the forge on swords, where the kit's swords melt into one. The Set button then equips it and the
+        // kit's pistol, and raises the gear set.
+        [Fact]
+        public void TheForgeFoundFromAGearCardMakesTheSwordTheSetButtonEquipsWithThePistol()
+        {
+            ((UITabController)Field(OpenDetails("Captain"), "_tabController")).OnTabClicked(2);
+            var equipment = Find<UICharacterScreenDetailsEquipmentComponent>();
+            var cards = (List<UICharacterScreenWeaponSetItemComponent>)Field(equipment, "_setWeaponCards");
+            cards[0].GetComponentInChildren<UIWeaponCardComponent>().gameObject.SendMessage("OnClick");
+            equipment.OnFindItemClicked();
+            var finder = Find<UIItemFinderScreenComponent>();
+            ((UIItemFinderCellView)Field(finder, "_forgeCell")).OnButtonClicked();
+            Func<UIInventoryListItemComponent[]> swords = () => Shown<UIInventoryListItemComponent>().Where(item => item.Gear.RarityLevel == RarityLevel.Common && item.Gear.Quantity > 0).ToArray();
+            Frames(() => swords().Length > 0, 30);
+            swords().Single().OnCardClicked();
+            var forge = Find<UIUpgradePanelComponent>();
+            Frames(() => ((UIButton)Field(forge, "_forgeButton")).isEnabled, 90);
+            forge.OnForgeClick();
+            Frames(() => !forge.IsForging, 120);
+            // The forged gear's popup, tapped away once it takes taps.
+            Frames(() => false, 60);
+            var tap = (UIFullScreenInputComponent)Field(forge, "_fullScreenInput");
+            tap.OnPress();
+            tap.OnRelease();
+            Assert.Contains(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Sword" && g.RarityLevel == RarityLevel.Uncommon);
+            forge.OnBackButton();
+            finder.OnBackButton();
+
+            equipment.OnSetButtonClicked();
+            Frames(() => Crew("Captain").CurrentGearSetProgression.Count(filled => filled) == 2 && !(bool)Field(equipment, "_inVFXAnim"));
+            equipment.OnSetButtonClicked();
+            Frames(() => Crew("Captain").GearSetLevel == 2 && !(bool)Field(equipment, "_inVFXAnim"));
+
+            Assert.Equal(2, Crew("Captain").GearSetLevel);
+            Assert.Empty(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear());
+        }
+
+        // Job 27: holding the Gunner's XP card consumes the packs held, no more, and levels him up; his shards raise his
+        // rarity; the Find button lists where more shards drop.
+        [Fact]
+        public void AnXpPackHeldLevelsTheGunnerAndHisShardsRaiseHisRarity()
+        {
+            int level = Crew("Gunner").Level;
+            ((UITabController)Field(OpenDetails("Gunner"), "_tabController")).OnTabClicked(0);
+            UIXpCardView card = Shown<UIXpCardView>().Single(c => c.XpPack.Id == "XpPack_Small");
+
+            card.OnPress(true);
+            Frames(() => false, 40);
+            card.OnPress(false);
+            Frames(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf, 60);
+            var train = Find<UICharacterScreenDetailsTrainComponent>();
+            train.OnUpgradeRarity();
+            Frames(() => Crew("Gunner").Rarity == RarityLevel.Uncommon);
+            train.OnFindButtonClicked();
+            GameHost.Frame();
+
+            Assert.Equal(level + 1, Crew("Gunner").Level);
+            Assert.DoesNotContain(DataManager.Instance.CurrentPlayer.Inventory.XpPackItems, p => p.Quantity != 0);
+            Assert.Equal(RarityLevel.Uncommon, Crew("Gunner").Rarity);
+            Assert.NotEmpty(Shown<UIItemFinderCellView>());
+            Find<UIItemFinderScreenComponent>().OnBackButton();
+        }
+
+        // Jobs 30 and 32: the loot menu's Brigand pack draws the shards that unlock him; the chest panel shows them, then
+        // the unlock screen, and his unlock starts the shipped promotion, whose popup and map button offer it. A pack the
+        // doubloons left can't pay is refused with the missing doubloons offered, and nothing changes hands.
+        [Fact]
+        public void TheBrigandsPackDrawsHisUnlockAndItsPromotionAndAPackBeyondTheDoubloonsIsRefused()
+        {
+            Find<UIMainMenuComponent>().OnLootClicked();
+            Frames(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            var chest = RegisterComponent.GetComponent<UIGatchaChestComponent>("Prefab_Panel_Gatcha_Chest");
+            var unlock = RegisterComponent.GetComponent<UIGatchaCharacterUnlockComponent>("Prefab_Panel_GatchaCharacterUnlock");
+            int doubloons = DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons;
+
+            BrigandsPack().Purchase();
+            bool opened = false;
+            bool unlockShown = false;
+            // Taps on the chest (to open it, then to go on once its cards are turned) and on the unlock screen, until the
+            // menu's list is back.
+            for (int tap = 0; tap < 12 && !(opened && Find<UIGatchaListComponent>() != null); tap++)
+            {
+                Frames(() => false, 45);
+                opened |= ((GameObject)Field(chest, "_root")).activeSelf;
+                unlockShown |= unlock.gameObject.activeSelf && Crew("Brigand").InCrew;
+                foreach (UIFullScreenInputComponent input in new[] { (UIFullScreenInputComponent)Field(chest, "_fullScreenInput"), (UIFullScreenInputComponent)Field(unlock, "_fullScreenInput") })
+                {
+                    input.OnPress();
+                    input.OnRelease();
+                }
+            }
+
+            Assert.True(opened);
+            Assert.True(unlockShown);
+            Assert.True(Crew("Brigand").InCrew);
+            Assert.Equal(doubloons - 400, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
+
+            // The menu lists its packs again, and the Brigand's once more.
+            Frames(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            BrigandsPack().Purchase();
+            Frames(() => Find<InsufficientFundsPopupView>() != null, 60);
+            Find<InsufficientFundsPopupView>().OnCancelClicked();
+            Frames(() => false, 10);
+            Assert.Equal(doubloons - 400, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
+            Find<UIGatchaListComponent>().OnBackButtonClicked();
+            Frames(() => false, 5);
+            Assert.False(Find<UIGatchaComponent>().IsActive);
+
+            // Back on the world map (as after a fight), the promotion shows; closed, the map's promotion button lists it.
+            // Bought from there, the billing answers unpaid and the stones stay.
+            var booted = new object();
+            bool boot = false;
+            Messenger.Default.Register<BootEvent>(booted, e => boot |= e.Type == BootEventType.BootCompleted);
+            TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
+            Frames(() => boot, 900);
+            Messenger.Default.Unregister<BootEvent>(booted);
+            var popup = RegisterComponent.GetComponent<UIPopupPromotion>("PopupPromotion");
+            Frames(() => popup.gameObject.activeSelf, 300);
+            Assert.True(popup.gameObject.activeSelf);
+            popup.Close();
+            var button = Find<UIPromotionButtonView>();
+            button.OnButtonClicked();
+            button.GetComponentInChildren<UIPromotionButtonCellView>().OnButtonClicked();
+            Assert.True(popup.gameObject.activeSelf);
+            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
+            bool unpaid = false;
+            popup.StoreEventDispatcher.OnPurchaseServiceError.AddListener(code => unpaid = true);
+            popup.Buy();
+            Frames(() => unpaid);
+
+            Assert.True(unpaid);
+            Assert.Equal(stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
+            popup.Close();
+        }
+
+        /// <summary>The Brigand's pack's purchase option in the loot menu.</summary>
+        private static UIGatchaPackOption BrigandsPack()
+        {
+            return Shown<UIGatchaPackOption>().Single(option => ((LootPackOption)Field(option, "_option")).Id == "LootPackOption_Brigand_1");
+        }
+
+        // Job 31: the currency bar's stones open the store, which lists its items; one bought for money comes out unpaid
+        // and the stones stay.
+        [Fact]
+        public void TheStoreListsItsItemsAndOneBoughtForMoneyComesOutUnpaid()
+        {
+            Find<UICurrencyDisplayComponent>().OnInAppClickHard();
+            Frames(() => Shown<StoreItemView>().Length > 0, 60);
+            StoreItemView item = Shown<StoreItemView>().Single(view => ((IStoreItemView)view).IAPItem.Id == "IAP_Stones_Small");
+            IStoreEventDispatcher store = ((IStoreView)Find<StoreView>()).StoreEventDispatcher;
+            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
+            bool unpaid = false;
+            store.OnPurchaseServiceError.AddListener(code => unpaid = true);
+            store.OnPurchaseFailed.AddListener(failed => unpaid = true);
+
+            item.OnIAPItemClicked();
+            Frames(() => unpaid);
+            Find<StoreView>().OnBackButton();
+            Frames(() => false, 5);
+
+            Assert.True(unpaid);
+            Assert.Equal(stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
+            Assert.Null(Find<StoreItemView>());
+        }
+
+        // The prefight a main quest's marker opens through its quest navigation shows the crew's power.
+        [Fact]
+        public void ThePrefightShowsTheCrewsPower()
+        {
+            RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.First(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Main).OnEntityClicked();
+            var navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
+            ((List<UIQuestNavigationCellView>)Field(navigation, "_cells")).First().OnCellUIButtonClicked();
+            Frames(() => false, 10);
+            var prefight = RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel");
+            string power = ((UILabel)Field(Field(prefight, "_playerTeam"), "_powerLabel")).text;
+            prefight.OnBackButton();
+            Frames(() => false, 5);
+
+            Assert.EndsWith(" " + DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Sum(c => c.TotalPOW), power);
+            Assert.NotEqual("0", power.Split(' ').Last());
+        }
+
+        // Job 26: a tap on the melee skill's upgrade buys its next level; the level after needs a higher hero level, so
+        // the next tap sends nothing.
+        [Fact]
+        public void ASkillUpgradeIsBoughtAndTheNextRefusedBelowItsLevel()
+        {
+            UICharacterScreenDetailsComponent details = OpenDetails("Captain");
+            ((UITabController)Field(details, "_tabController")).OnTabClicked(1);
+            var skills = Find<UICharacterScreenDetailsSkillsComponent>();
+            Shown<UICharacterInspectionSkillComponent>().Single(s => s.TileType.AbilityType == AbilityType.AttackMelee).OnUpgradeClicked();
+            int level = Crew("Captain").GetSkillLevel(AbilityType.AttackMelee);
+
+            skills.OnUpgradePressed();
+            skills.OnUpgradeReleased();
+            Frames(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf);
+            skills.OnUpgradePressed();
+            skills.OnUpgradeReleased();
+            Frames(() => false, 30);
+
+            Assert.Equal(level + 1, Crew("Captain").GetSkillLevel(AbilityType.AttackMelee));
         }
     }
 }

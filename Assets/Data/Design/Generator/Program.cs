@@ -278,7 +278,7 @@ namespace GameDataGenerator
             data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1, EnergyRefillCost = 10 });
             data.NotifiersConfigurations.Add(new NotifiersConfiguration { Id = "NotifiersConfiguration_Default" });
             data.UiConfigurations.Add(new UIConfiguration { Id = "UIConfiguration_Default", TooltipPressDelay = 0.5f, TooltipPressScreenWidthRatioSensibility = 0.05f, HealthSeparatorValue = 100, StatsTypeInfoIds = new List<string> { "StatsTypeInfo_Health" } });
-            data.StatsTypeInfos.Add(new StatsTypeInfo { Id = "StatsTypeInfo_Health", StatsType = StatsType.Health, StatLocKey = "UI_Stat_Health", SpriteName = "Icon_Health" });
+            data.StatsTypeInfos.Add(new StatsTypeInfo { Id = "StatsTypeInfo_Health", StatsType = StatsType.Health, StatLocKey = "UI_Stat_Health", SpriteName = "Icon_Health", UpgradeTitleLocKey = "UI_Stat_Health_Upgrade", UpgradeDescLocKey = "UI_Stat_Health_Upgrade_Desc" });
             data.LoadingTips.Add(new LoadingTips
             {
                 Id = "LoadingTips_Default",
@@ -344,11 +344,13 @@ namespace GameDataGenerator
             data.Skills.Add(Skill("Skill_Special_Heal", "SkillEffect_Heal"));
             data.Skills.Add(Skill("Skill_Trait_Rally", "SkillEffect_Rally"));
             data.Skills.Add(Skill("Skill_Faction_Rally", "SkillEffect_Faction_Rally"));
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Melee", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill });
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Ranged", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill });
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Heal", SkillEffectTypeId = "SkillEffectType_Heal", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill });
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnGameStart });
-            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Faction_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Melee", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Always" });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Ranged", SkillEffectTypeId = "SkillEffectType_Damage", TargetingType = TargetingType.TargetedEnemy, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Always" });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Heal", SkillEffectTypeId = "SkillEffectType_Heal", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Always" });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnGameStart, ActivationConditionsId = "SkillEffectConditions_Always" });
+            data.SkillEffects.Add(new SkillEffect { Id = "SkillEffect_Faction_Rally", SkillEffectTypeId = "SkillEffectType_ApplyRally", TargetingType = TargetingType.AllAllies, SkillTrigger = SkillTrigger.OnSkill, ActivationConditionsId = "SkillEffectConditions_Always" });
+            // An effect with no condition to meet still holds its (empty) conditions, as every effect does.
+            data.SkillEffectConditions.Add(new SkillEffectConditions { Id = "SkillEffectConditions_Always", ConditionIds = new List<string>() });
             data.SkillEffectTypesDamage.Add(new SkillEffectTypeDamage
             {
                 Id = "SkillEffectType_Damage",
@@ -642,24 +644,45 @@ namespace GameDataGenerator
                 CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Gunner" },
                 XpPackLootWeightIds = new List<string>()
             });
-            data.LocalizationInfos.Add(Loc("LootPack_Standard"));
-            data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_Standard_1", Cost = new Currency(100, 0, 0), RewardId = "Reward_LootPack", LocalizationInfoId = "LootPack_Standard_Loc" });
             // The pack's option draws once from the pack's loot table.
-            data.RewardRandoms.Add(new RewardRandom { Id = "RewardRandom_Standard", LootTableId = "LootTable_Standard", Quantity = 1 });
-            data.Rewards.Add(new Reward { Id = "Reward_LootPack", Count = 1, RewardRandomIds = new List<string> { "RewardRandom_Standard" } });
+            AddLootPack(data, "Standard", "Reward_LootPack", 100, 1, 0, "Tex_Gacha_Gunner");
+
+            // The Brigand's pack: its option draws as many of his shards as unlock him.
+            data.CharacterLootWeight.Add(new CharacterLootWeight { Id = "CharacterLootWeight_Brigand", CharacterId = BrigandId, Weight = 1 });
+            data.LootTypeWeights.Add(new LootTypeWeight { Id = "LootTypeWeight_ShardsOnly", Type = LootType.CharacterShards, Weight = 1 });
+            data.LootTables.Add(new LootTable
+            {
+                Id = "LootTable_Brigand",
+                LootTypeWeightIds = new List<string> { "LootTypeWeight_ShardsOnly" },
+                RarityLevelLootWeightIds = new List<string>(),
+                WeaponTypeLootWeightIds = new List<string>(),
+                CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Brigand" },
+                XpPackLootWeightIds = new List<string>()
+            });
+            int unlock = data.CharacterUpgradeRequirements.Find(requirements => requirements.Id == "UpgradeRequirements_Default").Unlock;
+            AddLootPack(data, "Brigand", "Reward_LootPack_Brigand", 400, unlock, 1, "Tex_Gacha_Brigand");
+        }
+
+        /// <summary>The loot pack LootPack_key: its one option, for the doubloons given, draws from the loot table LootTable_key.</summary>
+        private static void AddLootPack(GameData data, string key, string rewardId, int doubloons, int draws, int gridIndex, string preview)
+        {
+            data.LocalizationInfos.Add(Loc("LootPack_" + key));
+            data.LootPackOptions.Add(new LootPackOption { Id = "LootPackOption_" + key + "_1", Cost = new Currency(doubloons, 0, 0), RewardId = rewardId, LocalizationInfoId = "LootPack_" + key + "_Loc" });
+            data.RewardRandoms.Add(new RewardRandom { Id = "RewardRandom_" + key, LootTableId = "LootTable_" + key, Quantity = draws });
+            data.Rewards.Add(new Reward { Id = rewardId, Count = 1, RewardRandomIds = new List<string> { "RewardRandom_" + key } });
             data.LootPacks.Add(new LootPack
             {
-                Id = "LootPack_Standard",
-                Name = "LootPack_Standard",
-                LocalizationInfoId = "LootPack_Standard_Loc",
+                Id = "LootPack_" + key,
+                Name = "LootPack_" + key,
+                LocalizationInfoId = "LootPack_" + key + "_Loc",
                 LootCategory = LootCategory.Standard,
-                PreviewTextureName = "Tex_Gacha_Gunner",
-                GridIndex = 0,
-                DefaultOptionIds = new List<string> { "LootPackOption_Standard_1" },
+                PreviewTextureName = preview,
+                GridIndex = gridIndex,
+                DefaultOptionIds = new List<string> { "LootPackOption_" + key + "_1" },
                 ReengagementOptionIds = new List<string>(),
                 Visible = true,
                 PreviewContentIds = new List<string>(),
-                LootTableId = "LootTable_Standard"
+                LootTableId = "LootTable_" + key
             });
         }
 
@@ -696,9 +719,25 @@ namespace GameDataGenerator
             });
             data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Starter_Kit" });
 
+            // The Captain's next gear set takes the kit's pistol and the sword its swords forge into.
             data.GearSetRequirements.Add(new GearSetRequirement { Id = "GearRequirement_Sword_Uncommon", WeaponTypeId = "WeaponType_Sword", RarityLevel = RarityLevel.Uncommon, Quantity = 1 });
-            data.GearSets.Add(new GearSet { Id = "Character_Captain_GearSet_2", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword_Uncommon" }, TraitsIndexes = new List<int> { 0 } });
+            data.GearSets.Add(new GearSet { Id = "Character_Captain_GearSet_2", SkinIndex = 0, GearSetRequirementIds = new List<string> { "GearRequirement_Sword_Uncommon", "GearRequirement_Pistol" }, TraitsIndexes = new List<int> { 0 } });
+            // Each weapon's look at the other rarities gear comes in (the forge shows a card for each).
+            foreach (WeaponTypeLevelVisual visuals in data.WeaponTypeLevelVisuals)
+            {
+                foreach (RarityLevel rarity in new[] { RarityLevel.Uncommon, RarityLevel.Rare })
+                {
+                    string visualId = visuals.VisualIds[0] + "_" + rarity;
+                    data.LocalizationInfos.Add(Loc(visualId));
+                    data.GearVisuals.Add(new GearVisual { Id = visualId, Name = visualId, RarityLevel = rarity, LocalizationId = visualId + "_Loc", Icon = "Icon_" + visualId, Prefab = "Weapons/Prefabs/Prefab_" + visualId });
+                    visuals.VisualIds.Add(visualId);
+                }
+            }
             data.Characters.Find(c => c.Id == CaptainId).GearSetIds.Add("Character_Captain_GearSet_2");
+            // What a gear set and each of its slots add to the hero's stats.
+            data.CombatStats.Add(new CombatStats { Id = "Stats_Gear_Bonus", Melee = 1, Ranged = 1, Health = 5 });
+            data.GearSets.ForEach(set => set.BonusCombatStatsId = "Stats_Gear_Bonus");
+            data.GearSetRequirements.ForEach(requirement => requirement.BonusCombatStatsId = "Stats_Gear_Bonus");
         }
 
         private static void AddStore(GameData data)
@@ -750,13 +789,13 @@ namespace GameDataGenerator
                 CanOnlyBePurchasedOnce = true,
                 VisibleInPromotion = true
             });
-            data.PromotionTriggers.Add(new PromotionTrigger { Id = "PromotionTrigger_Unlock_Gunner", Type = PromotionTriggerType.UnlockCharacter, ValueId = GunnerId });
+            data.PromotionTriggers.Add(new PromotionTrigger { Id = "PromotionTrigger_Unlock_Brigand", Type = PromotionTriggerType.UnlockCharacter, ValueId = BrigandId });
             data.PromotionDatas.Add(new PromotionData
             {
                 Id = "Promotion_Stones_Offer",
                 IAPItemId = "IAP_Stones_Offer",
                 VisualType = PopupVisualType.Empty,
-                TriggerIds = new List<string> { "PromotionTrigger_Unlock_Gunner" },
+                TriggerIds = new List<string> { "PromotionTrigger_Unlock_Brigand" },
                 Active = true,
                 Duration = 48,
                 Cooldown = 7
