@@ -34,16 +34,29 @@ namespace GameServer
         }
 
         /// <summary>
+        /// How far the server clock stands from this machine's (moved by the lines on the server's standard input).
+        /// </summary>
+        public static TimeSpan ClockOffset { get; set; }
+
+        /// <summary>
+        /// The server clock.
+        /// </summary>
+        public static DateTime UtcNow
+        {
+            get { return DateTime.UtcNow + ClockOffset; }
+        }
+
+        /// <summary>
         /// The server clock in milliseconds since the Unix epoch, the form the profile stores.
         /// </summary>
         public static double Now
         {
-            get { return (DateTime.UtcNow - Epoch).TotalMilliseconds; }
+            get { return (UtcNow - Epoch).TotalMilliseconds; }
         }
 
         public static string NowIso
         {
-            get { return DateTime.UtcNow.ToString("o"); }
+            get { return UtcNow.ToString("o"); }
         }
 
         /// <summary>

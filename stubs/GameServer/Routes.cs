@@ -248,7 +248,7 @@ namespace GameServer
 
         private static DateTime WeekStart
         {
-            get { return DateTime.UtcNow.Date.AddDays(-(((int)DateTime.UtcNow.DayOfWeek + 6) % 7)); }
+            get { return GameRules.UtcNow.Date.AddDays(-(((int)GameRules.UtcNow.DayOfWeek + 6) % 7)); }
         }
 
         private IEnumerable<SingleplayerEvent> SingleplayerEvents()
@@ -291,7 +291,7 @@ namespace GameServer
         private static MultiplayerEvent RunningEvent(Account account, int eventId)
         {
             MultiplayerEvent joined;
-            if (!account.JoinedEvents.TryGetValue(eventId, out joined) || DateTime.Parse(joined.EventEndDateISO).ToUniversalTime() <= DateTime.UtcNow)
+            if (!account.JoinedEvents.TryGetValue(eventId, out joined) || DateTime.Parse(joined.EventEndDateISO).ToUniversalTime() <= GameRules.UtcNow)
                 throw new Refusal(410, "event not running");
             return joined;
         }
@@ -391,7 +391,7 @@ namespace GameServer
             MultiplayerEvent joined;
             if (!account.JoinedEvents.TryGetValue(eventId, out joined) || joined.BattlesPlayed == 0)
                 throw new Refusal(404, "no participation in this event");
-            if (DateTime.Parse(joined.EventEndDateISO).ToUniversalTime() > DateTime.UtcNow)
+            if (DateTime.Parse(joined.EventEndDateISO).ToUniversalTime() > GameRules.UtcNow)
                 throw new Refusal(412, "event still running");
             if (!account.Claims.Add("event:" + eventId))
                 throw new Refusal(409, "already claimed");
@@ -538,7 +538,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The next of the daily rewards, once per server day; 406 until it is due.
+        /// The day's daily reward, once per server day; 406 until it is due. The profile's DailyRewardIndex counts the days
+        /// claimed (1 on the first, as the client's calendar reads it), the rewards' list wrapping around.
         /// </summary>
         private ServiceResponseClaimReward DailyReward(Account account)
         {
@@ -547,9 +548,9 @@ namespace GameServer
             bool claimedBefore = player.DailyRewardLastClaimed > 0;
             if ((claimedBefore && GameRules.SameDay(player.DailyRewardLastClaimed, GameRules.Now)) || rewards == null || rewards.Count == 0)
                 throw new Refusal(406, "not claimable yet");
-            player.DailyRewardIndex = claimedBefore ? (player.DailyRewardIndex + 1) % rewards.Count : 0;
+            player.DailyRewardIndex = claimedBefore ? player.DailyRewardIndex + 1 : 1;
             player.DailyRewardLastClaimed = GameRules.Now;
-            return new ServiceResponseClaimReward { Reward = _rules.Grant(account, rewards[player.DailyRewardIndex]), Profile = account.Profile, Inventory = account.Inventory };
+            return new ServiceResponseClaimReward { Reward = _rules.Grant(account, rewards[(player.DailyRewardIndex - 1) % rewards.Count]), Profile = account.Profile, Inventory = account.Inventory };
         }
 
         /// <summary>

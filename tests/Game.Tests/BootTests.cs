@@ -112,6 +112,32 @@ namespace Game.Tests
             Assert.Equal(before.Doubloons + harbour.Encounter.Reward.Currency.Doubloons, Player.Inventory.Currency.Doubloons);
         }
 
+        [Fact]
+        public void TheNextDaysStartShowsThatDaysRewardInTheDailyRewardPanelWhoseClaimButtonClosesIt()
+        {
+            FirstRunToWorldMap();
+            int doubloons = Player.Inventory.Currency.Doubloons;
+            _server.MoveClock(TimeSpan.FromDays(1));
+            StartToWorldMap();
+            UIDailyReward panel = RegisterComponent.GetComponent<UIDailyReward>("DailyRewardPanel");
+            DailyRewardView calendar = Field<DailyRewardView>(panel, "_dailyRewardView");
+            RunFramesUntil(() => calendar.gameObject.activeSelf, 5);
+
+            // The server granted the second day's reward; the calendar shows its day and holds it on the day's card.
+            Reward reward = DataManager.Instance.GameConfiguration.RewardsConfiguration.DailyRewards[1];
+            Assert.True(calendar.gameObject.activeSelf);
+            Assert.Equal(2, Player.LastDailyRewardIndex);
+            Assert.Equal(doubloons + reward.Currency.Doubloons, Player.Inventory.Currency.Doubloons);
+            Assert.Equal("Day 2", Field<UILabel>(calendar, "_daysLabel").text);
+            UIRewardComponent card = Field<UIRewardComponent>(Field<DailyRewardItemView>(calendar, "_activeReward"), "_uiRewardComponent");
+            Assert.Equal(reward.Currency.Doubloons.ToString(), Field<UILabel>(card, "_currencyQuantityLabel").text);
+
+            // The claim stamps the card, then closes the panel.
+            panel.OnClaimClick();
+            RunFramesUntil(() => !calendar.gameObject.activeSelf, 5);
+            Assert.False(calendar.gameObject.activeSelf);
+        }
+
         private static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);

@@ -273,7 +273,7 @@ namespace Game.Tests
             RunFramesUntil(() => second.HasValue);
 
             Assert.Equal(GameLogicResult.Success, first);
-            Assert.Equal(0, index);
+            Assert.Equal(1, index);
             Assert.Equal(doubloons + 100, Player.Inventory.Currency.Doubloons);
             Assert.Equal(GameLogicResult.Failure, second);
             Assert.Equal(doubloons + 100, Player.Inventory.Currency.Doubloons);

@@ -37,6 +37,7 @@ namespace Game.Tests
             start.WorkingDirectory = dir.FullName;
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
+            start.RedirectStandardInput = true;
             _process = Process.Start(start);
             _process.StandardOutput.ReadLine();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", Port.ToString());
@@ -45,6 +46,15 @@ namespace Game.Tests
 
         /// <summary>The loopback port the server listens on.</summary>
         public int Port { get; }
+
+        /// <summary>Moves the server's clock on by the given time, as the server reads it from its standard input.</summary>
+        public void MoveClock(TimeSpan by)
+        {
+            _process.StandardInput.WriteLine(by.ToString("c"));
+            while (!_process.StandardOutput.ReadLine().StartsWith("Server clock at"))
+            {
+            }
+        }
 
         public void Dispose()
         {

@@ -218,7 +218,7 @@ namespace GameDataGenerator
                 Id = "RewardsConfiguration_Default",
                 RankIds = new List<string> { "Rank_1", "Rank_2" },
                 RefreshCostInfoIds = new List<string>(),
-                DailyRewardIds = new List<string> { "Reward_Daily_1" },
+                DailyRewardIds = new List<string> { "Reward_Daily_1", "Reward_Daily_2" },
                 LootIncentivePopupMaxAliveChar = 1,
                 ExoticDoubloonConfigurationId = "ExoticCurrency_Doubloons",
                 ExoticStoneConfigurationId = "ExoticCurrency_Stones"
@@ -706,6 +706,7 @@ namespace GameDataGenerator
             data.Rewards.Add(new Reward { Id = "Reward_Stones_Small", Currency = new Currency(0, 100, 0), Count = 1 });
             data.Rewards.Add(new Reward { Id = "Reward_Rank", Currency = new Currency(100, 10, 0), Count = 1 });
             data.Rewards.Add(new Reward { Id = "Reward_Daily_1", Currency = new Currency(100, 0, 0), Count = 1 });
+            data.Rewards.Add(new Reward { Id = "Reward_Daily_2", Currency = new Currency(200, 0, 0), Count = 1 });
             data.Rewards.Add(new Reward { Id = "Reward_Bounty", Currency = new Currency(50, 0, 0), Count = 1 });
             data.Rewards.Add(new Reward { Id = "Reward_Bounties_Final", Currency = new Currency(0, 10, 0), Count = 1 });
             data.IAPVisuals.Add(new IAPVisual { Id = "IAPVisual_Stones_Small", PackName = "IAP_Stones_Small_Name", BannerColor = new Color { R = 255, G = 255, B = 255, A = 255 }, SortIndex = 0, PackIconCurrencySprite = "Icon_Stones", PackIconGearVisuals = new List<string>() });
