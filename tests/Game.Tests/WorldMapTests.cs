@@ -139,12 +139,12 @@ namespace Game.Tests
             }
         }
 
-        // Crew is left out: its screen waits on the tavern's objects (TavernLightBeams), which another job gives the world scene.
         [Fact]
         public void EachMenuButtonOpensItsPanelAndASecondTapClosesItWithTheButtonFollowing()
         {
             var taps = new Dictionary<MenuType, Action>
             {
+                { MenuType.Crew, Menu.OnCrewClicked },
                 { MenuType.Loot, Menu.OnLootClicked },
                 { MenuType.Bounties, Menu.OnBountiesClicked },
                 { MenuType.Inbox, Menu.OnSocialClicked },
