@@ -74,11 +74,14 @@ namespace Host
                     board.BoardCellPrefab = Create("Prefab_BoardCell");
                     board.BoardCellPrefab.AddComponent<BoardCell>();
                     Blank.Fill(board.BoardCellPrefab);
-                    // The cell anchors, named in column-major order (2 rows of 4 columns), and the bench seats.
+                    // On the layer the board's ray casts take (the cell's collider takes it up).
+                    board.BoardCellPrefab.layer = LayerMask.NameToLayer("board");
+                    // The cell anchors, named in column-major order (2 rows of 4 columns, the columns along x, 2 apart),
+                    // and the bench seats.
                     board.BoardCellAnchorsPrefab = Create("Prefab_BoardCellAnchors");
                     for (int i = 0; i < 8; i++)
                     {
-                        Blank.Child("Anchor_" + i, board.BoardCellAnchorsPrefab.transform);
+                        Blank.Child("Anchor_" + i, board.BoardCellAnchorsPrefab.transform).transform.localPosition = new Vector3(i / 2 * 2f - 3f, 0f, i % 2 * 2f - 1f);
                     }
                     for (int i = 0; i < 4; i++)
                     {

@@ -126,9 +126,15 @@ namespace Host
             GameObject anchor = Blank.Make<CameraCutControllerComponent>("StageCameraAnchor").gameObject;
             anchor.tag = "Stage_Camera_Anchor";
             Blank.Child(ECameraType.Standard.Name, anchor.transform);
+            // The top view's: above the board, looking down on it.
+            Transform tactical = Blank.Child(ECameraType.Tactical.Name, anchor.transform).transform;
+            tactical.position = new Vector3(0f, 12f, 0f);
+            tactical.rotation = Quaternion.Euler(90f, 0f, 0f);
             // The camera the grid's effects show under (combos across faces, what an exotic tile gave).
             Blank.Registered(Blank.Make<Camera>("GridFX_Camera").gameObject, "GridFX_Camera");
-            Blank.Make<PuzzleCameraComponent>("PuzzleCamera").cameraGO = Blank.Make<Camera>("PuzzleCameraView").gameObject;
+            PuzzleCameraComponent puzzleCamera = Blank.Make<PuzzleCameraComponent>("PuzzleCamera");
+            puzzleCamera.cameraGO = Blank.Make<Camera>("PuzzleCameraView").gameObject;
+            puzzleCamera.doorCameraGO = Blank.Make<Camera>("DoorCamera").gameObject;
             Blank.Make<GameplayManager>("GameplayManager");
             // The fight's spawn pools, with the effects the code spawns from them by name.
             Pool(Pools.InGameUI, Prefabs.With<HealthTextComponent>("Prefab_Text"), Prefabs.With<UIBuffIconComponent>("Prefab_StunInGame"));

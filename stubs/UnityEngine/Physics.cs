@@ -1,10 +1,16 @@
 // Part of the stand-in for the Unity engine (UnityEngine.dll): colliders, rigidbodies, rays, planes, rects, layers and ray casts.
-// There is no physics: Raycast finds nothing.
+// No bodies move: Raycast finds the nearest enabled sphere collider that a ray enters.
 namespace UnityEngine
 {
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+
+        /// <summary>How far along the ray it enters this collider's shape, or -1 if it never does (no shape is kept here).</summary>
+        internal virtual float Entry(Ray ray)
+        {
+            return -1f;
+        }
     }
 
     public class BoxCollider : Collider
@@ -16,6 +22,17 @@ namespace UnityEngine
     public class SphereCollider : Collider
     {
         public float radius { get; set; } = 0.5f;
+
+        /// <summary>The sphere about the object's position, its radius scaled by the largest of the object's scales.</summary>
+        internal override float Entry(Ray ray)
+        {
+            Vector3 scale = transform.lossyScale;
+            float r = radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y), Mathf.Abs(scale.z));
+            Vector3 toCentre = transform.position - ray.origin;
+            float along = Vector3.Dot(toCentre, ray.direction);
+            float missed = toCentre.sqrMagnitude - along * along;
+            return missed > r * r ? -1f : along - Mathf.Sqrt(r * r - missed);
+        }
     }
 
     public class Collider2D : Behaviour
@@ -29,6 +46,11 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
+        internal RaycastHit(Collider collider)
+        {
+            this.collider = collider;
+        }
+
         public Collider collider { get; }
 
         public Transform transform
@@ -39,17 +61,28 @@ namespace UnityEngine
 
     public static class Physics
     {
-
+        /// <summary>On every layer but "Ignore Raycast", as Unity's default.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = default(RaycastHit);
-            return false;
+            return Raycast(ray, out hitInfo, Mathf.Infinity, ~(1 << 2));
         }
 
+        /// <summary>The nearest enabled collider of an active object on the mask's layers that the ray enters within maxDistance.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            float nearest = maxDistance;
+            foreach (Object o in EngineHost.FindLive(typeof(Collider)))
+            {
+                Collider collider = (Collider)o;
+                float entry = collider.Entry(ray);
+                if (collider.enabled && (layerMask & 1 << collider.gameObject.layer) != 0 && entry >= 0f && entry <= nearest)
+                {
+                    nearest = entry;
+                    hitInfo = new RaycastHit(collider);
+                }
+            }
+            return hitInfo.collider != null;
         }
     }
 

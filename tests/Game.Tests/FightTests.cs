@@ -196,15 +196,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AMoveWalksTheHeroToTheCellChosenOnItsSide()
+        public void AHeroDraggedInTheTopViewWalksToTheCellItIsDroppedOn()
         {
             StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             BoardCell from = stage.GameBoard.GetCellByContent(hero);
             BoardCell to = stage.GameBoard.GetEmptyCellsByPlayerName(from.PlayerName).First();
 
-            stage.AddCommands(stage.CommandManager.CommandCrafter.CraftMoveCommands(hero, to));
-            EStageEvents.ForceStageState(StageState.Action);
+            // The move button's tap, then a drag in the top view from the hero's cell to the empty one, where
+            // InGameInputs hands the touch on, at the points of the screen where the player sees them.
+            EHUDEvents.MoveButtonClicked();
+            Camera camera = GameObject.FindWithTag("Stage_Camera").camera;
+            stage.StartMovementDrag(camera.WorldToScreenPoint(from.transform.position));
+            stage.UpdateMovementDrag(camera.WorldToScreenPoint(to.transform.position));
+            stage.EndMovementDrag(camera.WorldToScreenPoint(to.transform.position));
             for (int frame = 0; frame < 150 && stage.CurrentStageState == StageState.Action; frame++)
             {
                 GameHost.Frame();
