@@ -75,6 +75,23 @@ namespace Host
             return fighter;
         }
 
+        /// <summary>
+        /// The victory screen's stars: idle until Start, then a star a clip, on to the next while the Rating is above it;
+        /// each star's clip ends telling the listener beside it that this star is shown.
+        /// </summary>
+        public static RuntimeAnimatorController Stars()
+        {
+            var stars = new RuntimeAnimatorController();
+            State(stars, "Base Layer.Idle", Loop(1f));
+            for (int star = 1; star <= 3; star++)
+            {
+                State(stars, "Base Layer.Star" + star, Clip(0.4f, Event(0.4f, "OnRatingAnimEnded", star)));
+                Go(stars, star == 1 ? "Base Layer.Idle" : "Base Layer.Star" + (star - 1), "Base Layer.Star" + star, star > 1,
+                    star == 1 ? If("Start") : new AnimatorCondition { mode = AnimatorConditionMode.Greater, parameter = "Rating", threshold = star - 1 });
+            }
+            return stars;
+        }
+
         private static void Stance(RuntimeAnimatorController controller, string idle, AbilityType first, AbilityType last)
         {
             for (AbilityType ability = first; ability <= last; ability++)

@@ -207,7 +207,9 @@ namespace Host
             // The stars' animator sends its clips' events to the listener beside it.
             UIEndGameVictoryComponent victory = endCombat.VictoryAnimPanel.GetComponent<UIEndGameVictoryComponent>();
             object reputation = Blank.Get(victory, "_reputationStep");
-            Blank.Set(reputation, "_ratingAnimEventListener", ((Animator)Blank.Get(reputation, "_ratingAnimator")).gameObject.AddComponent<UIEndGameVictoryAnimEventListener>());
+            Animator stars = (Animator)Blank.Get(reputation, "_ratingAnimator");
+            stars.runtimeAnimatorController = Clips.Stars();
+            Blank.Set(reputation, "_ratingAnimEventListener", stars.gameObject.AddComponent<UIEndGameVictoryAnimEventListener>());
             // The cameos and rewards the screens instantiate.
             GameObject defeatCameo = Prefabs.With<UIEndGameDefeatCameoComponent>("Prefab_DefeatCameo");
             object experience = Blank.Get(victory, "_experienceStep");

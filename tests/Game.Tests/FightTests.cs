@@ -349,7 +349,11 @@ namespace Game.Tests
             UIEndGameVictoryComponent victory = EndScreen<UIEndGameVictoryComponent>();
             int earned = DataManager.Instance.CurrentPlayer.Progression.Reputation - reputation;
             Assert.True(earned > 0);
-            Assert.EndsWith("(+" + earned + ")", victory.transform.Find("_reputationTxtValue").GetComponent<UILabel>().text);
+            UILabel reputationText = victory.transform.Find("_reputationTxtValue").GetComponent<UILabel>();
+            Assert.EndsWith("(+" + earned + ")", reputationText.text);
+            // The stars play up to the rating, then the bar counts the earned reputation in (a first win's, from 0), untapped.
+            RunFramesUntil(() => reputationText.text.StartsWith(earned + " / "), 5);
+            Assert.StartsWith(earned + " / ", reputationText.text);
             TapToTheWorldMap(victory);
             DailyBounty bounty = DailyBountiesManager.Instance.CurrentDailyBounties.Single(b => b.Id == "DailyBounty_WinMain");
             Assert.True(bounty.Completed);
