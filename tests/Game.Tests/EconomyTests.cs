@@ -515,6 +515,32 @@ namespace Game.Tests
             Assert.Empty(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear());
         }
 
+        // A long press on a hero's card in the roster opens his tooltip, on a gear card of his equipment the weapon's; the
+        // release closes each (the tooltip gesture recognizer hands the press and the release to the card's tooltipable).
+        [Fact]
+        public void ALongPressOnAHerosCardAndOnAGearCardOpensItsTooltipAndTheReleaseClosesIt()
+        {
+            OpenDetails("Captain").OnBackClicked();
+            ITooltipable hero = Shown<UICharacterScreenListItemComponent>().Single(item => item.Character.Name == "Captain").GetComponentInChildren<CharacterTooltipable>();
+            ((UITabController)Field(OpenDetails("Captain"), "_tabController")).OnTabClicked(2);
+            ITooltipable weapon = ((List<UICharacterScreenWeaponSetItemComponent>)Field(Find<UICharacterScreenDetailsEquipmentComponent>(), "_setWeaponCards"))[0].GetComponentInChildren<WeaponTooltipable>();
+            foreach (KeyValuePair<ITooltipable, GameObject> tooltip in new Dictionary<ITooltipable, GameObject>
+            {
+                { hero, RegisterComponent.GetGameObject("CharacterTooltip") },
+                { weapon, RegisterComponent.GetComponent<UIGearCardTooltipComponent>("GearTooltip").GearTooltipGroup },
+            })
+            {
+                tooltip.Key.OnTooltipGesture(new TooltipInfo { Pressed = true });
+                GameHost.Frame();
+                Assert.True(tooltip.Value.activeSelf);
+                tooltip.Key.OnTooltipGesture(new TooltipInfo());
+                GameHost.Frame();
+                Assert.False(tooltip.Value.activeSelf);
+            }
+            Find<UICharacterScreenDetailsComponent>().OnBackClicked();
+            Find<UICharacterScreenListComponent>().OnBackClicked();
+        }
+
         // Job 27: holding the Gunner's XP card consumes the packs held, no more, and levels him up; his shards raise his
         // rarity; the Find button lists where more shards drop.
         [Fact]
