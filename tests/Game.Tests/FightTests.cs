@@ -363,6 +363,10 @@ namespace Game.Tests
             UnityEngine.Object.FindObjectsOfType(typeof(UIDailyBountiesCellView)).Cast<UIDailyBountiesCellView>().Single(cell => cell.DailyBounty == bounty).OnClaimClicked();
             SocialTests.RunUntil(() => bounty.Claimed);
             Assert.True(bounty.Claimed);
+            // The currency bar's reputation button opens the reputation bar, showing the reputation reached within the rank.
+            UnityEngine.Object.FindObjectOfType<UICurrencyDisplayComponent>().OnReputationBarClicked();
+            PlayerProgression progression = DataManager.Instance.CurrentPlayer.Progression;
+            Assert.Equal((progression.Reputation - DataManager.Instance.DesignConfiguration.GetTotalReputationForRank(progression.Rank)).ToString(), UnityEngine.Object.FindObjectOfType<UIReputationMenuComponent>().RankLowerBoundLabel.text);
         }
 
         [Fact]
