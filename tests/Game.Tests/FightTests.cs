@@ -7,6 +7,7 @@ using Host;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
+using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Services;
 using UnityEngine;
 using Xunit;
@@ -16,7 +17,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The fight as host/ boots it (a new guest's first fight, against the game server stand-in in a child
-    /// process), run on to the player's first turn.
+    /// process), run on to the player's first turn; and an event's battle, whose participation reward the inbox claims.
     /// </summary>
     public class FightTests : IDisposable
     {
@@ -381,6 +382,41 @@ namespace Game.Tests
         [Fact]
         public void AMultiplayerBattleLostIsReportedToTheServerThenGoesBackToTheWorldMap()
         {
+            LoseAnEventsBattle();
+            Assert.Equal(1, DataManager.Instance.EventDatabase.MultiplayerEvents.Single().BattlesPlayed);
+        }
+
+        // Once the event's week has ended, the next start's event fetch claims its participation reward, which the inbox
+        // lists: the row's tap reads it on the server, the message popup's claim claims it and brings its reward.
+        [Fact]
+        public void AnEndedEventsParticipationRewardReachesTheInboxWhereItIsReadAndClaimed()
+        {
+            LoseAnEventsBattle();
+            _server.MoveClock(TimeSpan.FromDays(7));
+            StartToWorldMap();
+            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
+
+            UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnSocialClicked();
+            MessageItemView row = Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(MessageItemView)).Cast<MessageItemView>().Where(r => r.gameObject.activeInHierarchy));
+            Message message = ((IMessageItemView)row).Message;
+            Assert.Equal(MessageType.MultiplayerParticipationReward, message.Type);
+            row.Read();
+            MessagePopupView popup = null;
+            SocialTests.RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<MessagePopupView>()) != null);
+            Assert.True(message.IsRead());
+            popup.Claim();
+            SocialTests.RunUntil(() => !popup.gameObject.activeSelf);
+
+            Assert.True(message.Claimed);
+            Assert.Equal(stones + message.Gift.Currency.Stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
+        }
+
+        /// <summary>
+        /// A new guest's first fight won; then another player joins the week's event, the boat's matchmaking offers its
+        /// crew, whose battle the prefight starts and the guest loses, back to the world map.
+        /// </summary>
+        private static void LoseAnEventsBattle()
+        {
             StageManager stage = StartToFirstTurn(new List<StageState>());
             Fell(stage, stage.PlayerManager.EnemyCharacters);
             TapToTheWorldMap(EndScreen<UIEndGameVictoryComponent>());
@@ -400,7 +436,6 @@ namespace Game.Tests
 
             Fell(battle, battle.PlayerManager.PlayerCharacters);
             TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());
-            Assert.Equal(1, DataManager.Instance.EventDatabase.MultiplayerEvents.Single().BattlesPlayed);
         }
 
         /// <summary>Brings the characters' health to 0 and lets the turn's check end the fight.</summary>

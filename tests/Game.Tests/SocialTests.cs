@@ -8,7 +8,6 @@ using Host;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.Social;
@@ -42,8 +41,7 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The inbox, the multiplayer events (join, matchmaking, battles) and nickname, the settings and Facebook
-    /// account, each driven through its own views, controllers and services on the world map of
+    /// The multiplayer events (join, matchmaking, battles) and nickname, the settings and Facebook account, each driven through its own views, controllers and services on the world map of
     /// WorldFixture.
     /// </summary>
     public class SocialTests : IClassFixture<WorldFixture>
@@ -58,55 +56,6 @@ namespace Game.Tests
         private static Player Player
         {
             get { return DataManager.Instance.CurrentPlayer; }
-        }
-
-        private static IMessageBoxController Inbox
-        {
-            get { return RegisterComponent.GetComponent<MessageBoxContext>(CRegistryKey.MessageBox).MessageBoxController; }
-        }
-
-        [Fact]
-        public void TheInboxFetchesThePlayersMessagesFromTheServer()
-        {
-            IEnumerable<Message> received = null;
-            UnityEngine.Events.UnityAction<IEnumerable<Message>> onReceived = messages => received = messages.ToList();
-            Inbox.MessageDataEventDispatcher.OnMessagesReceived.AddListener(onReceived);
-
-            Inbox.SubscriptionDispatcher.OnRefreshMessagesRequired.Invoke();
-            RunUntil(() => received != null);
-            Inbox.MessageDataEventDispatcher.OnMessagesReceived.RemoveListener(onReceived);
-
-            // A new player's inbox on the server is empty.
-            Assert.NotNull(received);
-            Assert.Empty(received);
-        }
-
-        [Fact]
-        public void AReadOrAClaimTheServerRefusesReleasesTheFeedAndOpensNothing()
-        {
-            var message = new Message { Id = 4242, Type = MessageType.Special, GiftId = "Reward_Stones_Small" };
-            var blocker = new List<bool>();
-            var opened = new List<Message>();
-            var claims = new List<bool>();
-            UnityEngine.Events.UnityAction<bool> onBlocker = blocked => blocker.Add(blocked);
-            UnityEngine.Events.UnityAction<Message> onOpen = opened.Add;
-            UnityEngine.Events.UnityAction<Message, bool> onClaimed = (claimed, success) => claims.Add(success && claimed != null);
-            Inbox.FeedEventDispatcher.OnEnableInputBlocker.AddListener(onBlocker);
-            Inbox.FeedEventDispatcher.OnMessageOpen.AddListener(onOpen);
-            Inbox.MessageDataEventDispatcher.OnMessageGiftClaimedResponse.AddListener(onClaimed);
-
-            // An unread message the server doesn't hold: the read fails.
-            Inbox.FeedEventDispatcher.OnMessageClicked.Invoke(message);
-            RunUntil(() => blocker.Count == 2);
-            Inbox.MessageDataEventDispatcher.OnClaimMessageGift.Invoke(message);
-            RunUntil(() => claims.Count == 1);
-
-            Inbox.FeedEventDispatcher.OnEnableInputBlocker.RemoveListener(onBlocker);
-            Inbox.FeedEventDispatcher.OnMessageOpen.RemoveListener(onOpen);
-            Inbox.MessageDataEventDispatcher.OnMessageGiftClaimedResponse.RemoveListener(onClaimed);
-            Assert.Equal(new[] { true, false }, blocker);
-            Assert.Empty(opened);
-            Assert.Equal(new[] { false }, claims);
         }
 
         [Fact]

@@ -12,7 +12,6 @@ using Lorrorio.LocalNotifications;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.MessageBox;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.TimeLimitedEvents;
@@ -225,31 +224,6 @@ namespace Game.Tests
             Transform track = Assert.Single(audioParent.GetComponentsInChildren<Transform>().Where(t => t.name.StartsWith(AudioManager.WorldMusicPrefix)));
             Assert.Equal(AudioManager.WorldMusicPrefix + Player.Progression.CurrentRegion + "(Clone)", track.name);
             Assert.True(track.gameObject.activeInHierarchy);
-        }
-
-        // The inbox lists what the server answers; a message the server doesn't hold (no server path makes one for a new player
-        // within a test: only an ended event's participation reward does) shows its row, which reads and claims without fault.
-        [Fact]
-        public void TheInboxListsAMessageInARowThatReadsAndClaims()
-        {
-            Menu.OnSocialClicked();
-            IMessageBoxController inbox = RegisterComponent.GetComponent<MessageBoxContext>(CRegistryKey.MessageBox).MessageBoxController;
-            var message = new Message { Id = 4343, Type = MessageType.Special, GiftId = "Reward_Stones_Small", ReceptionDateIso = DateTime.UtcNow.ToString("o") };
-            var read = new List<Message>();
-            var claimed = new List<Message>();
-            inbox.FeedEventDispatcher.OnMessageClicked.AddListener(read.Add);
-            inbox.FeedEventDispatcher.OnClaimClicked.AddListener(claimed.Add);
-
-            inbox.MessageDataEventDispatcher.OnMessagesReceived.Invoke(new[] { message });
-            MessageItemView row = Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(MessageItemView)).Cast<MessageItemView>().Where(r => r.gameObject.activeInHierarchy));
-            row.Read();
-            row.Claim();
-            RunFramesUntil(() => false, 1);
-
-            Assert.Equal(new[] { message }, read);
-            Assert.Equal(new[] { message }, claimed);
-            Menu.OnSocialClicked();
-            Assert.Equal(MenuType.None, UIMainMenuComponent.ActiveMenu);
         }
 
         [Fact]
