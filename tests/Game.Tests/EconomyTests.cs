@@ -364,16 +364,16 @@ namespace Game.Tests
 
             public Server()
             {
-                Game.Tests.Frames.FirstRunToWorldMap();
+                FirstRunToWorldMap();
                 // The day's reward panel opens first on the map; its claim lets the map's other screens (promotions) come.
                 UIDailyReward daily = RegisterComponent.GetComponent<UIDailyReward>("DailyRewardPanel");
                 var calendar = (Component)Field(daily, "_dailyRewardView");
-                Frames(() => calendar.gameObject.activeSelf, 150);
+                RunUntil(() => calendar.gameObject.activeSelf, 150);
                 daily.OnClaimClick();
-                Frames(() => !calendar.gameObject.activeSelf, 150);
+                RunUntil(() => !calendar.gameObject.activeSelf, 150);
                 GameLogicResult? claimed = null;
                 ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Kit", (r, item) => claimed = r);
-                Frames(() => claimed.HasValue);
+                RunUntil(() => claimed.HasValue);
                 Assert.Equal(GameLogicResult.Success, claimed);
             }
 
@@ -400,15 +400,6 @@ namespace Game.Tests
         private static Character Crew(string name)
         {
             return DataManager.Instance.CurrentPlayer.Crew.AllCharacters.Single(c => c.Name == name);
-        }
-
-        /// <summary>Host frames until done, at most the given count.</summary>
-        private static void Frames(Func<bool> done, int frames = 300)
-        {
-            for (int frame = 0; frame < frames && !done(); frame++)
-            {
-                GameHost.Frame();
-            }
         }
 
         private static T Find<T>() where T : Component
@@ -473,7 +464,7 @@ namespace Game.Tests
 
             details.OnBackClicked();
             Find<UICharacterScreenListComponent>().OnBackClicked();
-            Frames(() => false, 5);
+            RunUntil(() => false, 5);
             Assert.False(Find<UICharacterScreenComponent>().IsActive);
         }
 
@@ -491,14 +482,14 @@ namespace Game.Tests
             var finder = Find<UIItemFinderScreenComponent>();
             ((UIItemFinderCellView)Field(finder, "_forgeCell")).OnButtonClicked();
             Func<UIInventoryListItemComponent[]> swords = () => Shown<UIInventoryListItemComponent>().Where(item => item.Gear.RarityLevel == RarityLevel.Common && item.Gear.Quantity > 0).ToArray();
-            Frames(() => swords().Length > 0, 30);
+            RunUntil(() => swords().Length > 0, 30);
             swords().Single().OnCardClicked();
             var forge = Find<UIUpgradePanelComponent>();
-            Frames(() => ((UIButton)Field(forge, "_forgeButton")).isEnabled, 90);
+            RunUntil(() => ((UIButton)Field(forge, "_forgeButton")).isEnabled, 90);
             forge.OnForgeClick();
-            Frames(() => !forge.IsForging, 120);
+            RunUntil(() => !forge.IsForging, 120);
             // The forged gear's popup, tapped away once it takes taps.
-            Frames(() => false, 60);
+            RunUntil(() => false, 60);
             var tap = (UIFullScreenInputComponent)Field(forge, "_fullScreenInput");
             tap.OnPress();
             tap.OnRelease();
@@ -507,9 +498,9 @@ namespace Game.Tests
             finder.OnBackButton();
 
             equipment.OnSetButtonClicked();
-            Frames(() => Crew("Captain").CurrentGearSetProgression.Count(filled => filled) == 2 && !(bool)Field(equipment, "_inVFXAnim"));
+            RunUntil(() => Crew("Captain").CurrentGearSetProgression.Count(filled => filled) == 2 && !(bool)Field(equipment, "_inVFXAnim"));
             equipment.OnSetButtonClicked();
-            Frames(() => Crew("Captain").GearSetLevel == 2 && !(bool)Field(equipment, "_inVFXAnim"));
+            RunUntil(() => Crew("Captain").GearSetLevel == 2 && !(bool)Field(equipment, "_inVFXAnim"));
 
             Assert.Equal(2, Crew("Captain").GearSetLevel);
             Assert.Empty(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear());
@@ -551,12 +542,12 @@ namespace Game.Tests
             UIXpCardView card = Shown<UIXpCardView>().Single(c => c.XpPack.Id == "XpPack_Small");
 
             card.OnPress(true);
-            Frames(() => false, 40);
+            RunUntil(() => false, 40);
             card.OnPress(false);
-            Frames(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf, 60);
+            RunUntil(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf, 60);
             var train = Find<UICharacterScreenDetailsTrainComponent>();
             train.OnUpgradeRarity();
-            Frames(() => Crew("Gunner").Rarity == RarityLevel.Uncommon);
+            RunUntil(() => Crew("Gunner").Rarity == RarityLevel.Uncommon);
             train.OnFindButtonClicked();
             GameHost.Frame();
 
@@ -574,7 +565,7 @@ namespace Game.Tests
         public void TheBrigandsPackDrawsHisUnlockAndItsPromotionAndAPackBeyondTheDoubloonsIsRefused()
         {
             Find<UIMainMenuComponent>().OnLootClicked();
-            Frames(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            RunUntil(() => Shown<UIGatchaPackOption>().Length == 2, 60);
             var chest = RegisterComponent.GetComponent<UIGatchaChestComponent>("Prefab_Panel_Gatcha_Chest");
             var unlock = RegisterComponent.GetComponent<UIGatchaCharacterUnlockComponent>("Prefab_Panel_GatchaCharacterUnlock");
             int doubloons = DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons;
@@ -586,7 +577,7 @@ namespace Game.Tests
             // menu's list is back.
             for (int tap = 0; tap < 12 && !(opened && Find<UIGatchaListComponent>() != null); tap++)
             {
-                Frames(() => false, 45);
+                RunUntil(() => false, 45);
                 opened |= ((GameObject)Field(chest, "_root")).activeSelf;
                 unlockShown |= unlock.gameObject.activeSelf && Crew("Brigand").InCrew;
                 foreach (UIFullScreenInputComponent input in new[] { (UIFullScreenInputComponent)Field(chest, "_fullScreenInput"), (UIFullScreenInputComponent)Field(unlock, "_fullScreenInput") })
@@ -602,14 +593,14 @@ namespace Game.Tests
             Assert.Equal(doubloons - 400, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
 
             // The menu lists its packs again, and the Brigand's once more.
-            Frames(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            RunUntil(() => Shown<UIGatchaPackOption>().Length == 2, 60);
             BrigandsPack().Purchase();
-            Frames(() => Find<InsufficientFundsPopupView>() != null, 60);
+            RunUntil(() => Find<InsufficientFundsPopupView>() != null, 60);
             Find<InsufficientFundsPopupView>().OnCancelClicked();
-            Frames(() => false, 10);
+            RunUntil(() => false, 10);
             Assert.Equal(doubloons - 400, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
             Find<UIGatchaListComponent>().OnBackButtonClicked();
-            Frames(() => false, 5);
+            RunUntil(() => false, 5);
             Assert.False(Find<UIGatchaComponent>().IsActive);
 
             // Back on the world map (as after a fight), the promotion shows; closed, the map's promotion button lists it.
@@ -618,10 +609,10 @@ namespace Game.Tests
             bool boot = false;
             Messenger.Default.Register<BootEvent>(booted, e => boot |= e.Type == BootEventType.BootCompleted);
             TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
-            Frames(() => boot, 900);
+            RunUntil(() => boot, 900);
             Messenger.Default.Unregister<BootEvent>(booted);
             var popup = RegisterComponent.GetComponent<UIPopupPromotion>("PopupPromotion");
-            Frames(() => popup.gameObject.activeSelf, 300);
+            RunUntil(() => popup.gameObject.activeSelf, 300);
             Assert.True(popup.gameObject.activeSelf);
             popup.Close();
             var button = Find<UIPromotionButtonView>();
@@ -632,7 +623,7 @@ namespace Game.Tests
             bool unpaid = false;
             popup.StoreEventDispatcher.OnPurchaseServiceError.AddListener(code => unpaid = true);
             popup.Buy();
-            Frames(() => unpaid);
+            RunUntil(() => unpaid);
 
             Assert.True(unpaid);
             Assert.Equal(stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
@@ -651,7 +642,7 @@ namespace Game.Tests
         public void TheStoreListsItsItemsAndOneBoughtForMoneyComesOutUnpaid()
         {
             Find<UICurrencyDisplayComponent>().OnInAppClickHard();
-            Frames(() => Shown<StoreItemView>().Length > 0, 60);
+            RunUntil(() => Shown<StoreItemView>().Length > 0, 60);
             StoreItemView item = Shown<StoreItemView>().Single(view => ((IStoreItemView)view).IAPItem.Id == "IAP_Stones_Small");
             IStoreEventDispatcher store = ((IStoreView)Find<StoreView>()).StoreEventDispatcher;
             int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
@@ -660,9 +651,9 @@ namespace Game.Tests
             store.OnPurchaseFailed.AddListener(failed => unpaid = true);
 
             item.OnIAPItemClicked();
-            Frames(() => unpaid);
+            RunUntil(() => unpaid);
             Find<StoreView>().OnBackButton();
-            Frames(() => false, 5);
+            RunUntil(() => false, 5);
 
             Assert.True(unpaid);
             Assert.Equal(stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
@@ -676,11 +667,11 @@ namespace Game.Tests
             RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.First(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Main).OnEntityClicked();
             var navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
             ((List<UIQuestNavigationCellView>)Field(navigation, "_cells")).First().OnCellUIButtonClicked();
-            Frames(() => false, 10);
+            RunUntil(() => false, 10);
             var prefight = RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel");
             string power = ((UILabel)Field(Field(prefight, "_playerTeam"), "_powerLabel")).text;
             prefight.OnBackButton();
-            Frames(() => false, 5);
+            RunUntil(() => false, 5);
 
             Assert.EndsWith(" " + DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Sum(c => c.TotalPOW), power);
             Assert.NotEqual("0", power.Split(' ').Last());
@@ -699,10 +690,10 @@ namespace Game.Tests
 
             skills.OnUpgradePressed();
             skills.OnUpgradeReleased();
-            Frames(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf);
+            RunUntil(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf);
             skills.OnUpgradePressed();
             skills.OnUpgradeReleased();
-            Frames(() => false, 30);
+            RunUntil(() => false, 30);
 
             Assert.Equal(level + 1, Crew("Captain").GetSkillLevel(AbilityType.AttackMelee));
         }

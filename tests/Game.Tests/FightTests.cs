@@ -360,9 +360,9 @@ namespace Game.Tests
             Assert.True(bounty.Completed);
             // The bounties menu claims it.
             UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
-            SocialTests.RunUntil(() => false, 10);
+            RunUntil(() => false, 10);
             UnityEngine.Object.FindObjectsOfType(typeof(UIDailyBountiesCellView)).Cast<UIDailyBountiesCellView>().Single(cell => cell.DailyBounty == bounty).OnClaimClicked();
-            SocialTests.RunUntil(() => bounty.Claimed);
+            RunUntil(() => bounty.Claimed);
             Assert.True(bounty.Claimed);
             // The currency bar's reputation button opens the reputation bar, showing the reputation reached within the rank.
             UnityEngine.Object.FindObjectOfType<UICurrencyDisplayComponent>().OnReputationBarClicked();
@@ -402,10 +402,10 @@ namespace Game.Tests
             Assert.Equal(MessageType.MultiplayerParticipationReward, message.Type);
             row.Read();
             MessagePopupView popup = null;
-            SocialTests.RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<MessagePopupView>()) != null);
+            RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<MessagePopupView>()) != null);
             Assert.True(message.IsRead());
             popup.Claim();
-            SocialTests.RunUntil(() => !popup.gameObject.activeSelf);
+            RunUntil(() => !popup.gameObject.activeSelf);
 
             Assert.True(message.Claimed);
             Assert.Equal(stones + message.Gift.Currency.Stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
@@ -424,15 +424,15 @@ namespace Game.Tests
             string other = SocialTests.OtherPlayer();
             SocialTests.Send(other, HttpMethod.Put, "/player/nickname", new ServiceRequestSetNickname { Nickname = "Other" + Guid.NewGuid().ToString("N").Substring(0, 8) });
             WorldEntityMultiplayer boat = RegisterComponent.GetComponent<WorldDataComponent>("WorldData").Entities.OfType<WorldEntityMultiplayer>().First();
-            SocialTests.RunUntil(() => boat.MultiplayerEvent.IsJoined);
+            RunUntil(() => boat.MultiplayerEvent.IsJoined);
             SocialTests.Send(other, HttpMethod.Post, "/multiplayer/events/join", new ServiceRequestMultiplayerJoinEvent { Event_id = boat.MultiplayerEvent.Id });
             boat.OnEntityClicked();
             UIMultiplayerEventView view = RegisterComponent.GetComponent<UIMultiplayerEventView>("MultiplayerEventView");
-            SocialTests.RunUntil(() => view.GetMatchesCount() > 0);
+            RunUntil(() => view.GetMatchesCount() > 0);
             ((List<UIMultiplayerFightCellView>)typeof(UIMultiplayerEventView).GetField("_fightCells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view)).Single().OnFightButtonClicked();
             RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel").OnFightClicked();
             StageManager battle = null;
-            SocialTests.RunUntil(() => (battle = Application.loadedLevelName == Scene.MainGameScene ? RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager : null) != null && battle.CurrentStageState == StageState.Idle, 2400);
+            RunUntil(() => (battle = Application.loadedLevelName == Scene.MainGameScene ? RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager : null) != null && battle.CurrentStageState == StageState.Idle, 2400);
 
             Fell(battle, battle.PlayerManager.PlayerCharacters);
             TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());

@@ -24,6 +24,15 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Runs host/'s frames (in real time) until done, at most the given number of frames.</summary>
+        internal static void RunUntil(Func<bool> done, int frames = 300)
+        {
+            for (int frame = 0; frame < frames && !done(); frame++)
+            {
+                GameHost.Frame();
+            }
+        }
+
         /// <summary>
         /// host/'s start for a new guest, whose first start goes into the harbour fight, run until the fight's first turn;
         /// adds the stage states it went through to states.

@@ -14,6 +14,7 @@ using Lorrorio.SabersEdge.Social;
 using Lorrorio.Unity.BuildTools;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Frames;
 
 namespace Game.Tests
 {
@@ -329,17 +330,6 @@ namespace Game.Tests
         private static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
-
-        /// <summary>
-        /// Runs the game's frames until done, at most the given number of frames.
-        /// </summary>
-        internal static void RunUntil(Func<bool> done, int frames = 300)
-        {
-            for (int frame = 0; frame < frames && !done(); frame++)
-            {
-                GameHost.Frame();
-            }
         }
     }
 }
