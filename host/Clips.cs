@@ -92,6 +92,20 @@ namespace Host
             return stars;
         }
 
+        /// <summary>The fight's texts (a hero's fall, no moves, a combo): each trigger plays its clip, whose end tells the text it is over.</summary>
+        public static RuntimeAnimatorController InGameText()
+        {
+            var text = new RuntimeAnimatorController();
+            State(text, "Base Layer.Idle", Loop(1f));
+            foreach (string trigger in new[] { "playDead", "playNoMoves", "playCombo" })
+            {
+                State(text, "Base Layer." + trigger, Clip(1f, Event(1f, "OnAnimComplete")));
+                Go(text, null, "Base Layer." + trigger, false, If(trigger));
+                Go(text, "Base Layer." + trigger, "Base Layer.Idle", true);
+            }
+            return text;
+        }
+
         private static void Stance(RuntimeAnimatorController controller, string idle, AbilityType first, AbilityType last)
         {
             for (AbilityType ability = first; ability <= last; ability++)

@@ -164,7 +164,6 @@ namespace Host
             ui.gameObject.AddComponent<UIRoot>();
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera");
             Blank.Registered(Blank.Make<Camera>("GameUICamera", ui).gameObject, "GameUICamera");
-            Blank.Registered(Blank.Make<UIInGameText>("InGameText", ui).gameObject, "InGameText");
             Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
             Blank.Registered(Blank.Make<CameoHolderComponent>("CameoHolder", ui).gameObject, CRegistryKey.CameoHolder);
             FightScreens();
@@ -172,7 +171,8 @@ namespace Host
 
         /// <summary>
         /// What the player taps in and after the fight, under a root of its own (the boot hides the registered "UI"):
-        /// the header with its options menu and faction chart, the speed-up, the abandon popup and the end screens.
+        /// the header with its options menu and faction chart, the speed-up, the move button (its dispatcher opens and closes
+        /// the top view), the abandon popup, the end screens and the fight's texts.
         /// </summary>
         private static void FightScreens()
         {
@@ -184,9 +184,17 @@ namespace Host
             header.OptionsMenu = options;
             Blank.Registered(header.gameObject, "FightHeader");
             Blank.Registered(Blank.Make<UISpeedUpComponent>("SpeedUp", screens).gameObject, "SpeedUpComponent");
+            UIButton move = Blank.Make<UIButton>("MoveButton", screens);
+            EventDelegate.Add(move.onClick, move.gameObject.AddComponent<HUDDispatcherComponent>().MoveButtonClicked);
             Blank.Registered(Blank.Make<UIPopupFactions>("PopupFactions", screens).gameObject, "PopupFactions");
             Blank.Registered(Blank.Make<UIAbandonConfirmComponent>("ConfirmAbandonPopup", screens).gameObject, "ConfirmAbandonPopup");
             Blank.Make<GameOverComponent>("GameOver", screens).VictoryPanelPrefab = EndCombatPanel();
+            // The fight's texts play on their own animator, whose clips' ends tell the text.
+            UIInGameText inGameText = Blank.Make<UIInGameText>("InGameText", screens);
+            Animator textAnimator = inGameText.gameObject.AddComponent<Animator>();
+            textAnimator.runtimeAnimatorController = Clips.InGameText();
+            Blank.Set(inGameText, "_animator", textAnimator);
+            Blank.Registered(inGameText.gameObject, "InGameText");
         }
 
         /// <summary>The end of battle panel: its victory and defeat screens.</summary>

@@ -70,6 +70,12 @@ public class CameoComponent : MonoBehaviour, ITooltipable
 		_characterTooltip = RegisterComponent.GetComponent<UICharacterTooltipComponent>("CharacterTooltip");
 	}
 
+	// The tap on the card.
+	void OnClick()
+	{
+		EHUDEvents.CameoClicked(this);
+	}
+
 	private void UpdateSprites()
 	{
 		_frameSprite.spriteName = SpriteInfos.GetCardFrameForRarity(_charComp.Character.Rarity);

@@ -11,4 +11,9 @@ public class HUDDispatcherComponent : MonoBehaviour
 	{
 		EHUDEvents.EndGameClicked();
 	}
+
+	public void MoveButtonClicked()
+	{
+		EHUDEvents.MoveButtonClicked();
+	}
 }

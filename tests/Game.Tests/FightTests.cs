@@ -167,6 +167,7 @@ namespace Game.Tests
             Assert.Equal("8b0ab686-efdf-4643-8110-bfb2d48d03b7", TransitionManager.Instance.Encounter.Id);
             Assert.Equal(new[] { "Captain", "Gunner" }, stage.PlayerManager.PlayerCharacters.Select(c => c.Character.Name));
             Assert.Contains(stage.PlayerManager.CurrentCharacter, stage.PlayerManager.PlayerCharacters);
+            EachCrewInItsZone(stage);
         }
 
         [Fact]
@@ -197,7 +198,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AHeroDraggedInTheTopViewWalksToTheCellItIsDroppedOn()
+        public void TheMoveButtonOpensTheTopViewWhereAHeroDraggedWalksToTheCellItIsDroppedOnAndClosesIt()
         {
             StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
@@ -205,8 +206,9 @@ namespace Game.Tests
             BoardCell to = stage.GameBoard.GetEmptyCellsByPlayerName(from.PlayerName).First();
 
             // The move button's tap, then a drag in the top view from the hero's cell to the empty one, where
-            // InGameInputs hands the touch on, at the points of the screen where the player sees them.
-            EHUDEvents.MoveButtonClicked();
+            // InGameInputs hands the touch on, at the points of the screen where the player sees them; its second tap closes the view.
+            GameObject.Find("MoveButton").SendMessage("OnClick");
+            Assert.True(stage.InTopView);
             Camera camera = GameObject.FindWithTag("Stage_Camera").camera;
             stage.StartMovementDrag(camera.WorldToScreenPoint(from.transform.position));
             stage.UpdateMovementDrag(camera.WorldToScreenPoint(to.transform.position));
@@ -219,6 +221,8 @@ namespace Game.Tests
             Assert.Same(to, stage.GameBoard.GetCellByContent(hero));
             Assert.Null(from.Content);
             Assert.NotEqual(StageState.Action, stage.CurrentStageState);
+            GameObject.Find("MoveButton").SendMessage("OnClick");
+            Assert.False(stage.InTopView);
         }
 
         [Fact]
@@ -371,15 +375,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALostFightShowsTheDefeatScreenThenGoesBackToTheWorldMap()
-        {
-            StageManager stage = StartToFirstTurn(new List<StageState>());
-            Fell(stage, stage.PlayerManager.PlayerCharacters);
-
-            TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());
-        }
-
-        [Fact]
         public void AMultiplayerBattleLostIsReportedToTheServerThenGoesBackToTheWorldMap()
         {
             LoseAnEventsBattle();
@@ -413,7 +408,7 @@ namespace Game.Tests
 
         /// <summary>
         /// A new guest's first fight won; then another player joins the week's event, the boat's matchmaking offers its
-        /// crew, whose battle the prefight starts and the guest loses, back to the world map.
+        /// crew, whose battle the prefight starts with the Gunner alone; he falls to that crew's blows, and the defeat screen leads back to the world map.
         /// </summary>
         private static void LoseAnEventsBattle()
         {
@@ -430,12 +425,29 @@ namespace Game.Tests
             UIMultiplayerEventView view = RegisterComponent.GetComponent<UIMultiplayerEventView>("MultiplayerEventView");
             RunUntil(() => view.GetMatchesCount() > 0);
             ((List<UIMultiplayerFightCellView>)typeof(UIMultiplayerEventView).GetField("_fightCells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view)).Single().OnFightButtonClicked();
-            RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel").OnFightClicked();
+            UIPrefightScreenComponent prefight = RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel");
+            // The tap on the Captain's card in the crew's team leaves the Gunner alone.
+            prefight.transform.Find("_playerTeam").GetComponentsInChildren<UIPrefightCharacterCardSlotComponent>().Single(slot => slot.Character?.Name == "Captain").GetComponentInChildren<UICharacterCardComponent>().gameObject.SendMessage("OnClick");
+            Assert.Equal("Gunner", DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Single().Name);
+            prefight.OnFightClicked();
             StageManager battle = null;
             RunUntil(() => (battle = Application.loadedLevelName == Scene.MainGameScene ? RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager : null) != null && battle.CurrentStageState == StageState.Idle, 2400);
 
-            Fell(battle, battle.PlayerManager.PlayerCharacters);
+            EachCrewInItsZone(battle);
+            // The Gunner's turns, a defence chain if any, else a heal, until the other crew's blows fell him.
+            while (WaitForPlayersTurn(battle))
+            {
+                Assert.NotNull(PlayATurn(battle, chain => chain[0].Tile.TileType.AbilityType == AbilityType.Faction ? 0 : chain[0].Tile.TileType.AbilityType == AbilityType.Special ? 1 : 2));
+            }
+            Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
             TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());
+        }
+
+        /// <summary>Each crew stands in its own zone of the board: the player's in columns 0-1, the opponent's in 2-3.</summary>
+        private static void EachCrewInItsZone(StageManager stage)
+        {
+            Assert.All(stage.PlayerManager.PlayerCharacters, hero => Assert.Equal(1, stage.GameBoard.GetCellByContent(hero).Zone));
+            Assert.All(stage.PlayerManager.EnemyCharacters, enemy => Assert.Equal(2, stage.GameBoard.GetCellByContent(enemy).Zone));
         }
 
         /// <summary>Brings the characters' health to 0 and lets the turn's check end the fight.</summary>

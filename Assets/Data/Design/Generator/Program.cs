@@ -231,7 +231,7 @@ namespace GameDataGenerator
             {
                 Id = "EncounterConfiguration_Default",
                 MaxCharacters = 3,
-                PlayerPositions = new List<Point> { new Point { X = 0, Y = 0 }, new Point { X = 1, Y = 0 }, new Point { X = 2, Y = 0 } },
+                PlayerPositions = new List<Point> { new Point { X = 1, Y = 0 }, new Point { X = 1, Y = 1 }, new Point { X = 0, Y = 0 } },
                 MediumDifficultyStrengthRatio = 1.2,
                 HardDifficultyStrengthRatio = 1.5
             });
@@ -604,7 +604,7 @@ namespace GameDataGenerator
             var difficulties = new List<string>();
             for (int i = 0; i < enemyIds.Count; i++)
             {
-                positions.Add(new Point { X = i, Y = 1 });
+                positions.Add(new Point { X = 2 + i / 2, Y = i % 2 });
                 difficulties.Add("AIDifficulty_Default");
             }
             return new Encounter

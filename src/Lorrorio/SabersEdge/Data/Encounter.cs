@@ -403,8 +403,8 @@ namespace Lorrorio.SabersEdge.Data
       int count = Enemies == null ? 0 : Enemies.Count;
       for (int i = 0; i < count; ++i)
       {
-        // The authored position of each enemy, or the next cell of the enemy row when none is authored.
-        _currentEnemyPositions.Add(EnemyPositions != null && i < EnemyPositions.Count ? EnemyPositions[i] : new Point(i, 0));
+        // The authored position of each enemy, or the next cell of the enemy's zone (columns 2-3 of the board) when none is authored.
+        _currentEnemyPositions.Add(EnemyPositions != null && i < EnemyPositions.Count ? EnemyPositions[i] : new Point(2 + i / 2, i % 2));
       }
     }
 
