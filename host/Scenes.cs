@@ -165,7 +165,6 @@ namespace Host
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera");
             Blank.Registered(Blank.Make<Camera>("GameUICamera", ui).gameObject, "GameUICamera");
             Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
-            Blank.Registered(Blank.Make<CameoHolderComponent>("CameoHolder", ui).gameObject, CRegistryKey.CameoHolder);
             FightScreens();
         }
 
@@ -195,6 +194,7 @@ namespace Host
             textAnimator.runtimeAnimatorController = Clips.InGameText();
             Blank.Set(inGameText, "_animator", textAnimator);
             Blank.Registered(inGameText.gameObject, "InGameText");
+            Blank.Registered(Blank.Make<CameoHolderComponent>("CameoHolder", screens).gameObject, CRegistryKey.CameoHolder);
         }
 
         /// <summary>The end of battle panel: its victory and defeat screens.</summary>

@@ -375,7 +375,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AMultiplayerBattleLostIsReportedToTheServerThenGoesBackToTheWorldMap()
+        public void AnEventBattleLostByPlayToTheOtherCrewsBlowsIsReportedToTheServerThenGoesBackToTheWorldMap()
         {
             LoseAnEventsBattle();
             Assert.Equal(1, DataManager.Instance.EventDatabase.MultiplayerEvents.Single().BattlesPlayed);
