@@ -171,7 +171,7 @@ namespace Host
         /// <summary>
         /// What the player taps in and after the fight, under a root of its own (the boot hides the registered "UI"):
         /// the header with its options menu and faction chart, the speed-up, the move button (its dispatcher opens and closes
-        /// the top view), the abandon popup, the end screens and the fight's texts.
+        /// the top view), the abandon popup, the end screens, the fight's texts and the cameos.
         /// </summary>
         private static void FightScreens()
         {
