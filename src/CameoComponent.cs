@@ -3,7 +3,8 @@ using Lorrorio.Localization;
 using Lorrorio.AssetBundles;
 
 /// <summary>
-/// Character portrait card. Its sticky tooltip opens on press and closes on release.
+/// Character portrait card. Its sticky tooltip opens on press and closes on release; a tap (NGUI's OnClick) raises
+/// EHUDEvents.CameoClicked, which shows its character's grid face.
 /// </summary>
 public class CameoComponent : MonoBehaviour, ITooltipable
 {
@@ -70,7 +71,6 @@ public class CameoComponent : MonoBehaviour, ITooltipable
 		_characterTooltip = RegisterComponent.GetComponent<UICharacterTooltipComponent>("CharacterTooltip");
 	}
 
-	// The tap on the card.
 	void OnClick()
 	{
 		EHUDEvents.CameoClicked(this);
