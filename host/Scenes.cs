@@ -10,6 +10,9 @@ using Lorrorio.SabersEdge.Social;
 using Lorrorio.SabersEdge.Store;
 using Lorrorio.SabersEdge.TimeLimitedEvents;
 using Lorrorio.SabersEdge.Tutorial;
+using Lorrorio.SabersEdge.Tutorial.Action;
+using Lorrorio.SabersEdge.Tutorial.SuccessCondition;
+using Lorrorio.SabersEdge.Tutorial.UnlockCondition;
 using Lorrorio.SabersEdge.WorldMap;
 using UnityEngine;
 
@@ -22,6 +25,10 @@ namespace Host
     public static class Scenes
     {
         public const string First = "BootScene";
+
+        /// <summary>The world's tutorials that hold steps (the data's scenario type ids).</summary>
+        private const string MultiplayerTutorial = "ScenarioType_Multiplayer";
+        private const string TrainingTutorial = "ScenarioType_Training";
 
         public static void Load(string name)
         {
@@ -43,13 +50,13 @@ namespace Host
                     Boot(BootComponent.BootProcedures.WorldOverview);
                     Popups();
                     World();
-                    Tutorials();
+                    Tutorials(true);
                     break;
                 case Scene.MainGameScene:
                     Boot(BootComponent.BootProcedures.MainGame);
                     Popups();
                     Fight();
-                    Tutorials();
+                    Tutorials(false);
                     break;
                 case Scene.WorldLoaderScene:
                     Boot(BootComponent.BootProcedures.WorldLoader);
@@ -105,15 +112,47 @@ namespace Host
 
         /// <summary>
         /// The scene's tutorials: a manager for each tutorial scenario type of the data, with no steps and no conditions
-        /// (those are scene content), so the scene's first show-tutorial event records each as done.
+        /// (those are scene content), so the scene's first show-tutorial event records each as done. The world's
+        /// multiplayer and training tutorials hold the steps that are a job's only way in: the multiplayer one (skipped
+        /// for a named player) waits for the event's panel, then opens the name popup until it closes; the training one,
+        /// once the multiplayer one is done, claims the starter kit, with no gift popup. The fight holds neither.
         /// </summary>
-        private static void Tutorials()
+        private static void Tutorials(bool world)
         {
             Transform tutorials = Blank.Child("Tutorials", null).transform;
-            foreach (ScenarioType scenario in DataManager.Instance.ScenarioTypeDatabase.ScenarioTypes)
+            var managers = new Dictionary<string, GameObject>();
+            foreach (ScenarioType scenario in DataManager.Instance.ScenarioTypeDatabase.ScenarioTypes.Where(s => world || (s.Id != MultiplayerTutorial && s.Id != TrainingTutorial)))
             {
-                Blank.Set(Blank.Make<TutorialStepManager>(scenario.Name, tutorials), "_tutorialId", scenario.Id);
+                TutorialStepManager manager = Blank.Make<TutorialStepManager>(scenario.Name, tutorials);
+                Blank.Set(manager, "_tutorialId", scenario.Id);
+                managers[scenario.Id] = manager.gameObject;
             }
+            if (!world)
+            {
+                return;
+            }
+            GameObject multiplayer = managers[MultiplayerTutorial];
+            multiplayer.AddComponent<SkipConditionPlayerNameAlreadySet>();
+            Step(multiplayer, typeof(SuccessConditionMultiplayerPopupOpened));
+            Step(multiplayer, typeof(MultiplayerChoseName), typeof(SuccessConditionNameCreationPopupClosed));
+            GameObject training = managers[TrainingTutorial];
+            Blank.Set(training.AddComponent<TutorialDone>(), "_tutorialId", MultiplayerTutorial);
+            RequestReward reward = Step(training, typeof(RequestReward), typeof(SuccessConditionWaitForMessage)).GetComponent<RequestReward>();
+            Blank.Set(reward, "_rewardId", "Reward_Starter_Kit");
+            Blank.Set(reward, "_showPopup", false);
+        }
+
+        /// <summary>A tutorial's next step, saved inactive: the parts given, and the callback its success condition ends it by.</summary>
+        private static GameObject Step(GameObject tutorial, params System.Type[] parts)
+        {
+            GameObject step = Blank.Child("Step_" + tutorial.transform.childCount, tutorial.transform);
+            step.SetActive(false);
+            step.AddComponent<EndTutorialStepCallback>();
+            foreach (System.Type part in parts)
+            {
+                step.AddComponent(part);
+            }
+            return step;
         }
 
         /// <summary>The fight: the gameplay manager, the fight UI and the end of game screens.</summary>

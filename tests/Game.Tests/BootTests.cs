@@ -67,7 +67,8 @@ namespace Game.Tests
             Assert.Equal(Scene.WorldGameScene, Application.loadedLevelName);
             Assert.False(DataManager.Instance.Account.Is_new);
             Assert.True(Player.EncounterCompletions.ContainsKey(HarbourEncounterId));
-            Assert.All(DataManager.Instance.ScenarioTypeDatabase.ScenarioTypes, s => Assert.True(Player.Progression.TutorialsCompletedContains(s.ProgressIndex), s.Name));
+            // All but the world's two tutorials holding steps (the multiplayer and training ones, TutorialTests).
+            Assert.All(DataManager.Instance.ScenarioTypeDatabase.ScenarioTypes.SkipLast(2), s => Assert.True(Player.Progression.TutorialsCompletedContains(s.ProgressIndex), s.Name));
             // This start asked the server for the day's reward (the panel showing it is the world scene's DailyRewardPanel).
             Assert.True(Player.DailyRewardLastClaimed > 0);
 

@@ -186,6 +186,14 @@ namespace Lorrorio.Boot
 						OpenUI();
 					}
 					break;
+				// The world map opens the UI named (WorldMapController.OnWidgetOpen).
+				case BootProcedures.WorldOverview:
+					_uiToOpen = uiToOpen;
+					if (_isCompleted)
+					{
+						OpenUI();
+					}
+					break;
 				default:
 					break;
 			}

@@ -29,7 +29,8 @@ namespace GameDataGenerator
         // Tutorial scenario types, their progress index their place here. Those the code looks up by id: LoginController's,
         // in progress order, then the quest cell's (automaton), DataTracker's and the loot list's; then those it checks by
         // progress index only: 9 (the carousel goes to a quest's region), 10 (the world overview's main button), 11 (the
-        // item finder, the Facebook reminder) and 12 (TutorialId.Daily, the daily reward).
+        // item finder, the Facebook reminder) and 12 (TutorialId.Daily, the daily reward). Then the world's two tutorials
+        // holding steps (host/'s Scenes): the multiplayer one, which names the player, and the training one, which claims the starter kit.
         private static readonly string[] TutorialScenarioIds =
         {
             "28da0a7e-ab58-4619-a767-3d153b488700",
@@ -44,7 +45,9 @@ namespace GameDataGenerator
             "ScenarioType_GoToRegion",
             "ScenarioType_WorldOverview",
             "ScenarioType_ItemFinder",
-            "ScenarioType_Daily"
+            "ScenarioType_Daily",
+            "ScenarioType_Multiplayer",
+            "ScenarioType_Training"
         };
 
         // The textures the data names (the characters add theirs), shipped as blank placeholders.
