@@ -145,10 +145,11 @@ namespace Game.Tests
             Assert.True(bonus.BonusGoldTiles + bonus.BonusStoneTiles > 0, "no exotic tile dropped off");
             Assert.Equal(bonus.BonusGoldAmount, DataManager.Instance.LastGameResult.BonusGoldAmount);
             // The new player's harbour win: the victory screen leads to the world map, where the tutorials are recorded
-            // complete at that arrival and the world overview reveals the Caribbean unlocked.
+            // complete at that arrival (but the world's two holding steps, TutorialTests) and the world overview reveals
+            // the Caribbean unlocked.
             TapToTheWorldMap(EndScreen<UIEndGameVictoryComponent>());
             Player player = DataManager.Instance.CurrentPlayer;
-            Assert.All(DataManager.Instance.ScenarioTypeDatabase.ScenarioTypes, s => Assert.True(player.Progression.TutorialsCompletedContains(s.ProgressIndex), s.Name));
+            Assert.All(DataManager.Instance.ScenarioTypeDatabase.ScenarioTypes.SkipLast(2), s => Assert.True(player.Progression.TutorialsCompletedContains(s.ProgressIndex), s.Name));
             UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnWorldClicked();
             RunFramesUntil(() => player.Progression.IsRegionUnlocked(RegionType.Caribbean), 10);
             Assert.True(player.Progression.IsRegionUnlocked(RegionType.Caribbean));
