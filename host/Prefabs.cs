@@ -50,6 +50,9 @@ namespace Host
                     LoadingScreenComponent screen = prefab.AddComponent<LoadingScreenComponent>();
                     screen.LoadingRoot = Blank.Child("LoadingRoot", prefab.transform);
                     screen.LoadingRoot.AddComponent<UIButton>();
+                    UILabel tap = Blank.Make<UILabel>("_tapLabel", prefab.transform);
+                    tap.gameObject.AddComponent<UILocalize>().key = "UI_Loading_TapToContinue";
+                    Blank.Set(screen, "_tapLabel", tap);
                     break;
                 case "Tech/Prefabs/Boot/Prefab_TimeTracker":
                     prefab.AddComponent<TimeTracker>();

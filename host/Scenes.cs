@@ -76,8 +76,8 @@ namespace Host
                     break;
             }
             Blank.FillMade();
-            // What a panel's own prefab sets that a blank fill cannot know: a rarity row holds six gems.
-            foreach (UIRarityPanelComponent rarity in Object.FindObjectsOfType(typeof(UIRarityPanelComponent)))
+            // What a panel's own prefab sets that a blank fill cannot know: a rarity row (in an open panel or a closed one) holds six gems.
+            foreach (UIRarityPanelComponent rarity in Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.parent == null).SelectMany(root => root.GetComponentsInChildren<UIRarityPanelComponent>(true)))
             {
                 if (rarity.transform.Find("Gem_0") != null)
                 {
@@ -316,7 +316,9 @@ namespace Host
             Blank.Registered(Blank.Make<UIGameOptionsComponent>("GameOptions", ui).gameObject, "GameOptions");
             Blank.Registered(Blank.Make<UIReputationPanelComponent>("ReputationPanel", ui).gameObject, "ReputationPanel");
             Blank.Registered(Blank.Child("QuestPointer_Root", ui), "QuestPointer_Root");
-            Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
+            UIFacebookLoginPopupComponent facebook = Blank.Make<UIFacebookLoginPopupComponent>("FacebookLoginPopup", ui);
+            Blank.Set(facebook, "_saveDescAndroidLocKey", "UI_FacebookPopup_SaveDesc_Android");
+            Blank.Set(facebook, "_saveDescIOSLocKey", "UI_FacebookPopup_SaveDesc_iOS");
             // The quest navigation view a marker opens, with its encounter cell prefab.
             UIQuestNavigationView questNavigation = Blank.Make<UIQuestNavigationView>("QuestNavigation", ui);
             Blank.Registered(questNavigation.gameObject, "QuestNavigationView");
@@ -341,7 +343,7 @@ namespace Host
             Blank.Set(tabs, "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
             Blank.Set(multiplayerEvent, "_tabController", tabs);
             Blank.Registered(Blank.Make<UIWorldMapEventListener>("UIWorldMapEventListener", ui).gameObject, "UIWorldMapEventListener");
-            Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
+            Blank.Set(Blank.Make<UIDailyBountiesView>("DailyBounties", ui), "_timeLeftLocKey", "UI_DailyBounties_TimeLeft");
             Blank.Set(Blank.Make<UIPromotionButtonView>("PromotionButton", ui), "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
             Blank.Registered(Blank.Make<UIPopupPromotion>("PopupPromotion", ui).gameObject, "PopupPromotion");
             Blank.Set(Blank.Registered(Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui).gameObject, "ItemFinderScreen").GetComponent<UIItemFinderScreenComponent>(), "_questNavigationViewPrefab", questCell);
@@ -408,11 +410,12 @@ namespace Host
             GameObject.Find("UICamera").AddComponent<TooltipGestureRecognizerComponent>();
             Blank.Registered(Blank.Make<Camera>("PreFightRenderCam").gameObject, "PreFightRenderCam").AddComponent<TooltipGestureRecognizerComponent>();
             PathologicalGames.SpawnPool pool = GameObject.Find(Pools.WorldUI + "Pool").GetComponent<PathologicalGames.SpawnPool>();
-            // A message row's icon loads from its url.
+            // A message row's icon loads from its url; the game's own messages name the game as their sender.
             GameObject row = Prefabs.Create("Prefab_UI_MessageItemView");
             UITexture icon = Blank.Make<UITexture>("_iconTexture", row.transform);
             icon.gameObject.AddComponent<URLImage>();
             Blank.Set(row.AddComponent<MessageItemView>(), "_iconTexture", icon);
+            Blank.Set(row.GetComponent<MessageItemView>(), "_customerSupportMessageSenderLocKey", "UI_Inbox_Sender_Game");
             Blank.Fill(row);
             pool.prefabs.Add(row.transform);
             // A quest pointer is given its node when spawned.
@@ -431,10 +434,20 @@ namespace Host
             Blank.Set(bar, "_textLabel", label);
         }
 
-        /// <summary>A region's map: the camera's drag settings and a node for each of the region's locations, holding its marker.</summary>
+        /// <summary>
+        /// A region's map: the camera's drag settings (its poses looking down on a map 100 wide and deep, the zoomed out
+        /// ones further back) and a node for each of the region's locations, holding its marker.
+        /// </summary>
         private static void RegionMap(GameObject root, string name)
         {
-            Blank.Make<CameraDragSettingsComponent>("CameraDragSettings", root.transform);
+            var drag = new CameraDrag.CameraDragSettings();
+            foreach (string edge in new[] { "TopLeftEdge", "TopRightEdge", "BottomLeftEdge", "BottomRightEdge", "ZoomOutLeftEdge", "ZoomOutRightEdge" })
+            {
+                float x = edge.Contains("Left") ? -50f : 50f;
+                float z = edge.StartsWith("Top") ? 50f : edge.StartsWith("Bottom") ? -50f : -100f;
+                Blank.Set(drag, edge, new CameraDrag.CameraDragSettings.Edges { Position = new Vector3(x, 0f, z), LookAt = new Vector3(0f, -1f, 1f), fov = 60f });
+            }
+            Blank.Set(Blank.Make<CameraDragSettingsComponent>("CameraDragSettings", root.transform), "_settings", drag);
             RegionType region = DataManager.Instance.RegionDatabase.Regions.Find(r => r.Prefab == name).Type;
             Transform marker = Prefabs.With<LocationMarkerComponent>("Prefab_LocationMarker").transform;
             foreach (Location location in DataManager.Instance.LocationDatabase.Locations.Where(l => l.Region == region))
@@ -476,6 +489,8 @@ namespace Host
             int slots = DataManager.Instance.CharacterDatabase.Characters.SelectMany(character => character.GearSets).Max(set => set.GearSetRequirementIds.Count);
             Blank.Set(Part<UICharacterScreenDetailsEquipmentComponent>(details, "_equipmentComponent"), "_cardAnchors",
                 Enumerable.Range(0, slots).Select(slot => Blank.Child("CardAnchor_" + slot, details.transform).transform).ToList());
+            // Saved closed (with its swipe recognizer): showing a hero opens it.
+            details.gameObject.SetActive(false);
             Forge();
             Loot(ui);
             Store();
@@ -527,6 +542,7 @@ namespace Host
             Part<UIGatchaPackOption>(slot, "_lootFree").gameObject.SetActive(false);
             Blank.Fill(drawer);
             var list = Part<UIGatchaListComponent>(Object.FindObjectOfType(typeof(UIGatchaComponent)), "_uiListComponent");
+            Blank.Registered(list.gameObject, "Prefab_Panel_GatchaList");
             Blank.Set(list, "_gatchaPackPrefab", slot);
             // The drawers' table in the list's scroll view, whose panel the drawers refresh.
             UIScrollView scrollView = Part<UIScrollView>(list, "_scrollView");
@@ -570,6 +586,8 @@ namespace Host
             Blank.Set(Part<UITabController>(store, "_tabController"), "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
             GameObject item = Prefabs.With<StoreItemView>("Prefab_StoreItem");
             GameObject subscription = Prefabs.With<StoreSubscriptionItemView>("Prefab_StoreSubscriptionItem");
+            // The subscribe button's collider goes off while the subscription runs.
+            ((Component)Blank.Get(subscription.GetComponent<StoreSubscriptionItemView>(), "_buttonSubscribe")).gameObject.AddComponent<BoxCollider>();
             GameObject promotion = Prefabs.With<StorePromotionItemView>("Prefab_StorePromotionItem");
             Blank.Set(store, "_itemViewPrefab", item.GetComponent<StoreItemView>());
             Blank.Set(store, "_subscriptionItemViewPrefab", subscription.GetComponent<StoreSubscriptionItemView>());

@@ -45,13 +45,17 @@ public class PromotionManager : IndestructibleSingletonBehaviour<PromotionManage
     }
 
     /// <summary>
-    /// Takes the player's tracked promotions and drops the promotions whose cooldown is over,
-    /// tracking included, so they can be triggered again.
+    /// Takes the player's tracked promotions, brings them back as shown from their start, and drops
+    /// the promotions whose cooldown is over, tracking included, so they can be triggered again.
     /// </summary>
     public void Initialize()
     {
         List<PromotionTracking> tracked = DataManager.Instance.CurrentPlayer.Tracking.Item.TrackedPromotions;
         _trackedPromotions = tracked ?? new List<PromotionTracking>();
+        foreach (PromotionTracking tracking in _trackedPromotions)
+        {
+            AddPromotion(new Promotion(tracking.PromotiondDataId.GetComponent<PromotionData>(), tracking.StartTime, PromotionState.Display), false);
+        }
 
         List<Promotion> over = _promotions.Where(p => p.State == PromotionState.Display && !p.IsStillActive && p.IsCooldownOver).ToList();
         foreach (Promotion promotion in over)
@@ -160,7 +164,7 @@ public class PromotionManager : IndestructibleSingletonBehaviour<PromotionManage
         if (_trackedPromotions.Any(t => t.PromotiondDataId == promotion.Data.Id))
             return;
 
-        _trackedPromotions.Add(new PromotionTracking { PromotiondDataId = promotion.Data.Id });
+        _trackedPromotions.Add(new PromotionTracking { PromotiondDataId = promotion.Data.Id, StartTime = (promotion.StartTime - TimeUtil.EpochUTC).TotalMilliseconds });
         DataManager.Instance.CurrentPlayer.Tracking.SetPromotionTracking(_trackedPromotions);
     }
 

@@ -48,8 +48,6 @@ public class UIDailyBountiesView : UIBaseFullscreenPanelComponent, IBackButtonLi
 
 	private List<UIDailyBountiesCellView> _dailyBountiesCellViews = new List<UIDailyBountiesCellView>();
 
-	private DateTime _nextReset;
-
 	private bool _shouldShowGoButtons = true;
 
 	public override MenuType MenuType
@@ -232,14 +230,13 @@ public class UIDailyBountiesView : UIBaseFullscreenPanelComponent, IBackButtonLi
 	private void Update()
 	{
 		DateTime serverTime = TimeTracker.Instance.ServerTime;
-		// When server time passes _nextReset, this runs a refresh and a rebuild. _nextReset is
-		// never assigned in this class, so it keeps its default value unless set elsewhere.
-		if (serverTime > _nextReset)
+		// When server time passes the manager's reset time, this runs a refresh and a rebuild.
+		if (serverTime > SingletonBehaviour<DailyBountiesManager>.Instance.NextReset)
 		{
 			SingletonBehaviour<DailyBountiesManager>.Instance.CheckForNewDaily(true);
 			ResetBounties();
 		}
-		TimeSpan timeSpan = _nextReset - serverTime;
+		TimeSpan timeSpan = SingletonBehaviour<DailyBountiesManager>.Instance.NextReset - serverTime;
 		// Hours are given as total hours, so a gap over a day shows as more than 24. For example,
 		// 26h05m09s gives 26, 5 and 9.
 		_timeLeftLabel.text = string.Format(Localization.GetString(_timeLeftLocKey), (int)timeSpan.TotalHours, timeSpan.Minutes, timeSpan.Seconds);

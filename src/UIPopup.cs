@@ -4,9 +4,10 @@ using UnityEngine;
 /// <summary>
 /// The shared message popup (registered "Popup"): a title, a text and either one centre button
 /// or a left and a right button with a close button. Texts are localization keys (a text that is
-/// no key shows as it is). A click on a button raises its event; the left, right and close
-/// buttons then close the popup, the centre button only when opened with closeOnClick (otherwise
-/// its handler closes it, or it stays, e.g. before the application quits). Callers subscribe
+/// no key shows as it is). A click on a button closes the popup, then raises its event (so a
+/// handler may open it again); the centre button closes it only when opened with closeOnClick or
+/// when it has no handler (otherwise its handler closes it, or it stays, e.g. before the
+/// application quits). Callers subscribe
 /// before Open and unsubscribe in their handler. With pauseGame, game time stops while it is open.
 /// The buttons' NGUI click handlers are OnCenterButtonClick, OnLeftButtonClick,
 /// OnRightButtonClick and OnCloseButtonClick.
@@ -106,27 +107,27 @@ public class UIPopup : MonoBehaviour
 
     public void OnCenterButtonClick()
     {
-        Raise(CenterButtonClicked);
-        if (_closeOnClick && ClosesOnCenterButton)
+        if ((_closeOnClick || CenterButtonClicked == null) && ClosesOnCenterButton)
             Close();
+        Raise(CenterButtonClicked);
     }
 
     public void OnLeftButtonClick()
     {
-        Raise(LeftButtonClicked);
         Close();
+        Raise(LeftButtonClicked);
     }
 
     public void OnRightButtonClick()
     {
-        Raise(RightButtonClicked);
         Close();
+        Raise(RightButtonClicked);
     }
 
     public void OnCloseButtonClick()
     {
-        Raise(CloseButtonClicked);
         Close();
+        Raise(CloseButtonClicked);
     }
 
     /// <summary>

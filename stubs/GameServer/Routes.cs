@@ -3,6 +3,7 @@
 // there is no app store here to check one with.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using Lorrorio.SabersEdge.Data;
@@ -397,7 +398,13 @@ namespace GameServer
                 throw new Refusal(409, "already claimed");
             MultiplayerEventRewardData bracket = (joined.Data != null && joined.Data.MultiplayerEventRewardDatas != null ? joined.Data.MultiplayerEventRewardDatas : new List<MultiplayerEventRewardData>()).OrderBy(r => r.MaxPercentRanking).FirstOrDefault(r => joined.PercentileRank <= r.MaxPercentRanking);
             if (bracket != null)
+            {
                 Send(account, MessageType.MultiplayerParticipationReward, bracket.RewardId, new MultiplayerEventStatus { EventName = joined.EventId, Score = joined.Score, Rank = joined.Rank, PercentileRank = joined.PercentileRank });
+                // Titled and worded as the data's event, in each locale of the game's localization table.
+                Event data = _rules.Find<Event>(joined.EventId);
+                account.Messages.Last().TitleLocalizationMap = Texts(data.TitleLocId);
+                account.Messages.Last().MessageLocalizationMap = Texts(data.CallToActionLocId);
+            }
         }
 
         private static void Send(Account account, MessageType type, string giftId, MultiplayerEventStatus status)
@@ -411,6 +418,14 @@ namespace GameServer
                 GiftId = giftId,
                 MultiplayerEventStatus = status
             });
+        }
+
+        /// <summary>A key's texts in the game's localization table (a KEY column, then one a locale), by locale.</summary>
+        private static Dictionary<string, string> Texts(string key)
+        {
+            List<string[]> rows = File.ReadAllLines("Assets/StreamingAssets/AssetBundles/localization/localization_data.hiberloc.bytes").Select(line => line.Split('\t')).ToList();
+            string[] row = rows.FirstOrDefault(r => r[0] == key) ?? new[] { key };
+            return Enumerable.Range(1, row.Length - 1).ToDictionary(i => rows[0][i], i => row[i]);
         }
 
         private static Message Message(Account account, string id)

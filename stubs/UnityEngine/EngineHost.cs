@@ -36,14 +36,15 @@ namespace UnityEngine
 
         // ---- frames ----
 
-        /// <summary>Runs one frame of dt seconds.</summary>
-        public static void Frame(float dt)
+        /// <summary>Runs one frame of dt seconds, Input giving the touches the device reports for it.</summary>
+        public static void Frame(float dt, params Touch[] touches)
         {
             if (QuitRequested)
             {
                 return;
             }
             Time.Advance(dt);
+            Input._touches = touches;
 
             foreach (MonoBehaviour mb in _behaviours.ToArray())
             {
@@ -62,6 +63,7 @@ namespace UnityEngine
             CoroutineRunner.RunEndOfFrame();
             RunDestroyQueue();
             RunPendingLoad();
+            Input._touches = new Touch[0];
             if (Application._quitCalled && !_quitHandled)
             {
                 _quitHandled = true;

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine (UnityEngine.dll): Input (touches, mouse and keys: none come here) and Screen.
+// Part of the stand-in for the Unity engine (UnityEngine.dll): Input (the touches the host feeds; no mouse or key comes here) and Screen.
 
 namespace UnityEngine
 {
@@ -18,14 +18,19 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; }
-        public Vector2 position { get; }
-        public TouchPhase phase { get; }
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
     }
 
-    /// <summary>The device's touch screen, mouse and back button: nothing feeds them here, so no touch or press ever comes.</summary>
+    /// <summary>
+    /// The device's touch screen, mouse and back button: the touches are those the host feeds for the frame
+    /// (EngineHost.Frame), as the device reports them; no mouse button or key is ever pressed.
+    /// </summary>
     public static class Input
     {
+        internal static Touch[] _touches = new Touch[0];
+
         public static Vector3 mousePosition
         {
             get { return Vector3.zero; }
@@ -38,17 +43,17 @@ namespace UnityEngine
 
         public static int touchCount
         {
-            get { return 0; }
+            get { return _touches.Length; }
         }
 
         public static Touch[] touches
         {
-            get { return new Touch[0]; }
+            get { return (Touch[])_touches.Clone(); }
         }
 
         public static Touch GetTouch(int index)
         {
-            return touches[index];
+            return _touches[index];
         }
 
         public static bool GetKeyDown(KeyCode key)

@@ -317,10 +317,11 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 32's rule: a promotion once shown is in the player's tracking, so after a restart of the promotion
-        // singletons (as ResetStaticContent and the next world boot do) the same trigger offers it no more.
+        // Job 32's rule: a promotion once shown is in the player's tracking with its start, so after a restart of the
+        // promotion singletons (as ResetStaticContent and the next world boot do) it is offered again while it runs, in
+        // the promotion button's list and the store, and its trigger adds no second one.
         [Fact]
-        public void AShownPromotionIsNotOfferedAgainAfterARestart()
+        public void AShownPromotionIsOfferedAgainAfterARestartWhileItRuns()
         {
             // The Brigand unlocked as the loot menu unlocks him: his pack bought, then the unlock his drawn shards call for.
             LootPack pack = DataManager.Instance.LootDatabase.LootPacks.Single(p => p.Id == "LootPack_Brigand");
@@ -346,7 +347,10 @@ namespace Game.Tests
             new InitPromotionManagerStep().Run().MoveNext();
             Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Brigand));
 
-            Assert.Empty(PromotionManager.Instance.Promotions);
+            Promotion running = Assert.Single(PromotionManager.Instance.GetActivePromotionsInDropList());
+            Assert.Equal("Promotion_Stones_Offer", running.Data.Id);
+            Assert.InRange(running.TimeLeft.TotalHours, 47, 48);
+            Assert.Equal("IAP_Stones_Offer", Assert.Single(PromotionManager.Instance.GetStoreItems()).Id);
         }
     }
 
@@ -426,7 +430,7 @@ namespace Game.Tests
         }
 
         /// <summary>The main menu's Crew button unless the screen is open (else Back from the details shown), then a tap on the hero's card in the roster.</summary>
-        private static UICharacterScreenDetailsComponent OpenDetails(string name)
+        internal static UICharacterScreenDetailsComponent OpenDetails(string name)
         {
             if (!Find<UICharacterScreenComponent>().IsActive)
             {
@@ -636,14 +640,16 @@ namespace Game.Tests
             return Shown<UIGatchaPackOption>().Single(option => ((LootPackOption)Field(option, "_option")).Id == "LootPackOption_Brigand_1");
         }
 
-        // Job 31: the currency bar's stones open the store, which lists its items; one bought for money comes out unpaid
-        // and the stones stay.
+        // Jobs 31 and 32: the currency bar's stones open the store, which lists its items and the subscription with its
+        // rewards; each bought for money comes out unpaid and the stones stay.
         [Fact]
         public void TheStoreListsItsItemsAndOneBoughtForMoneyComesOutUnpaid()
         {
             Find<UICurrencyDisplayComponent>().OnInAppClickHard();
             RunUntil(() => Shown<StoreItemView>().Length > 0, 60);
             StoreItemView item = Shown<StoreItemView>().Single(view => ((IStoreItemView)view).IAPItem.Id == "IAP_Stones_Small");
+            StoreSubscriptionItemView subscription = Shown<StoreSubscriptionItemView>().Single();
+            Assert.Equal("20 stones a day, 600 in all", ((UILabel)Field(subscription, "_descLabel")).text);
             IStoreEventDispatcher store = ((IStoreView)Find<StoreView>()).StoreEventDispatcher;
             int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
             bool unpaid = false;
@@ -651,6 +657,10 @@ namespace Game.Tests
             store.OnPurchaseFailed.AddListener(failed => unpaid = true);
 
             item.OnIAPItemClicked();
+            RunUntil(() => unpaid);
+            Assert.True(unpaid);
+            unpaid = false;
+            subscription.OnIAPItemClicked();
             RunUntil(() => unpaid);
             Find<StoreView>().OnBackButton();
             RunUntil(() => false, 5);

@@ -598,6 +598,74 @@ namespace Game.Tests
             Assert.Null(Field<QuestNavigationInfo>(RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView"), "_questNavigationInfo"));
         }
 
+        // The Captain's item finder lists the harbour, whose reward gives his shard; the Gunner's lists the standard pack,
+        // whose loot link opens the loot menu on that pack's drawer.
+        [Fact]
+        public void TheItemFinderListsTheHarbourForTheCaptainAndItsLootLinkOpensThePacksDrawer()
+        {
+            UIItemFinderScreenComponent finder = RegisterComponent.GetComponent<UIItemFinderScreenComponent>("ItemFinderScreen");
+            CrewScreenTests.OpenDetails("Captain");
+            UnityEngine.Object.FindObjectOfType<UICharacterScreenDetailsTrainComponent>().OnFindButtonClicked();
+            Encounter harbour = DataManager.Instance.QuestDatabase.Quests.First(q => q.Type == QuestType.Main).Encounters.First();
+            Assert.Contains(Field<List<UIQuestNavigationCellView>>(finder, "_questCells"), cell => cell.Encounter == harbour);
+            finder.OnBackButton();
+
+            CrewScreenTests.OpenDetails("Gunner");
+            UnityEngine.Object.FindObjectOfType<UICharacterScreenDetailsTrainComponent>().OnFindButtonClicked();
+            Field<UIItemFinderCellView>(finder, "_gachaCell").OnButtonClicked();
+            RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(UIGatchaListSlotComponent)).Cast<UIGatchaListSlotComponent>().Any(drawer => drawer.DrawerOpened), 30);
+            Assert.Equal(MenuType.Loot, UIMainMenuComponent.ActiveMenu);
+            Assert.Equal("LootPack_Standard", UnityEngine.Object.FindObjectsOfType(typeof(UIGatchaListSlotComponent)).Cast<UIGatchaListSlotComponent>().Single(drawer => drawer.DrawerOpened).LootPack.Id);
+            Menu.OnLootClicked();
+        }
+
+        // The bounties list shows the time left to the day's reset and each bounty's reward, which only a rebuild (at the
+        // reset) would take down.
+        [Fact]
+        public void TheBountiesListShowsTheTimeLeftToItsResetAndEachBountysReward()
+        {
+            Menu.OnBountiesClicked();
+            UIDailyBountiesView view = UnityEngine.Object.FindObjectOfType<UIDailyBountiesView>();
+            RunUntil(() => false, 10);
+            TimeSpan left = DailyBountiesManager.Instance.NextReset - TimeTracker.Instance.ServerTime;
+
+            Assert.StartsWith(string.Format("New bounties in {0}h {1}m ", (int)left.TotalHours, left.Minutes), Field<UILabel>(view, "_timeLeftLabel").text);
+            List<UIDailyBountiesCellView> cells = Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews");
+            Assert.NotEmpty(cells);
+            Assert.All(cells, cell => Assert.NotEmpty(Field<List<UIRewardComponent>>(Field<UIRewardScroller>(cell, "_rewardScroller"), "_rewardComponents")));
+            Menu.OnBountiesClicked();
+        }
+
+        // Alone on the server, the player finds no opponent at the event's boat: the "No opponent" popup shows, and its
+        // Continue closes it.
+        [Fact]
+        public void TheEventsNoOpponentPopupClosesOnContinue()
+        {
+            WorldEntityMultiplayer boat = _world.Entities.OfType<WorldEntityMultiplayer>().First();
+            RunUntil(() => boat.MultiplayerEvent.IsJoined);
+            UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
+            GameObject shown = popup.transform.Find("_root").gameObject;
+            boat.OnEntityClicked();
+            RunUntil(() => shown.activeSelf);
+            Assert.Equal("No opponent", Label(popup, "_titleLabel"));
+
+            popup.OnCenterButtonClick();
+            Assert.False(shown.activeSelf);
+        }
+
+        // Touches fed to Input drag the map's camera: a finger moving left takes the view to the right.
+        [Fact]
+        public void TouchesDragTheMapsCamera()
+        {
+            Transform camera = Camera.main.transform;
+            float x = camera.position.x;
+            EngineHost.Frame(0.02f, new Touch { position = new Vector2(540f, 960f), phase = TouchPhase.Began });
+            EngineHost.Frame(0.02f, new Touch { position = new Vector2(240f, 960f), phase = TouchPhase.Moved });
+            EngineHost.Frame(0.02f, new Touch { position = new Vector2(240f, 960f), phase = TouchPhase.Ended });
+
+            Assert.True(camera.position.x > x, camera.position.x + " after " + x);
+        }
+
         /// <summary>The world scene as the game loads it after the title, its boot run to the end and the loading screen gone.</summary>
         private static WorldDataComponent WorldScene()
         {

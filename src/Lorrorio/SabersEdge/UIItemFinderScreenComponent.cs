@@ -185,14 +185,14 @@ namespace Lorrorio.SabersEdge
 		{
 			var events = DataManager.Instance.EventDatabase.AllEvents;
 			var quests = DataManager.Instance.QuestDatabase.QuestEntitiesData
-				.Where(q => q.QuestType == QuestType.None || q.QuestType == QuestType.Daily || q.QuestType == QuestType.Side)
+				.Where(q => q.QuestType == QuestType.Main || q.QuestType == QuestType.Daily || q.QuestType == QuestType.Side)
 				.GroupBy(
 					e => e.QuestType
 				);
 
 			foreach(var questTypeGrouping in quests)
 			{
-				if(questTypeGrouping.Key == QuestType.None)
+				if(questTypeGrouping.Key == QuestType.Main)
 				{
 					// The index counts across all main quest encounters, not per quest.
 					int index = 0;

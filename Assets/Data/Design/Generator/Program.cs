@@ -765,10 +765,17 @@ namespace GameDataGenerator
             });
             // Rewards a client may claim with /reward/request: the one the IAP grants (the starter kit is listed with the crew upgrades).
             data.RewardRequestWhiteList.Add(new RewardRequestWhiteListElement { Id = "Reward_Stones_Small" });
+            // A subscription sold for money: its rewards, the day's stones and the stones of its whole month, as the store's card shows them.
+            data.Rewards.Add(new Reward { Id = "Reward_Subscription_Day", Currency = new Currency(0, 20, 0), Count = 1 });
+            data.Rewards.Add(new Reward { Id = "Reward_Subscription_Month", Currency = new Currency(0, 600, 0), Count = 1 });
+            data.Subscriptions.Add(new Subscription { Id = "Subscription_Stones", RewardIds = new List<string> { "Reward_Subscription_Day", "Reward_Subscription_Month" } });
+            data.IAPVisuals.Add(new IAPVisual { Id = "IAPVisual_Subscription_Stones", PackName = "IAP_Subscription_Stones_Name", BannerText = "IAP_Subscription_Stones_Banner", BannerColor = new Color { R = 255, G = 255, B = 255, A = 255 }, SortIndex = 2, PackIconCurrencySprite = "Icon_Stones", PackIconGearVisuals = new List<string>() });
+            data.IAPItems.Add(new IAPItem { Id = "IAP_Subscription_Stones", Name = "IAP_Subscription_Stones", SKU = "subscription_stones", Type = IAPType.Subscription, CurrencyCost = new Currency(0, 0, 0),
+                SubscriptionId = "Subscription_Stones", IAPVisualId = "IAPVisual_Subscription_Stones", TrackingPrice = "4.99", TrackingCurrencyCode = "USD", CanOnlyBePurchasedOnce = false, VisibleInPromotion = false });
         }
 
         /// <summary>
-        /// One promotion: when the Gunner joins the crew (unlocked from the standard chest's shards), a one-time stone
+        /// One promotion: when the Brigand joins the crew (unlocked from his chest's shards), a one-time stone
         /// offer, sold for money through the store's billing, is shown in the promotion popup, then listed under the
         /// map's promotion button and in the store while it runs. The store's own selection leaves it out.
         /// </summary>

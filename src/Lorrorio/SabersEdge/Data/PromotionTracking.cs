@@ -5,16 +5,18 @@ using Thrift.Protocol;
 namespace Lorrorio.SabersEdge.Data
 {
   /// <summary>
-  /// A promotion already shown to the player.
+  /// A promotion already shown to the player, and when it was first shown (server milliseconds).
   /// </summary>
   [Serializable]
   public class PromotionTracking : TBase
   {
     private string _promotiondDataId;
+    private double _startTime;
 
     [Serializable]
     public struct Isset {
       public bool promotiondDataId;
+      public bool startTime;
     }
 
     public Isset __isset;
@@ -32,6 +34,16 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public double StartTime {
+      get {
+        return _startTime;
+      }
+      set {
+        __isset.startTime = true;
+        this._startTime = value;
+      }
+    }
+
     public void Read (TProtocol iprot) {
       iprot.ReadStructBegin();
       while (true)
@@ -45,6 +57,13 @@ namespace Lorrorio.SabersEdge.Data
           case 1:
             if (field.Type == TType.String) {
               PromotiondDataId = iprot.ReadString();
+            } else {
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.Double) {
+              StartTime = iprot.ReadDouble();
             } else {
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -68,6 +87,14 @@ namespace Lorrorio.SabersEdge.Data
         field.ID = 1;
         oprot.WriteFieldBegin(field);
         oprot.WriteString(PromotiondDataId);
+        oprot.WriteFieldEnd();
+      }
+      if (__isset.startTime) {
+        field.Name = "startTime";
+        field.Type = TType.Double;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteDouble(StartTime);
         oprot.WriteFieldEnd();
       }
       oprot.WriteFieldStop();
