@@ -177,8 +177,7 @@ namespace Game.Tests
         }
 
         // The Facebook popup's login button signs in through the options' Facebook part; the sign-in stand-in refuses, and
-        // the refusal offers a retry, which tries again (the stand-in refuses within the tap, so the tap's own close hides
-        // that second refusal).
+        // the refusal offers a retry, which tries again and shows the second refusal.
         [Fact]
         public void AFacebookLoginFacebookRefusesOffersARetryAndKeepsTheGuestAccount()
         {
@@ -196,7 +195,7 @@ namespace Game.Tests
             Assert.True(Field<GameObject>(popup, "_centerButton").activeSelf);
             Assert.False(Field<GameObject>(popup, "_blocker").activeSelf);
             popup.OnCenterButtonClick();
-            Assert.False(shown.activeSelf);
+            Assert.True(shown.activeSelf);
             Assert.Equal("Login failed", Field<UILabel>(popup, "_titleLabel").text);
             Assert.Equal(Platform.Local, DataManager.Instance.CurrentPlatform);
         }
