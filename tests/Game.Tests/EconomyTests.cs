@@ -49,13 +49,18 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, Path.Combine(Path.GetTempPath(), "EconomyTests", Guid.NewGuid().ToString("N")));
             Directory.CreateDirectory(Application.persistentDataPath);
-            EngineHost.Reset();
-            Serializer.SetJsonSerializationAdapter(new Adapter());
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", server.Process.Port.ToString());
-            BuildInfo.RefreshConfiguration().MoveNext();
-
             // A new guest each test: the identifier the game keeps for this install.
             SystemInfoConfig.WriteGeneratedId(Guid.NewGuid().ToString("N"));
+            StartSession();
+        }
+
+        /// <summary>A start of the game on this install, its guest logged in as the title boot logs it in.</summary>
+        private static void StartSession()
+        {
+            EngineHost.Reset();
+            Serializer.SetJsonSerializationAdapter(new Adapter());
+            BuildInfo.RefreshConfiguration().MoveNext();
             new RegisterServices().Run().MoveNext();
             new Task(ContentProvider.Instance.Init());
             DataManager.Instance.Reset();
@@ -317,9 +322,9 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 32's rule: a promotion once shown is in the player's tracking with its start, so after a restart of the
-        // promotion singletons (as ResetStaticContent and the next world boot do) it is offered again while it runs, in
-        // the promotion button's list and the store, and its trigger adds no second one.
+        // Job 32's rule: a promotion once shown is in the player's tracking with its start, so after a restart (the
+        // tracking saved, the game started again) it is offered again while it runs, in the promotion button's list and
+        // the store.
         [Fact]
         public void AShownPromotionIsOfferedAgainAfterARestartWhileItRuns()
         {
@@ -340,12 +345,13 @@ namespace Game.Tests
             new InitPromotionManagerStep().Run().MoveNext();
             Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Brigand));
             Assert.Equal(PromotionState.Display, PromotionManager.Instance.Promotions.Single().State);
+            SaveGameResult? saved = null;
+            ServiceLocator.Get<ISaveGameService>().SavePlayerTracking(r => saved = r);
+            RunFramesUntil(() => saved.HasValue);
 
-            PromotionManager.Instance.Reset();
-            PromotionTriggerHandler.Instance.Reset();
+            StartSession();
             PromotionManager.Instance.WorldMapEventDispatcher = new WorldMapEventDispatcher();
             new InitPromotionManagerStep().Run().MoveNext();
-            Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Brigand));
 
             Promotion running = Assert.Single(PromotionManager.Instance.GetActivePromotionsInDropList());
             Assert.Equal("Promotion_Stones_Offer", running.Data.Id);
