@@ -21,6 +21,8 @@ namespace GameServer
         public HashSet<string> Claims = new HashSet<string>();
         public List<Message> Messages = new List<Message>();
         public string EncounterInProgress;
+        /// <summary>The characters that started the last encounter: the crew a win or an automated run gives experience.</summary>
+        public List<int> FightingCrew = new List<int>();
         public int EventBattleInProgress;
         private int _nextItemId = 1;
 

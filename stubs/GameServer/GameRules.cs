@@ -161,6 +161,32 @@ namespace GameServer
             return reputation;
         }
 
+        /// <summary>
+        /// Adds experience to a character, levelling it along the design configuration's curve up to its
+        /// rank's level cap; XP past the cap is lost, as in the game. XpForNextLevel is the XP still needed.
+        /// </summary>
+        public void GainXp(Account account, CharacterItem character, int xp)
+        {
+            RankConfiguration rank = Configuration.RewardsConfiguration.Ranks.FirstOrDefault(r => r.Rank == Rank(account));
+            int cap = rank != null ? rank.CharacterLevelCap : character.Level;
+            if (character.XpForNextLevel <= 0)
+                character.XpForNextLevel = Design.GetXpForNextLevel(character.Level);
+            while (xp > 0 && character.Level < cap)
+            {
+                if (xp >= character.XpForNextLevel)
+                {
+                    xp -= character.XpForNextLevel;
+                    character.Level++;
+                    character.XpForNextLevel = Design.GetXpForNextLevel(character.Level);
+                }
+                else
+                {
+                    character.XpForNextLevel -= xp;
+                    xp = 0;
+                }
+            }
+        }
+
         public int MaxEnergy(Account account)
         {
             RankConfiguration rank = Configuration.RewardsConfiguration.Ranks.FirstOrDefault(r => r.Rank == Rank(account));
@@ -170,7 +196,7 @@ namespace GameServer
         /// <summary>
         /// Puts a reward into the account: its currency, character shards unless left out (unlocking
         /// the character when the reward says so), gear and XP packs. Random loot is drawn from its loot
-        /// table's weights: a gear of a drawn weapon type and rarity, or a shard of a drawn character.
+        /// table's weights: a gear of a drawn weapon type and rarity, a shard of a drawn character, or an XP pack.
         /// No reward grants nothing.
         /// </summary>
         public RewardItem Grant(Account account, Reward reward, bool withCharacters = true)
@@ -194,8 +220,12 @@ namespace GameServer
                 LootTable table = random.LootTable;
                 for (int i = 0; table != null && i < random.Quantity; i++)
                 {
-                    LootTypeWeight type = Pick(table.LootTypeWeights, w => w.Weight);
-                    if (type != null && type.Type == LootType.CharacterShards)
+                    // A draw is one of the table's loot types or one of its XP packs, by their weights.
+                    object drawn = Pick(table.LootTypeWeights.Cast<object>().Concat(table.XpPackLootWeights ?? new List<XpPackLootWeight>()).ToList(), w => w is XpPackLootWeight ? ((XpPackLootWeight)w).Weight : ((LootTypeWeight)w).Weight);
+                    LootTypeWeight type = drawn as LootTypeWeight;
+                    if (drawn is XpPackLootWeight)
+                        GrantXpPack(account, granted, ((XpPackLootWeight)drawn).XpPackId, ((XpPackLootWeight)drawn).Quantity);
+                    else if (type != null && type.Type == LootType.CharacterShards)
                     {
                         CharacterLootWeight character = Pick(table.CharacterLootWeights, w => w.Weight);
                         if (character != null)
@@ -211,14 +241,17 @@ namespace GameServer
                 }
             }
             foreach (RewardXpPack pack in reward.RewardXpPacks ?? new List<RewardXpPack>())
-            {
-                XpPackItem held = account.XpPacks.FirstOrDefault(x => x.StaticId == pack.XpPackId);
-                if (held == null)
-                    account.XpPacks.Add(held = account.Register(new XpPackItem { StaticId = pack.XpPackId }));
-                held.Quantity += pack.Quantity;
-                granted.XpPacksItems.Add(new XpPackItem { StaticId = pack.XpPackId, Quantity = pack.Quantity });
-            }
+                GrantXpPack(account, granted, pack.XpPackId, pack.Quantity);
             return granted;
+        }
+
+        private static void GrantXpPack(Account account, RewardItem granted, string xpPackId, int quantity)
+        {
+            XpPackItem held = account.XpPacks.FirstOrDefault(x => x.StaticId == xpPackId);
+            if (held == null)
+                account.XpPacks.Add(held = account.Register(new XpPackItem { StaticId = xpPackId }));
+            held.Quantity += quantity;
+            granted.XpPacksItems.Add(new XpPackItem { StaticId = xpPackId, Quantity = quantity });
         }
 
         private void GrantShards(Account account, RewardItem granted, Character character, int shards, bool unlock)
@@ -257,6 +290,9 @@ namespace GameServer
             return entries.Last();
         }
 
+        /// <summary>
+        /// The character joins at level 1, its gear set and skills at level 1, the first the screens read.
+        /// </summary>
         public CharacterItem AddCharacter(Account account, Character character, bool inCrew)
         {
             CharacterItem item = account.Register(new CharacterItem
@@ -264,6 +300,10 @@ namespace GameServer
                 StaticId = character.Id,
                 Level = 1,
                 GearSetLevel = 1,
+                MeleeSkillLevel = 1,
+                RangedSkillLevel = 1,
+                SpecialSkillLevel = 1,
+                FactionSkillLevel = 1,
                 Rarity = character.Rarity,
                 CrewState = inCrew ? CharacterCrewState.InCrew : CharacterCrewState.Locked,
                 CurrentGearSetProgression = new List<bool>()

@@ -11,6 +11,9 @@ namespace GameServer
 {
     public class Routes
     {
+        /// <summary>The experience a fighting character earns per energy point of the encounter won.</summary>
+        private const int XpPerEnergy = 10;
+
         private readonly GameRules _rules;
         private readonly GameServer _server;
 
@@ -154,13 +157,14 @@ namespace GameServer
                 account.Character(characterId);
             _rules.Pay(account, new Currency(0, 0, encounter.EnergyCost));
             account.EncounterInProgress = encounter.Id;
+            account.FightingCrew = request.CharacterIds ?? new List<int>();
             return account.Profile;
         }
 
         /// <summary>
         /// Ends the encounter started last: a rating above 0 is a win, which grants the encounter's
-        /// reward, the currency looted on the board and a reputation point per energy the encounter
-        /// costs, and keeps the best rating.
+        /// reward, the currency looted on the board, a reputation point per energy the encounter
+        /// costs and the fighting crew's experience, and keeps the best rating.
         /// </summary>
         private ServiceResponseEncounterEnd EndEncounter(Account account, ServiceRequestEncounterEnd request)
         {
@@ -170,21 +174,33 @@ namespace GameServer
             account.EncounterInProgress = null;
             KeepProgression(account, request.ProgressionItem);
             RewardItem reward = _rules.Grant(account, null);
-            int reputation = 0;
+            int reputation = 0, xp = 0;
             if (request.Rating > 0)
             {
                 reward = GrantEncounterReward(account, encounter);
                 reputation = _rules.GainReputation(account, encounter.EnergyCost);
+                xp = GainCrewXp(account, encounter);
                 if (request.Bonus != null)
                     account.Player.InGameCurrency = account.Player.InGameCurrency + new Currency(Math.Max(0, request.Bonus.Doubloons), Math.Max(0, request.Bonus.Stones), 0);
                 Completion(account, encounter).Rating = Math.Max(Completion(account, encounter).Rating, request.Rating);
             }
-            return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward, ReputationEarned = reputation };
+            return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward, ReputationEarned = reputation, TotalXpEarned = xp };
+        }
+
+        /// <summary>
+        /// Each character of the fighting crew earns XpPerEnergy experience per energy the encounter costs; gives the total.
+        /// </summary>
+        private int GainCrewXp(Account account, Encounter encounter)
+        {
+            List<CharacterItem> crew = account.Characters.Where(c => account.FightingCrew.Contains(Account.IdOf(c))).ToList();
+            foreach (CharacterItem character in crew)
+                _rules.GainXp(account, character, XpPerEnergy * encounter.EnergyCost);
+            return crew.Count * XpPerEnergy * encounter.EnergyCost;
         }
 
         /// <summary>
         /// Plays an encounter already won, for its energy and its simulation cost in stones, with a
-        /// win's reward and reputation.
+        /// win's reward, reputation and experience (for the crew that fought last).
         /// </summary>
         private ServiceResponseEncounterEnd Simulate(Account account, ServiceRequestEncounterSimulate request)
         {
@@ -194,7 +210,7 @@ namespace GameServer
             _rules.Pay(account, new Currency(0, encounter.SimulationCost, encounter.EnergyCost));
             RewardItem reward = GrantEncounterReward(account, encounter);
             int reputation = _rules.GainReputation(account, encounter.EnergyCost);
-            return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward, ReputationEarned = reputation };
+            return new ServiceResponseEncounterEnd { Profile = account.Profile, Inventory = account.Inventory, Reward = reward, ReputationEarned = reputation, TotalXpEarned = GainCrewXp(account, encounter) };
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Raises one skill level at a time, each at the skill's price for its level, no further
+        /// Raises one skill level at a time, each at the skill's price for the next level, no further
         /// than the skill's maximum or the levels the character has reached allow (403: the client
         /// reads 406 and 412 as a lack of funds).
         /// </summary>
@@ -54,7 +54,7 @@ namespace GameServer
                 int level = SkillLevel(character, request.Skill_type);
                 if (levels == null || level >= levels.MaxLevel || character.Level < SkillHelper.GetValueForLevel(levels.CharacterLevelRequirements, level + 1))
                     throw new Refusal(403, "skill can't go higher");
-                rules.Pay(account, SkillHelper.GetValueForLevel(levels.Costs, level));
+                rules.Pay(account, SkillHelper.GetValueForLevel(levels.Costs, level + 1));
                 switch (request.Skill_type)
                 {
                     case AbilityType.AttackMelee:
@@ -134,24 +134,7 @@ namespace GameServer
                 xp += rules.Find<XpPack>(used.Key).Value * used.Value;
             }
             account.XpPacks.RemoveAll(x => x.Quantity == 0);
-            RankConfiguration rank = rules.Configuration.RewardsConfiguration.Ranks.FirstOrDefault(r => r.Rank == rules.Rank(account));
-            int cap = rank != null ? rank.CharacterLevelCap : character.Level;
-            if (character.XpForNextLevel <= 0)
-                character.XpForNextLevel = rules.Design.GetXpForNextLevel(character.Level);
-            while (xp > 0 && character.Level < cap)
-            {
-                if (xp >= character.XpForNextLevel)
-                {
-                    xp -= character.XpForNextLevel;
-                    character.Level++;
-                    character.XpForNextLevel = rules.Design.GetXpForNextLevel(character.Level);
-                }
-                else
-                {
-                    character.XpForNextLevel -= xp;
-                    xp = 0;
-                }
-            }
+            rules.GainXp(account, character, xp);
         }
 
         /// <summary>

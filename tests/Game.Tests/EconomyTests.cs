@@ -350,43 +350,13 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>
-    /// The crew, gear, forge, item finder, loot and store screens on the world map, as host/ starts the game for a new
-    /// guest past its first run (the harbour fight) holding the starter kit (claimed as a tutorial's RequestReward step claims it), each screen driven
-    /// through the handlers its buttons name; what the frames log as an exception fails the test.
-    /// </summary>
-    public class CrewScreenTests : IClassFixture<CrewScreenTests.Server>, IDisposable
+    /// <summary>A test whose frames log no exception: what the game writes on standard error is checked at the test's end.</summary>
+    public abstract class NoExceptionLogged : IDisposable
     {
-        /// <summary>One server stand-in for the class, and a new guest started by host/ through its first run, holding the starter kit.</summary>
-        public class Server : IDisposable
-        {
-            internal readonly ServerProcess Process = new ServerProcess("CrewScreenTests");
-
-            public Server()
-            {
-                FirstRunToWorldMap();
-                // The day's reward panel opens first on the map; its claim lets the map's other screens (promotions) come.
-                UIDailyReward daily = RegisterComponent.GetComponent<UIDailyReward>("DailyRewardPanel");
-                var calendar = (Component)Field(daily, "_dailyRewardView");
-                RunUntil(() => calendar.gameObject.activeSelf, 150);
-                daily.OnClaimClick();
-                RunUntil(() => !calendar.gameObject.activeSelf, 150);
-                GameLogicResult? claimed = null;
-                ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Kit", (r, item) => claimed = r);
-                RunUntil(() => claimed.HasValue);
-                Assert.Equal(GameLogicResult.Success, claimed);
-            }
-
-            public void Dispose()
-            {
-                Process.Dispose();
-            }
-        }
-
         private readonly StringWriter _errors = new StringWriter();
         private readonly TextWriter _stderr = Console.Error;
 
-        public CrewScreenTests(Server server)
+        protected NoExceptionLogged()
         {
             Console.SetError(_errors);
         }
@@ -396,23 +366,66 @@ namespace Game.Tests
             Console.SetError(_stderr);
             Assert.DoesNotContain("Exception:", _errors.ToString());
         }
+    }
 
-        private static Character Crew(string name)
+    /// <summary>
+    /// The crew, gear, forge, item finder, loot and store screens on the world map, as host/ starts the game for a new
+    /// guest past its first run (the harbour fight) holding the starter kit (claimed as a tutorial's RequestReward step claims it), each screen driven
+    /// through the handlers its buttons name; what the frames log as an exception fails the test.
+    /// </summary>
+    public class CrewScreenTests : NoExceptionLogged, IClassFixture<CrewScreenTests.Server>
+    {
+        /// <summary>One server stand-in for the class, and a new guest started by host/ through its first run, holding the starter kit.</summary>
+        public class Server : IDisposable
+        {
+            internal readonly ServerProcess Process = new ServerProcess("CrewScreenTests");
+
+            public Server()
+            {
+                FirstRunToWorldMap();
+                ClaimTheDaysReward();
+                GameLogicResult? claimed = null;
+                ServiceLocator.Get<IGameLogicService>().ClaimReward("Reward_Starter_Kit", (r, item) => claimed = r);
+                RunUntil(() => claimed.HasValue);
+                Assert.Equal(GameLogicResult.Success, claimed);
+            }
+
+            /// <summary>The day's reward panel opens first on the map; its claim lets the map's other screens (promotions) come.</summary>
+            internal static void ClaimTheDaysReward()
+            {
+                UIDailyReward daily = RegisterComponent.GetComponent<UIDailyReward>("DailyRewardPanel");
+                var calendar = (Component)Field(daily, "_dailyRewardView");
+                RunUntil(() => calendar.gameObject.activeSelf, 150);
+                daily.OnClaimClick();
+                RunUntil(() => !calendar.gameObject.activeSelf, 150);
+            }
+
+            public void Dispose()
+            {
+                Process.Dispose();
+            }
+        }
+
+        public CrewScreenTests(Server server)
+        {
+        }
+
+        internal static Character Crew(string name)
         {
             return DataManager.Instance.CurrentPlayer.Crew.AllCharacters.Single(c => c.Name == name);
         }
 
-        private static T Find<T>() where T : Component
+        internal static T Find<T>() where T : Component
         {
             return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
         }
 
-        private static T[] Shown<T>() where T : Component
+        internal static T[] Shown<T>() where T : Component
         {
             return ((T[])UnityEngine.Object.FindObjectsOfType(typeof(T))).Where(c => c.gameObject.activeInHierarchy).ToArray();
         }
 
-        private static object Field(object target, string name)
+        internal static object Field(object target, string name)
         {
             for (Type type = target.GetType(); type != null; type = type.BaseType)
             {
@@ -426,7 +439,7 @@ namespace Game.Tests
         }
 
         /// <summary>The main menu's Crew button unless the screen is open (else Back from the details shown), then a tap on the hero's card in the roster.</summary>
-        private static UICharacterScreenDetailsComponent OpenDetails(string name)
+        internal static UICharacterScreenDetailsComponent OpenDetails(string name)
         {
             if (!Find<UICharacterScreenComponent>().IsActive)
             {
@@ -474,6 +487,24 @@ namespace Game.Tests
         [Fact]
         public void TheForgeFoundFromAGearCardMakesTheSwordTheSetButtonEquipsWithThePistol()
         {
+            UICharacterScreenDetailsEquipmentComponent equipment = ForgeTheCaptainsNextSword();
+            Assert.Contains(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Sword" && g.RarityLevel == RarityLevel.Uncommon);
+
+            equipment.OnSetButtonClicked();
+            RunUntil(() => Crew("Captain").CurrentGearSetProgression.Count(filled => filled) == 2 && !(bool)Field(equipment, "_inVFXAnim"));
+            equipment.OnSetButtonClicked();
+            RunUntil(() => Crew("Captain").GearSetLevel == 2 && !(bool)Field(equipment, "_inVFXAnim"));
+
+            Assert.Equal(2, Crew("Captain").GearSetLevel);
+            Assert.Empty(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear());
+        }
+
+        /// <summary>
+        /// The Captain's equipment tab; his next gear set's sword card finds the forge, whose go-to opens the forge on
+        /// swords, where the common swords melt into one; the forged gear's popup tapped away, back to the equipment.
+        /// </summary>
+        internal static UICharacterScreenDetailsEquipmentComponent ForgeTheCaptainsNextSword()
+        {
             ((UITabController)Field(OpenDetails("Captain"), "_tabController")).OnTabClicked(2);
             var equipment = Find<UICharacterScreenDetailsEquipmentComponent>();
             var cards = (List<UICharacterScreenWeaponSetItemComponent>)Field(equipment, "_setWeaponCards");
@@ -493,17 +524,9 @@ namespace Game.Tests
             var tap = (UIFullScreenInputComponent)Field(forge, "_fullScreenInput");
             tap.OnPress();
             tap.OnRelease();
-            Assert.Contains(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear(), g => g.WeaponType.Id == "WeaponType_Sword" && g.RarityLevel == RarityLevel.Uncommon);
             forge.OnBackButton();
             finder.OnBackButton();
-
-            equipment.OnSetButtonClicked();
-            RunUntil(() => Crew("Captain").CurrentGearSetProgression.Count(filled => filled) == 2 && !(bool)Field(equipment, "_inVFXAnim"));
-            equipment.OnSetButtonClicked();
-            RunUntil(() => Crew("Captain").GearSetLevel == 2 && !(bool)Field(equipment, "_inVFXAnim"));
-
-            Assert.Equal(2, Crew("Captain").GearSetLevel);
-            Assert.Empty(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear());
+            return equipment;
         }
 
         // A long press on a hero's card in the roster opens his tooltip, on a gear card of his equipment the weapon's; the
@@ -538,17 +561,7 @@ namespace Game.Tests
         public void AnXpPackHeldLevelsTheGunnerAndHisShardsRaiseHisRarity()
         {
             int level = Crew("Gunner").Level;
-            ((UITabController)Field(OpenDetails("Gunner"), "_tabController")).OnTabClicked(0);
-            UIXpCardView card = Shown<UIXpCardView>().Single(c => c.XpPack.Id == "XpPack_Small");
-
-            card.OnPress(true);
-            RunUntil(() => false, 40);
-            card.OnPress(false);
-            RunUntil(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf, 60);
-            var train = Find<UICharacterScreenDetailsTrainComponent>();
-            train.OnUpgradeRarity();
-            RunUntil(() => Crew("Gunner").Rarity == RarityLevel.Uncommon);
-            train.OnFindButtonClicked();
+            TrainTheGunner().OnFindButtonClicked();
             GameHost.Frame();
 
             Assert.Equal(level + 1, Crew("Gunner").Level);
@@ -556,6 +569,25 @@ namespace Game.Tests
             Assert.Equal(RarityLevel.Uncommon, Crew("Gunner").Rarity);
             Assert.NotEmpty(Shown<UIItemFinderCellView>());
             Find<UIItemFinderScreenComponent>().OnBackButton();
+        }
+
+        /// <summary>
+        /// The Gunner's train tab: his XP card held a while, feeding him the XP packs held, then his rarity upgraded from his shards.
+        /// </summary>
+        internal static UICharacterScreenDetailsTrainComponent TrainTheGunner()
+        {
+            RarityLevel rarity = Crew("Gunner").Rarity;
+            ((UITabController)Field(OpenDetails("Gunner"), "_tabController")).OnTabClicked(0);
+            UIXpCardView card = Shown<UIXpCardView>().Single(c => c.XpPack.Id == "XpPack_Small");
+
+            card.OnPress(true);
+            RunUntil(() => false, 60);
+            card.OnPress(false);
+            RunUntil(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf, 60);
+            var train = Find<UICharacterScreenDetailsTrainComponent>();
+            train.OnUpgradeRarity();
+            RunUntil(() => Crew("Gunner").Rarity != rarity);
+            return train;
         }
 
         // Jobs 30 and 32: the loot menu's Brigand pack draws the shards that unlock him; the chest panel shows them, then

@@ -37,7 +37,7 @@ namespace Game.Tests
         /// Runs frames until the player may drag on the current hero's face (the inputs taking touches, once the board has
         /// settled a moment, as a player sees it), or the fight is over.
         /// </summary>
-        private static bool WaitForPlayersTurn(StageManager stage)
+        internal static bool WaitForPlayersTurn(StageManager stage)
         {
             InGameInputs inputs = RegisterComponent.GetComponent<InGameInputs>("Grid");
             int settled = 0;
@@ -76,7 +76,7 @@ namespace Game.Tests
         }
 
         /// <summary>The current hero's turn: of the chains of three like plain tiles on its face, the first in the given order that the connectivity takes.</summary>
-        private static TileType PlayATurn(StageManager stage, Func<SlotComponent[], int> order)
+        internal static TileType PlayATurn(StageManager stage, Func<SlotComponent[], int> order)
         {
             var slots = stage.PlayerManager.CurrentCharacter.GridFace.SlotComponents.SelectMany(column => column).Where(slot => slot.Tile.GetType() == typeof(GameplayTileComponent)).ToList();
             Func<SlotComponent, SlotComponent, bool> alike = (a, b) => Near(a, b) && a.Tile.TileType == b.Tile.TileType;
@@ -449,7 +449,7 @@ namespace Game.Tests
         }
 
         /// <summary>Runs frames until the end screen T shows.</summary>
-        private static T EndScreen<T>() where T : Component
+        internal static T EndScreen<T>() where T : Component
         {
             T screen = null;
             for (int frame = 0; frame < 300 && screen == null; frame++)
@@ -462,7 +462,7 @@ namespace Game.Tests
         }
 
         /// <summary>Taps the end screen through (its panel's map button), then runs until the world map's boot completes.</summary>
-        private static void TapToTheWorldMap(Component screen)
+        internal static void TapToTheWorldMap(Component screen)
         {
             UIEndCombatComponent panel = screen.transform.parent.GetComponent<UIEndCombatComponent>();
             for (int tap = 0; tap < 10 && screen.gameObject.activeSelf; tap++)

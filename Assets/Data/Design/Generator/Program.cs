@@ -274,11 +274,17 @@ namespace GameDataGenerator
                 PromotionRank = 1
             });
             data.UnlockRequirementAIDifficultyData.Add(new UnlockRequirementAIDifficulty { Id = "UnlockAIDifficulty_Harbour", EncounterId = HarbourEncounterId, AiDifficultyId = "AIDifficulty_Default" });
-            data.UpgradeConfigurations.Add(new UpgradeConfiguration { Id = "UpgradeConfiguration_Default", DelayBeforeBatchUpgrades = 0.5f, DelayBetweenBatchUpgrades = 0.1f, CommonUpgradeCost = 10, UncommonUpgradeCost = 20, RareUpgradeCost = 40, EpicUpgradeCost = 80, LegendaryUpgradeCost = 160 });
+            data.UpgradeConfigurations.Add(new UpgradeConfiguration { Id = "UpgradeConfiguration_Default", DelayBeforeBatchUpgrades = 0.5f, DelayBetweenBatchUpgrades = 0.1f, CommonUpgradeCost = 5, UncommonUpgradeCost = 20, RareUpgradeCost = 40, EpicUpgradeCost = 80, LegendaryUpgradeCost = 160 });
             data.StoreConfigurations.Add(new StoreConfiguration { Id = "StoreConfiguration_Default", EnergyRefillValue = 30, AutomatonRefillValue = 1, EnergyRefillCost = 10 });
             data.NotifiersConfigurations.Add(new NotifiersConfiguration { Id = "NotifiersConfiguration_Default" });
             data.UiConfigurations.Add(new UIConfiguration { Id = "UIConfiguration_Default", TooltipPressDelay = 0.5f, TooltipPressScreenWidthRatioSensibility = 0.05f, HealthSeparatorValue = 100, StatsTypeInfoIds = new List<string> { "StatsTypeInfo_Health" } });
             data.StatsTypeInfos.Add(new StatsTypeInfo { Id = "StatsTypeInfo_Health", StatsType = StatsType.Health, StatLocKey = "UI_Stat_Health", SpriteName = "Icon_Health", UpgradeTitleLocKey = "UI_Stat_Health_Upgrade", UpgradeDescLocKey = "UI_Stat_Health_Upgrade_Desc" });
+            // The other stats the crew's stat sheet lists, each text holding its value.
+            foreach (StatsType stat in new[] { StatsType.SpeedRatio, StatsType.SpeedAtStart, StatsType.AttackMelee, StatsType.AttackRanged, StatsType.Special, StatsType.Faction, StatsType.MeleeDefenseRatio, StatsType.RangedDefenseRatio, StatsType.SpecialDefenseRatio, StatsType.FactionDefenseRatio, StatsType.CriticalHitRatio, StatsType.FumbleHitRatio, StatsType.ResistanceRatio })
+            {
+                data.StatsTypeInfos.Add(new StatsTypeInfo { Id = "StatsTypeInfo_" + stat, StatsType = stat, StatLocKey = "UI_Stat_" + stat, SpriteName = "Icon_" + stat, UpgradeDescLocKey = "UI_Stat_" + stat + "_Upgrade_Desc" });
+                data.UiConfigurations[0].StatsTypeInfoIds.Add("StatsTypeInfo_" + stat);
+            }
             data.LoadingTips.Add(new LoadingTips
             {
                 Id = "LoadingTips_Default",
@@ -335,9 +341,10 @@ namespace GameDataGenerator
             data.SkillLevelsInfos.Add(new SkillLevelsInfo
             {
                 Id = "SkillLevelsInfo_Default",
-                MaxLevel = 2,
-                CharacterLevelRequirements = new List<int> { 1, 5 },
-                Costs = new List<Currency> { new Currency(0, 0, 0), new Currency(100, 0, 0) }
+                // Skills start at level 1: index level holds the hero level and the cost of the upgrade from it.
+                MaxLevel = 3,
+                CharacterLevelRequirements = new List<int> { 1, 1, 5 },
+                Costs = new List<Currency> { new Currency(0, 0, 0), new Currency(100, 0, 0), new Currency(1000, 0, 0) }
             });
             data.Skills.Add(Skill("Skill_Attack_Melee", "SkillEffect_Melee"));
             data.Skills.Add(Skill("Skill_Attack_Ranged", "SkillEffect_Ranged"));
@@ -472,7 +479,7 @@ namespace GameDataGenerator
                 TypeSecondaryId = "CharacterType_Human",
                 Gender = Gender.Male
             });
-            data.CharacterUpgradeRequirements.Add(new CharacterUpgradeRequirements { Id = "UpgradeRequirements_Default", Unlock = 10, RarityUpgradeShards = new List<int> { 20, 50, 100 } });
+            data.CharacterUpgradeRequirements.Add(new CharacterUpgradeRequirements { Id = "UpgradeRequirements_Default", Unlock = 10, RarityUpgradeShards = new List<int> { 10, 50, 100 } });
             data.CombatStats.Add(new CombatStats { Id = "Stats_Per_Level", Melee = 2, Ranged = 2, Special = 1, Faction = 1, Health = 10 });
             AddWeapon(data, "WeaponType_Sword", GearType.Melee, "Weapon_Sword_01");
             AddWeapon(data, "WeaponType_Pistol", GearType.Range, "Weapon_Pistol_01");
@@ -628,12 +635,12 @@ namespace GameDataGenerator
 
         private static void AddLoot(GameData data)
         {
-            // A draw gives a Gunner shard or a common sword or pistol.
+            // A draw gives a Gunner shard, a common sword or pistol, or an XP pack.
             data.LootTypeWeights.Add(new LootTypeWeight { Id = "LootTypeWeight_Shards", Type = LootType.CharacterShards, Weight = 1 });
             data.LootTypeWeights.Add(new LootTypeWeight { Id = "LootTypeWeight_Gear", Type = LootType.Gear, Weight = 1 });
             data.RarityLevelLootWeights.Add(new RarityLevelLootWeight { Id = "RarityLootWeight_Common", Rarity = RarityLevel.Common, Weight = 1 });
             data.CharacterLootWeight.Add(new CharacterLootWeight { Id = "CharacterLootWeight_Gunner", CharacterId = GunnerId, Weight = 1 });
-            data.WeaponTypeLootWeights.Add(new WeaponTypeLootWeight { Id = "WeaponTypeLootWeight_Sword", WeaponTypeId = "WeaponType_Sword", Weight = 1 });
+            data.WeaponTypeLootWeights.Add(new WeaponTypeLootWeight { Id = "WeaponTypeLootWeight_Sword", WeaponTypeId = "WeaponType_Sword", Weight = 2 });
             data.WeaponTypeLootWeights.Add(new WeaponTypeLootWeight { Id = "WeaponTypeLootWeight_Pistol", WeaponTypeId = "WeaponType_Pistol", Weight = 1 });
             data.LootTables.Add(new LootTable
             {
@@ -642,10 +649,11 @@ namespace GameDataGenerator
                 RarityLevelLootWeightIds = new List<string> { "RarityLootWeight_Common" },
                 WeaponTypeLootWeightIds = new List<string> { "WeaponTypeLootWeight_Sword", "WeaponTypeLootWeight_Pistol" },
                 CharacterLootWeightIds = new List<string> { "CharacterLootWeight_Gunner" },
-                XpPackLootWeightIds = new List<string>()
+                XpPackLootWeightIds = new List<string> { "XpPackLootWeight_Small" }
             });
-            // The pack's option draws once from the pack's loot table.
-            AddLootPack(data, "Standard", "Reward_LootPack", 100, 1, 0, "Tex_Gacha_Gunner");
+            data.XpPackLootWeights.Add(new XpPackLootWeight { Id = "XpPackLootWeight_Small", XpPackId = "XpPack_Small", Weight = 0.5, Quantity = 1 });
+            // The pack's option draws ten times from the pack's loot table.
+            AddLootPack(data, "Standard", "Reward_LootPack", 100, 10, 0, "Tex_Gacha_Gunner");
 
             // The Brigand's pack: its option draws as many of his shards as unlock him.
             data.CharacterLootWeight.Add(new CharacterLootWeight { Id = "CharacterLootWeight_Brigand", CharacterId = BrigandId, Weight = 1 });

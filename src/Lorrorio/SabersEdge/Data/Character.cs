@@ -465,8 +465,8 @@ namespace Lorrorio.SabersEdge.Data
 
     public int Shards { get; set; }
 
-    /// <summary>1-based: level 1 is GearSets[0]; 0 means no gear set completed.</summary>
-    public int GearSetLevel { get; set; }
+    /// <summary>1-based: level 1 is GearSets[0], where every character stands before its player fills a set.</summary>
+    public int GearSetLevel { get; set; } = 1;
 
     /// <summary>One flag per requirement of the next gear set, raised when it is met.</summary>
     public List<bool> CurrentGearSetProgression { get; set; }
