@@ -291,7 +291,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The character joins at level 1, its gear set and skills at level 1, the first the screens read.
+        /// The character joins at level 1, its gear set and skills at level 1, the first the screens read; one joining the
+        /// crew brings the gear its first gear set shows.
         /// </summary>
         public CharacterItem AddCharacter(Account account, Character character, bool inCrew)
         {
@@ -309,6 +310,9 @@ namespace GameServer
                 CurrentGearSetProgression = new List<bool>()
             });
             account.Characters.Add(item);
+            foreach (GearSetRequirement requirement in inCrew && character.GearSets != null && character.GearSets.Count > 0 ? character.GearSets[0].GearSetRequirements : new List<GearSetRequirement>())
+                for (int i = 0; i < requirement.Quantity; i++)
+                    GrantGear(account, new RewardItem { GearItems = new List<GearItem>() }, requirement.WeaponTypeId, requirement.RarityLevel);
             return item;
         }
 

@@ -496,7 +496,7 @@ namespace Game.Tests
             RunUntil(() => Crew("Captain").GearSetLevel == 2 && !(bool)Field(equipment, "_inVFXAnim"));
 
             Assert.Equal(2, Crew("Captain").GearSetLevel);
-            Assert.Empty(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear());
+            Assert.DoesNotContain(DataManager.Instance.CurrentPlayer.Inventory.GetAllGear(), g => g.RarityLevel == RarityLevel.Uncommon);
         }
 
         /// <summary>
