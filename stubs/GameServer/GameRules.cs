@@ -222,9 +222,10 @@ namespace GameServer
                 {
                     // A draw is one of the table's loot types or one of its XP packs, by their weights.
                     object drawn = Pick(table.LootTypeWeights.Cast<object>().Concat(table.XpPackLootWeights ?? new List<XpPackLootWeight>()).ToList(), w => w is XpPackLootWeight ? ((XpPackLootWeight)w).Weight : ((LootTypeWeight)w).Weight);
+                    XpPackLootWeight xpPack = drawn as XpPackLootWeight;
                     LootTypeWeight type = drawn as LootTypeWeight;
-                    if (drawn is XpPackLootWeight)
-                        GrantXpPack(account, granted, ((XpPackLootWeight)drawn).XpPackId, ((XpPackLootWeight)drawn).Quantity);
+                    if (xpPack != null)
+                        GrantXpPack(account, granted, xpPack.XpPackId, xpPack.Quantity);
                     else if (type != null && type.Type == LootType.CharacterShards)
                     {
                         CharacterLootWeight character = Pick(table.CharacterLootWeights, w => w.Weight);
