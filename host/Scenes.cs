@@ -528,7 +528,12 @@ namespace Host
             Blank.Registered(Blank.Child("TavernGround", null), "TavernGround");
             Blank.Registered(Blank.Child("CharacterScreenInputBlocker", ui), "CharacterScreenInputBlocker");
             // A hero's details: a train tab with a beam colour and an upgrade effect per rarity, an equipment tab with a card anchor per gear set slot.
-            var details = Part<UICharacterScreenDetailsComponent>(Object.FindObjectOfType(typeof(UICharacterScreenComponent)), "_characterDetails");
+            // Under the screen's root (with its swipe recognizer), which the screen closes at its start and opens with it.
+            var screen = (UICharacterScreenComponent)Object.FindObjectOfType(typeof(UICharacterScreenComponent));
+            GameObject screenRoot = Blank.Child("_root", screen.transform);
+            Blank.Set(screen, "_root", screenRoot);
+            var details = Part<UICharacterScreenDetailsComponent>(screen, "_characterDetails");
+            details.transform.parent = screenRoot.transform;
             Blank.Set(Part<UITabController>(details, "_tabController"), "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
             var train = Part<UICharacterScreenDetailsTrainComponent>(details, "_trainComponent");
             Blank.Set(train, "_rarityBeamColors", Enumerable.Repeat(UnityEngine.Color.white, Rarities).ToArray());
@@ -536,8 +541,6 @@ namespace Host
             int slots = DataManager.Instance.CharacterDatabase.Characters.SelectMany(character => character.GearSets).Max(set => set.GearSetRequirementIds.Count);
             Blank.Set(Part<UICharacterScreenDetailsEquipmentComponent>(details, "_equipmentComponent"), "_cardAnchors",
                 Enumerable.Range(0, slots).Select(slot => Blank.Child("CardAnchor_" + slot, details.transform).transform).ToList());
-            // Saved closed (with its swipe recognizer): showing a hero opens it.
-            details.gameObject.SetActive(false);
             Forge();
             Loot(ui);
             Store();
