@@ -171,27 +171,37 @@ namespace Host
             return prefab;
         }
 
+        /// <summary>The scripts of the tiles with no ability, by their type: the exotic tiles, the reinforcement and the obstacles.</summary>
+        private static readonly Dictionary<ETileTypeId, System.Type> TileScripts = new Dictionary<ETileTypeId, System.Type>
+        {
+            { ETileTypeId.EXOTIC_EXTRA_DOUBLOONS, typeof(ExtraDoubloonsTileComponent) },
+            { ETileTypeId.EXOTIC_EXTRA_STONES, typeof(ExtraStonesTileComponent) },
+            { ETileTypeId.EXOTIC_EXTRA_ACTION, typeof(ExtraActionTileComponent) },
+            { ETileTypeId.EXOTIC_HEALING_POTION, typeof(HealingPotionTileComponent) },
+            { ETileTypeId.EXOTIC_XENOLITH, typeof(XenolithTileComponent) },
+            { ETileTypeId.VARIATION_REINFORCEMENT, typeof(ReinforcementTileComponent) },
+            { ETileTypeId.VARIATION_GARBAGE, typeof(GarbageTileComponent) },
+            { ETileTypeId.VARIATION_NO_DROP, typeof(NoDropTileComponent) },
+            { ETileTypeId.VARIATION_NO_DROP_BLOCKING, typeof(NoDropBlockingTileComponent) },
+            { ETileTypeId.VARIATION_WALL, typeof(WallTileComponent) },
+        };
+
         /// <summary>
-        /// A tile's script: an exotic tile (a tile type with no ability) has its own, with the label showing its reward;
+        /// A tile's script: a tile type with no ability has its own (an exotic tile's with the label showing its reward);
         /// any other tile is a gameplay tile.
         /// </summary>
         private static void AddTileComponent(GameObject prefab, string path)
         {
-            TileType exotic = DataManager.Instance.TileTypeDatabase.GetTileTypesByAbility(AbilityType.None).FirstOrDefault(type => type.Prefab == path);
-            if (exotic != null && exotic.TypeId == ETileTypeId.EXOTIC_EXTRA_DOUBLOONS)
-            {
-                prefab.AddComponent<ExtraDoubloonsTileComponent>();
-            }
-            else if (exotic != null && exotic.TypeId == ETileTypeId.EXOTIC_EXTRA_STONES)
-            {
-                prefab.AddComponent<ExtraStonesTileComponent>();
-            }
-            else
+            TileType type = DataManager.Instance.TileTypeDatabase.GetTileTypesByAbility(AbilityType.None).FirstOrDefault(t => t.Prefab == path);
+            if (type == null || !TileScripts.ContainsKey(type.TypeId))
             {
                 prefab.AddComponent<GameplayTileComponent>();
                 return;
             }
-            Blank.Child("Reward", prefab.transform).AddComponent<UILabel>();
+            if (prefab.AddComponent(TileScripts[type.TypeId]) is BaseExoticTileComponent)
+            {
+                Blank.Child("Reward", prefab.transform).AddComponent<UILabel>();
+            }
         }
 
         internal static void Clear()

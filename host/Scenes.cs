@@ -166,6 +166,7 @@ namespace Host
             Blank.Registered(Blank.Make<Camera>("GameUICamera", ui).gameObject, "GameUICamera");
             Blank.Registered(Blank.Make<UIInGameText>("InGameText", ui).gameObject, "InGameText");
             Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
+            Blank.Registered(Blank.Make<ReinforcementPanelComponent>("ReinforcementPanel", ui).gameObject, "ReinforcementPanel");
             Blank.Registered(Blank.Make<CameoHolderComponent>("CameoHolder", ui).gameObject, CRegistryKey.CameoHolder);
             FightScreens();
         }

@@ -377,6 +377,7 @@ public void Initialize(GridConfiguration gridConfiguration)
 
   CreateHudParent();
   InitializeHUDAnchors();
+  _reinforcementPanelComponent = RegisterComponent.GetComponent<ReinforcementPanelComponent>("ReinforcementPanel");
 
   // Frame 0 with face 0 is the starting view; UpdateGridFrameFaces here also hands face 0's slots
   // to the connectivity controller.

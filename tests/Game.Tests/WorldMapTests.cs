@@ -180,8 +180,9 @@ namespace Game.Tests
             GameObject shown = navigation.transform.Find("_root").gameObject;
             Assert.False(shown.activeSelf);
             IEnumerable<Location> locations = DataManager.Instance.LocationDatabase.Locations.Where(l => l.Region == Player.Progression.CurrentRegion);
-            Assert.Equal(locations.Select(l => l.Name).OrderBy(n => n), _world.Entities.Select(e => e.QuestNavigationInfo.Location.Name).OrderBy(n => n));
-            foreach (WorldEntity entity in _world.Entities.Where(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Main || e.QuestNavigationInfo.Data.QuestType == QuestType.Daily))
+            IEnumerable<WorldEntity> entities = _world.Entities.Where(e => e.QuestNavigationInfo.Location.Region == Player.Progression.CurrentRegion);
+            Assert.Equal(locations.Select(l => l.Name).OrderBy(n => n), entities.Select(e => e.QuestNavigationInfo.Location.Name).OrderBy(n => n));
+            foreach (WorldEntity entity in entities.Where(e => e.QuestNavigationInfo.Data.QuestType == QuestType.Main || e.QuestNavigationInfo.Data.QuestType == QuestType.Daily))
             {
                 Marker(entity.QuestNavigationInfo.Location.Name).OnClick();
                 Assert.True(shown.activeSelf, entity.QuestNavigationInfo.Location.Name);

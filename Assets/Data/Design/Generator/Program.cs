@@ -103,6 +103,7 @@ namespace GameDataGenerator
             AddFocusTiles(data);
             AddCharacters(data);
             AddWorld(data);
+            AddDesert(data);
             AddLoot(data);
             AddCrewUpgrades(data);
             AddStore(data);
@@ -573,6 +574,10 @@ namespace GameDataGenerator
             data.Enemies.Add(new Enemy { Id = "Enemy_Brigand", CharacterId = BrigandId, BehaviorType = BehaviorType.Default, ActionModifiersId = "ActionModifiers_Default" });
             data.Encounters.Add(Encounter(HarbourEncounterId, "Asset_Encounter_Default", "Encounter_Harbour_01_Title", new List<string> { "Enemy_Brigand" }));
             data.Encounters.Add(Encounter(CoveEncounterId, "Encounter_Cove_01", "Encounter_Cove_01_Title", new List<string> { "Enemy_Brigand", "Enemy_Brigand" }));
+            // A Brigand waits on the cove's bench: a reinforcement tile dealt to a hero's face brings him in once chained or
+            // dropped off the bottom (or sends him away).
+            data.Encounters.Find(e => e.Id == CoveEncounterId).ReinforcementIds.Add("Enemy_Brigand");
+            data.TileTypes.Add(Tile("TileType_Reinforcement", ETileTypeId.VARIATION_REINFORCEMENT, AbilityType.None, TargetingType.None, null, false));
             data.Rewards.Add(new Reward { Id = "Reward_Encounter", Currency = new Currency(50, 0, 0), Count = 1 });
 
             data.Quests.Add(new Quest
@@ -596,6 +601,47 @@ namespace GameDataGenerator
             });
             data.GridConfigurations.Add(new GridConfiguration { Id = "GridConfiguration_Default", Seed = 1, FaceConfigurationIds = new List<string> { "GridFace_Default" } });
             data.GridFaceConfigurations.Add(new GridFaceConfiguration { Id = "GridFace_Default", Seed = 1, ForcedTypes = new List<int>() });
+        }
+
+        /// <summary>
+        /// The desert's main quest: two locations, an encounter at each, fought under a rule that loses the fight once the
+        /// player has taken as many actions as it allows (its counter shows on the fight's rules board).
+        /// </summary>
+        private static void AddDesert(GameData data)
+        {
+            var locations = new List<string> { "Location_Oasis", "Location_Ruins" };
+            var encounters = new List<string>();
+            for (int i = 0; i < locations.Count; i++)
+            {
+                data.LocalizationInfos.Add(Loc(locations[i]));
+                data.Locations.Add(new Location { Id = locations[i], Name = locations[i], Region = RegionType.Desert, Environment = "scn_r02_s0" + (i + 1) + "_v01_day", LocalizationId = locations[i] + "_Loc" });
+                encounters.Add("Encounter_Desert_0" + (i + 1));
+                data.Encounters.Add(Encounter(encounters[i], encounters[i], encounters[i] + "_Title", new List<string> { "Enemy_Brigand" }));
+            }
+            data.FightRuleMaxActions.Add(new FightRuleMaxActions { Id = "FightRule_Desert_MaxActions", MaxActions = 4 });
+            data.AdvancedFightRules.Add(new AdvancedFightRules
+            {
+                Id = "AdvancedFightRules_Desert",
+                DescLocKey = "AdvancedFightRules_Desert_Desc",
+                PrefightTipLocKey = "AdvancedFightRules_Desert_Tip",
+                MinPartySize = 1,
+                MaxPartySize = 3,
+                FightConditionIds = new List<string>(),
+                FightRuleIds = new List<string> { "FightRule_Desert_MaxActions" }
+            });
+            data.Quests.Add(new Quest { Id = "Quest_Main_02", Name = "Quest_Main_02", Type = QuestType.Main, EncounterIds = encounters, RankRequirement = 1, AdvancedFightRulesId = "AdvancedFightRules_Desert" });
+            data.QuestEntitiesData.Add(new QuestEntityData
+            {
+                Id = "QuestEntity_Main_02",
+                TitleId = "Quest_Main_02_Title",
+                DescriptionId = "Quest_Main_02_Desc",
+                CharacterPortraitName = "Tex_Cameo_Captain",
+                LocationIds = locations,
+                QuestIds = new List<string> { "Quest_Main_02" },
+                GoToWorldRegionId = "Region_Desert",
+                QuestType = QuestType.Main
+            });
+            data.GameConfigurations[0].MainQuestIds.Add("Quest_Main_02");
         }
 
         private static Encounter Encounter(string id, string name, string titleId, List<string> enemyIds)
