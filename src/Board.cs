@@ -140,6 +140,7 @@ public class Board : MonoBehaviour {
                 Destroy(boardAnchors[column * _rows + row].gameObject);
             }
         }
+        InitializeReinforcementBench(cellAnchors.transform, benchAnchors);
     }
 
     public void EnableMovementColliders(bool enabled, CharacterComponent currentComp) {

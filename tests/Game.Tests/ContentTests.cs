@@ -44,30 +44,86 @@ namespace Game.Tests
             Assert.Equal("0/4", Field<UILabel>(counter, "_counterLabel").text);
         }
 
+        // The desert's rule: once the player has taken its 4 actions (played by drags), the fight is lost, the board's
+        // counter full.
+        [Fact]
+        public void TheDesertsRuleLosesTheFightOnceItsActionsAreSpent()
+        {
+            StageManager stage = TravelToTheDesertAndStartItsFirstFight();
+            int actions = 0;
+            while (FightTests.WaitForPlayersTurn(stage))
+            {
+                Assert.NotNull(FightTests.PlayATurn(stage, chain => 0));
+                actions++;
+            }
+
+            Assert.True(stage.IsGameOver);
+            Assert.Equal(4, actions);
+            Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
+            var counter = Field<UIAdvancedRuleCounterComponent>(RegisterComponent.GetComponent<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard"), "_counterComponent");
+            Assert.Equal("4/4", Field<UILabel>(counter, "_counterLabel").text);
+        }
+
+        // The cove's Brigand waits on the bench; the fight started from the cove's marker and played by drags (clear of
+        // the reinforcement tile's column), he walks into the enemy's zone once an enemy falls, and the panel counts
+        // none left.
+        [Fact]
+        public void TheCovesReinforcementJoinsTheEnemyOnceAnEnemyFalls()
+        {
+            TravelTo(RegionType.Caribbean);
+            StageManager stage = FightFrom(LocationNodeComponent.GetLocationNodeById("Location_Cove").GetComponentsInChildren<LocationMarkerComponent>(true).Single());
+            CharacterComponent reinforcement = Assert.Single(stage.PlayerManager.ReinforcementCharacters);
+            Func<SlotComponent, bool> belowTheReinforcement = slot => slot.Face.SlotComponents[slot.Index.X].Any(s => s.Tile is ReinforcementTileComponent);
+            while (!stage.PlayerManager.EnemyCharacters.Contains(reinforcement) && FightTests.WaitForPlayersTurn(stage))
+            {
+                Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(belowTheReinforcement) + (chain.Last().Tile.IsEdgeGrouping ? 4 : 0)));
+            }
+
+            Assert.Contains(reinforcement, stage.PlayerManager.EnemyCharacters);
+            Assert.Empty(stage.PlayerManager.ReinforcementCharacters);
+            Assert.Equal(2, stage.GameBoard.GetCellByContent(reinforcement).Zone);
+            Assert.Equal("x0", RegisterComponent.GetComponent<ReinforcementPanelComponent>("ReinforcementPanel").label.text);
+        }
+
         /// <summary>
-        /// The cove marked won (as WorldMapTests' travel does), the overview's desert tapped, the world map loaded there;
-        /// its markers are checked, then the first's quest navigation cell and the prefight's Fight button tapped, run to
-        /// the fight's first turn.
+        /// The cove marked won (as WorldMapTests' travel does), travelled to the desert; its markers are checked, then the
+        /// first's fight started.
         /// </summary>
         private static StageManager TravelToTheDesertAndStartItsFirstFight()
         {
             string cove = DataManager.Instance.QuestDatabase.Quests.First().Encounters.Last().Id;
             Player.EncounterCompletions[cove] = new EncounterCompletion();
-            Region desert = DataManager.Instance.RegionDatabase.Regions.Single(r => r.Type == RegionType.Desert);
-            UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnWorldClicked();
-            RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(desert);
-            RunUntil(() => false, 60);
-            bool loaded = false;
-            Messenger.Default.Register<BootEvent>(desert, e => loaded |= e.Type == BootEventType.LoadingCompleted);
-            RegisterComponent.GetComponent<UIWorldOverviewMenuComponent>(CRegistryKey.WorldOverviewMenu).OnClick();
-            RunUntil(() => loaded, 1200);
-            Messenger.Default.Unregister<BootEvent>(desert);
-
+            TravelTo(RegionType.Desert);
             Assert.Equal(RegionType.Desert, Player.Progression.CurrentRegion);
             string[] locations = { "Location_Oasis", "Location_Ruins" };
             LocationMarkerComponent[] markers = locations.Select(location => LocationNodeComponent.GetLocationNodeById(location).GetComponentsInChildren<LocationMarkerComponent>(true).Single()).ToArray();
             Assert.All(markers, marker => Assert.Equal("QuestEntity_Main_02", Field<WorldEntity>(marker, "_entity").QuestNavigationInfo.Data.Id));
-            markers[0].OnClick();
+            return FightFrom(markers[0]);
+        }
+
+        /// <summary>The world overview's region tapped, unless the player is there, run until the world map has loaded there.</summary>
+        private static void TravelTo(RegionType type)
+        {
+            if (Player.Progression.CurrentRegion == type)
+            {
+                return;
+            }
+            Region region = DataManager.Instance.RegionDatabase.Regions.Single(r => r.Type == type);
+            UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnWorldClicked();
+            RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(region);
+            RunUntil(() => Player.Progression.IsRegionUnlocked(type), 300);
+            RunUntil(() => false, 60);
+            bool loaded = false;
+            Messenger.Default.Register<BootEvent>(region, e => loaded |= e.Type == BootEventType.LoadingCompleted);
+            RegisterComponent.GetComponent<UIWorldOverviewMenuComponent>(CRegistryKey.WorldOverviewMenu).OnClick();
+            RunUntil(() => loaded, 1200);
+            Messenger.Default.Unregister<BootEvent>(region);
+        }
+
+        /// <summary>A marker's quest navigation opened, its current encounter's cell and the prefight's Fight button tapped, run to the fight's first turn.</summary>
+        private static StageManager FightFrom(LocationMarkerComponent marker)
+        {
+            marker.OnClick();
             var navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
             Field<List<UIQuestNavigationCellView>>(navigation, "_cells").First(c => c.IsCurrent).OnCellUIButtonClicked();
             RunUntil(() => false, 10);

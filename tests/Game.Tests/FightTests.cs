@@ -37,7 +37,7 @@ namespace Game.Tests
         /// Runs frames until the player may drag on the current hero's face (the inputs taking touches, once the board has
         /// settled a moment, as a player sees it), or the fight is over.
         /// </summary>
-        private static bool WaitForPlayersTurn(StageManager stage)
+        internal static bool WaitForPlayersTurn(StageManager stage)
         {
             InGameInputs inputs = RegisterComponent.GetComponent<InGameInputs>("Grid");
             int settled = 0;
@@ -76,7 +76,7 @@ namespace Game.Tests
         }
 
         /// <summary>The current hero's turn: of the chains of three like plain tiles on its face, the first in the given order that the connectivity takes.</summary>
-        private static TileType PlayATurn(StageManager stage, Func<SlotComponent[], int> order)
+        internal static TileType PlayATurn(StageManager stage, Func<SlotComponent[], int> order)
         {
             var slots = stage.PlayerManager.CurrentCharacter.GridFace.SlotComponents.SelectMany(column => column).Where(slot => slot.Tile.GetType() == typeof(GameplayTileComponent)).ToList();
             Func<SlotComponent, SlotComponent, bool> alike = (a, b) => Near(a, b) && a.Tile.TileType == b.Tile.TileType;
