@@ -150,7 +150,7 @@ namespace Host
             IEnumerable<WeaponType> weapons = ServiceLocator.Get<IDataService>().WeaponTypes;
             Pool(Pools.VFXAttack, specials.Select(special => special.VfxCastPrefab).Concat(weapons.SelectMany(weapon => weapon.VfxAttackPrefabs)).Distinct().Select(Prefabs.Create).ToArray());
             Pool(Pools.VFXHit, specials.Select(special => special.VfxTargetPrefab).Concat(weapons.SelectMany(weapon => weapon.VfxHitPrefabs)).Distinct().Select(Prefabs.Create).ToArray());
-            Pool(Pools.VFXExotic, ExoticEffect("Prefab_FX_Exotic_ExtraDoubloons"), ExoticEffect("Prefab_FX_Exotic_ExtraStones"));
+            Pool(Pools.VFXExotic, new[] { "ExtraDoubloons", "ExtraStones", "ExtraAction", "HealingPotion", "Xenolith" }.Select(exotic => ExoticEffect("Prefab_FX_Exotic_" + exotic)).ToArray());
             // The characters' effects: combo glows and sparkles, the defence shield, the fall.
             GameObject shield = Prefabs.Create(Props.Defense_prefab);
             Blank.Child("Shield", shield.transform).AddComponent<Animator>();

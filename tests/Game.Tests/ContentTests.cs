@@ -85,6 +85,43 @@ namespace Game.Tests
             Assert.Equal("x0", RegisterComponent.GetComponent<ReinforcementPanelComponent>("ReinforcementPanel").label.text);
         }
 
+        // The other exotic and obstacle tiles, dealt on the bottom row of the first hero's face in the cove's fight (from
+        // its marker), then a turn played by drags above them: the potion, the extra action and the xenolith drop off and
+        // do what their commands do (the wounded hero healed, an extra action counted, every enemy hit), the garbage drops
+        // off too, while the wall and the no-drop tiles hold their places.
+        [Fact]
+        public void TheExoticTilesDoTheirCommandsAsTheyDropOffAndTheObstaclesHoldOrFall()
+        {
+            TravelTo(RegionType.Caribbean);
+            StageManager stage = FightFrom(LocationNodeComponent.GetLocationNodeById("Location_Cove").GetComponentsInChildren<LocationMarkerComponent>(true).Single());
+            Assert.True(FightTests.WaitForPlayersTurn(stage));
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            int bottom = GameplayConfig.GRID_SIZE - 1;
+            ETileTypeId[] kinds = { ETileTypeId.EXOTIC_HEALING_POTION, ETileTypeId.EXOTIC_EXTRA_ACTION, ETileTypeId.EXOTIC_XENOLITH, ETileTypeId.VARIATION_GARBAGE, ETileTypeId.VARIATION_WALL, ETileTypeId.VARIATION_NO_DROP };
+            for (int x = 0; x < kinds.Length; x++)
+            {
+                // As the face deals a reinforcement tile (GridFaceComponent.IntroduceReinforcementTile).
+                SlotComponent slot = hero.GridFace.GetSlotAt(x, bottom);
+                BaseTileComponent tile = BaseTileComponent.Create(DataManager.Instance.TileTypeDatabase.GetTypeById(kinds[x]));
+                slot.ReleaseTile(true);
+                slot.SetTile(tile);
+                slot.SetTileEnabled(true);
+                tile.OnGenerate();
+            }
+            hero.Character.Health = hero.Character.MaxHealth / 2;
+            int enemies = stage.PlayerManager.EnemyCharacters.Sum(enemy => enemy.Character.Health);
+
+            Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(slot => slot.Index.Y == bottom || slot.Tile.IsEdgeGrouping)));
+
+            BonusCounter bonus = stage.GridManager.BonusCounter;
+            Assert.True(bonus.BonusHealingTiles > 0 && bonus.BonusActionTiles > 0);
+            Assert.True(hero.Character.Health > hero.Character.MaxHealth / 2, hero.Character.Health + "/" + hero.Character.MaxHealth);
+            Assert.True(stage.PlayerManager.EnemyCharacters.Sum(enemy => enemy.Character.Health) <= enemies - DataManager.Instance.GameConfiguration.CommandConfiguration.ExoticXenolithDamage);
+            Assert.DoesNotContain(hero.GridFace.SlotComponents.SelectMany(column => column), slot => slot.Tile is GarbageTileComponent);
+            Assert.IsType<WallTileComponent>(hero.GridFace.GetSlotAt(4, bottom).Tile);
+            Assert.IsType<NoDropTileComponent>(hero.GridFace.GetSlotAt(5, bottom).Tile);
+        }
+
         /// <summary>
         /// The cove marked won (as WorldMapTests' travel does), travelled to the desert; its markers are checked, then the
         /// first's fight started.

@@ -104,6 +104,7 @@ namespace GameDataGenerator
             AddCharacters(data);
             AddWorld(data);
             AddDesert(data);
+            AddOtherTiles(data);
             AddLoot(data);
             AddCrewUpgrades(data);
             AddStore(data);
@@ -642,6 +643,40 @@ namespace GameDataGenerator
                 QuestType = QuestType.Main
             });
             data.GameConfigurations[0].MainQuestIds.Add("Quest_Main_02");
+        }
+
+        /// <summary>
+        /// The other exotic tiles and the obstacles. An extra action and a healing potion join the exotic deal (one of each
+        /// a fight, beside the doubloons and the stones); in the final encounter (the desert's ruins) each exotic dealt is a
+        /// xenolith, a blow to every enemy. The Brigand's tiles hold the obstacles: garbage (falls, never chains), a wall
+        /// (never drops off), a no-drop tile and a blocking one (never move).
+        /// </summary>
+        private static void AddOtherTiles(GameData data)
+        {
+            foreach (var exotic in new Dictionary<string, ETileTypeId> { { "ExtraAction", ETileTypeId.EXOTIC_EXTRA_ACTION }, { "HealingPotion", ETileTypeId.EXOTIC_HEALING_POTION }, { "Xenolith", ETileTypeId.EXOTIC_XENOLITH } })
+            {
+                TileType tile = Tile("TileType_Exotic_" + exotic.Key, exotic.Value, AbilityType.None, TargetingType.None, null, false);
+                tile.IsExotic = true;
+                data.TileTypes.Add(tile);
+            }
+            GameplayConfiguration gameplay = data.GameplayConfigurations[0];
+            gameplay.ExtraActionTileWeight = 1;
+            gameplay.MaxExtraActionTiles = 1;
+            gameplay.HealingPotionTileWeight = 1;
+            gameplay.MaxHealingPotionTiles = 1;
+            gameplay.MaxExoticTilesPerGame = 4;
+            data.EncounterConfigurations[0].XenolithEncounterId = "Encounter_Desert_02";
+
+            OffensiveSkills tiles = data.OffensiveSkills.Find(skills => skills.Id == "OffensiveSkills_Default");
+            var brigand = new OffensiveSkills { Id = "OffensiveSkills_Brigand", TileDistributionIds = new List<string>(tiles.TileDistributionIds), SpecialTypeId = tiles.SpecialTypeId };
+            foreach (var obstacle in new Dictionary<string, ETileTypeId> { { "Garbage", ETileTypeId.VARIATION_GARBAGE }, { "NoDrop", ETileTypeId.VARIATION_NO_DROP }, { "NoDropBlocking", ETileTypeId.VARIATION_NO_DROP_BLOCKING }, { "Wall", ETileTypeId.VARIATION_WALL } })
+            {
+                data.TileTypes.Add(Tile("TileType_" + obstacle.Key, obstacle.Value, AbilityType.None, TargetingType.None, null, false));
+                data.TileWeights.Add(new TileWeight { Id = "TileWeight_" + obstacle.Key, TypeId = "TileType_" + obstacle.Key, Weight = 1 });
+                brigand.TileDistributionIds.Add("TileWeight_" + obstacle.Key);
+            }
+            data.OffensiveSkills.Add(brigand);
+            data.Characters.Find(c => c.Id == BrigandId).OffensiveSkillsId = brigand.Id;
         }
 
         private static Encounter Encounter(string id, string name, string titleId, List<string> enemyIds)
