@@ -71,7 +71,7 @@ namespace Game.Tests
         public void TheCovesReinforcementJoinsTheEnemyOnceAnEnemyFalls()
         {
             TravelTo(RegionType.Caribbean);
-            StageManager stage = FightFrom(LocationNodeComponent.GetLocationNodeById("Location_Cove").GetComponentsInChildren<LocationMarkerComponent>(true).Single());
+            StageManager stage = FightFrom(WorldMapTests.Marker("Location_Cove"));
             CharacterComponent reinforcement = Assert.Single(stage.PlayerManager.ReinforcementCharacters);
             Func<SlotComponent, bool> belowTheReinforcement = slot => slot.Face.SlotComponents[slot.Index.X].Any(s => s.Tile is ReinforcementTileComponent);
             while (!stage.PlayerManager.EnemyCharacters.Contains(reinforcement) && FightTests.WaitForPlayersTurn(stage))
@@ -93,7 +93,7 @@ namespace Game.Tests
         public void TheExoticTilesDoTheirCommandsAsTheyDropOffAndTheObstaclesHoldOrFall()
         {
             TravelTo(RegionType.Caribbean);
-            StageManager stage = FightFrom(LocationNodeComponent.GetLocationNodeById("Location_Cove").GetComponentsInChildren<LocationMarkerComponent>(true).Single());
+            StageManager stage = FightFrom(WorldMapTests.Marker("Location_Cove"));
             Assert.True(FightTests.WaitForPlayersTurn(stage));
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             int bottom = GameplayConfig.GRID_SIZE - 1;
@@ -133,7 +133,7 @@ namespace Game.Tests
             TravelTo(RegionType.Desert);
             Assert.Equal(RegionType.Desert, Player.Progression.CurrentRegion);
             string[] locations = { "Location_Oasis", "Location_Ruins" };
-            LocationMarkerComponent[] markers = locations.Select(location => LocationNodeComponent.GetLocationNodeById(location).GetComponentsInChildren<LocationMarkerComponent>(true).Single()).ToArray();
+            LocationMarkerComponent[] markers = locations.Select(WorldMapTests.Marker).ToArray();
             Assert.All(markers, marker => Assert.Equal("QuestEntity_Main_02", Field<WorldEntity>(marker, "_entity").QuestNavigationInfo.Data.Id));
             return FightFrom(markers[0]);
         }

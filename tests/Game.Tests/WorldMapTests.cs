@@ -628,7 +628,7 @@ namespace Game.Tests
         }
 
         /// <summary>The marker of a location on the region's map.</summary>
-        private static LocationMarkerComponent Marker(string location)
+        internal static LocationMarkerComponent Marker(string location)
         {
             return LocationNodeComponent.GetLocationNodeById(location).GetComponentsInChildren<LocationMarkerComponent>(true).Single();
         }
