@@ -106,6 +106,8 @@ namespace GameDataGenerator
             AddFocusTiles(data);
             AddCharacters(data);
             AddWorld(data);
+            AddDesert(data);
+            AddOtherTiles(data);
             AddLoot(data);
             AddCrewUpgrades(data);
             AddStore(data);
@@ -583,6 +585,10 @@ namespace GameDataGenerator
             data.Enemies.Add(new Enemy { Id = "Enemy_Brigand", CharacterId = BrigandId, BehaviorType = BehaviorType.Default, ActionModifiersId = "ActionModifiers_Default" });
             data.Encounters.Add(Encounter(HarbourEncounterId, "Asset_Encounter_Default", "Encounter_Harbour_01_Title", new List<string> { "Enemy_Brigand" }));
             data.Encounters.Add(Encounter(CoveEncounterId, "Encounter_Cove_01", "Encounter_Cove_01_Title", new List<string> { "Enemy_Brigand", "Enemy_Brigand" }));
+            // A Brigand waits on the cove's bench: a reinforcement tile dealt to a hero's face brings him in once chained or
+            // dropped off the bottom (or sends him away).
+            data.Encounters.Find(e => e.Id == CoveEncounterId).ReinforcementIds.Add("Enemy_Brigand");
+            data.TileTypes.Add(Tile("TileType_Reinforcement", ETileTypeId.VARIATION_REINFORCEMENT, AbilityType.None, TargetingType.None, null, false));
             data.Rewards.Add(new Reward { Id = "Reward_Encounter", Currency = new Currency(50, 0, 0), Count = 1 });
 
             data.Quests.Add(new Quest
@@ -606,6 +612,81 @@ namespace GameDataGenerator
             });
             data.GridConfigurations.Add(new GridConfiguration { Id = "GridConfiguration_Default", Seed = 1, FaceConfigurationIds = new List<string> { "GridFace_Default" } });
             data.GridFaceConfigurations.Add(new GridFaceConfiguration { Id = "GridFace_Default", Seed = 1, ForcedTypes = new List<int>() });
+        }
+
+        /// <summary>
+        /// The desert's main quest: two locations, an encounter at each, fought under a rule that loses the fight once the
+        /// player has taken as many actions as it allows (its counter shows on the fight's rules board).
+        /// </summary>
+        private static void AddDesert(GameData data)
+        {
+            var locations = new List<string> { "Location_Oasis", "Location_Ruins" };
+            var encounters = new List<string>();
+            for (int i = 0; i < locations.Count; i++)
+            {
+                data.LocalizationInfos.Add(Loc(locations[i]));
+                data.Locations.Add(new Location { Id = locations[i], Name = locations[i], Region = RegionType.Desert, Environment = "scn_r02_s0" + (i + 1) + "_v01_day", LocalizationId = locations[i] + "_Loc" });
+                encounters.Add("Encounter_Desert_0" + (i + 1));
+                data.Encounters.Add(Encounter(encounters[i], encounters[i], encounters[i] + "_Title", new List<string> { "Enemy_Brigand" }));
+            }
+            data.FightRuleMaxActions.Add(new FightRuleMaxActions { Id = "FightRule_Desert_MaxActions", MaxActions = 4 });
+            data.AdvancedFightRules.Add(new AdvancedFightRules
+            {
+                Id = "AdvancedFightRules_Desert",
+                DescLocKey = "AdvancedFightRules_Desert_Desc",
+                PrefightTipLocKey = "AdvancedFightRules_Desert_Tip",
+                MinPartySize = 1,
+                MaxPartySize = 3,
+                FightConditionIds = new List<string>(),
+                FightRuleIds = new List<string> { "FightRule_Desert_MaxActions" }
+            });
+            data.Quests.Add(new Quest { Id = "Quest_Main_02", Name = "Quest_Main_02", Type = QuestType.Main, EncounterIds = encounters, RankRequirement = 1, AdvancedFightRulesId = "AdvancedFightRules_Desert" });
+            data.QuestEntitiesData.Add(new QuestEntityData
+            {
+                Id = "QuestEntity_Main_02",
+                TitleId = "Quest_Main_02_Title",
+                DescriptionId = "Quest_Main_02_Desc",
+                CharacterPortraitName = "Tex_Cameo_Captain",
+                LocationIds = locations,
+                QuestIds = new List<string> { "Quest_Main_02" },
+                GoToWorldRegionId = "Region_Desert",
+                QuestType = QuestType.Main
+            });
+            data.GameConfigurations[0].MainQuestIds.Add("Quest_Main_02");
+        }
+
+        /// <summary>
+        /// The other exotic tiles and the obstacles. An extra action and a healing potion join the exotic deal (one of each
+        /// a fight, beside the doubloons and the stones); in the final encounter (the desert's ruins) each exotic dealt is a
+        /// xenolith, a blow to every enemy. The Brigand's tiles hold the obstacles: garbage (falls, never chains), a wall
+        /// (never drops off), a no-drop tile and a blocking one (never move).
+        /// </summary>
+        private static void AddOtherTiles(GameData data)
+        {
+            foreach (var exotic in new Dictionary<string, ETileTypeId> { { "ExtraAction", ETileTypeId.EXOTIC_EXTRA_ACTION }, { "HealingPotion", ETileTypeId.EXOTIC_HEALING_POTION }, { "Xenolith", ETileTypeId.EXOTIC_XENOLITH } })
+            {
+                TileType tile = Tile("TileType_Exotic_" + exotic.Key, exotic.Value, AbilityType.None, TargetingType.None, null, false);
+                tile.IsExotic = true;
+                data.TileTypes.Add(tile);
+            }
+            GameplayConfiguration gameplay = data.GameplayConfigurations[0];
+            gameplay.ExtraActionTileWeight = 1;
+            gameplay.MaxExtraActionTiles = 1;
+            gameplay.HealingPotionTileWeight = 1;
+            gameplay.MaxHealingPotionTiles = 1;
+            gameplay.MaxExoticTilesPerGame = 4;
+            data.EncounterConfigurations[0].XenolithEncounterId = "Encounter_Desert_02";
+
+            OffensiveSkills tiles = data.OffensiveSkills.Find(skills => skills.Id == "OffensiveSkills_Default");
+            var brigand = new OffensiveSkills { Id = "OffensiveSkills_Brigand", TileDistributionIds = new List<string>(tiles.TileDistributionIds), SpecialTypeId = tiles.SpecialTypeId };
+            foreach (var obstacle in new Dictionary<string, ETileTypeId> { { "Garbage", ETileTypeId.VARIATION_GARBAGE }, { "NoDrop", ETileTypeId.VARIATION_NO_DROP }, { "NoDropBlocking", ETileTypeId.VARIATION_NO_DROP_BLOCKING }, { "Wall", ETileTypeId.VARIATION_WALL } })
+            {
+                data.TileTypes.Add(Tile("TileType_" + obstacle.Key, obstacle.Value, AbilityType.None, TargetingType.None, null, false));
+                data.TileWeights.Add(new TileWeight { Id = "TileWeight_" + obstacle.Key, TypeId = "TileType_" + obstacle.Key, Weight = 1 });
+                brigand.TileDistributionIds.Add("TileWeight_" + obstacle.Key);
+            }
+            data.OffensiveSkills.Add(brigand);
+            data.Characters.Find(c => c.Id == BrigandId).OffensiveSkillsId = brigand.Id;
         }
 
         private static Encounter Encounter(string id, string name, string titleId, List<string> enemyIds)

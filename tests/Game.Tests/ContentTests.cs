@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GalaSoft.MvvmLight.Messaging;
+using Host;
+using Lorrorio.SabersEdge;
+using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Events;
+using Lorrorio.SabersEdge.WorldMap;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Frames;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The content the data deals beyond the first fights, each test from host's start for the guest past its first run
+    /// (LoggedInGuest): the desert's quest, the cove's reinforcement, the desert's fight rule, and the exotic and
+    /// obstacle tiles.
+    /// </summary>
+    public class ContentTests : IClassFixture<LoggedInGuest>
+    {
+        public ContentTests()
+        {
+            StartToWorldMap();
+        }
+
+        private static Player Player
+        {
+            get { return DataManager.Instance.CurrentPlayer; }
+        }
+
+        // The cove won, the overview travels to the desert, whose map shows a marker for each of its locations; the
+        // desert quest's first marker opens its quest navigation, whose fight starts under the quest's rule, its counter
+        // on the fight's rules board.
+        [Fact]
+        public void TheDesertsMarkersShowAfterTravelAndItsFirstFightStartsFromItsMarker()
+        {
+            StageManager stage = TravelToTheDesertAndStartItsFirstFight();
+
+            Assert.Equal("Encounter_Desert_01", TransitionManager.Instance.Encounter.Id);
+            Assert.Equal(StageState.Idle, stage.CurrentStageState);
+            var counter = Field<UIAdvancedRuleCounterComponent>(RegisterComponent.GetComponent<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard"), "_counterComponent");
+            Assert.Equal("0/4", Field<UILabel>(counter, "_counterLabel").text);
+        }
+
+        // The desert's rule: once the player has taken its 4 actions (played by drags), the fight is lost, the board's
+        // counter full.
+        [Fact]
+        public void TheDesertsRuleLosesTheFightOnceItsActionsAreSpent()
+        {
+            StageManager stage = TravelToTheDesertAndStartItsFirstFight();
+            int actions = 0;
+            while (FightTests.WaitForPlayersTurn(stage))
+            {
+                Assert.NotNull(FightTests.PlayATurn(stage, chain => 0));
+                actions++;
+            }
+
+            Assert.True(stage.IsGameOver);
+            Assert.Equal(4, actions);
+            Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
+            var counter = Field<UIAdvancedRuleCounterComponent>(RegisterComponent.GetComponent<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard"), "_counterComponent");
+            Assert.Equal("4/4", Field<UILabel>(counter, "_counterLabel").text);
+        }
+
+        // The cove's Brigand waits on the bench; the fight started from the cove's marker and played by drags (clear of
+        // the reinforcement tile's column), he walks into the enemy's zone once an enemy falls, and the panel counts
+        // none left.
+        [Fact]
+        public void TheCovesReinforcementJoinsTheEnemyOnceAnEnemyFalls()
+        {
+            TravelTo(RegionType.Caribbean);
+            StageManager stage = FightFrom(WorldMapTests.Marker("Location_Cove"));
+            CharacterComponent reinforcement = Assert.Single(stage.PlayerManager.ReinforcementCharacters);
+            Func<SlotComponent, bool> belowTheReinforcement = slot => slot.Face.SlotComponents[slot.Index.X].Any(s => s.Tile is ReinforcementTileComponent);
+            while (!stage.PlayerManager.EnemyCharacters.Contains(reinforcement) && FightTests.WaitForPlayersTurn(stage))
+            {
+                Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(belowTheReinforcement) + (chain.Last().Tile.IsEdgeGrouping ? 4 : 0)));
+            }
+
+            Assert.Contains(reinforcement, stage.PlayerManager.EnemyCharacters);
+            Assert.Empty(stage.PlayerManager.ReinforcementCharacters);
+            Assert.Equal(2, stage.GameBoard.GetCellByContent(reinforcement).Zone);
+            Assert.Equal("x0", RegisterComponent.GetComponent<ReinforcementPanelComponent>("ReinforcementPanel").label.text);
+        }
+
+        // The other exotic and obstacle tiles, dealt on the bottom row of the first hero's face in the cove's fight (from
+        // its marker), then a turn played by drags above them: the potion, the extra action and the xenolith drop off and
+        // do what their commands do (the wounded hero healed, an extra action counted, every enemy hit), the garbage drops
+        // off too, while the wall and the no-drop tiles hold their places.
+        [Fact]
+        public void TheExoticTilesDoTheirCommandsAsTheyDropOffAndTheObstaclesHoldOrFall()
+        {
+            TravelTo(RegionType.Caribbean);
+            StageManager stage = FightFrom(WorldMapTests.Marker("Location_Cove"));
+            Assert.True(FightTests.WaitForPlayersTurn(stage));
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            int bottom = GameplayConfig.GRID_SIZE - 1;
+            ETileTypeId[] kinds = { ETileTypeId.EXOTIC_HEALING_POTION, ETileTypeId.EXOTIC_EXTRA_ACTION, ETileTypeId.EXOTIC_XENOLITH, ETileTypeId.VARIATION_GARBAGE, ETileTypeId.VARIATION_WALL, ETileTypeId.VARIATION_NO_DROP };
+            for (int x = 0; x < kinds.Length; x++)
+            {
+                // As the face deals a reinforcement tile (GridFaceComponent.IntroduceReinforcementTile).
+                SlotComponent slot = hero.GridFace.GetSlotAt(x, bottom);
+                BaseTileComponent tile = BaseTileComponent.Create(DataManager.Instance.TileTypeDatabase.GetTypeById(kinds[x]));
+                slot.ReleaseTile(true);
+                slot.SetTile(tile);
+                slot.SetTileEnabled(true);
+                tile.OnGenerate();
+            }
+            hero.Character.Health = hero.Character.MaxHealth / 2;
+            int enemies = stage.PlayerManager.EnemyCharacters.Sum(enemy => enemy.Character.Health);
+
+            Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(slot => slot.Index.Y == bottom || slot.Tile.IsEdgeGrouping)));
+
+            BonusCounter bonus = stage.GridManager.BonusCounter;
+            Assert.True(bonus.BonusHealingTiles > 0 && bonus.BonusActionTiles > 0);
+            Assert.True(hero.Character.Health > hero.Character.MaxHealth / 2, hero.Character.Health + "/" + hero.Character.MaxHealth);
+            Assert.True(stage.PlayerManager.EnemyCharacters.Sum(enemy => enemy.Character.Health) <= enemies - DataManager.Instance.GameConfiguration.CommandConfiguration.ExoticXenolithDamage);
+            Assert.DoesNotContain(hero.GridFace.SlotComponents.SelectMany(column => column), slot => slot.Tile is GarbageTileComponent);
+            Assert.IsType<WallTileComponent>(hero.GridFace.GetSlotAt(4, bottom).Tile);
+            Assert.IsType<NoDropTileComponent>(hero.GridFace.GetSlotAt(5, bottom).Tile);
+        }
+
+        /// <summary>
+        /// The cove marked won (as WorldMapTests' travel does), travelled to the desert; its markers are checked, then the
+        /// first's fight started.
+        /// </summary>
+        private static StageManager TravelToTheDesertAndStartItsFirstFight()
+        {
+            string cove = DataManager.Instance.QuestDatabase.Quests.First().Encounters.Last().Id;
+            Player.EncounterCompletions[cove] = new EncounterCompletion();
+            TravelTo(RegionType.Desert);
+            Assert.Equal(RegionType.Desert, Player.Progression.CurrentRegion);
+            string[] locations = { "Location_Oasis", "Location_Ruins" };
+            LocationMarkerComponent[] markers = locations.Select(WorldMapTests.Marker).ToArray();
+            Assert.All(markers, marker => Assert.Equal("QuestEntity_Main_02", Field<WorldEntity>(marker, "_entity").QuestNavigationInfo.Data.Id));
+            return FightFrom(markers[0]);
+        }
+
+        /// <summary>The world overview's region tapped, unless the player is there, run until the world map has loaded there.</summary>
+        private static void TravelTo(RegionType type)
+        {
+            if (Player.Progression.CurrentRegion == type)
+            {
+                return;
+            }
+            Region region = DataManager.Instance.RegionDatabase.Regions.Single(r => r.Type == type);
+            UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnWorldClicked();
+            RegisterComponent.GetComponent<UIWorldCarouselComponent>("WorldOverviewCarousel").MoveToRegion(region);
+            RunUntil(() => Player.Progression.IsRegionUnlocked(type), 300);
+            RunUntil(() => false, 60);
+            bool loaded = false;
+            Messenger.Default.Register<BootEvent>(region, e => loaded |= e.Type == BootEventType.LoadingCompleted);
+            RegisterComponent.GetComponent<UIWorldOverviewMenuComponent>(CRegistryKey.WorldOverviewMenu).OnClick();
+            RunUntil(() => loaded, 1200);
+            Messenger.Default.Unregister<BootEvent>(region);
+        }
+
+        /// <summary>A marker's quest navigation opened, its current encounter's cell and the prefight's Fight button tapped, run to the fight's first turn.</summary>
+        private static StageManager FightFrom(LocationMarkerComponent marker)
+        {
+            marker.OnClick();
+            var navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
+            Field<List<UIQuestNavigationCellView>>(navigation, "_cells").First(c => c.IsCurrent).OnCellUIButtonClicked();
+            RunUntil(() => false, 10);
+            RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel").OnFightClicked();
+            StageManager stage = null;
+            RunUntil(() => (stage = Application.loadedLevelName == Scene.MainGameScene ? RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager : null) != null
+                && stage.CurrentStageState == StageState.Idle, 2400);
+            return stage;
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            Type type = target.GetType();
+            while (type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+        }
+    }
+}
