@@ -175,7 +175,9 @@ public class GridStateIdle : GridStateBase
                     var adjFaceSlot = adjFace.GetSlotAt(slotIndex, slot.Index.Y);
                     _connectivityController.RegisterConnectedSlot(adjFaceSlot);
                     
-                    _stateMachine.GridManager.Rotate(direction);
+                    // Forced, as CanRotate refuses while a chain is connected: the turn refreshes the edge
+                    // groups against the chain, so no edge tile leads the combo back onto its own tiles.
+                    _stateMachine.GridManager.Rotate(direction, true);
                     _stateMachine.GridManager.ViewCurrentFace();
                     if( autoCombo )
                     {

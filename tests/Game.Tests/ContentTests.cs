@@ -76,7 +76,7 @@ namespace Game.Tests
             Func<SlotComponent, bool> belowTheReinforcement = slot => slot.Face.SlotComponents[slot.Index.X].Any(s => s.Tile is ReinforcementTileComponent);
             while (!stage.PlayerManager.EnemyCharacters.Contains(reinforcement) && FightTests.WaitForPlayersTurn(stage))
             {
-                Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(belowTheReinforcement) + (chain.Last().Tile.IsEdgeGrouping ? 4 : 0)));
+                Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(belowTheReinforcement)));
             }
 
             Assert.Contains(reinforcement, stage.PlayerManager.EnemyCharacters);
@@ -111,7 +111,7 @@ namespace Game.Tests
             hero.Character.Health = hero.Character.MaxHealth / 2;
             int enemies = stage.PlayerManager.EnemyCharacters.Sum(enemy => enemy.Character.Health);
 
-            Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(slot => slot.Index.Y == bottom || slot.Tile.IsEdgeGrouping)));
+            Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(slot => slot.Index.Y == bottom)));
 
             BonusCounter bonus = stage.GridManager.BonusCounter;
             Assert.True(bonus.BonusHealingTiles > 0 && bonus.BonusActionTiles > 0);

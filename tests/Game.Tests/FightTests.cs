@@ -310,11 +310,8 @@ namespace Game.Tests
         public void AChainEndingOnAGroupAcrossTheFacesEdgeGoesOnAsAComboOfBothHeroes()
         {
             StageManager stage = StartToFirstTurn(new List<StageState>());
+            Assert.True(WaitForPlayersTurn(stage));
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
-            for (int frame = 0; frame < 10 && stage.GridManager.GridState != GridState.Idle; frame++)
-            {
-                GameHost.Frame();
-            }
             // Three sword tiles down the face's right edge and three beside them on the next hero's face.
             GridFaceComponent next = stage.GridManager.GridComponent.GetAdjacentFace(hero.GridFace, BoardDirection.EBoardDirection.RIGHT);
             int last = GameplayConfig.GRID_SIZE - 1;
@@ -324,6 +321,12 @@ namespace Game.Tests
             foreach (SlotComponent slot in Enumerable.Range(top, 3).SelectMany(pair))
             {
                 slot.Tile.TileType = sword;
+            }
+            // Nothing else alike beside them on the next face: the combo there ends on its top tile, beside the chain's first.
+            TileType pistol = DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.ATTACK_PISTOL);
+            foreach (SlotComponent slot in next.SlotComponents.Take(2).SelectMany(column => column).Where(slot => slot.Tile.TileType == sword && (slot.Index.X == 1 || slot.Index.Y < top || slot.Index.Y > top + 2)))
+            {
+                slot.Tile.TileType = pistol;
             }
             hero.GridFace.CheckEdgeGroup(next);
 
@@ -338,6 +341,7 @@ namespace Game.Tests
             }
 
             Assert.Equal(new[] { hero, next.CharacterComponent }, stage.CommandManager.CurrentCommandGroup.CommandList.Select(command => command.Character));
+            Assert.True(WaitForPlayersTurn(stage));
         }
 
         [Fact]
