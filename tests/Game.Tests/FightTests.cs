@@ -439,10 +439,11 @@ namespace Game.Tests
             RunUntil(() => (battle = Application.loadedLevelName == Scene.MainGameScene ? RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager : null) != null && battle.CurrentStageState == StageState.Idle, 2400);
 
             EachCrewInItsZone(battle);
-            // The Gunner's turns, a defence chain if any, else a heal, until the other crew's blows fell him.
+            // The Gunner's turns, a defence chain if any, else a heal, else his weakest blow, until the other crew's blows fell him.
+            AbilityType[] least = { AbilityType.Faction, AbilityType.Special, AbilityType.AttackMelee, AbilityType.AttackRanged };
             while (WaitForPlayersTurn(battle))
             {
-                Assert.NotNull(PlayATurn(battle, chain => chain[0].Tile.TileType.AbilityType == AbilityType.Faction ? 0 : chain[0].Tile.TileType.AbilityType == AbilityType.Special ? 1 : 2));
+                Assert.NotNull(PlayATurn(battle, chain => Array.IndexOf(least, chain[0].Tile.TileType.AbilityType)));
             }
             Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
             TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());
