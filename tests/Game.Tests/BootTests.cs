@@ -138,10 +138,5 @@ namespace Game.Tests
             RunFramesUntil(() => !calendar.gameObject.activeSelf, 5);
             Assert.False(calendar.gameObject.activeSelf);
         }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }

@@ -170,15 +170,5 @@ namespace Game.Tests
                 && stage.CurrentStageState == StageState.Idle, 2400);
             return stage;
         }
-
-        private static T Field<T>(object target, string name)
-        {
-            Type type = target.GetType();
-            while (type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null)
-            {
-                type = type.BaseType;
-            }
-            return (T)type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }

@@ -90,5 +90,16 @@ namespace Game.Tests
             }
             Messenger.Default.Unregister<BootEvent>(recipient);
         }
+
+        /// <summary>A serialized (non-public) field's value, declared on the target's type or one it derives from.</summary>
+        internal static T Field<T>(object target, string name)
+        {
+            Type type = target.GetType();
+            while (type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+        }
     }
 }

@@ -325,10 +325,5 @@ namespace Game.Tests
                 return response;
             }
         }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }

@@ -147,10 +147,5 @@ namespace Game.Tests
             boat.OnEntityClicked();
             return RegisterComponent.GetComponent<UIMultiplayerEventView>("MultiplayerEventView");
         }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }

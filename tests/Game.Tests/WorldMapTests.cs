@@ -705,15 +705,5 @@ namespace Game.Tests
         {
             return Field<List<UIQuestNavigationCellView>>(RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView"), "_cells");
         }
-
-        private static T Field<T>(object target, string name)
-        {
-            Type type = target.GetType();
-            while (type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null)
-            {
-                type = type.BaseType;
-            }
-            return (T)type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }
