@@ -95,6 +95,8 @@ namespace Game.Tests
             Skill skill = Shown<UICharacterInspectionSkillComponent>().Single(s => s.TileType.AbilityType == AbilityType.AttackRanged).TileType.Skill;
             int doubloons = Player.Inventory.Currency.Doubloons;
             Assert.Equal(1, Crew("Captain").GetSkillLevel(AbilityType.AttackRanged));
+            Assert.Equal("Upgrade " + skill.GetName() + " (level 1)", ((UILabel)Field(skills, "_skillNameLabel")).text);
+            Assert.Matches("Next level:\n.+", ((UILabel)Field(skills, "_messageLabel")).text);
 
             skills.OnUpgradePressed();
             skills.OnUpgradeReleased();

@@ -422,7 +422,7 @@ namespace GameDataGenerator
                 SkillIcon = "Icon_" + id,
                 SkillLevelsInfoId = "SkillLevelsInfo_Default",
                 SkillEffectIds = new List<string> { effectId },
-                SkillLevelEffectIds = new List<string>(),
+                SkillLevelEffectIds = new List<string> { effectId },
                 FocusUnlockLevel = 99
             };
         }
