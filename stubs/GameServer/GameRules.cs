@@ -301,6 +301,7 @@ namespace GameServer
             {
                 StaticId = character.Id,
                 Level = 1,
+                XpForNextLevel = Design.GetXpForNextLevel(1),
                 GearSetLevel = 1,
                 MeleeSkillLevel = 1,
                 RangedSkillLevel = 1,

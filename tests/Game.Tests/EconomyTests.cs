@@ -601,8 +601,9 @@ namespace Game.Tests
         }
 
         // Jobs 30 and 32: the loot menu's Brigand pack draws the shards that unlock him; the chest panel shows them, then
-        // the unlock screen, and his unlock starts the shipped promotion, whose popup and map button offer it. A pack the
-        // doubloons left can't pay is refused with the missing doubloons offered, and nothing changes hands.
+        // the unlock screen, and he joins at level 1 with his XP to level 2; his unlock starts the shipped promotion, whose
+        // popup and map button offer it. A pack the doubloons left can't pay is refused with the missing doubloons offered,
+        // and nothing changes hands.
         [Fact]
         public void TheBrigandsPackDrawsHisUnlockAndItsPromotionAndAPackBeyondTheDoubloonsIsRefused()
         {
@@ -632,6 +633,7 @@ namespace Game.Tests
             Assert.True(opened);
             Assert.True(unlockShown);
             Assert.True(Crew("Brigand").InCrew);
+            Assert.Equal(DataManager.Instance.DesignConfiguration.GetXpForNextLevel(1), Crew("Brigand").XpForNextLevel);
             Assert.Equal(doubloons - 400, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
 
             // The menu lists its packs again, and the Brigand's once more.
