@@ -66,6 +66,7 @@ public class UISocialComponent : MonoBehaviour
 
     public void OnFacebookLoginClicked()
     {
+        _popup.CenterButtonClicked -= OnFacebookLoginClicked;
         if (!_triggeredByCode)
         {
             DataTracker.Instance.OnFacebookLoginTapped(FacebookLocation.Settings);

@@ -177,7 +177,7 @@ namespace Game.Tests
         }
 
         // The Facebook popup's login button signs in through the options' Facebook part; the sign-in stand-in refuses, and
-        // the refusal offers a retry, which tries again and shows the second refusal.
+        // the refusal offers a retry, which tries again and shows the next refusal, each retry starting one login.
         [Fact]
         public void AFacebookLoginFacebookRefusesOffersARetryAndKeepsTheGuestAccount()
         {
@@ -194,7 +194,10 @@ namespace Game.Tests
             Assert.Equal("Login failed", Field<UILabel>(popup, "_titleLabel").text);
             Assert.True(Field<GameObject>(popup, "_centerButton").activeSelf);
             Assert.False(Field<GameObject>(popup, "_blocker").activeSelf);
-            popup.OnCenterButtonClick();
+            for (int retry = 0; retry < 3; retry++)
+                popup.OnCenterButtonClick();
+            // Each retry's refusal offers the next retry once: a tap starts one login.
+            Assert.Single(Field<Action>(popup, "CenterButtonClicked").GetInvocationList());
             Assert.True(shown.activeSelf);
             Assert.Equal("Login failed", Field<UILabel>(popup, "_titleLabel").text);
             Assert.Equal(Platform.Local, DataManager.Instance.CurrentPlatform);
