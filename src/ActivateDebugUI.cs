@@ -16,6 +16,7 @@ public class ActivateDebugUI : BaseBootStep
 			debugUI.AddComponent<Debugger>();
 			debugUI.AddComponent<GUIConsole>();
 			debugUI.AddComponent<GUIButtons>();
+			Object.DontDestroyOnLoad(debugUI);
 			DebugCommands.RegisterBaseCommands();
 		}
 

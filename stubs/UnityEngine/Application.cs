@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine (UnityEngine.dll): Application (platform, paths, scene loading, quit) and AsyncOperation.
+// Part of the stand-in for the Unity engine (UnityEngine.dll): Application (platform, paths, scene loading, quit, the log callback) and AsyncOperation.
 using System;
 using System.Globalization;
 using System.IO;
@@ -36,6 +36,20 @@ namespace UnityEngine
         public const string PersistentDataPathVariable = "UNITY_PERSISTENT_DATA_PATH";
 
         internal static bool _quitCalled;
+
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        /// <summary>Raised by each Debug.Log* line (and each exception logged) with its text, stack trace and type.</summary>
+        public static event LogCallback logMessageReceived;
+
+        internal static void RaiseLogMessage(string condition, string stackTrace, LogType type)
+        {
+            LogCallback callback = logMessageReceived;
+            if (callback != null)
+            {
+                callback(condition, stackTrace, type);
+            }
+        }
 
         public static RuntimePlatform platform
         {

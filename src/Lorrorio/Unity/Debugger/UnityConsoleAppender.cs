@@ -9,6 +9,7 @@ namespace Lorrorio.Unity.Debugger
 
 		static UnityConsoleAppender()
 		{
+			Application.logMessageReceived += MesageReceived;
 		}
 
 		/// <summary>
