@@ -59,6 +59,7 @@ namespace Game.Tests
         private static void StartSession()
         {
             EngineHost.Reset();
+            new CreateSceneDispatcher().Run().MoveNext();
             Serializer.SetJsonSerializationAdapter(new Adapter());
             BuildInfo.RefreshConfiguration().MoveNext();
             new RegisterServices().Run().MoveNext();
@@ -322,9 +323,9 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 32's rule: a promotion once shown is in the player's tracking with its start, so after a restart (the
-        // tracking saved, the game started again) it is offered again while it runs, in the promotion button's list and
-        // the store.
+        // Job 32's rule: a promotion once shown is in the player's tracking with its start, so after a restart (the game
+        // quit as a user closes it, which saves the player, then started again) it is offered again while it runs, in the
+        // promotion button's list and the store.
         [Fact]
         public void AShownPromotionIsOfferedAgainAfterARestartWhileItRuns()
         {
@@ -345,9 +346,8 @@ namespace Game.Tests
             new InitPromotionManagerStep().Run().MoveNext();
             Messenger.Default.Send(new OnPlayerCharacterUnlockEvent(Brigand));
             Assert.Equal(PromotionState.Display, PromotionManager.Instance.Promotions.Single().State);
-            SaveGameResult? saved = null;
-            ServiceLocator.Get<ISaveGameService>().SavePlayerTracking(r => saved = r);
-            RunFramesUntil(() => saved.HasValue);
+            Application.Quit();
+            Settle();
 
             StartSession();
             PromotionManager.Instance.WorldMapEventDispatcher = new WorldMapEventDispatcher();
