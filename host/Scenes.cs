@@ -175,7 +175,9 @@ namespace Host
             // The camera the grid's effects show under (combos across faces, what an exotic tile gave).
             Blank.Registered(Blank.Make<Camera>("GridFX_Camera").gameObject, "GridFX_Camera");
             PuzzleCameraComponent puzzleCamera = Blank.Make<PuzzleCameraComponent>("PuzzleCamera");
-            puzzleCamera.cameraGO = Blank.Make<Camera>("PuzzleCameraView").gameObject;
+            // The grid's camera turns about the pivot, and peeks at a side face when the device tilts.
+            puzzleCamera.cameraGO = Blank.Make<Camera>("PuzzleCameraView", puzzleCamera.transform).gameObject;
+            puzzleCamera.cameraGO.AddComponent<GridTiltTrackingComponent>();
             puzzleCamera.doorCameraGO = Blank.Make<Camera>("DoorCamera").gameObject;
             Blank.Make<GameplayManager>("GameplayManager");
             // The fight's spawn pools, with the effects the code spawns from them by name.
@@ -203,15 +205,13 @@ namespace Host
             ui.gameObject.AddComponent<UIRoot>();
             Blank.Registered(Blank.Make<Camera>("UICamera", ui).gameObject, "UICamera");
             Blank.Registered(Blank.Make<Camera>("GameUICamera", ui).gameObject, "GameUICamera");
-            Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", ui).gameObject, "AdvancedRulesBoard");
-            Blank.Registered(Blank.Make<ReinforcementPanelComponent>("ReinforcementPanel", ui).gameObject, "ReinforcementPanel");
             FightScreens();
         }
 
         /// <summary>
-        /// What the player taps in and after the fight, under a root of its own (the boot hides the registered "UI"):
+        /// What the player sees and taps in and after the fight, under a root of its own (the boot hides the registered "UI"):
         /// the header with its options menu and faction chart, the speed-up, the move button (its dispatcher opens and closes
-        /// the top view), the abandon popup, the end screens, the fight's texts and the cameos.
+        /// the top view), the abandon popup, the end screens, the fight's texts, the cameos, the rules board and the reinforcement panel.
         /// </summary>
         private static void FightScreens()
         {
@@ -235,6 +235,8 @@ namespace Host
             Blank.Set(inGameText, "_animator", textAnimator);
             Blank.Registered(inGameText.gameObject, "InGameText");
             Blank.Registered(Blank.Make<CameoHolderComponent>("CameoHolder", screens).gameObject, CRegistryKey.CameoHolder);
+            Blank.Registered(Blank.Make<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard", screens).gameObject, "AdvancedRulesBoard");
+            Blank.Registered(Blank.Make<ReinforcementPanelComponent>("ReinforcementPanel", screens).gameObject, "ReinforcementPanel");
         }
 
         /// <summary>The end of battle panel: its victory and defeat screens.</summary>

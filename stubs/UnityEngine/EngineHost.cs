@@ -36,8 +36,14 @@ namespace UnityEngine
 
         // ---- frames ----
 
-        /// <summary>Runs one frame of dt seconds, Input giving the touches the device reports for it.</summary>
+        /// <summary>Runs one frame of dt seconds, Input giving the touches the device reports for it, the device held flat.</summary>
         public static void Frame(float dt, params Touch[] touches)
+        {
+            Frame(dt, Input.Flat, touches);
+        }
+
+        /// <summary>Runs one frame of dt seconds, Input giving the device's acceleration (its tilt) and the touches it reports for it.</summary>
+        public static void Frame(float dt, Vector3 acceleration, params Touch[] touches)
         {
             if (QuitRequested)
             {
@@ -45,6 +51,7 @@ namespace UnityEngine
             }
             Time.Advance(dt);
             Input._touches = touches;
+            Input._acceleration = acceleration;
 
             foreach (MonoBehaviour mb in _behaviours.ToArray())
             {
@@ -64,6 +71,7 @@ namespace UnityEngine
             RunDestroyQueue();
             RunPendingLoad();
             Input._touches = new Touch[0];
+            Input._acceleration = Input.Flat;
             if (Application._quitCalled && !_quitHandled)
             {
                 _quitHandled = true;

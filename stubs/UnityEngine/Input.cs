@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine (UnityEngine.dll): Input (the touches the host feeds; no mouse or key comes here) and Screen.
+// Part of the stand-in for the Unity engine (UnityEngine.dll): Input (the touches and tilt the host feeds; no mouse or key comes here) and Screen.
 
 namespace UnityEngine
 {
@@ -24,12 +24,15 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The device's touch screen, mouse and back button: the touches are those the host feeds for the frame
-    /// (EngineHost.Frame), as the device reports them; no mouse button or key is ever pressed.
+    /// The device's touch screen, accelerometer, mouse and back button: the touches and the acceleration (the device's
+    /// tilt; held flat, face up, unless fed) are those the host feeds for the frame (EngineHost.Frame), as the device
+    /// reports them; no mouse button or key is ever pressed.
     /// </summary>
     public static class Input
     {
+        internal static readonly Vector3 Flat = new Vector3(0f, 0f, -1f);
         internal static Touch[] _touches = new Touch[0];
+        internal static Vector3 _acceleration = Flat;
 
         public static Vector3 mousePosition
         {
@@ -38,7 +41,7 @@ namespace UnityEngine
 
         public static Vector3 acceleration
         {
-            get { return new Vector3(0f, 0f, -1f); }
+            get { return _acceleration; }
         }
 
         public static int touchCount

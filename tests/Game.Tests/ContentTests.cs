@@ -42,6 +42,7 @@ namespace Game.Tests
             Assert.Equal(StageState.Idle, stage.CurrentStageState);
             var counter = Field<UIAdvancedRuleCounterComponent>(RegisterComponent.GetComponent<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard"), "_counterComponent");
             Assert.Equal("0/4", Field<UILabel>(counter, "_counterLabel").text);
+            Assert.True(counter.gameObject.activeInHierarchy);
         }
 
         // The desert's rule: once the player has taken its 4 actions (played by drags), the fight is lost, the board's

@@ -227,6 +227,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TiltingTheDeviceInAnIdleTurnPeeksAtTheSideFaceWhoseHerosCameoTapShowsHisFace()
+        {
+            StageManager stage = StartToFirstTurn(new List<StageState>());
+            Assert.True(WaitForPlayersTurn(stage));
+            Transform camera = GameObject.Find("PuzzleCameraView").transform;
+            float level = camera.localPosition.x;
+
+            // The device tilted to the left for a second: the grid's camera slides to that side and its cameo shows the side face's hero.
+            for (int frame = 0; frame < 30; frame++)
+            {
+                EngineHost.Frame(GameHost.FrameTime, new Vector3(0.8f, 0f, -0.6f));
+            }
+            CameoComponent cameo = Field<CameoComponent>(RegisterComponent.GetComponent<CameoHolderComponent>(CRegistryKey.CameoHolder), "_leftCameo");
+            CharacterComponent side = stage.GridManager.GridComponent.CurrentCubeFace.LeftFaceFrame.Face.CharacterComponent;
+            Assert.True(camera.localPosition.x < level - 10f);
+            Assert.True(cameo.gameObject.activeInHierarchy);
+            Assert.Same(side, cameo.CharComp);
+            Assert.NotSame(side, stage.GridManager.ActiveCharacter);
+
+            cameo.gameObject.SendMessage("OnClick");
+            Assert.Same(side, stage.GridManager.ActiveCharacter);
+        }
+
+        [Fact]
         public void ExoticCurrencyTilesCountTowardTheRewardsWhileOtherExoticsStopOnceTheEnemiesFell()
         {
             StageManager stage = StartToFirstTurn(new List<StageState>());
