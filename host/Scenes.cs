@@ -281,6 +281,16 @@ namespace Host
             return panel;
         }
 
+        /// <summary>A reward scroller's slots, as its prefab lays them out: three in each of its two groups.</summary>
+        private static void RewardSlots(UIRewardScroller scroller)
+        {
+            foreach (string group in new[] { "A", "B" })
+            {
+                Transform anchor = ((GameObject)Blank.Get(scroller, "_anchor" + group + "GO")).transform;
+                Blank.Set(scroller, "_anchors" + group, Enumerable.Range(0, 3).Select(i => Blank.Child("Slot_" + i, anchor).transform).ToList());
+            }
+        }
+
         /// <summary>An exotic tile's effect: its label says what the tile gave.</summary>
         private static GameObject ExoticEffect(string name)
         {
@@ -391,7 +401,12 @@ namespace Host
             Blank.Set(tabs, "_tabPrefab", Prefabs.With<UITab>("Prefab_Tab"));
             Blank.Set(multiplayerEvent, "_tabController", tabs);
             Blank.Registered(Blank.Make<UIWorldMapEventListener>("UIWorldMapEventListener", ui).gameObject, "UIWorldMapEventListener");
-            Blank.Set(Blank.Make<UIDailyBountiesView>("DailyBounties", ui), "_timeLeftLocKey", "UI_DailyBounties_TimeLeft");
+            UIDailyBountiesView bounties = Blank.Make<UIDailyBountiesView>("DailyBounties", ui);
+            Blank.Set(bounties, "_timeLeftLocKey", "UI_DailyBounties_TimeLeft");
+            // A bounty's cell shows its reward in its scroller's slots.
+            GameObject bountyCell = Prefabs.With<UIDailyBountiesCellView>("Prefab_DailyBountyCell");
+            RewardSlots((UIRewardScroller)Blank.Get(bountyCell.GetComponent<UIDailyBountiesCellView>(), "_rewardScroller"));
+            Blank.Set(bounties, "_dailyBountiesCellPrefab", bountyCell.GetComponent<UIDailyBountiesCellView>());
             Blank.Set(Blank.Make<UIPromotionButtonView>("PromotionButton", ui), "_buttonCellPrefab", Prefabs.With<UIPromotionButtonCellView>("Prefab_PromotionButtonCell"));
             Blank.Registered(Blank.Make<UIPopupPromotion>("PopupPromotion", ui).gameObject, "PopupPromotion");
             Blank.Set(Blank.Registered(Blank.Make<UIItemFinderScreenComponent>("ItemFinder", ui).gameObject, "ItemFinderScreen").GetComponent<UIItemFinderScreenComponent>(), "_questNavigationViewPrefab", questCell);

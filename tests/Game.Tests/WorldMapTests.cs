@@ -620,8 +620,8 @@ namespace Game.Tests
             Menu.OnLootClicked();
         }
 
-        // The bounties list shows the time left to the day's reset and each bounty's reward, which only a rebuild (at the
-        // reset) would take down.
+        // The bounties list shows the time left to the day's reset and each bounty's reward in its cell, which only a
+        // rebuild (at the reset) would take down.
         [Fact]
         public void TheBountiesListShowsTheTimeLeftToItsResetAndEachBountysReward()
         {
@@ -633,7 +633,7 @@ namespace Game.Tests
             Assert.StartsWith(string.Format("New bounties in {0}h {1}m ", (int)left.TotalHours, left.Minutes), Field<UILabel>(view, "_timeLeftLabel").text);
             List<UIDailyBountiesCellView> cells = Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews");
             Assert.NotEmpty(cells);
-            Assert.All(cells, cell => Assert.NotEmpty(Field<List<UIRewardComponent>>(Field<UIRewardScroller>(cell, "_rewardScroller"), "_rewardComponents")));
+            Assert.All(cells, cell => Assert.Contains(Field<List<UIRewardComponent>>(Field<UIRewardScroller>(cell, "_rewardScroller"), "_rewardComponents"), reward => reward.gameObject.activeInHierarchy));
             Menu.OnBountiesClicked();
         }
 
