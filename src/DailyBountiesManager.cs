@@ -97,8 +97,8 @@ public class DailyBountiesManager : IndestructibleSingletonBehaviour<DailyBounti
 			_currentDailyBounties.Add(bounty);
 		}
 
-		// The final bounty goes last and does not count events of its own. Its progress reflects
-		// only what the shown code stores for it.
+		// The final bounty goes last and does not count events of its own. Its progress is what its
+		// type stores for it.
 		DailyBounty finalBounty = new DailyBounty (_currentDailyBountiesData.FinalDailyBounty, false);
 		_currentDailyBounties.Add(finalBounty);
 	}

@@ -345,7 +345,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FellingEveryEnemyWinsWithThreeStarsShowsTheVictoryScreenThenGoesBackToTheWorldMapWhereItsBountyIsClaimed()
+        public void FellingEveryEnemyWinsWithThreeStarsShowsTheVictoryScreenThenGoesBackToTheWorldMapWhereItsBountyThenTheFinalBountyAreClaimed()
         {
             StageManager stage = StartToFirstTurn(new List<StageState>());
             int reputation = DataManager.Instance.CurrentPlayer.Progression.Reputation;
@@ -373,6 +373,13 @@ namespace Game.Tests
             UnityEngine.Object.FindObjectsOfType(typeof(UIDailyBountiesCellView)).Cast<UIDailyBountiesCellView>().Single(cell => cell.DailyBounty == bounty).OnClaimClicked();
             RunUntil(() => bounty.Claimed);
             Assert.True(bounty.Claimed);
+            // With the others claimed, the final bounty has completed; its claim pays.
+            DailyBounty final = DailyBountiesManager.Instance.CurrentDailyBounties.Single(b => b.Id == "DailyBounty_Final");
+            Assert.True(final.Completed);
+            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
+            UnityEngine.Object.FindObjectsOfType(typeof(UIDailyBountiesCellView)).Cast<UIDailyBountiesCellView>().Single(cell => cell.DailyBounty == final).OnClaimClicked();
+            RunUntil(() => final.Claimed);
+            Assert.Equal(stones + final.Reward.Currency.Stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
             // The currency bar's reputation button opens the reputation bar, showing the reputation reached within the rank.
             UnityEngine.Object.FindObjectOfType<UICurrencyDisplayComponent>().OnReputationBarClicked();
             PlayerProgression progression = DataManager.Instance.CurrentPlayer.Progression;

@@ -31,12 +31,14 @@ namespace Lorrorio.SabersEdge.Data
     }
 
     /// <summary>
-    /// Counts one step of the bounty for each event of its kind (DailyBountyClaimedEvent).
+    /// Counts one step of the bounty for each other bounty claimed (DailyBountyClaimedEvent). The final bounty tracks
+    /// no progress of its own, so the step is stored here, in the player's daily bounty progression.
     /// </summary>
     public void OnDailyBountyEvent(DailyBounty dailyBounty, object evt)
     {
-      if (evt is DailyBountyClaimedEvent)
+      if (evt is DailyBountyClaimedEvent && !dailyBounty.Completed)
       {
+        DataManager.Instance.CurrentPlayer.Progression.IncrementDailyBountyProcress(dailyBounty.Id);
         dailyBounty.IncrementProgress();
       }
     }
