@@ -71,6 +71,14 @@ public class UIDailyBountiesCellView : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A cell taken down (with the world scene, before the fight ends) no longer hears the fight's end.
+    /// </summary>
+    private void OnDestroy()
+    {
+        DataDocumentManager.Instance.OnFactionMatchedAgainstFinished -= OnFactionMatchedAgainstFinished;
+    }
+
     public void Initialize(DailyBounty bounty, bool darkOverlay, bool showGoButtons)
     {
         // Stops a reward load still pending from a previous bounty so it cannot fill this reused

@@ -398,21 +398,51 @@ namespace UnityEngine
             obj.OnDestroyed();
         }
 
+        /// <summary>
+        /// As in Unity, each script of the tree hears OnDestroy (a parent's before its children's) while the whole tree
+        /// still stands, so it may still reach, or hand elsewhere, what lies under it; then the tree goes.
+        /// </summary>
         private static void DestroyTree(GameObject go)
+        {
+            WillDestroy(go);
+            Gone(go);
+        }
+
+        private static void WillDestroy(GameObject go)
+        {
+            foreach (Component c in go._components.ToArray())
+            {
+                WillDestroyComponent(c);
+            }
+            foreach (Transform child in go.transform._children.ToArray())
+            {
+                WillDestroy(child.gameObject);
+            }
+        }
+
+        private static void Gone(GameObject go)
         {
             foreach (Transform child in go.transform._children.ToArray())
             {
-                DestroyTree(child.gameObject);
+                Gone(child.gameObject);
             }
             foreach (Component c in go._components.ToArray())
             {
-                DestroyComponent(c);
+                c._destroyed = true;
+                c.OnDestroyed();
             }
             go._destroyed = true;
             _objects.Remove(go);
         }
 
         private static void DestroyComponent(Component component)
+        {
+            WillDestroyComponent(component);
+            component._destroyed = true;
+            component.OnDestroyed();
+        }
+
+        private static void WillDestroyComponent(Component component)
         {
             MonoBehaviour mb = component as MonoBehaviour;
             if (mb != null)
@@ -426,8 +456,6 @@ namespace UnityEngine
                 }
                 _behaviours.Remove(mb);
             }
-            component._destroyed = true;
-            component.OnDestroyed();
         }
 
         // ---- scene loading ----

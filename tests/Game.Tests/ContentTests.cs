@@ -157,12 +157,12 @@ namespace Game.Tests
             Messenger.Default.Unregister<BootEvent>(region);
         }
 
-        /// <summary>A marker's quest navigation opened, its current encounter's cell and the prefight's Fight button tapped, run to the fight's first turn.</summary>
-        private static StageManager FightFrom(LocationMarkerComponent marker)
+        /// <summary>A marker's quest navigation opened, its current encounter's cell (or the given one's) and the prefight's Fight button tapped, run to the fight's first turn.</summary>
+        internal static StageManager FightFrom(LocationMarkerComponent marker, Encounter encounter = null)
         {
             marker.OnClick();
             var navigation = RegisterComponent.GetComponent<UIQuestNavigationView>("QuestNavigationView");
-            Field<List<UIQuestNavigationCellView>>(navigation, "_cells").First(c => c.IsCurrent).OnCellUIButtonClicked();
+            Field<List<UIQuestNavigationCellView>>(navigation, "_cells").First(c => encounter == null ? c.IsCurrent : c.Encounter == encounter).OnCellUIButtonClicked();
             RunUntil(() => false, 10);
             RegisterComponent.GetComponent<UIPrefightScreenComponent>("Prefab_PreFightPanel").OnFightClicked();
             StageManager stage = null;

@@ -386,6 +386,44 @@ namespace Game.Tests
             Assert.Equal((progression.Reputation - DataManager.Instance.DesignConfiguration.GetTotalReputationForRank(progression.Rank)).ToString(), UnityEngine.Object.FindObjectOfType<UIReputationMenuComponent>().RankLowerBoundLabel.text);
         }
 
+        // The bounties seen, then a fight won (the harbour again, from its marker): a bounty claimed after it is paid and
+        // leaves the list, and no exception is logged (the world's exit with its reward scrollers filled, the cells it
+        // took down).
+        [Fact]
+        public void ABountyClaimedAfterAWonFightIsPaidAndLeavesTheList()
+        {
+            StageManager stage = StartToFirstTurn(new List<StageState>());
+            Fell(stage, stage.PlayerManager.EnemyCharacters);
+            TapToTheWorldMap(EndScreen<UIEndGameVictoryComponent>());
+            var errors = new System.IO.StringWriter();
+            System.IO.TextWriter stderr = Console.Error;
+            Console.SetError(errors);
+            try
+            {
+                UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
+                RunUntil(() => false, 10);
+                UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
+                stage = ContentTests.FightFrom(WorldMapTests.Marker("Location_Harbour"), DataManager.Instance.QuestDatabase.Quests.First().Encounters.First());
+                Fell(stage, stage.PlayerManager.EnemyCharacters);
+                TapToTheWorldMap(EndScreen<UIEndGameVictoryComponent>());
+                DailyBounty bounty = DailyBountiesManager.Instance.CurrentDailyBounties.Single(b => b.Id == "DailyBounty_WinMain");
+                int doubloons = DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons;
+                UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
+                RunUntil(() => false, 10);
+                UIDailyBountiesView view = UnityEngine.Object.FindObjectOfType<UIDailyBountiesView>();
+                Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews").Single(cell => cell.DailyBounty == bounty).OnClaimClicked();
+                RunUntil(() => Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews").All(cell => cell.DailyBounty != bounty), 60);
+
+                Assert.Equal(doubloons + bounty.Reward.Currency.Doubloons, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
+                Assert.DoesNotContain(Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews"), cell => cell.DailyBounty == bounty);
+            }
+            finally
+            {
+                Console.SetError(stderr);
+            }
+            Assert.DoesNotContain("Exception:", errors.ToString());
+        }
+
         [Fact]
         public void AnEventBattleLostByPlayToTheOtherCrewsBlowsIsReportedToTheServerThenGoesBackToTheWorldMap()
         {
