@@ -369,7 +369,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FellingEveryEnemyWinsWithThreeStarsShowsTheVictoryScreenThenGoesBackToTheWorldMapWhereItsBountyIsClaimed()
+        public void FellingEveryEnemyWinsWithThreeStarsShowsTheVictoryScreenThenGoesBackToTheWorldMapWhereItsBountyThenTheFinalBountyAreClaimed()
         {
             StageManager stage = StartToFirstTurn(new List<StageState>());
             int reputation = DataManager.Instance.CurrentPlayer.Progression.Reputation;
@@ -397,10 +397,55 @@ namespace Game.Tests
             UnityEngine.Object.FindObjectsOfType(typeof(UIDailyBountiesCellView)).Cast<UIDailyBountiesCellView>().Single(cell => cell.DailyBounty == bounty).OnClaimClicked();
             RunUntil(() => bounty.Claimed);
             Assert.True(bounty.Claimed);
+            // With the others claimed, the final bounty has completed; its claim pays.
+            DailyBounty final = DailyBountiesManager.Instance.CurrentDailyBounties.Single(b => b.Id == "DailyBounty_Final");
+            Assert.True(final.Completed);
+            int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
+            UnityEngine.Object.FindObjectsOfType(typeof(UIDailyBountiesCellView)).Cast<UIDailyBountiesCellView>().Single(cell => cell.DailyBounty == final).OnClaimClicked();
+            RunUntil(() => final.Claimed);
+            Assert.Equal(stones + final.Reward.Currency.Stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
             // The currency bar's reputation button opens the reputation bar, showing the reputation reached within the rank.
             UnityEngine.Object.FindObjectOfType<UICurrencyDisplayComponent>().OnReputationBarClicked();
             PlayerProgression progression = DataManager.Instance.CurrentPlayer.Progression;
             Assert.Equal((progression.Reputation - DataManager.Instance.DesignConfiguration.GetTotalReputationForRank(progression.Rank)).ToString(), UnityEngine.Object.FindObjectOfType<UIReputationMenuComponent>().RankLowerBoundLabel.text);
+        }
+
+        // The bounties seen, then a fight won (the harbour again, from its marker): a bounty claimed after it is paid and
+        // leaves the list, and no exception is logged (the world's exit with its reward scrollers filled, the cells it
+        // took down).
+        [Fact]
+        public void ABountyClaimedAfterAWonFightIsPaidAndLeavesTheList()
+        {
+            StageManager stage = StartToFirstTurn(new List<StageState>());
+            Fell(stage, stage.PlayerManager.EnemyCharacters);
+            TapToTheWorldMap(EndScreen<UIEndGameVictoryComponent>());
+            var errors = new System.IO.StringWriter();
+            System.IO.TextWriter stderr = Console.Error;
+            Console.SetError(errors);
+            try
+            {
+                UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
+                RunUntil(() => false, 10);
+                UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
+                stage = ContentTests.FightFrom(WorldMapTests.Marker("Location_Harbour"), DataManager.Instance.QuestDatabase.Quests.First().Encounters.First());
+                Fell(stage, stage.PlayerManager.EnemyCharacters);
+                TapToTheWorldMap(EndScreen<UIEndGameVictoryComponent>());
+                DailyBounty bounty = DailyBountiesManager.Instance.CurrentDailyBounties.Single(b => b.Id == "DailyBounty_WinMain");
+                int doubloons = DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons;
+                UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
+                RunUntil(() => false, 10);
+                UIDailyBountiesView view = UnityEngine.Object.FindObjectOfType<UIDailyBountiesView>();
+                Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews").Single(cell => cell.DailyBounty == bounty).OnClaimClicked();
+                RunUntil(() => Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews").All(cell => cell.DailyBounty != bounty), 60);
+
+                Assert.Equal(doubloons + bounty.Reward.Currency.Doubloons, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
+                Assert.DoesNotContain(Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews"), cell => cell.DailyBounty == bounty);
+            }
+            finally
+            {
+                Console.SetError(stderr);
+            }
+            Assert.DoesNotContain("Exception:", errors.ToString());
         }
 
         [Fact]
