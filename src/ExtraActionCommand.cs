@@ -1,5 +1,7 @@
+using System.Collections;
+
 /// <summary>
-/// Exotic extra action: fills the character's speed bar, so it is among the next to act.
+/// Exotic extra action: the character whose face dropped the tile takes the next turn.
 /// </summary>
 public class ExtraActionCommand : BaseExoticCommand
 {
@@ -11,9 +13,26 @@ public class ExtraActionCommand : BaseExoticCommand
     {
         if (!_character.IsDefeated())
         {
+            new Lorrorio.Core.Task(TakeTheNextTurn(), true);
+        }
+        SpawnFX("Prefab_FX_Exotic_ExtraAction", "UI_InGame_Exotic_ExtraAction");
+    }
+
+    /// <summary>
+    /// Once the turn ends, StageStateUpdateSpeeds sets the acting character's speed back to 0 and picks the next; the
+    /// turn is then handed to this character, his speed bar full, and the one picked acts after him.
+    /// </summary>
+    private IEnumerator TakeTheNextTurn()
+    {
+        while (_stageManager.CurrentStageState != StageState.UpdateSpeeds && !_stageManager.IsGameOver)
+        {
+            yield return null;
+        }
+        if (!_stageManager.IsGameOver && !_character.IsDefeated())
+        {
+            _stageManager.PlayerManager.CurrentCharacter = _character;
             _character.Character.CurrentSpeed = DataManager.Instance.GameConfiguration.CharacterConfiguration.CharacterSpeedMax;
             _character.HealthComponent.CharacterHUD.UpdateSpeed(true);
         }
-        SpawnFX("Prefab_FX_Exotic_ExtraAction", "UI_InGame_Exotic_ExtraAction");
     }
 }

@@ -100,13 +100,7 @@ namespace Game.Tests
             ETileTypeId[] kinds = { ETileTypeId.EXOTIC_HEALING_POTION, ETileTypeId.EXOTIC_EXTRA_ACTION, ETileTypeId.EXOTIC_XENOLITH, ETileTypeId.VARIATION_GARBAGE, ETileTypeId.VARIATION_WALL, ETileTypeId.VARIATION_NO_DROP };
             for (int x = 0; x < kinds.Length; x++)
             {
-                // As the face deals a reinforcement tile (GridFaceComponent.IntroduceReinforcementTile).
-                SlotComponent slot = hero.GridFace.GetSlotAt(x, bottom);
-                BaseTileComponent tile = BaseTileComponent.Create(DataManager.Instance.TileTypeDatabase.GetTypeById(kinds[x]));
-                slot.ReleaseTile(true);
-                slot.SetTile(tile);
-                slot.SetTileEnabled(true);
-                tile.OnGenerate();
+                FightTests.Deal(hero.GridFace.GetSlotAt(x, bottom), kinds[x]);
             }
             hero.Character.Health = hero.Character.MaxHealth / 2;
             int enemies = stage.PlayerManager.EnemyCharacters.Sum(enemy => enemy.Character.Health);

@@ -97,6 +97,16 @@ namespace Game.Tests
             return a != b && Math.Abs(a.Index.X - b.Index.X) <= 1 && Math.Abs(a.Index.Y - b.Index.Y) <= 1;
         }
 
+        /// <summary>A tile of the kind dealt to the slot, as the face deals a reinforcement tile (GridFaceComponent.IntroduceReinforcementTile).</summary>
+        internal static void Deal(SlotComponent slot, ETileTypeId kind)
+        {
+            BaseTileComponent tile = BaseTileComponent.Create(DataManager.Instance.TileTypeDatabase.GetTypeById(kind));
+            slot.ReleaseTile(true);
+            slot.SetTile(tile);
+            slot.SetTileEnabled(true);
+            tile.OnGenerate();
+        }
+
         [Fact]
         public void TheHarbourFightPlayedByDragsGoesOnUntilTheEnemyFallsThenBackToTheWorldMapWithTheCaribbeanUnlocked()
         {
@@ -153,6 +163,23 @@ namespace Game.Tests
             UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnWorldClicked();
             RunFramesUntil(() => player.Progression.IsRegionUnlocked(RegionType.Caribbean), 10);
             Assert.True(player.Progression.IsRegionUnlocked(RegionType.Caribbean));
+        }
+
+        // An extra action tile dealt on the bottom row of the hero's face drops off after his turn, played by drags: the next
+        // turn is his again.
+        [Fact]
+        public void AnExtraActionTileDroppedOffByTheHeroGivesHimTheNextTurn()
+        {
+            StageManager stage = StartToFirstTurn(new List<StageState>());
+            Assert.True(WaitForPlayersTurn(stage));
+            CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            Deal(hero.GridFace.GetSlotAt(0, GameplayConfig.GRID_SIZE - 1), ETileTypeId.EXOTIC_EXTRA_ACTION);
+
+            Assert.NotNull(PlayATurn(stage, chain => 0));
+
+            Assert.Equal(1, stage.GridManager.BonusCounter.BonusActionTiles);
+            Assert.True(WaitForPlayersTurn(stage));
+            Assert.Same(hero, stage.PlayerManager.CurrentCharacter);
         }
 
         [Fact]
