@@ -112,6 +112,9 @@ namespace Game.Tests
         {
             StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent[] heroes = stage.PlayerManager.PlayerCharacters.ToArray();
+            // The grid deals its exotic kinds at random: a doubloon tile dealt on the first hero's bottom row drops off after his turn.
+            Assert.True(WaitForPlayersTurn(stage));
+            Deal(stage.PlayerManager.CurrentCharacter.GridFace.GetSlotAt(0, GameplayConfig.GRID_SIZE - 1), ETileTypeId.EXOTIC_EXTRA_DOUBLOONS);
             var played = new Dictionary<AbilityType, int>();
             var seen = new HashSet<string>();
             // Each turn a heal as soon as a hero is wounded, else a chain under an exotic tile, of the kind played least.
