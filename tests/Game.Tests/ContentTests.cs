@@ -30,26 +30,15 @@ namespace Game.Tests
             get { return DataManager.Instance.CurrentPlayer; }
         }
 
-        // The cove won, the overview travels to the desert, whose map shows a marker for each of its locations; the
-        // desert quest's first marker opens its quest navigation, whose fight starts under the quest's rule, its counter
-        // on the fight's rules board.
-        [Fact]
-        public void TheDesertsMarkersShowAfterTravelAndItsFirstFightStartsFromItsMarker()
-        {
-            StageManager stage = TravelToTheDesertAndStartItsFirstFight();
-
-            Assert.Equal("Encounter_Desert_01", TransitionManager.Instance.Encounter.Id);
-            Assert.Equal(StageState.Idle, stage.CurrentStageState);
-            var counter = Field<UIAdvancedRuleCounterComponent>(RegisterComponent.GetComponent<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard"), "_counterComponent");
-            Assert.Equal("0/4", Field<UILabel>(counter, "_counterLabel").text);
-        }
-
         // The desert's rule: once the player has taken its 4 actions (played by drags), the fight is lost, the board's
-        // counter full.
+        // counter full. The enemy is given more health than 4 actions take, whatever the board deals and the blows roll.
         [Fact]
         public void TheDesertsRuleLosesTheFightOnceItsActionsAreSpent()
         {
-            StageManager stage = TravelToTheDesertAndStartItsFirstFight();
+            StageManager stage = TravelToTheDesertAndFight(0);
+            Character enemy = stage.PlayerManager.EnemyCharacters.Single().Character;
+            enemy.ChangeMaxHealthModifier(1000);
+            enemy.InitForCombat();
             int actions = 0;
             while (FightTests.WaitForPlayersTurn(stage))
             {
@@ -62,6 +51,36 @@ namespace Game.Tests
             Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
             var counter = Field<UIAdvancedRuleCounterComponent>(RegisterComponent.GetComponent<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard"), "_counterComponent");
             Assert.Equal("4/4", Field<UILabel>(counter, "_counterLabel").text);
+        }
+
+        // The cove won, the overview travels to the desert, whose map shows a marker for each of its locations; each
+        // marker opens the desert quest's navigation, whose fight starts under the quest's rule, its counter on the fight's
+        // rules board, and is won by drags within its actions, blows first: the oasis, then the ruins, the final encounter
+        // (its exotics xenoliths). Back on the world map after the last, the game says the story is to be continued.
+        [Fact]
+        public void TheDesertsFightsStartFromTheirMarkersAfterTravelAndAreWonByDragsWithinTheRulesActionsThenToBeContinued()
+        {
+            for (int location = 0; location < 2; location++)
+            {
+                StageManager stage = TravelToTheDesertAndFight(location);
+                Assert.Equal("Encounter_Desert_0" + (location + 1), TransitionManager.Instance.Encounter.Id);
+                Assert.Equal(location == 1, stage.IsFinalEncounter);
+                var counter = Field<UIAdvancedRuleCounterComponent>(RegisterComponent.GetComponent<UIAdvancedRulesBoardComponent>("AdvancedRulesBoard"), "_counterComponent");
+                Assert.Equal("0/4", Field<UILabel>(counter, "_counterLabel").text);
+                int actions = 0;
+                while (FightTests.WaitForPlayersTurn(stage))
+                {
+                    Assert.NotNull(FightTests.PlayATurn(stage, chain => chain[0].Tile.TileType.IsAttack ? 0 : 1));
+                    actions++;
+                }
+
+                Assert.Equal(GameResult.Victory, DataManager.Instance.LastGameResult.Victory);
+                Assert.InRange(actions, 1, 4);
+                FightTests.TapToTheWorldMap(FightTests.EndScreen<UIEndGameVictoryComponent>());
+            }
+            UILabel title = Field<UILabel>(RegisterComponent.GetComponent<UIPopup>("Popup"), "_titleLabel");
+            RunUntil(() => title.text == "To be continued");
+            Assert.Equal("To be continued", title.text);
         }
 
         // The cove's Brigand waits on the bench; the fight started from the cove's marker and played by drags (clear of
@@ -118,9 +137,9 @@ namespace Game.Tests
 
         /// <summary>
         /// The cove marked won (as WorldMapTests' travel does), travelled to the desert; its markers are checked, then the
-        /// first's fight started.
+        /// fight of the given one (0 the oasis, 1 the ruins) started.
         /// </summary>
-        private static StageManager TravelToTheDesertAndStartItsFirstFight()
+        private static StageManager TravelToTheDesertAndFight(int location)
         {
             string cove = DataManager.Instance.QuestDatabase.Quests.First().Encounters.Last().Id;
             Player.EncounterCompletions[cove] = new EncounterCompletion();
@@ -129,7 +148,7 @@ namespace Game.Tests
             string[] locations = { "Location_Oasis", "Location_Ruins" };
             LocationMarkerComponent[] markers = locations.Select(WorldMapTests.Marker).ToArray();
             Assert.All(markers, marker => Assert.Equal("QuestEntity_Main_02", Field<WorldEntity>(marker, "_entity").QuestNavigationInfo.Data.Id));
-            return FightFrom(markers[0]);
+            return FightFrom(markers[location]);
         }
 
         /// <summary>The world overview's region tapped, unless the player is there, run until the world map has loaded there.</summary>

@@ -622,12 +622,16 @@ namespace GameDataGenerator
         {
             var locations = new List<string> { "Location_Oasis", "Location_Ruins" };
             var encounters = new List<string>();
+            // The desert's enemy, an enemy only, frail enough that two blows fell him, within the rule's actions.
+            AddCharacter(data, "Character_Nomad", "Nomad", RarityLevel.Common, 6, 4, 1, new List<string>());
+            data.Characters.Find(c => c.Id == "Character_Nomad").IsAvailable = false;
+            data.Enemies.Add(new Enemy { Id = "Enemy_Nomad", CharacterId = "Character_Nomad", BehaviorType = BehaviorType.Default, ActionModifiersId = "ActionModifiers_Default" });
             for (int i = 0; i < locations.Count; i++)
             {
                 data.LocalizationInfos.Add(Loc(locations[i]));
                 data.Locations.Add(new Location { Id = locations[i], Name = locations[i], Region = RegionType.Desert, Environment = "scn_r02_s0" + (i + 1) + "_v01_day", LocalizationId = locations[i] + "_Loc" });
                 encounters.Add("Encounter_Desert_0" + (i + 1));
-                data.Encounters.Add(Encounter(encounters[i], encounters[i], encounters[i] + "_Title", new List<string> { "Enemy_Brigand" }));
+                data.Encounters.Add(Encounter(encounters[i], encounters[i], encounters[i] + "_Title", new List<string> { "Enemy_Nomad" }));
             }
             data.FightRuleMaxActions.Add(new FightRuleMaxActions { Id = "FightRule_Desert_MaxActions", MaxActions = 4 });
             data.AdvancedFightRules.Add(new AdvancedFightRules
