@@ -538,11 +538,14 @@ namespace Game.Tests
             RunUntil(() => (battle = Application.loadedLevelName == Scene.MainGameScene ? RegisterComponent.GetComponent<GameplayManager>("GameplayManager").StageManager : null) != null && battle.CurrentStageState == StageState.Idle, 2400);
 
             EachCrewInItsZone(battle);
-            // The Gunner's turns, a defence chain if any, else a heal, else his weakest blow, until the other crew's blows fell him.
-            AbilityType[] least = { AbilityType.Faction, AbilityType.Special, AbilityType.AttackMelee, AbilityType.AttackRanged };
+            // The Gunner's turns, his weakest blow if any, else the other, else a defence, else a heal, each clear of the
+            // exotic tiles' columns (a potion dropping off would bring him back to full health, an extra action give him
+            // a turn more), until the other crew's blows fell him.
+            AbilityType[] least = { AbilityType.AttackMelee, AbilityType.AttackRanged, AbilityType.Faction, AbilityType.Special };
+            Func<SlotComponent, bool> belowAnExotic = slot => slot.Face.SlotComponents[slot.Index.X].Any(s => s.Tile is BaseExoticTileComponent);
             while (WaitForPlayersTurn(battle))
             {
-                Assert.NotNull(PlayATurn(battle, chain => Array.IndexOf(least, chain[0].Tile.TileType.AbilityType)));
+                Assert.NotNull(PlayATurn(battle, chain => chain.Count(belowAnExotic) * least.Length + Array.IndexOf(least, chain[0].Tile.TileType.AbilityType)));
             }
             Assert.Equal(GameResult.Defeat, DataManager.Instance.LastGameResult.Victory);
             TapToTheWorldMap(EndScreen<UIEndGameDefeatComponent>());
