@@ -360,13 +360,16 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>A test whose frames log no exception: what the game writes on standard error is checked at the test's end.</summary>
-    public abstract class NoExceptionLogged : IDisposable
+    /// <summary>
+    /// A test (or a part of one, in a using block) whose frames log no exception: what the game writes on standard error
+    /// is checked at its end.
+    /// </summary>
+    public class NoExceptionLogged : IDisposable
     {
         private readonly StringWriter _errors = new StringWriter();
         private readonly TextWriter _stderr = Console.Error;
 
-        protected NoExceptionLogged()
+        public NoExceptionLogged()
         {
             Console.SetError(_errors);
         }

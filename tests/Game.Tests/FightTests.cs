@@ -449,10 +449,7 @@ namespace Game.Tests
             StageManager stage = StartToFirstTurn(new List<StageState>());
             Fell(stage, stage.PlayerManager.EnemyCharacters);
             TapToTheWorldMap(EndScreen<UIEndGameVictoryComponent>());
-            var errors = new System.IO.StringWriter();
-            System.IO.TextWriter stderr = Console.Error;
-            Console.SetError(errors);
-            try
+            using (new NoExceptionLogged())
             {
                 UnityEngine.Object.FindObjectOfType<UIMainMenuComponent>().OnBountiesClicked();
                 RunUntil(() => false, 10);
@@ -471,11 +468,6 @@ namespace Game.Tests
                 Assert.Equal(doubloons + bounty.Reward.Currency.Doubloons, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
                 Assert.DoesNotContain(Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews"), cell => cell.DailyBounty == bounty);
             }
-            finally
-            {
-                Console.SetError(stderr);
-            }
-            Assert.DoesNotContain("Exception:", errors.ToString());
         }
 
         [Fact]

@@ -195,7 +195,9 @@ namespace Game.Tests
             Assert.True(Field<GameObject>(popup, "_centerButton").activeSelf);
             Assert.False(Field<GameObject>(popup, "_blocker").activeSelf);
             for (int retry = 0; retry < 3; retry++)
+            {
                 popup.OnCenterButtonClick();
+            }
             // Each retry's refusal offers the next retry once: a tap starts one login.
             Assert.Single(Field<Action>(popup, "CenterButtonClicked").GetInvocationList());
             Assert.True(shown.activeSelf);
