@@ -53,7 +53,7 @@ namespace UnityEngine
                     Console.Error.WriteLine("Error: " + text);
                     break;
             }
-            Application.RaiseLogMessage(text, message is Exception ? ((Exception)message).StackTrace ?? string.Empty : string.Empty, type);
+            Application.RaiseLogMessage(text, (message as Exception)?.StackTrace ?? string.Empty, type);
         }
     }
 }
