@@ -470,7 +470,7 @@ public class StageManager
 
 	private void OnForceStageState(StageState state)
 	{
-		_stateMachine.ChangeState(state);
+		_stateMachine.ForceState(state);
 	}
 
 	private void OnFinishState()

@@ -126,6 +126,23 @@ public class StageStateIdle : StageStateBase
 	/// </summary>
 	public override void OnExit()
 	{
+		StopChecks();
+
+		// Target selection stays enabled through an AI turn and is turned off only after a player
+		// turn.
+		if(!_stateMachine.StageManager.PlayerManager.IsCurrentPlayerAI)
+		{
+			_stateMachine.StageManager.PlayerCanSelectTarget = false;
+		}
+		
+		_stateMachine.ChangeState(StageState.CameraIntro);
+	}
+
+	/// <summary>
+	/// Stops the turn's checks; a Move leaves Idle without OnExit, so ForceState stops them then.
+	/// </summary>
+	public void StopChecks()
+	{
 		if(_skipTurnCheckTask != null)
 		{
 			_skipTurnCheckTask.Stop();
@@ -137,14 +154,5 @@ public class StageStateIdle : StageStateBase
 			_rulesCheckTask.Stop();
 			_rulesCheckTask = null;
 		}
-
-		// Target selection stays enabled through an AI turn and is turned off only after a player
-		// turn.
-		if(!_stateMachine.StageManager.PlayerManager.IsCurrentPlayerAI)
-		{
-			_stateMachine.StageManager.PlayerCanSelectTarget = false;
-		}
-		
-		_stateMachine.ChangeState(StageState.CameraIntro);
 	}
 }

@@ -61,6 +61,20 @@ public class StageStateMachine
 		EStageEvents.StageStateChanged(state);
 	}
 	
+	/// <summary>
+	/// A forced change (a Move) leaves the current state without its OnExit, so the Idle state's
+	/// turn checks are stopped first, as its OnExit stops them.
+	/// </summary>
+	public void ForceState(StageState state)
+	{
+		StageStateIdle idle = _currentState as StageStateIdle;
+		if(idle != null)
+		{
+			idle.StopChecks();
+		}
+		ChangeState(state);
+	}
+	
 	public void FinishState()
 	{
 		if(_currentState != null)

@@ -30,7 +30,7 @@ namespace Game.Tests
             get { return DataManager.Instance.CurrentPlayer; }
         }
 
-        // The desert's rule: once the player has taken its 4 actions (played by drags), the fight is lost, the board's
+        // The desert's rule: once the player has taken its 4 actions (a Move, then drags), the fight is lost, the board's
         // counter full. The enemy is given more health than 4 actions take, whatever the board deals and the blows roll.
         [Fact]
         public void TheDesertsRuleLosesTheFightOnceItsActionsAreSpent()
@@ -42,7 +42,14 @@ namespace Game.Tests
             int actions = 0;
             while (FightTests.WaitForPlayersTurn(stage))
             {
-                Assert.NotNull(FightTests.PlayATurn(stage, chain => 0));
+                if (actions == 0)
+                {
+                    MoveAndCloseTheTopView(stage);
+                }
+                else
+                {
+                    Assert.NotNull(FightTests.PlayATurn(stage, chain => 0));
+                }
                 actions++;
             }
 
@@ -55,8 +62,10 @@ namespace Game.Tests
 
         // The cove won, the overview travels to the desert, whose map shows a marker for each of its locations; each
         // marker opens the desert quest's navigation, whose fight starts under the quest's rule, its counter on the fight's
-        // rules board, and is won by drags within its actions, blows first: the oasis, then the ruins, the final encounter
-        // (its exotics xenoliths). Back on the world map after the last, the game says the story is to be continued.
+        // rules board, and is won within its actions: the oasis by three Moves, then a drag that fells the Nomad on the
+        // last action (his health brought to 1, whatever the blow rolls); then the ruins, the final encounter (its exotics
+        // xenoliths), by drags, blows first. Back on the world map after the last, the game says the story is to be
+        // continued.
         [Fact]
         public void TheDesertsFightsStartFromTheirMarkersAfterTravelAndAreWonByDragsWithinTheRulesActionsThenToBeContinued()
         {
@@ -71,7 +80,18 @@ namespace Game.Tests
                 int actions = 0;
                 while (FightTests.WaitForPlayersTurn(stage))
                 {
-                    Assert.NotNull(FightTests.PlayATurn(stage, chain => chain[0].Tile.TileType.IsAttack ? 0 : 1));
+                    if (location == 0 && actions < 3)
+                    {
+                        MoveAndCloseTheTopView(stage);
+                    }
+                    else
+                    {
+                        if (location == 0)
+                        {
+                            stage.PlayerManager.EnemyCharacters.Single().Character.Health = 1;
+                        }
+                        Assert.NotNull(FightTests.PlayATurn(stage, chain => chain[0].Tile.TileType.IsAttack ? 0 : 1));
+                    }
                     actions++;
                 }
 
@@ -150,6 +170,13 @@ namespace Game.Tests
             LocationMarkerComponent[] markers = locations.Select(WorldMapTests.Marker).ToArray();
             Assert.All(markers, marker => Assert.Equal("QuestEntity_Main_02", Field<WorldEntity>(marker, "_entity").QuestNavigationInfo.Data.Id));
             return FightFrom(markers[location]);
+        }
+
+        /// <summary>The current hero's Move (FightTests.Move), then the move button's second tap closing the top view.</summary>
+        private static void MoveAndCloseTheTopView(StageManager stage)
+        {
+            FightTests.Move(stage);
+            GameObject.Find("MoveButton").SendMessage("OnClick");
         }
 
         /// <summary>The world overview's region tapped, unless the player is there, run until the world map has loaded there.</summary>

@@ -234,12 +234,27 @@ namespace Game.Tests
             StageManager stage = StartToFirstTurn(new List<StageState>());
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
             BoardCell from = stage.GameBoard.GetCellByContent(hero);
-            BoardCell to = stage.GameBoard.GetEmptyCellsByPlayerName(from.PlayerName).First();
 
-            // The move button's tap, then a drag in the top view from the hero's cell to the empty one, where
-            // InGameInputs hands the touch on, at the points of the screen where the player sees them; its second tap closes the view.
-            GameObject.Find("MoveButton").SendMessage("OnClick");
+            BoardCell to = Move(stage);
+
             Assert.True(stage.InTopView);
+            Assert.Same(to, stage.GameBoard.GetCellByContent(hero));
+            Assert.Null(from.Content);
+            Assert.NotEqual(StageState.Action, stage.CurrentStageState);
+            GameObject.Find("MoveButton").SendMessage("OnClick");
+            Assert.False(stage.InTopView);
+        }
+
+        /// <summary>
+        /// The current hero's Move: the move button's tap, then a drag in the top view from his cell to the first empty one
+        /// of his side, where InGameInputs hands the touch on, at the points of the screen where the player sees them; run
+        /// until the move's action is over. The view stays open (the button's second tap closes it).
+        /// </summary>
+        internal static BoardCell Move(StageManager stage)
+        {
+            BoardCell from = stage.GameBoard.GetCellByContent(stage.PlayerManager.CurrentCharacter);
+            BoardCell to = stage.GameBoard.GetEmptyCellsByPlayerName(from.PlayerName).First();
+            GameObject.Find("MoveButton").SendMessage("OnClick");
             Camera camera = GameObject.FindWithTag("Stage_Camera").camera;
             stage.StartMovementDrag(camera.WorldToScreenPoint(from.transform.position));
             stage.UpdateMovementDrag(camera.WorldToScreenPoint(to.transform.position));
@@ -248,12 +263,7 @@ namespace Game.Tests
             {
                 GameHost.Frame();
             }
-
-            Assert.Same(to, stage.GameBoard.GetCellByContent(hero));
-            Assert.Null(from.Content);
-            Assert.NotEqual(StageState.Action, stage.CurrentStageState);
-            GameObject.Find("MoveButton").SendMessage("OnClick");
-            Assert.False(stage.InTopView);
+            return to;
         }
 
         [Fact]
