@@ -84,8 +84,9 @@ namespace Game.Tests
             Assert.All(sheet, line => Assert.Matches("[0-9]", line));
         }
 
-        // Skills start at level 1, whose upgrade a level 1 hero may buy: the tap takes its doubloons and raises the skill.
-        // The next level costs more than the doubloons left: its tap is refused with the missing doubloons offered.
+        // Skills start at level 1, whose upgrade a level 1 hero may buy: the tap takes its doubloons and raises the skill,
+        // whose next level then shows a gain. The next level costs more than the doubloons left: its tap is refused with
+        // the missing doubloons offered.
         [Fact]
         public void ASkillUpgradeIsBoughtAndTheNextRefusedWhenTheDoubloonsFallShort()
         {
@@ -103,9 +104,11 @@ namespace Game.Tests
             RunUntil(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf);
             Assert.Equal(2, Crew("Captain").GetSkillLevel(AbilityType.AttackRanged));
             Assert.Equal(doubloons - skill.SkillLevelsInfo.Costs[1].Doubloons, Player.Inventory.Currency.Doubloons);
+            Assert.Equal("Upgrade " + skill.GetName() + " (level 2)", ((UILabel)Field(skills, "_skillNameLabel")).text);
+            Assert.Matches("Next level:\n.*\\+[1-9]", ((UILabel)Field(skills, "_messageLabel")).text);
             skills.OnUpgradePressed();
             skills.OnUpgradeReleased();
-            RunUntil(() => Find<InsufficientFundsPopupView>() != null, 60);
+            RunUntil(() => Find<InsufficientFundsPopupView>() != null);
             Find<InsufficientFundsPopupView>().OnCancelClicked();
             RunUntil(() => false, 10);
 
@@ -130,7 +133,7 @@ namespace Game.Tests
             var input = (UIFullScreenInputComponent)Field(chest, "_fullScreenInput");
             while (!enough() && Player.Inventory.Currency.Doubloons >= 100)
             {
-                RunUntil(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+                RunUntil(() => Shown<UIGatchaPackOption>().Length == 2);
                 Shown<UIGatchaPackOption>().Single(option => ((LootPackOption)Field(option, "_option")).Id == "LootPackOption_Standard_1").Purchase();
                 bool opened = false;
                 for (int tap = 0; tap < 12 && !(opened && Find<UIGatchaListComponent>() != null); tap++)
@@ -141,7 +144,7 @@ namespace Game.Tests
                     input.OnRelease();
                 }
             }
-            RunUntil(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            RunUntil(() => Shown<UIGatchaPackOption>().Length == 2);
             Find<UIGatchaListComponent>().OnBackButtonClicked();
             RunUntil(() => false, 5);
             Assert.True(enough());

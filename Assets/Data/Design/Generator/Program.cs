@@ -367,11 +367,11 @@ namespace GameDataGenerator
             {
                 Id = "SkillEffectType_Damage",
                 DescLocKey = "Skill_Damage_Desc",
-                PowerModifierLvls = new List<double> { 1, 1.1 },
-                FocusModiferLvls = new List<double> { 1, 1 },
+                PowerModifierLvls = new List<double> { 1, 1.1, 1.2 },
+                FocusModiferLvls = new List<double> { 1, 1, 1.1 },
                 ApplyFactionModifier = true
             });
-            data.SkillEffectTypesHeal.Add(new SkillEffectTypeHeal { Id = "SkillEffectType_Heal", DescLocKey = "Skill_Heal_Desc", PowerModifierLvls = new List<double> { 0.2, 0.25 } });
+            data.SkillEffectTypesHeal.Add(new SkillEffectTypeHeal { Id = "SkillEffectType_Heal", DescLocKey = "Skill_Heal_Desc", PowerModifierLvls = new List<double> { 0.2, 0.25, 0.3 } });
             data.SkillEffectTypesApplyBuff.Add(new SkillEffectTypeApplyBuff { Id = "SkillEffectType_ApplyRally", BuffDataId = "Buff_Rally" });
 
             // The buff the captain's trait gives the crew: more melee power for two turns.
@@ -382,13 +382,13 @@ namespace GameDataGenerator
                 BuffInfoId = "BuffInfo_Rally",
                 BuffEffectDataIds = new List<string> { "BuffEffect_Rally_Melee" },
                 RemoveOnAbility = new List<AbilityType>(),
-                TurnDurationLvls = new List<int> { 2, 3 }
+                TurnDurationLvls = new List<int> { 2, 3, 4 }
             });
             data.BuffEffectsModifierStat.Add(new BuffEffectModifierStat
             {
                 Id = "BuffEffect_Rally_Melee",
                 DescLocKey = "Buff_Rally_Desc",
-                ValueLvls = new List<double> { 0.1, 0.15 },
+                ValueLvls = new List<double> { 0.1, 0.15, 0.2 },
                 StatsTypes = new List<StatsType> { StatsType.AttackMelee },
                 ValueIsPercentage = true,
                 CharacterProfileInfoIds = new List<string>()
