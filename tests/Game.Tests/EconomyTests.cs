@@ -531,7 +531,7 @@ namespace Game.Tests
             var forge = Find<UIUpgradePanelComponent>();
             RunUntil(() => ((UIButton)Field(forge, "_forgeButton")).isEnabled, 90);
             forge.OnForgeClick();
-            RunUntil(() => !forge.IsForging, 120);
+            RunUntil(() => !forge.IsForging);
             // The forged gear's popup, tapped away once it takes taps.
             RunUntil(() => false, 60);
             var tap = (UIFullScreenInputComponent)Field(forge, "_fullScreenInput");
@@ -596,7 +596,7 @@ namespace Game.Tests
             card.OnPress(true);
             RunUntil(() => false, 60);
             card.OnPress(false);
-            RunUntil(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf, 60);
+            RunUntil(() => !RegisterComponent.GetGameObject("CharacterScreenInputBlocker").activeSelf);
             var train = Find<UICharacterScreenDetailsTrainComponent>();
             train.OnUpgradeRarity();
             RunUntil(() => Crew("Gunner").Rarity != rarity);
@@ -611,7 +611,7 @@ namespace Game.Tests
         public void TheBrigandsPackDrawsHisUnlockAndItsPromotionAndAPackBeyondTheDoubloonsIsRefused()
         {
             Find<UIMainMenuComponent>().OnLootClicked();
-            RunUntil(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            RunUntil(() => Shown<UIGatchaPackOption>().Length == 2);
             var chest = RegisterComponent.GetComponent<UIGatchaChestComponent>("Prefab_Panel_Gatcha_Chest");
             var unlock = RegisterComponent.GetComponent<UIGatchaCharacterUnlockComponent>("Prefab_Panel_GatchaCharacterUnlock");
             int doubloons = DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons;
@@ -640,9 +640,9 @@ namespace Game.Tests
             Assert.Equal(doubloons - 400, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
 
             // The menu lists its packs again, and the Brigand's once more.
-            RunUntil(() => Shown<UIGatchaPackOption>().Length == 2, 60);
+            RunUntil(() => Shown<UIGatchaPackOption>().Length == 2);
             BrigandsPack().Purchase();
-            RunUntil(() => Find<InsufficientFundsPopupView>() != null, 60);
+            RunUntil(() => Find<InsufficientFundsPopupView>() != null);
             Find<InsufficientFundsPopupView>().OnCancelClicked();
             RunUntil(() => false, 10);
             Assert.Equal(doubloons - 400, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);

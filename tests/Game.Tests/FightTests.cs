@@ -463,7 +463,7 @@ namespace Game.Tests
                 RunUntil(() => false, 10);
                 UIDailyBountiesView view = UnityEngine.Object.FindObjectOfType<UIDailyBountiesView>();
                 Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews").Single(cell => cell.DailyBounty == bounty).OnClaimClicked();
-                RunUntil(() => Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews").All(cell => cell.DailyBounty != bounty), 60);
+                RunUntil(() => Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews").All(cell => cell.DailyBounty != bounty));
 
                 Assert.Equal(doubloons + bounty.Reward.Currency.Doubloons, DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons);
                 Assert.DoesNotContain(Field<List<UIDailyBountiesCellView>>(view, "_dailyBountiesCellViews"), cell => cell.DailyBounty == bounty);

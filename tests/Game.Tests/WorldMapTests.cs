@@ -614,7 +614,7 @@ namespace Game.Tests
             CrewScreenTests.OpenDetails("Gunner");
             UnityEngine.Object.FindObjectOfType<UICharacterScreenDetailsTrainComponent>().OnFindButtonClicked();
             Field<UIItemFinderCellView>(finder, "_gachaCell").OnButtonClicked();
-            RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(UIGatchaListSlotComponent)).Cast<UIGatchaListSlotComponent>().Any(drawer => drawer.DrawerOpened), 30);
+            RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(UIGatchaListSlotComponent)).Cast<UIGatchaListSlotComponent>().Any(drawer => drawer.DrawerOpened));
             Assert.Equal(MenuType.Loot, UIMainMenuComponent.ActiveMenu);
             Assert.Equal("LootPack_Standard", UnityEngine.Object.FindObjectsOfType(typeof(UIGatchaListSlotComponent)).Cast<UIGatchaListSlotComponent>().Single(drawer => drawer.DrawerOpened).LootPack.Id);
             Menu.OnLootClicked();
