@@ -202,11 +202,12 @@ public class UIGatchaListComponent : MonoBehaviour
     public static void OpenLootPackOnViewOpened( object sender, string gachaId )
     {
         // Registered per sender; OpenDrawer unregisters at once, so only the next screen load
-        // opens the drawer.
+        // opens the drawer. The messenger keeps the closure alive until then (it holds actions
+        // weakly, and a collection before the list loads would drop it).
         Messenger.Default.Register<GachaScreenLoadedEvent>( sender, ( gachaEvent ) =>
         {
             OpenDrawer( sender, gachaId );
-        } );
+        }, true );
     }
 
     private static void OpenDrawer( object sender, string gachaId )

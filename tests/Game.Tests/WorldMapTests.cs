@@ -614,6 +614,8 @@ namespace Game.Tests
             CrewScreenTests.OpenDetails("Gunner");
             UnityEngine.Object.FindObjectOfType<UICharacterScreenDetailsTrainComponent>().OnFindButtonClicked();
             Field<UIItemFinderCellView>(finder, "_gachaCell").OnButtonClicked();
+            // A collection while the loot list waits on the server, as the runtime may run one then.
+            GC.Collect();
             RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(UIGatchaListSlotComponent)).Cast<UIGatchaListSlotComponent>().Any(drawer => drawer.DrawerOpened));
             Assert.Equal(MenuType.Loot, UIMainMenuComponent.ActiveMenu);
             Assert.Equal("LootPack_Standard", UnityEngine.Object.FindObjectsOfType(typeof(UIGatchaListSlotComponent)).Cast<UIGatchaListSlotComponent>().Single(drawer => drawer.DrawerOpened).LootPack.Id);
