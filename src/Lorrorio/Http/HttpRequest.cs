@@ -81,12 +81,17 @@ namespace Lorrorio.Http
             SingletonBehaviour<CoroutineHelper>.Instance.StartCoroutine(DeliverOnFrame(exchange, onComplete));
         }
 
+        /// <summary>
+        /// Delivers on a later frame, even when the exchange has already ended: as with Unity's
+        /// WWW, the callback never runs inside the Send that starts the request.
+        /// </summary>
         private IEnumerator DeliverOnFrame(System.Threading.Tasks.Task exchange, Action<IHttpRequest> onComplete)
         {
-            while (!exchange.IsCompleted)
+            do
             {
                 yield return null;
             }
+            while (!exchange.IsCompleted);
             if (onComplete != null)
             {
                 onComplete(this);
