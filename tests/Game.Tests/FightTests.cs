@@ -442,7 +442,8 @@ namespace Game.Tests
             Assert.True(final.Completed);
             int stones = DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones;
             UnityEngine.Object.FindObjectsOfType(typeof(UIDailyBountiesCellView)).Cast<UIDailyBountiesCellView>().Single(cell => cell.DailyBounty == final).OnClaimClicked();
-            RunUntil(() => final.Claimed);
+            RunUntil(() => DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones == stones + final.Reward.Currency.Stones);
+            Assert.True(final.Claimed);
             Assert.Equal(stones + final.Reward.Currency.Stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
             // The currency bar's reputation button opens the reputation bar, showing the reputation reached within the rank.
             UnityEngine.Object.FindObjectOfType<UICurrencyDisplayComponent>().OnReputationBarClicked();
