@@ -105,8 +105,9 @@ namespace Game.Tests
         }
 
         // The cove's Brigand waits on the bench; the fight started from the cove's marker and played by drags (clear of
-        // the reinforcement tile's column), he walks into the enemy's zone once an enemy falls, and the panel counts
-        // none left.
+        // the reinforcement tile's column, and not ending on an edge group, whose auto combo carries on across the next
+        // face and could drop that face's reinforcement tile off), he walks into the enemy's zone once an enemy falls,
+        // and the panel counts none left.
         [Fact]
         public void TheCovesReinforcementJoinsTheEnemyOnceAnEnemyFalls()
         {
@@ -116,7 +117,7 @@ namespace Game.Tests
             Func<SlotComponent, bool> belowTheReinforcement = slot => slot.Face.SlotComponents[slot.Index.X].Any(s => s.Tile is ReinforcementTileComponent);
             while (!stage.PlayerManager.EnemyCharacters.Contains(reinforcement) && FightTests.WaitForPlayersTurn(stage))
             {
-                Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(belowTheReinforcement)));
+                Assert.NotNull(FightTests.PlayATurn(stage, chain => chain.Count(belowTheReinforcement) + (chain[2].Tile.IsEdgeGrouping ? GameplayConfig.GRID_SIZE : 0)));
             }
 
             Assert.Contains(reinforcement, stage.PlayerManager.EnemyCharacters);
