@@ -169,13 +169,19 @@ namespace Game.Tests
         }
 
         // An extra action tile dealt on the bottom row of the hero's face drops off after his turn, played by drags: the next
-        // turn is his again.
+        // turn is his again. The grid's own extra action tile, if it has dealt it yet, is made a plain tile first: one that
+        // falls to the bottom row in the same turn is counted twice (still dropping when the grid drops it off, its fall's
+        // end finishes its consuming again).
         [Fact]
         public void AnExtraActionTileDroppedOffByTheHeroGivesHimTheNextTurn()
         {
             StageManager stage = StartToFirstTurn(new List<StageState>());
             Assert.True(WaitForPlayersTurn(stage));
             CharacterComponent hero = stage.PlayerManager.CurrentCharacter;
+            foreach (SlotComponent slot in stage.GridManager.GridComponent.Faces.SelectMany(face => face.SlotComponents.SelectMany(column => column)).Where(slot => slot.Tile.TileType.TypeId == ETileTypeId.EXOTIC_EXTRA_ACTION).ToList())
+            {
+                Deal(slot, ETileTypeId.ATTACK_SWORD);
+            }
             Deal(hero.GridFace.GetSlotAt(0, GameplayConfig.GRID_SIZE - 1), ETileTypeId.EXOTIC_EXTRA_ACTION);
 
             Assert.NotNull(PlayATurn(stage, chain => 0));
