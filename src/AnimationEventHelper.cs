@@ -357,7 +357,7 @@ public class AnimationEventHelper : MonoBehaviour
             _sequenceManager.Trigger(new SequenceTriggerInfo(animatorComponent.SequenceID + "_special", "SpecialStartMove", 0f), null);
             if (lastAnim == 1)
             {
-                _sequenceManager.Trigger(new SequenceTriggerInfo(animatorComponent.SequenceID + "_special", "SpecialStartMove", 0f), null);
+                _sequenceManager.Trigger(new SequenceTriggerInfo(animatorComponent.SequenceID + "_special", "SpecialLastAnim", 0f), null);
             }
         }
     }
