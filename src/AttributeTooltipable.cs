@@ -58,9 +58,8 @@ public class AttributeTooltipable : MonoBehaviour, ITooltipable
             _tooltip = RegisterComponent.GetComponent<UIAttributeTooltipComponent>("AttributeTooltip");
         }
 
-		// The layer index is ORed into the current layer instead of assigned, so the result equals
-		// the Tooltipable layer only when the bits agree.
-		gameObject.layer |= LayerMask.NameToLayer ("Tooltipable");
+		// The object is placed on the Tooltipable layer.
+		gameObject.layer = LayerMask.NameToLayer ("Tooltipable");
 	}
 
     // Init with attribute tooltip info
@@ -68,7 +67,7 @@ public class AttributeTooltipable : MonoBehaviour, ITooltipable
     {
         _attributeInfo = attributeInfo;
 		// Init may run before Start, so the layer is set here as well.
-		gameObject.layer |= LayerMask.NameToLayer ("Tooltipable");
+		gameObject.layer = LayerMask.NameToLayer ("Tooltipable");
     }
 
 	public bool IsTooltipOpen()
