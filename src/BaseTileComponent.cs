@@ -83,9 +83,12 @@ public class BaseTileComponent : MonoBehaviour
 	
 	public virtual void OnCreated()
 	{
-		GameObject tooltipObject = new GameObject("Tooltipable");
-		tooltipObject.transform.ReParent(gameObject);
-		_tooltipableComponent = tooltipObject.AddComponent<GameplayTileTooltipableComponent>();
+		_tooltipableComponent = GetComponentsInChildren<GameplayTileTooltipableComponent>(true).FirstOrDefault();
+		if (_tooltipableComponent == null) {
+			GameObject tooltipObject = new GameObject("Tooltipable");
+			tooltipObject.transform.ReParent(gameObject);
+			_tooltipableComponent = tooltipObject.AddComponent<GameplayTileTooltipableComponent>();
+		}
 	}
 	
 	#region Accessors
@@ -390,16 +393,16 @@ public class BaseTileComponent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Copies type, focus and block from another tile; these flags are set after Init because Init
-	/// resets them.
+	/// Copies type, focus and block from another tile; type and focus are set before Init, which
+	/// reads them, and the other flags after Init because Init resets them.
 	/// </summary>
 	public void OnFaceCopy(BaseTileComponent tile)
 	{
 		_tileType = tile.TileType;
+		_isFocusTile = tile.IsFocusTile;
 		OnCopy();
 		Init();
 		
-		_isFocusTile = tile.IsFocusTile;
 		_isConnectedFocus = tile.IsConnectedFocus;
 		_isBlocked = tile.IsBlocked;
 		transform.localPosition = Vector3.zero;
