@@ -148,8 +148,7 @@ public class Board : MonoBehaviour {
             if (cell.Content != null) {
                 if (cell.Content is CharacterComponent) {
                     var characterComponent = cell.Content as CharacterComponent;
-                    cell.EnableCollider(enabled);
-                    if (characterComponent.IsDefeated()) continue;
+                    cell.EnableCollider(enabled && !characterComponent.IsDefeated());
                 }
             } else {
                 cell.EnableCollider(enabled);
