@@ -63,9 +63,8 @@ public class CameoComponent : MonoBehaviour, ITooltipable
 	// Use this for initialization
 	void Start () 
 	{
-		// This ORs the layer index into the existing layer value rather than assigning it. The
-		// result is correct only if the current layer is 0 (Default).
-		gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+		// This assigns the layer index, replacing whatever layer the object started on.
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 		
 		_inComboGO.SetActive(false);
 		_characterTooltip = RegisterComponent.GetComponent<UICharacterTooltipComponent>("CharacterTooltip");
