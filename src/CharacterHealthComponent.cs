@@ -90,9 +90,8 @@ public class CharacterHealthComponent : MonoBehaviour, ITooltipable
 		this.transform.localEulerAngles = new Vector3(90f,-90f,0);
 
 		ShowActive(false);
-		// The layer index from NameToLayer is combined with a bitwise or into the current layer
-		// number.
-		gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+		// The layer index from NameToLayer is assigned as the object's layer.
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 		_characterTooltip = RegisterComponent.GetComponent<UICharacterTooltipComponent>("CharacterTooltip");
 	}
 
