@@ -118,7 +118,7 @@ public class CharacterMove
 
 		if (!_completed && _started)
 		{
-			_time += Time.deltaTime*Time.timeScale;
+			_time += Time.deltaTime;
 
 			float traveledDist = _time * _speed;
 			// Clamped to 1 so the character stops exactly at the destination; a zero distance
