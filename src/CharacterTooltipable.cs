@@ -87,8 +87,8 @@ public class CharacterTooltipable : MonoBehaviour, ITooltipable
 	{
 		_character = characterComponent.Character;
 		_characterComponent = characterComponent;
-		// The layer index is ORed into the existing layer rather than assigned.
-		base.gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+		// The layer index is assigned, replacing the existing layer.
+		base.gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 		_showLockedTraits = false;
 	}
 
@@ -96,7 +96,7 @@ public class CharacterTooltipable : MonoBehaviour, ITooltipable
 	{
 		_character = character;
 		_characterComponent = null;
-		base.gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+		base.gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 		_showLockedTraits = showLockedTraits;
 	}
 
