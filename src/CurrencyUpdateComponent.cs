@@ -102,7 +102,7 @@ public class CurrencyUpdateComponent : MonoBehaviour
                     _lastEnergyGained = _nextEnergyTime;
                     _nextEnergyTime = _lastEnergyGained.AddSeconds(DataManager.Instance.GameConfiguration.GameplayConfiguration.EnergyRegenerationRateInSeconds);
 
-                    DataManager.Instance.CurrentPlayer.Inventory.Currency.Energy++;
+                    DataManager.Instance.CurrentPlayer.Inventory.Currency.Energy += DataManager.Instance.GameConfiguration.GameplayConfiguration.EnergyRegenerationValue;
 
                     // Stored as milliseconds since the Unix epoch, the same form read back by
                     // UpdatePlayerInfos.
@@ -156,7 +156,7 @@ public class CurrencyUpdateComponent : MonoBehaviour
                     _soulstones -= result.Rewards.FightRewardItem.Currency.Stones;
                 }
 
-                if(result.Rewards != null && result.Rewards.ReputationReward != null && result.Rewards.ReputationReward.NewRankRewardItem != null)
+                if(result.Rewards != null && result.Rewards.ReputationReward != null && result.Rewards.ReputationReward.NewRankRewardItem != null && result.Rewards.ReputationReward.NewRankRewardItem.Currency != null)
                 {
                     _doubloons -= result.Rewards.ReputationReward.NewRankRewardItem.Currency.Doubloons;
                     _soulstones -= result.Rewards.ReputationReward.NewRankRewardItem.Currency.Stones;

@@ -95,7 +95,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Brings the energy up to date as the client counts it: one point per regeneration period
+        /// Brings the energy up to date as the client counts it: the regeneration value per period
         /// since EnergyLastUpdated, up to the rank's maximum; at the maximum the clock restarts.
         /// </summary>
         public void RegenerateEnergy(Account account)
@@ -112,7 +112,7 @@ namespace GameServer
             int ticks = (int)Math.Floor((now - player.EnergyLastUpdated) / period);
             if (ticks <= 0)
                 return;
-            player.InGameCurrency.Energy = Math.Min(max, player.InGameCurrency.Energy + ticks);
+            player.InGameCurrency.Energy = Math.Min(max, player.InGameCurrency.Energy + ticks * Configuration.GameplayConfiguration.EnergyRegenerationValue);
             player.EnergyLastUpdated = player.InGameCurrency.Energy >= max ? now : player.EnergyLastUpdated + ticks * period;
         }
 
