@@ -76,6 +76,7 @@ public class DataTracker
     private Dictionary<string, Attacks> _characterAttacks;
     private bool _hadEnoughCurrencyOnClick;
     private string _lootPackOptionId;
+    private Dictionary<string, string> _lastRewardsPayload;
 
     private DataTracker()
     {
@@ -439,6 +440,7 @@ public class DataTracker
         _nbConnectionLinks = 0;
         _nbCharacterDefeated = 0;
         _nbOpponentsDefeated = 0;
+        _totalTilesLinked = 0;
         _usedSpeedUp = false;
         // Replay is decided from the encounter state at the start, before completion changes it.
         _isReplay = encounter.State == EncounterState.CompletedReplayable;
@@ -795,6 +797,7 @@ public class DataTracker
             return;
 
         var payload = GetRewardsPayload(result);
+        _lastRewardsPayload = payload;
         _swrveService.TrackNamedEvent(DesignCategory.Encounter, GetQuestTypeTrackingName(result.Encounter.Type), ShortEncounterName(result.Encounter.Name), payload);
     }
 
@@ -981,7 +984,10 @@ public class DataTracker
         var eventDefinition = result.Encounter.EventInfo as MultiplayerEvent;
         if (eventDefinition == null) return;
 
-        var payload = GetRewardsPayload(result);
+        if (result.Rewards == null) return;
+
+        // Copies the payload built by TrackEncounterReward, which already increased the reward counters.
+        var payload = new Dictionary<string, string>(_lastRewardsPayload);
         payload.Add("PositionRanking", result.MultiplayerRewards.NewRank.ToString());
         payload.Add(DesignSubCategory.PlayerLevel, DataManager.Instance.CurrentPlayer.Progression.Rank.ToString());
         payload.Add("Team", GetPlayerTeam());
