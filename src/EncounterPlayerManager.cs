@@ -347,6 +347,7 @@ public class EncounterPlayerManager
 				contentCell.Content = null;
 			}
 			cell.Content = _reinforcements[i];
+			_reinforcements[i].transform.position = cell.transform.position;
 			Vector2 direction = BoardDirection.ToVector(cell.Direction);
 			_reinforcements[i].transform.rotation = Quaternion.LookRotation(new Vector3(direction.x, direction.y, 0));
 		}
