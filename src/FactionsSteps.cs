@@ -79,6 +79,11 @@ public class FactionsSteps : MonoBehaviour
 
         for (int i = 0; i < Steps.Length; ++i)
         {
+            if (Steps[i].StepVFX == null)
+            {
+                continue;
+            }
+
             if (!Steps[i].IsInit)
             {
                 Steps[i].Init();
