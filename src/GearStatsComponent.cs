@@ -40,6 +40,7 @@ public class GearStatsComponent : MonoBehaviour
         var colorConfiguration = RarityLevelConfiguration.GetGearRarityConfiguration(gear.RarityLevel);
 
         RarityLabel.key = gear.GetLocalizedRarity();
+        RarityLabel.Localize();
         _rarityLabel.gradientTop = colorConfiguration.TextGradientColorTop;
         _rarityLabel.gradientBottom = colorConfiguration.TextGradientColorBottom;
         RarityBG.color = colorConfiguration.FrameColor;
