@@ -168,9 +168,10 @@ public void Rotate(BoardDirection.EBoardDirection direction, bool force = false)
 
 public void Rotate(Character chr)
 {
-    // First() throws if no frame holds this character. The current frame changes without
-    // UpdateGridFrameFaces, so the neighbour frames and selected slots stay as they were.
+    // First() throws if no frame holds this character. UpdateGridFrameFaces then refreshes the
+    // neighbour frames and selected slots for the new current frame.
     _currentFaceFrame = _gridFaceFrames.Where(current => (object)current.Face.CharacterComponent.Character == (object)chr).First();
+    UpdateGridFrameFaces(_currentFaceFrame.Face);
     _gridManager.ViewCurrentFace();
 }
 
