@@ -185,6 +185,7 @@ public class GridFaceComponent : MonoBehaviour
                             {
                                 // Generic tile id starting at MIN_ABILITY + 1
                                 tileTypeId = value - abilityTypeCount;
+                                tileType = DataManager.Instance.TileTypeDatabase.GetTypeById((ETileTypeId)tileTypeId);
                             }
                             else
                             {
@@ -840,7 +841,7 @@ public class GridFaceComponent : MonoBehaviour
         for (int j = 0; j < GameplayConfig.GRID_SIZE; j++) // j = x
         {
             SlotComponent slot = _slotComponents[j][bottomIndex];
-            if(slot.Tile.CanDropBottom)
+            if(!slot.IsEmpty && slot.Tile.CanDropBottom)
             {
                 return true;
             }
