@@ -136,14 +136,14 @@ public class LinkComponent : MonoBehaviour
 			else if (_currentDirection == EDirection.DEPTH_WEST)
 			{
 				x = +0.5f;
-				y = -180f;
+				z = -180f;
 				eulerAngle += 90;
 			}
 			
 			// The local z position is kept, and only x and y move the link onto the edge it
 			// connects to.
 			gameObject.transform.localPosition = new Vector3(x, y, gameObject.transform.localPosition.z);
-			// The local y rotation is set from z, which is nonzero only for DEPTH_EAST.
+			// The local y rotation is set from z, which is nonzero only for DEPTH_EAST and DEPTH_WEST.
 			gameObject.transform.localEulerAngles = new Vector3(gameObject.transform.localEulerAngles.x, z, eulerAngle);
 		}
 		
