@@ -81,7 +81,7 @@ namespace Lorrorio.Boot
 
 		/// <summary>
 		/// Runs as a coroutine so the boot procedure can span many frames; the sleep timeout is
-		/// restored only after the procedure task finishes, not when the default case exits early.
+		/// restored after the procedure task finishes, or before the default case exits early.
 		/// </summary>
 		private IEnumerator Start()
 		{
@@ -118,6 +118,7 @@ namespace Lorrorio.Boot
 					// Connection has no procedure of its own, so it completes at once; StepCount
 					// would then read a null _bootProcedure.
 					default:
+						Screen.sleepTimeout = oldTimeOut;
 						OnBootProcedureCompleted();
 						yield break;
 			}
