@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Lorrorio.IAP;
 using Lorrorio.SabersEdge.Social;
@@ -1356,9 +1357,9 @@ public class DataTracker
         ++_nbIAPSession;
         
         float val;
-        // TryParse uses the current culture, so the price's decimal separator must match the
-        // device locale. An unparsable price adds nothing to _dollarsSpent.
-        if (float.TryParse(iapItem.TrackingPrice, out val))
+        // The tracking price is read in the invariant culture, whatever the device's locale. An
+        // unparsable price adds nothing to _dollarsSpent.
+        if (float.TryParse(iapItem.TrackingPrice, NumberStyles.Float, CultureInfo.InvariantCulture, out val))
             _dollarsSpent += val;
 
         if (iapItem.Reward!=null)

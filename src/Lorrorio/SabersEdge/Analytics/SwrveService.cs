@@ -12,6 +12,7 @@ using Swrve.Messaging;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -30,12 +31,11 @@ namespace Lorrorio.SabersEdge.Analytics
 
         public SwrveService()
         {
-            // The static flag makes only the first instance configure and init the SDK. Later
-            // instances leave _swrveComponent null, so their named events and flushes are skipped,
-            // while the currency and IAP tracking methods would dereference null.
+            // The static flag makes only the first instance configure and init the SDK. Every
+            // instance keeps a reference to the shared component for tracking.
+            _swrveComponent = SwrveComponent.Instance;
             if (!_initialized)
             {
-                _swrveComponent = SwrveComponent.Instance;
                 _swrveComponent.Config.UserId = DataManager.Instance.Account.SwrveId;
                 _swrveComponent.Config.PushNotificationEnabled = true;
                 _swrveComponent.Config.GCMPushNotificationTitle = BuildInfo.AppName;
@@ -200,10 +200,10 @@ namespace Lorrorio.SabersEdge.Analytics
 
         public void TrackInAppPurchase(PurchaseInfo info, PurchaseDetails details)
         {
-            // Price stays -1 only when parsing fails? No: a failed TryParse sets price to 0, so an
-            // unparsable price is reported as 0.
+            // The Google price is written in the invariant culture (GooglePurchaseService), so it is
+            // read back the same way, whatever the device's locale.
             var price = -1.0;
-            if (!double.TryParse(details.Price, out price))
+            if (!double.TryParse(details.Price, NumberStyles.Float, CultureInfo.InvariantCulture, out price))
             {
             }
 
