@@ -673,16 +673,16 @@ public class SkillEffectTypeSetSpeed : SkillEffectTypeBase, Thrift.Protocol.TAbs
   {
     if(DescLocKey == null)
       return string.Empty;
-    // Here {0} receives SpeedValue and the targeting text is not passed, while the level-diff text
-    // below passes localizedTargeting as {0}. The same key string serves both calls.
-    return String.Format(Localization.Localization.GetString(DescLocKey), SpeedValue);
+    // {0} receives the targeting text and {1} SpeedValue, here and in the level-diff text below,
+    // since the same key string serves both calls and the speed does not change with the level.
+    return String.Format(Localization.Localization.GetString(DescLocKey), localizedTargeting, SpeedValue);
   }
 
   public override string GetLevelDiffDescription(String localizedTargeting, int fromLevel, int toLevel) 
   {
     if(DescLocKey == null)
       return string.Empty;
-    return String.Format(Localization.Localization.GetString(DescLocKey), localizedTargeting);
+    return String.Format(Localization.Localization.GetString(DescLocKey), localizedTargeting, SpeedValue);
   }
 
   public void Read (Thrift.Protocol.TProtocol iprot)
