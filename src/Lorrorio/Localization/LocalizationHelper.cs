@@ -127,6 +127,8 @@ namespace Lorrorio.Localization
                     languageCode = "RU-RU";
                     break;
                 case SystemLanguage.Chinese:
+                case SystemLanguage.ChineseSimplified:
+                case SystemLanguage.ChineseTraditional:
                     languageCode = "ZH-CN";
                     break;
                 default:

@@ -57,6 +57,8 @@ namespace Lorrorio.SabersEdge.Data
 				case UnityEngine.SystemLanguage.Portuguese:
 					return "ptBR";
 				case UnityEngine.SystemLanguage.Chinese:
+				case UnityEngine.SystemLanguage.ChineseSimplified:
+				case UnityEngine.SystemLanguage.ChineseTraditional:
 					return "zhCN";
 				default:
 					return "enUS";
