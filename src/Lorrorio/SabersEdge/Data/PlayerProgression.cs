@@ -576,10 +576,9 @@ namespace Lorrorio.SabersEdge.Data
 				double rewardTimestamp = _player.EncounterCompletions[encounter.Id].LastRewardCharacterLootTimestamp;
 				double refreshTimestamp = _player.EncounterCompletions[encounter.Id].LastRewardCharacterRefreshTimestamp;
 				
-				// Collected when the loot was taken on the same day-of-month as the current server
-				// time and no refresh happened after it. Only Day is compared, so the same date in
-				// another month also matches.
-				collected = TimeTracker.Instance.ServerTime.Day == TimeTracker.ConvertServerDate(rewardTimestamp).Day && refreshTimestamp < rewardTimestamp;
+				// Collected when the loot was taken on the same calendar date as the current server
+				// time and no refresh happened after it.
+				collected = TimeTracker.Instance.ServerTime.Date == TimeTracker.ConvertServerDate(rewardTimestamp).Date && refreshTimestamp < rewardTimestamp;
 			}
 			
 			return collected;
