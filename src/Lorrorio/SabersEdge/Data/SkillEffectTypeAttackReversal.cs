@@ -164,8 +164,10 @@ namespace Lorrorio.SabersEdge.Data {
     {
       if (DescLocKey == null)
         return String.Empty;
-      // This format passes only the targeting text, so it fills {0} and no percentage.
-      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey),localizedTargeting);
+      // This format passes the percentage for the target level as {0} and the targeting text as {1}.
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey),
+                           SkillHelper.GetAbsPercValueForLevel(PercentageValueLvls, toLevel),
+                           localizedTargeting);
     }
 
     public void Read (TProtocol iprot)
