@@ -267,8 +267,11 @@ namespace Lorrorio.SabersEdge.Data
 				// one of A or C.
 				sources = SourceTilesTypes.Where(s => s != attackType).ToList();
 				sources.Shuffle();
-				// Trims to exactly one randomly chosen source type.
-				sources.RemoveRange(1, sources.Count -1);
+				// Trims to at most one randomly chosen source type.
+				if (sources.Count > 1)
+				{
+					sources.RemoveRange(1, sources.Count -1);
+				}
 			}
 			
 			return sources;
