@@ -106,7 +106,7 @@ namespace Lorrorio.SabersEdge.Data
         public override void OnSkill(SkillInfos infos, CharacterComponent target)
         {
             WillReceiveDamageInfos willReceiveDamageInfo = new WillReceiveDamageInfos{
-                Character = infos.Character,
+                Character = target,
                 StageManager = infos.StageManager,
                 Attacker = infos.Character,
             };
@@ -248,8 +248,8 @@ namespace Lorrorio.SabersEdge.Data
 
             TriggerApplyAndReceiveDamage(infos, target, finalAmount, criticalStatModifier);
 
-            // TriggerApplyAndReceiveDamage still reads the global damage multiplier, so the reset
-            // has to come after it.
+            // The reset comes after TriggerApplyAndReceiveDamage, so the handlers it fires still
+            // see the global damage multiplier.
             infos.Character.BuffModifiers.ResetGlobalDamageModifiers();
 
             // Trait text is shown twice: once from the attacker's side as dealt and once from the
@@ -299,7 +299,7 @@ namespace Lorrorio.SabersEdge.Data
                 Character = target,
                 Attacker = infos.Character,
                 StageManager = infos.StageManager,
-                Damage = (int)(damage * infos.Character.BuffModifiers.GetGlobalDamageMultiplier()),
+                Damage = damage,
                 IsCritical = criticalMultiplier > 1f,
                 IsFumbled = criticalMultiplier < 1f,
             };
