@@ -110,6 +110,9 @@ namespace Lorrorio.SabersEdge {
                 if (result == EncounterServiceResult.Success) {
                     TransitionManager.Instance.LoadEncounter(encounter, true);
                 }
+                else {
+                    TransitionManager.Instance.LoadScene(Scene.WorldGameScene);
+                }
             });
         }
 
