@@ -183,6 +183,14 @@ namespace Lorrorio.SabersEdge.MessageBox
 			_messageService.DeleteMessage(message, 
 				(result, updatedMessage) =>
 				{
+					if (result == ServiceResult.Success)
+					{
+						RefreshMessages();
+					}
+					else
+					{
+						Debug.LogWarning("Message delete request failed: " + result);
+					}
 				});
 		}
 
