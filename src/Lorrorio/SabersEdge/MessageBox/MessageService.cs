@@ -35,7 +35,16 @@ namespace Lorrorio.SabersEdge.MessageBox
 					return;
 				}
 
-				Messages messages = GameSerializer.DecodeWithConfigurableFormat<Messages>(response.ResponseData);
+				Messages messages = null;
+				try
+				{
+					messages = GameSerializer.DecodeWithConfigurableFormat<Messages>(response.ResponseData);
+				}
+				catch (Exception)
+				{
+					onComplete(ServiceResult.Failure, Enumerable.Empty<Message>());
+					return;
+				}
 
 				onComplete(ServiceResult.Success, messages.MessageList);
 			});
