@@ -33,8 +33,10 @@ namespace Lorrorio.SabersEdge.Multiplayer
             encounter.Enemies.Clear();
             encounter.EnemyIds.Clear();
             // Initialize runs after the enemy lists are cleared and before the opponent's
-            // characters are added.
+            // characters are added. It drops the cached difficulties, which the getter then
+            // rebuilds from the template's ids, so they are cleared after it.
             encounter.Initialize();
+            encounter.EnemyDifficulties.Clear();
 
             Player player = new Player(opponent.Name);
             // The opponent player gets an empty Currency wallet; only its crew matters for the
