@@ -182,7 +182,7 @@ namespace Lorrorio.SabersEdge
         }
 
         /// <summary>
-        /// Unlike SaveUpdateCharacters, this writes no StaticId and no server record, and locked
+        /// Unlike SaveUpdateCharacters, this writes no server record, and locked
         /// characters are left out.
         /// </summary>
         public List<Data.CharacterItem> Save()
@@ -193,6 +193,7 @@ namespace Lorrorio.SabersEdge
             {
                 var characterItem = new Data.CharacterItem
                 {
+                    StaticId = character.Id,
                     Level = character.Level,
                     XpForNextLevel = character.XpForNextLevel,
                     CrewState = character.CrewState,
