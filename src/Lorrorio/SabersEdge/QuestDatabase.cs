@@ -54,9 +54,9 @@ namespace Lorrorio.SabersEdge
                 var mainQuestEntity = GetCurrentMainQuestEntity();
                 if(mainQuestEntity != null)
                 {
-                    // The first quest of the entity decides the encounter, and the returned
+                    // The current main quest decides the encounter, and the returned
                     // encounter is tagged Main as a side effect.
-                    var currentMainQuestEncounter = GetCurrentEncounterForQuest(mainQuestEntity.Quests[0]);
+                    var currentMainQuestEncounter = GetCurrentEncounterForQuest(GetCurrentMainQuest());
                     if(currentMainQuestEncounter != null)
                     {
                         currentMainQuestEncounter.Type = QuestType.Main;
