@@ -284,7 +284,8 @@ namespace Lorrorio.SabersEdge.Services
             // Create the request
             if (DataManager.Instance.Account == null)
             {
-                // With no account loaded, no request is sent and onComplete is never invoked.
+                // With no account loaded, no request is sent and onComplete reports Error.
+                onComplete(AuthenticationServiceResult.Error, null);
                 return;
             }
 
