@@ -129,6 +129,11 @@ namespace Lorrorio.SabersEdge.Services
             bool tokenExpired = response.StatusCode == 401;
             if (tokenExpired)
             {
+                if (_connectionErrorPopupOpen)
+                {
+                    UIPopupConnectionError.Instance.CenterButtonClicked -= _onRetryConnection;
+                    _connectionErrorPopupOpen = false;
+                }
                 UIPopupConnectionError.Instance.Close();
                 UIPopup popup = RegisterComponent.GetComponent<UIPopup>("Popup");
                 if (popup!=null)
