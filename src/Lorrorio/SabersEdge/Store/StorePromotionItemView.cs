@@ -195,6 +195,9 @@ namespace Lorrorio.SabersEdge.Store
 
 			Reward reward = _iapItem.Reward;
 
+			if(reward == null)
+				return ".";
+
 			// Parts are joined with ", " in a fixed order: characters, gears, XP packs, random
 			// gear, stones, doubloons, energy, custom currencies. Two parts A and B give "A, B.",
 			// and an empty reward gives ".".
