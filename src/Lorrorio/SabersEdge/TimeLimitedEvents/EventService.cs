@@ -38,9 +38,22 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
                     return;
                 }
 
-                // A DecodeFailedException is not caught here, so onComplete is not called when the
-                // body cannot be decoded.
-                var events = GameSerializer.DecodeWithConfigurableFormat<Data.Events>(response.ResponseData);
+                // A DecodeFailedException is caught here and reported as Failure.
+                Data.Events events = null;
+                try
+                {
+                    events = GameSerializer.DecodeWithConfigurableFormat<Data.Events>(response.ResponseData);
+                }
+                catch (DecodeFailedException e)
+                {
+                    UnityEngine.Debug.LogError(string.Format(
+                                                    "[EventService] GetEvents request failed ({0}). Could not parse Thrift from backend response: ({1}).", 
+                                                    e.Message, 
+                                                    response.ResponseText));
+
+                    onComplete(EventServiceResult.Failure, null);
+                    return;
+                }
                 // Debug builds only: the decoded events are encoded again as simple JSON for the
                 // log. Regex.Unescape turns escapes such as \n back into characters, so the log is
                 // readable.
@@ -80,7 +93,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
                     return;
                 }
 
-                // Unlike GetEvents and GetEventById, a decode failure here is caught and reported
+                // As in GetEvents and GetEventById, a decode failure here is caught and reported
                 // as Failure.
                 ServiceResponseMultiplayerJoinEvent joinResponse = null;
                 try
@@ -131,9 +144,23 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
                     return;
                 }
 
-                // As in GetEvents, a decode failure propagates out of this callback and onComplete
-                // is not called.
-                var eventById = GameSerializer.DecodeWithConfigurableFormat<Data.Event>(response.ResponseData);
+                // As in GetEvents, a decode failure is caught and reported as Failure.
+                Data.Event eventById = null;
+                try
+                {
+                    eventById = GameSerializer.DecodeWithConfigurableFormat<Data.Event>(response.ResponseData);
+                }
+                catch (DecodeFailedException e)
+                {
+                    UnityEngine.Debug.LogError(string.Format(
+                                                    "[EventService] GetEventById ({0}) request failed ({1}). Could not parse Thrift from backend response: ({2}).", 
+                                                    eventDefinitionId,
+                                                    e.Message, 
+                                                    response.ResponseText));
+
+                    onComplete(EventServiceResult.Failure, null);
+                    return;
+                }
                 // The debug log re-encodes the decoded event, not the raw response, so it shows
                 // only the fields the client model knows about.
                 if (BuildInfo.AppBuildIsDebug)
