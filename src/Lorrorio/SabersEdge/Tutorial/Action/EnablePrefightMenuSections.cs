@@ -68,7 +68,7 @@ namespace Lorrorio.SabersEdge.Tutorial.Action
             }
             if ( _enemyTeamTooltips )
             {
-                view.EnableTeamTooltips(_enable, true);
+                view.EnableTeamTooltips(_enable, false);
             }
         }
     }
