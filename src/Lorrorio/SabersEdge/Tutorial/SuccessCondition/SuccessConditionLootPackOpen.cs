@@ -19,10 +19,14 @@ namespace Lorrorio.SabersEdge.Tutorial.SuccessCondition
 			if(_gatchaPack == null)
 			{
 				UIGatchaListComponent gachaList = RegisterComponent.GetComponent<UIGatchaListComponent>("Prefab_Panel_GatchaList");
-				_gatchaPack = gachaList.GetLootPackDrawers().FirstOrDefault(l => l.LootPack.Id == _packId);
+				var drawers = gachaList.GetLootPackDrawers();
+				if(drawers != null)
+				{
+					_gatchaPack = drawers.FirstOrDefault(l => l.LootPack.Id == _packId);
+				}
 			}
 
-			if(_gatchaPack.DrawerOpened)
+			if(_gatchaPack != null && _gatchaPack.DrawerOpened)
 			{
 				Finish();
 			}
