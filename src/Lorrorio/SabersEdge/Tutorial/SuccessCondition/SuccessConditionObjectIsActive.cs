@@ -22,7 +22,7 @@ namespace Lorrorio.SabersEdge.Tutorial.SuccessCondition
 		{
 			go = RegisterComponent.GetGameObject (_component);
 			// _child is 1-based: 0 means the registered object itself, 1 means its first child.
-			if (_child > 0) {
+			if (go != null && _child > 0) {
 				go = go.transform.GetChild (_child - 1).gameObject;
 			}
 		}
