@@ -32,7 +32,7 @@ namespace Lorrorio.SabersEdge.Tutorial
 		{
 			TutorialInProgress = false;
 
-			if (!DataManager.Instance.CurrentPlayer.Progression.TutorialsCompletedContains(_scenarioType.ProgressIndex))
+			if (_scenarioType != null && !DataManager.Instance.CurrentPlayer.Progression.TutorialsCompletedContains(_scenarioType.ProgressIndex))
 			{
 				DataManager.Instance.CurrentPlayer.Progression.TutorialsCompletedAdd(_scenarioType.ProgressIndex);
 
@@ -91,8 +91,12 @@ namespace Lorrorio.SabersEdge.Tutorial
 					{
 						MarkAsComplete();
 
-						//Trigger new tutorial
-						Messenger.Default.Send(new OnShowTutorialEvent());						
+						//Trigger new tutorial; an untracked one records nothing that could unlock another,
+						// and would meet its own skip again.
+						if (_scenarioType != null)
+						{
+							Messenger.Default.Send(new OnShowTutorialEvent());
+						}
 
 						return;
 					}
