@@ -14,6 +14,7 @@ namespace Lorrorio.SabersEdge
 
         private float _currentValue;
         private string _format;
+        private int _countTweenId = -1;
 
         public UILabelValueTweener()
         {
@@ -33,6 +34,7 @@ namespace Lorrorio.SabersEdge
             // Cancels any running count or scale tweens so they cannot overwrite the value set
             // here.
             LeanTween.cancel(_label.gameObject);
+            _label.transform.localScale = Vector3.one;
             _label.text = string.Format(format, value);
             _currentValue = value;
         }
@@ -59,8 +61,13 @@ namespace Lorrorio.SabersEdge
             float numberScaleTime = _numberScaleTime / 2.0f;
             float numberScaleRatio = (_currentValue < value) ? _numberScaleUpRatio : _numberScaleDownRatio;
 
-            LeanTween.value(_label.gameObject, UpdateTextValue, _currentValue, value, numberTotalTweenTime)
-                     .setEase(LeanTweenType.linear);
+            if (_countTweenId >= 0)
+            {
+                LeanTween.cancel(_label.gameObject, _countTweenId);
+            }
+
+            _countTweenId = LeanTween.value(_label.gameObject, UpdateTextValue, _currentValue, value, numberTotalTweenTime)
+                     .setEase(LeanTweenType.linear).id;
 
             // After counting, the label scales up for a rise or down for a fall, then returns to
             // normal size; the callback fires at the end.
