@@ -294,6 +294,7 @@ namespace Lorrorio.SabersEdge
                 bool characterShardCollected = playerProgression.IsCharacterShardCollected(_encounter);
                 if (!locked)
                 {
+                    ClearShard();
                     SpawnShard(characterShardCollected);
                 }
 
