@@ -69,6 +69,10 @@ namespace Lorrorio.SabersEdge
                 var sfxEvent = new SFXEvent(SFXEventType.SFXNormalSound, UIAudio.SFX_Progress);
                 sfxEvent.SendSFXEvent();
             }
+            else
+            {
+                UpdateReputation(0);
+            }
 
             // collect rewards
             _rewardItem = result.RewardItem;
