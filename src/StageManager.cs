@@ -327,6 +327,7 @@ public class StageManager
 			{
 				if(_gridManager.RotationLocked && _draggedCharacter.Character.Id != _gridManager.ActiveCharacter.Character.Id)
 				{
+					_draggedCharacter = null;
 					return;
 				}
 				
