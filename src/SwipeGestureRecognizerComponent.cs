@@ -96,12 +96,15 @@ public class SwipeGestureRecognizerComponent : MonoBehaviour
         {
             _uiTarget = hit.collider.gameObject;
 
-            // A UI hit without ISwipable keeps the previous swipable target rather than clearing
-            // it.
+            // A UI hit without ISwipable clears the previous swipable target.
             var swipableComponent = hit.collider.GetComponent(typeof(ISwipable)) as ISwipable;
             if (swipableComponent != null)
             {
                 _swipableTarget = swipableComponent;
+            }
+            else
+            {
+                _swipableTarget = null;
             }
         }
         else
