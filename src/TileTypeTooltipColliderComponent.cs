@@ -42,9 +42,8 @@ public class TileTypeTooltipColliderComponent : MonoBehaviour, ITooltipable
     // Use this for initialization
     void Start()
     {
-        // This ORs the layer index rather than assigning it, so the result is only the Tooltipable
-        // layer when the bits happen to combine to it.
-        gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+        // Place the collider on the Tooltipable layer so tooltip raycasts can hit it.
+        gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
         _tooltip = RegisterComponent.GetComponent<UISkillTooltipComponent>("SkillTooltip");
     }
