@@ -38,7 +38,7 @@ public class TooltipGestureRecognizerComponent : MonoBehaviour
 
         if (_fullScreenInputBlocker != null)
         {
-            _fullScreenInputBlocker.layer = _fullScreenInputBlocker.layer | LayerMask.NameToLayer("Tooltipable");
+            _fullScreenInputBlocker.layer = LayerMask.NameToLayer("Tooltipable");
             _fullScreenInputBlocker.SetActive(false);
         }
 
