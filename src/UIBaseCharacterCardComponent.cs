@@ -31,7 +31,7 @@ public class UIBaseCharacterCardComponent : MonoBehaviour, ITooltipable
     {
         _uiCamera = GameObject.FindGameObjectWithTag("UI_Camera").camera;
 
-        gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+        gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
         _characterTooltip = RegisterComponent.GetComponent<UICharacterTooltipComponent>("CharacterTooltip");
     }
