@@ -72,8 +72,8 @@ public class UIBaseCharacterListItem : MonoBehaviour, ITooltipable
         OnDespawned();
 
         _character = character;
-		// The layer is ORed instead of assigned; OnDespawned sets it back to 2DUI.
-		gameObject.layer |= LayerMask.NameToLayer ("Tooltipable");
+		// The layer is assigned here; OnDespawned sets it back to 2DUI.
+		gameObject.layer = LayerMask.NameToLayer ("Tooltipable");
 
         // Needs a live object tagged UI_Camera; without one this throws.
         _uiCamera = GameObject.FindGameObjectWithTag("UI_Camera").camera;
