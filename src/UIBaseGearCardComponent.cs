@@ -17,6 +17,10 @@ public class UIBaseGearCardComponent : MonoBehaviour, ITooltipable
 
     private UIGearCardTooltipComponent _gearTooltip;
 
+    private UIAtlas _defaultAtlas;
+
+    private bool _hasDefaultAtlas;
+
     bool ITooltipable.IsSticky
     {
         get { return false; }
@@ -29,7 +33,7 @@ public class UIBaseGearCardComponent : MonoBehaviour, ITooltipable
 
     protected void Start()
     {
-        gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+        gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
         _gearTooltip = RegisterComponent.GetComponent<UIGearCardTooltipComponent>("GearTooltip");
     }
@@ -40,6 +44,11 @@ public class UIBaseGearCardComponent : MonoBehaviour, ITooltipable
 
         if (atlas != null)
         {
+            if (!_hasDefaultAtlas)
+            {
+                _defaultAtlas = GearIcon.atlas;
+                _hasDefaultAtlas = true;
+            }
             GearIcon.atlas = atlas;
         }
 
@@ -85,11 +94,14 @@ public class UIBaseGearCardComponent : MonoBehaviour, ITooltipable
     }
 
     /// <summary>
-    /// Clears any atlas set by SetGear, so a reused card does not keep it.
+    /// Restores the default atlas in place of any set by SetGear, so a reused card does not keep it.
     /// </summary>
     public virtual void OnCardDespawned()
     {
-        GearIcon.atlas = null;
+        if (_hasDefaultAtlas)
+        {
+            GearIcon.atlas = _defaultAtlas;
+        }
     }
 
     private void DisableCurrentClick()
