@@ -152,9 +152,9 @@ public class UICharacterLevel : MonoBehaviour
         // of the level.
         int currentLevelXPRemainingForNextLevel = _character.InCrew ? _xpForNextLevel : DataManager.Instance.DesignConfiguration.GetXpForNextLevel(currentLevel);
 
-        // One level-up is checked outside the cap loop, so an already capped character can still
-        // show one level past the cap.
-        if (xpDiffToAdd >= currentLevelXPRemainingForNextLevel)
+        // One level-up is checked outside the loop, so a level with nothing remaining still
+        // counts; it stops at the cap like the loop does.
+        if (xpDiffToAdd >= currentLevelXPRemainingForNextLevel && currentLevel < characterLevelCap)
         {
             currentLevel++;
             xpDiffToAdd -= currentLevelXPRemainingForNextLevel;
