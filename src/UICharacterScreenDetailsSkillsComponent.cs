@@ -124,7 +124,8 @@ public class UICharacterScreenDetailsSkillsComponent : MonoBehaviour
             {
                 TriggerUpgradesBuy();
 
-                if (DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons < GetCurrentSkillCost())
+                if (_character.GetSkillLevel(_currentSkillComponent.TileType.AbilityType) < _currentSkillComponent.TileType.Skill.SkillLevelsInfo.MaxLevel
+                    && DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons < GetCurrentSkillCost())
                 {
                     ShowInsufficientFundsPopup();
                 }
@@ -166,6 +167,12 @@ public class UICharacterScreenDetailsSkillsComponent : MonoBehaviour
     {
         Skill skill = _currentSkillComponent.TileType.Skill;
         int level = _character.GetSkillLevel(_currentSkillComponent.TileType.AbilityType);
+
+        if (level >= skill.SkillLevelsInfo.MaxLevel)
+        {
+            return false;
+        }
+
         int characterLevelRequirement = skill.SkillLevelsInfo.CharacterLevelRequirements[level];
 
         if (_character.Level < characterLevelRequirement)
