@@ -94,6 +94,7 @@ public class UIEndGameCurrencyDisplay : MonoBehaviour
     {
         RewardSpawner.DespawnRewardViews(_rewardComponents);
         _rewardComponents.Clear();
+        _rewardTweeners.Clear();
     }
 
     /// <summary>
