@@ -25,7 +25,10 @@ public class UIFightOptionsComponent : UIBaseOptionsComponent
         {
             InitGameInput();
         }
-        _gameInputs.enabled = false;
+        if (_gameInputs != null)
+        {
+            _gameInputs.enabled = false;
+        }
     }
 
     public override void OnClose()
