@@ -369,7 +369,8 @@ public class UIGatchaChestComponent : MonoBehaviour
 		if (loot.LootInfoType == LootInfoType.CharacterShards)
 		{
 			var info = loot as CharacterShards;
-			Character character = (DataManager.Instance.CurrentPlayer.Crew.GetCharacterById(info.StaticId, true));
+			Character character = (DataManager.Instance.CurrentPlayer.Crew.GetCharacterById(info.StaticId, true)
+			                ?? ComponentManager.Instance.GetComponent<Character>(info.StaticId));
 
 			if (_currentShards.ContainsKey(info.StaticId))
 			{
