@@ -79,9 +79,12 @@ public class UIGatchaListComponent : MonoBehaviour
         Messenger.Default.Send(new GachaScreenLoadedEvent());
         
 
-        // With no packs the blocker stays active, since it is only cleared below.
+        // With no packs the blocker is cleared here before returning.
         if (_lootPacks.Count == 0)
+        {
+            _fullScreenBlocker.gameObject.SetActive(false);
             return;
+        }
 
         // The buffer drawer is added after the sorted slots, so it ends up last in the table.
         var lootPackDrawerBufferInstance = Instantiate(_gatchaPackDrawerBuffer) as GameObject;
