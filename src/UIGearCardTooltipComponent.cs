@@ -52,13 +52,13 @@ public class UIGearCardTooltipComponent : UIGearTooltipComponent
     {
         for (int i = 0; i < _cards.Count; i++)
         {
-            // Cards beyond the weapon type's visual count are hidden, but a card hidden for one
-            // weapon is never shown again for another.
+            // Cards beyond the weapon type's visual count are hidden; the others are shown again.
             if (i >= weaponType.WeaponTypeLevelVisual.Visuals.Count)
             {
                 _cards[i].gameObject.SetActive(false);
                 continue;
             }
+            _cards[i].gameObject.SetActive(true);
             var cardRarityLevel = weaponType.WeaponTypeLevelVisual.Visuals[i].RarityLevel;
             _cards[i].Init(weaponType, cardRarityLevel);
             _cards[i].SetTooltipable(false);
