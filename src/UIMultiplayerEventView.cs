@@ -337,8 +337,9 @@ public class UIMultiplayerEventView : MonoBehaviour, IBackButtonListener
 
         ServiceLocator.Get<IMultiplayerService>().GetMatches(eventId, (result, response) =>
         {
-            // A failure or an empty match list closes the panel. The no-match popup and the
-            // matches-received message appear only when the panel was open.
+            // A failure or an empty match list closes the panel, unless the open panel now shows
+            // another event. The no-match popup and the matches-received message appear only when
+            // the panel was open.
             if (result == MultiplayerServiceResult.Failure ||
                 response == null ||
                 response.Matches == null ||
@@ -346,6 +347,10 @@ public class UIMultiplayerEventView : MonoBehaviour, IBackButtonListener
             {
                 if (isPanelOpen)
                 {
+                    if (eventId != _multiplayerEvent.Id)
+                    {
+                        return;
+                    }
                     StartCoroutine(WaitAndSendMultiplayerReceivedMessage());
 
                     var popup = RegisterComponent.GetComponent<UIPopup>("Popup");
@@ -369,7 +374,7 @@ public class UIMultiplayerEventView : MonoBehaviour, IBackButtonListener
             }
             _opponentsLists.Add(eventId, opponents);
 
-            if (isPanelOpen)
+            if (isPanelOpen && eventId == _multiplayerEvent.Id)
             {
                 UpdateFightCells(opponents);
             }
