@@ -148,6 +148,7 @@ public class UIPopupNameCreation : MonoBehaviour
     {
         _labelError.gameObject.SetActive(true);
         _labelError.text = Localization.GetString(errorLoc);
+        _button.isEnabled = false;
         // Saves the rejected text so that Update does not re-enable the button for it.
         errorName = _nameInput.value;
     }
