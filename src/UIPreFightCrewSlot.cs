@@ -83,9 +83,9 @@ public class UIPreFightCrewSlot : MonoBehaviour, ITooltipable
     {
         _slot = gameObject;
         _slot.SetLayerRecursively(LayerMask.NameToLayer("PreFight3D"));
-        // Layer is a single index, so OR-ing in a second index gives a different layer rather than
-        // both.
-        _slot.layer |= LayerMask.NameToLayer("Tooltipable");
+        // Layer is a single index, so the root takes the tooltip layer while its children keep the
+        // pre-fight layer.
+        _slot.layer = LayerMask.NameToLayer("Tooltipable");
         _characterTooltip = RegisterComponent.GetComponent<UICharacterTooltipComponent>("CharacterTooltip");
     }
 
