@@ -42,10 +42,10 @@ public class UIProgressBarSeperatorGrid : MonoBehaviour
 
 
         // With 4 steps this gives 3 separators at a quarter of the original width each; with one
-        // step the count is zero and the division gives infinity, but no separator is spawned.
+        // step the count is zero and no separator is spawned.
         int numOfSeps = progressBar.numberOfSteps - 1;
 
-        grid.cellWidth = gridOriginWidth / (numOfSeps);
+        grid.cellWidth = gridOriginWidth / (numOfSeps + 1);
 
         for(int i=0; i< numOfSeps; i++)
         {
