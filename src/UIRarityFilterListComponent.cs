@@ -170,7 +170,14 @@ public class UIRarityFilterListComponent : MonoBehaviour
 
 			if (_activeFilter != null)
 			{
-				filter.ToggleEnabled(_activeFilter.Value == filter.RarityLevel);
+				if (enabled)
+				{
+					filter.ToggleSelection(_activeFilter.Value == filter.RarityLevel);
+				}
+				else
+				{
+					filter.ToggleEnabled(_activeFilter.Value == filter.RarityLevel);
+				}
 			}
 			else
 			{
