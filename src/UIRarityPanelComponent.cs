@@ -65,7 +65,7 @@ public class UIRarityPanelComponent : MonoBehaviour, ITooltipable
 
 	private void Awake()
 	{
-		base.gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+		base.gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 		_character = null;
 		// Keeps each gem's own sprite so a gem greyed out earlier can be restored; the row must
 		// hold at least six gems.
