@@ -312,10 +312,8 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
     public void Init(CurrencyVisual currencyVisual, int quantity)
     {
-		// Bitwise OR of a layer index, not of a mask: with index 5, layer 3 becomes 7, so the
-		// result matches the Tooltipable layer only when the current layer is 0 or already that
-		// index.
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		// Assigns the Tooltipable layer index directly, whatever the current layer is.
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
         _rewardType = RewardType.Currency;
         _gear = null;
@@ -383,7 +381,7 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
 	public void InitAscend(RewardCharacter rewardCharacter)
 	{
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
 		
 		_gear = null;
@@ -408,7 +406,7 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
     private void Init(Character character, int shardQuantity)
     {
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
 		_gear = null;
         _character = character;
@@ -500,7 +498,7 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
     private void Init(WeaponType weaponType, RarityLevel rarity)
     {
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
 		// A fresh Gear with a fixed count of 1 backs the tooltip; the label below matches it with
 		// "1".
@@ -539,7 +537,7 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
     public void Init(XpPack xpPack, int quantity)
     {
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
 		_rewardType = RewardType.XpPack;
 
@@ -568,12 +566,16 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
     /// <summary>
     /// Shows only the most probable loot kind and rarity; nothing besides CharacterShards or Gear
-    /// counts as an xp pack. The gear, character and xp pack references are not cleared, so a value
-    /// left by an earlier Init stays and still drives the tooltip and IsUniqueReward.
+    /// counts as an xp pack. The gear, character and xp pack references are cleared, so no value
+    /// left by an earlier Init drives the tooltip or IsUniqueReward.
     /// </summary>
     public void Init(LootTable lootTable, int quantity)
     {
         LootType lootType = lootTable.GetMostProbableLootType();
+
+        _gear = null;
+        _character = null;
+        _xpPack = null;
 
         switch (lootType)
         {
