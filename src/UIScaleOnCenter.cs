@@ -32,9 +32,9 @@ public class UIScaleOnCenter : MonoBehaviour {
 
             if(distance <= ScaleDistance)
             {
-                // With the default values, a distance of 15 out of 150 gives 1 - 0.1 = 0.9, so the
-                // scale already reaches the minimum near the center.
-                _scale.x = Mathf.Clamp(MaxScaleFactor - (distance / ScaleDistance), MinScaleFactor, MaxScaleFactor);
+                // The scale is interpolated from MaxScaleFactor at the center to MinScaleFactor at
+                // ScaleDistance.
+                _scale.x = Mathf.Clamp(MaxScaleFactor - (MaxScaleFactor - MinScaleFactor) * (distance / ScaleDistance), MinScaleFactor, MaxScaleFactor);
                 _scale.y = _scale.x;
 
                 child.localScale = _scale;
