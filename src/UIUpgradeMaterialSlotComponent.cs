@@ -121,8 +121,8 @@ public class UIUpgradeMaterialSlotComponent : MonoBehaviour, ITooltipable
 
     private void Start()
     {
-        // This ORs a layer index into the current layer rather than setting one bit.
-        gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+        // This places the slot on the tooltip layer.
+        gameObject.layer = LayerMask.NameToLayer("Tooltipable");
         _gearTooltip = RegisterComponent.GetComponent<UIGearCardTooltipComponent>("GearTooltip");
     }
 
