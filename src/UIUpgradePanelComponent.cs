@@ -756,15 +756,15 @@ public class UIUpgradePanelComponent : MonoBehaviour, IBackButtonListener {
 	}
 
 	/// <summary>
-	/// Full once every slot holds material or the count is strictly above the required points. For
-	/// example, with 5 slots and 3 required points, 4 or 5 materials count as full and 3 does not.
+	/// Full once every slot holds material or the count reaches the required points. For
+	/// example, with 5 slots and 3 required points, 3, 4 or 5 materials count as full and 2 does not.
 	/// </summary>
 	public bool IsFull() {
 		if(_oldTargetSlot.HasMaterial == false) return false;
 
 		int required = GearUpgradeParameters.GetUpgradePointsRequired(_oldTargetSlot.MaterialItem.Gear);
 		int total = MaterialCount;
-		return total >= _materialSlots.Count || required < total;
+		return total >= _materialSlots.Count || required <= total;
 	}
 
 	private void OnMaterialUpdated() {
