@@ -40,7 +40,10 @@ public class UIWeaponCardComponent : MonoBehaviour
 	public void Init(WeaponType weaponType, RarityLevel rarityLevel)
 	{
 		GearVisual weaponVisual = weaponType.GetGearVisual(rarityLevel);
-		_weaponTooltipable.Init(weaponType, rarityLevel);
+		if( _weaponTooltipable != null )
+		{
+			_weaponTooltipable.Init(weaponType, rarityLevel);
+		}
 		_icon.atlas =  ContentProvider.Instance.LoadBundledAsset( BundleDependencies.UI, weaponType.IconAtlas, typeof(UIAtlas)) as UIAtlas;
 		_icon.spriteName = weaponVisual.Icon;
 		_background.spriteName = SpriteInfos.GetWeaponCardBackgroundForRarity( rarityLevel );
