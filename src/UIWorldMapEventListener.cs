@@ -334,10 +334,14 @@ public class UIWorldMapEventListener : MonoBehaviour
 	
 	private void ShowUnlockScreen()
 	{
-		// Returns without ExecuteNext: an unlock already running or a held screen must not advance
-		// the queue a second time.
+		// An unlock already running must not advance the queue a second time; a held screen skips
+		// this step during the initialization sequence.
 		if (_isInUnlockScreen || _holdUnlockScreen)
 		{
+			if (!_isInUnlockScreen && _isExecutingInitializationSequence)
+			{
+				ExecuteNext();
+			}
 			return;
 		}
 
@@ -367,7 +371,9 @@ public class UIWorldMapEventListener : MonoBehaviour
 				}
 				else
 				{
-					// The input blocker stays active and _isInUnlockScreen stays true on failure.
+					// On failure the input blocker is released and _isInUnlockScreen is cleared.
+					_isInUnlockScreen = false;
+					_inputBlocker.gameObject.SetActive(false);
 					ExecuteNext();
 				}
 			});
