@@ -54,9 +54,9 @@ public class WeaponTooltipable : MonoBehaviour, ITooltipable
 		_weaponType = weaponType;
 		_rarityLevel = rarityLevel;
 
-		// Init only ORs the named layer's index into the current layer value; if "Tooltipable" is
+		// Init sets the object's layer to the named layer; if "Tooltipable" is
 		// not defined, NameToLayer returns -1 and the result becomes -1.
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 	}
 
 	public bool IsTooltipOpen ()
