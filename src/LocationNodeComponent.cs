@@ -50,6 +50,7 @@ public class LocationNodeComponent : MonoBehaviour
 	}
 	public WorldEntity Entity
 	{
+		get { return _entity; }
 		set
 		{
 			_entity = value;

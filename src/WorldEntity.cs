@@ -47,7 +47,7 @@ public class WorldEntity {
 	}
 	
 	public void Unload () {
-        if (_nodeComponent != null)
+        if (_nodeComponent != null && _nodeComponent.Entity == this)
         {
             _nodeComponent.Entity = null;
         }
