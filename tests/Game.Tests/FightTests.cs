@@ -495,7 +495,8 @@ namespace Game.Tests
         }
 
         // Once the event's week has ended, the next start's event fetch claims its participation reward, which the inbox
-        // lists: the row's tap reads it on the server, the message popup's claim claims it and brings its reward.
+        // lists: the row's tap reads it on the server, the message popup's claim claims it and brings its reward; its
+        // delete then takes it off the server and the inbox.
         [Fact]
         public void AnEndedEventsParticipationRewardReachesTheInboxWhereItIsReadAndClaimed()
         {
@@ -517,6 +518,11 @@ namespace Game.Tests
 
             Assert.True(message.Claimed);
             Assert.Equal(stones + message.Gift.Currency.Stones, DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones);
+            row.Read();
+            RunUntil(() => popup.gameObject.activeSelf);
+            popup.DeleteMessage();
+            RunUntil(() => !row.gameObject.activeInHierarchy);
+            Assert.False(row.gameObject.activeInHierarchy);
         }
 
         /// <summary>

@@ -103,6 +103,8 @@ namespace Game.Tests
 
             Assert.Equal(new[] { BootEventType.BootCompleted, BootEventType.LoadingCompleted }, _bootEvents);
             Assert.False(screen.LoadingRoot.activeSelf);
+            // The screen may sleep again once the boot is done.
+            Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
         }
 
         [Fact]

@@ -78,7 +78,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ANicknameAnotherPlayerHoldsIsRefusedAndCannotBeResentUnchangedNorEmpty()
+        public void ANicknameAnotherPlayerHoldsIsRefusedAndCannotBeResentUnchangedNorEmptyNorTooShort()
         {
             string name = UniqueName();
             Assert.Equal(HttpStatusCode.OK, OtherPlayerTakes(name));
@@ -94,9 +94,15 @@ namespace Game.Tests
             Assert.Equal(before, Player.Nickname);
             Assert.True(Field<GameObject>(popup, "_root").activeSelf);
             Assert.False(Field<UIButton>(popup, "_button").isEnabled);
-            // An empty name can't be sent either.
+            // An empty name can't be sent either, nor one too short typed after a free one.
             Field<UIInput>(popup, "_nameInput").value = string.Empty;
             RunUntil(() => false, 2);
+            Assert.False(Field<UIButton>(popup, "_button").isEnabled);
+            Field<UIInput>(popup, "_nameInput").value = UniqueName();
+            RunUntil(() => false, 2);
+            Field<UIInput>(popup, "_nameInput").value = "Ann";
+            RunUntil(() => false, 2);
+            Assert.Equal(Localization.GetString("UI_Username_Error_Length"), error.text);
             Assert.False(Field<UIButton>(popup, "_button").isEnabled);
             popup.Close();
         }
