@@ -178,8 +178,8 @@ public class CameraDrag : MonoBehaviour
 		{
 			// The touch is normalised to 0..1 of the camera's pixel size, so drag speed does not
 			// depend on screen resolution.
-			initialX = Mathf.Clamp(Input.GetTouch(0).position.x, 0f, (float)base.camera.pixelWidth) / (float)base.camera.pixelWidth;
-			initialY = Mathf.Clamp(Input.GetTouch(0).position.y, 0f, (float)base.camera.pixelHeight) / (float)base.camera.pixelHeight;
+			initialX = Mathf.Clamp(Input.GetTouch(0).position.x, 0f, base.camera.pixelWidth) / base.camera.pixelWidth;
+			initialY = Mathf.Clamp(Input.GetTouch(0).position.y, 0f, base.camera.pixelHeight) / base.camera.pixelHeight;
 			// A new touch stops any spring-back, so the finger takes over from the current
 			// overshot value.
 			CancelBouncingTweens();
@@ -194,8 +194,8 @@ public class CameraDrag : MonoBehaviour
 			{
 				_settings.zoomingOnY = true;
 			}
-			x = Mathf.Clamp(Input.GetTouch(0).position.x, 0f, (float)base.camera.pixelWidth) / (float)base.camera.pixelWidth;
-			y = Mathf.Clamp(Input.GetTouch(0).position.y, 0f, (float)base.camera.pixelHeight) / (float)base.camera.pixelHeight;
+			x = Mathf.Clamp(Input.GetTouch(0).position.x, 0f, base.camera.pixelWidth) / base.camera.pixelWidth;
+			y = Mathf.Clamp(Input.GetTouch(0).position.y, 0f, base.camera.pixelHeight) / base.camera.pixelHeight;
 			ApplyMovement(x, y);
 		}
 		else
@@ -232,14 +232,14 @@ public class CameraDrag : MonoBehaviour
 					_isVerticalBouncing = true;
 				}
 			}
-			bool flag = false;
+			bool moved = false;
 			// Momentum decays exponentially by MomentumDeceleration per second. Below 1e-6 it is
 			// zeroed so the camera stops moving and stops recomputing.
 			if (!_isHorizontalBouncing && Math.Abs(_speed.x) > 1E-06f)
 			{
 				_speed.x -= _speed.x * Time.deltaTime * _settings.MomentumDeceleration;
 				_scrollingX += _speed.x * Time.deltaTime;
-				flag = true;
+				moved = true;
 			}
 			else
 			{
@@ -249,13 +249,13 @@ public class CameraDrag : MonoBehaviour
 			{
 				_speed.y -= _speed.y * Time.deltaTime * _settings.MomentumDeceleration;
 				_scrollingY += _speed.y * Time.deltaTime;
-				flag = true;
+				moved = true;
 			}
 			else
 			{
 				_speed.y = 0f;
 			}
-			if (flag)
+			if (moved)
 			{
 				UpdatePosition();
 			}
@@ -276,30 +276,30 @@ public class CameraDrag : MonoBehaviour
 
 	private Vector2 GetScrollingValueForPosition(Vector3 position)
 	{
-		float num;
-		float num2;
+		float scrollingX;
+		float scrollingY;
 		// This inverts UpdatePosition. The upper band maps z to ZoomOutRatio..1, and the band
 		// below the bottom edge maps z to 0..ZoomOutRatio. Example: with ZoomOutRatio 0.3 and z
 		// halfway between the bottom and top edges, y = 0.5*0.7+0.3 = 0.65.
 		if (position.z >= _settings.BottomLeftEdge.Position.z)
 		{
-			num2 = (position.z - _settings.BottomLeftEdge.Position.z) / (_settings.TopLeftEdge.Position.z - _settings.BottomLeftEdge.Position.z);
-			num2 = num2 * (1f - _settings.ZoomOutRatio) + _settings.ZoomOutRatio;
-			float x = Vector3.Lerp(_settings.BottomLeftEdge.Position, _settings.TopLeftEdge.Position, num2).x;
-			float x2 = Vector3.Lerp(_settings.BottomRightEdge.Position, _settings.TopRightEdge.Position, num2).x;
+			scrollingY = (position.z - _settings.BottomLeftEdge.Position.z) / (_settings.TopLeftEdge.Position.z - _settings.BottomLeftEdge.Position.z);
+			scrollingY = scrollingY * (1f - _settings.ZoomOutRatio) + _settings.ZoomOutRatio;
+			float leftX = Vector3.Lerp(_settings.BottomLeftEdge.Position, _settings.TopLeftEdge.Position, scrollingY).x;
+			float rightX = Vector3.Lerp(_settings.BottomRightEdge.Position, _settings.TopRightEdge.Position, scrollingY).x;
 			// The x bounds are taken at the same depth, so the map's width can differ between its
 			// top and its bottom.
-			num = (position.x - x) / (x2 - x);
+			scrollingX = (position.x - leftX) / (rightX - leftX);
 		}
 		else
 		{
-			num2 = (position.z - _settings.ZoomOutLeftEdge.Position.z) / (_settings.BottomLeftEdge.Position.z - _settings.ZoomOutLeftEdge.Position.z);
-			num2 *= _settings.ZoomOutRatio;
-			float x3 = Vector3.Lerp(_settings.ZoomOutLeftEdge.Position, _settings.BottomLeftEdge.Position, num2).x;
-			float x4 = Vector3.Lerp(_settings.ZoomOutRightEdge.Position, _settings.BottomRightEdge.Position, num2).x;
-			num = (position.x - x3) / (x4 - x3);
+			scrollingY = (position.z - _settings.ZoomOutLeftEdge.Position.z) / (_settings.BottomLeftEdge.Position.z - _settings.ZoomOutLeftEdge.Position.z);
+			scrollingY *= _settings.ZoomOutRatio;
+			float zoomOutLeftX = Vector3.Lerp(_settings.ZoomOutLeftEdge.Position, _settings.BottomLeftEdge.Position, scrollingY).x;
+			float zoomOutRightX = Vector3.Lerp(_settings.ZoomOutRightEdge.Position, _settings.BottomRightEdge.Position, scrollingY).x;
+			scrollingX = (position.x - zoomOutLeftX) / (zoomOutRightX - zoomOutLeftX);
 		}
-		return new Vector2(num, num2);
+		return new Vector2(scrollingX, scrollingY);
 	}
 
 	private void ApplyMovement(float x, float y)
@@ -325,63 +325,63 @@ public class CameraDrag : MonoBehaviour
 	/// </summary>
 	private void UpdatePosition()
 	{
-		if (_scrollingX < 0f - _settings.EdgeTreshold)
+		if (_scrollingX < -_settings.EdgeTreshold)
 		{
-			_scrollingX = 0f - _settings.EdgeTreshold;
+			_scrollingX = -_settings.EdgeTreshold;
 		}
 		if (_scrollingX > 1f + _settings.EdgeTreshold)
 		{
 			_scrollingX = 1f + _settings.EdgeTreshold;
 		}
-		if (_scrollingY < 0f - _settings.EdgeTreshold)
+		if (_scrollingY < -_settings.EdgeTreshold)
 		{
-			_scrollingY = 0f - _settings.EdgeTreshold;
+			_scrollingY = -_settings.EdgeTreshold;
 		}
 		if (_scrollingY > 1f + _settings.EdgeTreshold)
 		{
 			_scrollingY = 1f + _settings.EdgeTreshold;
 		}
-		float num = 1f - _settings.ZoomOutRatio;
+		float upperBandHeight = 1f - _settings.ZoomOutRatio;
 		float zoomOutRatio = _settings.ZoomOutRatio;
-		float num2;
-		float num3;
-		float num4;
-		float num5;
-		float num6;
-		float num7;
+		float topLeftWeight;
+		float topRightWeight;
+		float bottomLeftWeight;
+		float bottomRightWeight;
+		float zoomOutLeftWeight;
+		float zoomOutRightWeight;
 		// This is a bilinear blend within one band only, so the six weights always sum to 1.
-		// Example: y=0.65 and ratio 0.3 give num8=0.5, so each top and bottom corner gets 0.5
+		// Example: y=0.65 and ratio 0.3 give upperBandY=0.5, so each top and bottom corner gets 0.5
 		// times its x share.
 		if (_scrollingY > zoomOutRatio)
 		{
-			float num8 = (_scrollingY - zoomOutRatio) / num;
-			num2 = (1f - _scrollingX) * num8;
-			num3 = _scrollingX * num8;
-			num4 = (1f - _scrollingX) * (1f - num8);
-			num5 = _scrollingX * (1f - num8);
-			num6 = 0f;
-			num7 = 0f;
+			float upperBandY = (_scrollingY - zoomOutRatio) / upperBandHeight;
+			topLeftWeight = (1f - _scrollingX) * upperBandY;
+			topRightWeight = _scrollingX * upperBandY;
+			bottomLeftWeight = (1f - _scrollingX) * (1f - upperBandY);
+			bottomRightWeight = _scrollingX * (1f - upperBandY);
+			zoomOutLeftWeight = 0f;
+			zoomOutRightWeight = 0f;
 		}
 		else
 		{
-			float num9 = _scrollingY / zoomOutRatio;
-			num2 = 0f;
-			num3 = 0f;
-			num4 = (1f - _scrollingX) * num9;
-			num5 = _scrollingX * num9;
-			num6 = (1f - _scrollingX) * (1f - num9);
-			num7 = _scrollingX * (1f - num9);
+			float lowerBandY = _scrollingY / zoomOutRatio;
+			topLeftWeight = 0f;
+			topRightWeight = 0f;
+			bottomLeftWeight = (1f - _scrollingX) * lowerBandY;
+			bottomRightWeight = _scrollingX * lowerBandY;
+			zoomOutLeftWeight = (1f - _scrollingX) * (1f - lowerBandY);
+			zoomOutRightWeight = _scrollingX * (1f - lowerBandY);
 		}
-		Vector3 vector = _settings.TopLeftEdge.Position * num2 + _settings.TopRightEdge.Position * num3 + _settings.BottomLeftEdge.Position * num4 + _settings.BottomRightEdge.Position * num5 + _settings.ZoomOutLeftEdge.Position * num6 + _settings.ZoomOutRightEdge.Position * num7;
+		Vector3 focus = _settings.TopLeftEdge.Position * topLeftWeight + _settings.TopRightEdge.Position * topRightWeight + _settings.BottomLeftEdge.Position * bottomLeftWeight + _settings.BottomRightEdge.Position * bottomRightWeight + _settings.ZoomOutLeftEdge.Position * zoomOutLeftWeight + _settings.ZoomOutRightEdge.Position * zoomOutRightWeight;
 		// LookAt directions are normalised before blending so that poses with long vectors do not
 		// dominate. The sum is normalised again when the camera is placed.
-		Vector3 vector2 = _settings.TopLeftEdge.LookAt.normalized * num2 + _settings.TopRightEdge.LookAt.normalized * num3 + _settings.BottomLeftEdge.LookAt.normalized * num4 + _settings.BottomRightEdge.LookAt.normalized * num5 + _settings.ZoomOutLeftEdge.LookAt.normalized * num6 + _settings.ZoomOutRightEdge.LookAt.normalized * num7;
-		float num10 = _settings.TopLeftEdge.fov * num2 + _settings.TopRightEdge.fov * num3 + _settings.BottomLeftEdge.fov * num4 + _settings.BottomRightEdge.fov * num5 + _settings.ZoomOutLeftEdge.fov * num6 + _settings.ZoomOutRightEdge.fov * num7;
+		Vector3 lookAt = _settings.TopLeftEdge.LookAt.normalized * topLeftWeight + _settings.TopRightEdge.LookAt.normalized * topRightWeight + _settings.BottomLeftEdge.LookAt.normalized * bottomLeftWeight + _settings.BottomRightEdge.LookAt.normalized * bottomRightWeight + _settings.ZoomOutLeftEdge.LookAt.normalized * zoomOutLeftWeight + _settings.ZoomOutRightEdge.LookAt.normalized * zoomOutRightWeight;
+		float fov = _settings.TopLeftEdge.fov * topLeftWeight + _settings.TopRightEdge.fov * topRightWeight + _settings.BottomLeftEdge.fov * bottomLeftWeight + _settings.BottomRightEdge.fov * bottomRightWeight + _settings.ZoomOutLeftEdge.fov * zoomOutLeftWeight + _settings.ZoomOutRightEdge.fov * zoomOutRightWeight;
 		// The camera sits CamDistance back along the blended view direction from the blended focus
 		// point.
-		base.transform.position = vector + -vector2.normalized * _settings.CamDistance;
-		base.transform.LookAt(vector + vector2);
-		worldCamera.fieldOfView = num10;
+		base.transform.position = focus + -lookAt.normalized * _settings.CamDistance;
+		base.transform.LookAt(focus + lookAt);
+		worldCamera.fieldOfView = fov;
 	}
 
 	private void HorizontalTweenComplete()

@@ -92,24 +92,24 @@ public class FullScreenSwipeRecognizerComponent : MonoBehaviour
 			if (_timeLeft > 0f)
 			{
 				Vector2 vector = InputPosition() - _startPosition;
-				float num = _camera.pixelWidth;
-				float num2 = _camera.pixelHeight;
+				float width = _camera.pixelWidth;
+				float height = _camera.pixelHeight;
 				// Horizontal is checked before vertical, so a diagonal swipe past both thresholds
 				// reports Left or Right. Example: with a ratio of 0.2 on a 1000-pixel width, 200
 				// pixels are needed.
-				if (vector.x / num < 0f - _distanceRatio)
+				if (vector.x / width < -_distanceRatio)
 				{
 					OnSwipe(SwipeDirection.Left);
 				}
-				else if (vector.x / num > _distanceRatio)
+				else if (vector.x / width > _distanceRatio)
 				{
 					OnSwipe(SwipeDirection.Right);
 				}
-				else if (vector.y / num2 > _distanceRatio)
+				else if (vector.y / height > _distanceRatio)
 				{
 					OnSwipe(SwipeDirection.Up);
 				}
-				else if (vector.y / num2 < 0f - _distanceRatio)
+				else if (vector.y / height < -_distanceRatio)
 				{
 					OnSwipe(SwipeDirection.Down);
 				}
