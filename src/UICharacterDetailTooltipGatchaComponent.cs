@@ -152,8 +152,8 @@ public class UICharacterDetailTooltipGatchaComponent : MonoBehaviour
 		int xpForNextLevel = DataManager.Instance.DesignConfiguration.GetXpForNextLevel(character.Level);
 		// XpForNextLevel holds XP still missing, so earned XP is the level's requirement minus it.
 		// For example, 600 - 200 gives 400, which fills the bar to about 0.67.
-		int num = xpForNextLevel - character.XpForNextLevel;
-		float value = (float)num / (float)xpForNextLevel;
+		int xpEarned = xpForNextLevel - character.XpForNextLevel;
+		float value = (float)xpEarned / xpForNextLevel;
 		LevelProgressBar.value = value;
 	}
 
@@ -168,9 +168,9 @@ public class UICharacterDetailTooltipGatchaComponent : MonoBehaviour
 		}
 		else
 		{
-			int xpForNextLevel2 = DataManager.Instance.DesignConfiguration.GetXpForNextLevel(character.Level);
-			int num = xpForNextLevel2 - character.XpForNextLevel;
-			ExperienceLabel.text = num + "/" + xpForNextLevel2;
+			int xpForNextLevel = DataManager.Instance.DesignConfiguration.GetXpForNextLevel(character.Level);
+			int xpEarned = xpForNextLevel - character.XpForNextLevel;
+			ExperienceLabel.text = xpEarned + "/" + xpForNextLevel;
 		}
 	}
 

@@ -89,18 +89,18 @@ public class UIRarityPanelComponent : MonoBehaviour, ITooltipable
 
 	private void SetRarity(RarityLevel r, string rString, bool animated = false)
 	{
-		int num = (int)r;
+		int rarityIndex = (int)r;
 		_rarityField.text = rString;
 		for (int i = 0; i < 6; i++)
 		{
 			// Gems below the current rarity are dimmed, the gem at it is full bright, those above
 			// are greyed out; rarity 2 gives two dimmed, one bright, three grey.
-			if (i < num)
+			if (i < rarityIndex)
 			{
 				_rarityGems[i].spriteName = _rarityGemOriginalName[i];
 				_rarityGems[i].color = Color.white * 0.6f;
 			}
-			else if (i == num)
+			else if (i == rarityIndex)
 			{
 				_rarityGems[i].spriteName = _rarityGemOriginalName[i];
 				_rarityGems[i].color = Color.white;

@@ -53,25 +53,25 @@ public class UIStatBarComponent : UIStatSimpleBarComponent
 	public void ShowDiff(float targetStat, bool allowOverflow = false, bool overrideValue = false, string statOverrideValue = "")
 	{
 		StopProgress();
-		float num = 0f;
-		float num2 = 0f;
+		float statProgress = 0f;
+		float diffProgress = 0f;
 		// An empty diff bar starts from the current stat so the preview grows from it, not from
 		// zero.
-		if (((double)ProgressDiff.value).Equals(0.0))
+		if (ProgressDiff.value.Equals(0f))
 		{
 			ProgressDiff.value = _currentStat / _maxValue;
 		}
-		float num3 = targetStat - _currentStat;
-		if (!((double)num3).Equals(0.0))
+		float difference = targetStat - _currentStat;
+		if (!difference.Equals(0f))
 		{
 			if (StatDiff != null)
 			{
 				StatDiff.gameObject.SetActive(true);
-				StatDiff.color = ((!(num3 > 0f)) ? ColorConverter.HexToRGB("FF0000") : ColorConverter.HexToRGB("00FF00"));
+				StatDiff.color = ((!(difference > 0f)) ? ColorConverter.HexToRGB("FF0000") : ColorConverter.HexToRGB("00FF00"));
 			}
 			// Negative values already carry their sign, so only gains get a plus; the value is cut
 			// to an integer, so 0.6 shows as "(+0)".
-			SetStatDiff(((!(num3 > 0f)) ? "(" : "(+") + (int)num3 + ")");
+			SetStatDiff(((!(difference > 0f)) ? "(" : "(+") + (int)difference + ")");
 		}
 		else
 		{
@@ -79,7 +79,7 @@ public class UIStatBarComponent : UIStatSimpleBarComponent
 		}
 		if (_colorStatTotal && StatTotal != null)
 		{
-			StatTotal.color = ((!(num3 > 0f)) ? ((!(num3 < 0f)) ? ColorConverter.HexToRGB("FFFFFF") : ColorConverter.HexToRGB("FF0000")) : ColorConverter.HexToRGB("00FF00"));
+			StatTotal.color = ((!(difference > 0f)) ? ((!(difference < 0f)) ? ColorConverter.HexToRGB("FFFFFF") : ColorConverter.HexToRGB("FF0000")) : ColorConverter.HexToRGB("00FF00"));
 		}
 		if (ColorTween != null)
 		{
@@ -90,9 +90,9 @@ public class UIStatBarComponent : UIStatSimpleBarComponent
 		if (targetStat < _currentStat && !allowOverflow)
 		{
 			ProgressDiff.foregroundWidget.color = ColorConverter.HexToRGB("888888");
-			num = targetStat / _maxValue;
+			statProgress = targetStat / _maxValue;
 			// Example: current 50, target 30, max 100 gives main 0.3 and diff 0.5.
-			num2 = _currentStat / _maxValue;
+			diffProgress = _currentStat / _maxValue;
 		}
 		else
 		{
@@ -100,12 +100,12 @@ public class UIStatBarComponent : UIStatSimpleBarComponent
 			{
 				ColorTween.PlayForward();
 			}
-			num = _currentStat / _maxValue;
-			num2 = targetStat / _maxValue;
+			statProgress = _currentStat / _maxValue;
+			diffProgress = targetStat / _maxValue;
 		}
-		_animateProgressTask = new Task(AnimateProgress(StatProgress, num), true);
+		_animateProgressTask = new Task(AnimateProgress(StatProgress, statProgress), true);
 		// The two tasks run side by side and both are stopped by StopProgress.
-		_animateProgressDiffTask = new Task(AnimateProgress(ProgressDiff, num2, allowOverflow), true);
+		_animateProgressDiffTask = new Task(AnimateProgress(ProgressDiff, diffProgress, allowOverflow), true);
 		if (overrideValue)
 		{
 			SetStatTotal(statOverrideValue);

@@ -695,92 +695,92 @@ namespace Lorrorio.SabersEdge.Data
     public override string ToString()
     {
       StringBuilder stringBuilder = new StringBuilder("PlayerItem(");
-      bool flag = true;
+      bool first = true;
       if (this.InGameCurrency != null && this.__isset.inGameCurrency)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("InGameCurrency: ");
         stringBuilder.Append(this.InGameCurrency == null ? "<null>" : this.InGameCurrency.ToString());
       }
       if (this.TrackingItem != null && this.__isset.trackingItem)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("TrackingItem: ");
         stringBuilder.Append(this.TrackingItem == null ? "<null>" : this.TrackingItem.ToString());
       }
       if (this.ProgressionItem != null && this.__isset.progressionItem)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("ProgressionItem: ");
         stringBuilder.Append(this.ProgressionItem == null ? "<null>" : this.ProgressionItem.ToString());
       }
       if (this.SaveVersion != null && this.__isset.saveVersion)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("SaveVersion: ");
         stringBuilder.Append(this.SaveVersion);
       }
       if (this.__isset.dailyRewardIndex)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("DailyRewardIndex: ");
         stringBuilder.Append(this.DailyRewardIndex);
       }
       if (this.__isset.dailyRewardLastClaimed)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("DailyRewardLastClaimed: ");
         stringBuilder.Append(this.DailyRewardLastClaimed);
       }
       if (this.__isset.energyLastUpdated)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("EnergyLastUpdated: ");
         stringBuilder.Append(this.EnergyLastUpdated);
       }
       if (this.TimeZone != null && this.__isset.timeZone)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("TimeZone: ");
         stringBuilder.Append(this.TimeZone);
       }
       if (this.SwrveUserId != null && this.__isset.swrveUserId)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("SwrveUserId: ");
         stringBuilder.Append(this.SwrveUserId);
       }
       if (this.Platform != null && this.__isset.platform)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("Platform: ");
         stringBuilder.Append(this.Platform);
       }
       if (this.FreeLootProgress != null && this.__isset.freeLootProgress)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("FreeLootProgress: ");
         // Collections are appended with their default ToString, which shows the type name, not the
         // elements.
@@ -788,25 +788,25 @@ namespace Lorrorio.SabersEdge.Data
       }
       if (this.Subscriptions != null && this.__isset.Subscriptions)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("Subscriptions: ");
         stringBuilder.Append(this.Subscriptions);
       }
       if (this.EncounterCompletions != null && this.__isset.EncounterCompletions)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("EncounterCompletions: ");
         stringBuilder.Append(this.EncounterCompletions);
       }
       if (this.DailyBountyCompletionTimestamps != null && this.__isset.DailyBountyCompletionTimestamps)
       {
-        if (!flag)
+        if (!first)
           stringBuilder.Append(", ");
-        flag = false;
+        first = false;
         stringBuilder.Append("DailyBountyCompletionTimestamps: ");
         stringBuilder.Append(this.DailyBountyCompletionTimestamps);
       }

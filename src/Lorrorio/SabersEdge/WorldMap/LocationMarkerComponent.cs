@@ -220,8 +220,8 @@ namespace Lorrorio.SabersEdge.WorldMap
 		/// </summary>
 		public void Update()
 		{
-			float num = Vector3.Distance(_cam.transform.position, base.transform.position);
-			base.transform.localScale = _baseScale * num * _objectScale;
+			float distance = Vector3.Distance(_cam.transform.position, base.transform.position);
+			base.transform.localScale = _baseScale * distance * _objectScale;
 		}
 
 		private IEnumerator StartActivationCheck()
