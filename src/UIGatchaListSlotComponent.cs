@@ -426,10 +426,10 @@ public class UIGatchaListSlotComponent : MonoBehaviour
 			{
 				float opening = Mathf.Min((float)_lootOptions.Count * 90f, 300f);
 				_drawerGrid.transform.localPosition = Vector3.down * (432f - opening);
-				LTDescr lTDescr = LeanTween.value(this.gameObject, 0f, opening, 0.25f);
-				lTDescr.setEase(LeanTweenType.easeInOutCubic);
-				lTDescr.setOnUpdate(SetDrawerOpening);
-				lTDescr.setOnComplete(OnDrawerOpened);
+				LTDescr tween = LeanTween.value(this.gameObject, 0f, opening, 0.25f);
+				tween.setEase(LeanTweenType.easeInOutCubic);
+				tween.setOnUpdate(SetDrawerOpening);
+				tween.setOnComplete(OnDrawerOpened);
 				// Collider takes its full open size at once, before the tween runs.
 				ResizeCollider(opening);
 			};
@@ -443,9 +443,9 @@ public class UIGatchaListSlotComponent : MonoBehaviour
 				{
 					targetPosition -= 80f;
 				}
-				LTDescr lTDescr = LeanTween.value(this.gameObject, UpdatePackPos, scrollPosition, targetPosition, 0.1f);
-				lTDescr.setEase(LeanTweenType.easeInOutQuad);
-				lTDescr.onComplete = action;
+				LTDescr tween = LeanTween.value(this.gameObject, UpdatePackPos, scrollPosition, targetPosition, 0.1f);
+				tween.setEase(LeanTweenType.easeInOutQuad);
+				tween.onComplete = action;
 			}
 			else
 			{
@@ -462,10 +462,10 @@ public class UIGatchaListSlotComponent : MonoBehaviour
 		if (!_drawerLocked && !_isInDrawerAnimation)
 		{
 			_isInDrawerAnimation = true;
-			LTDescr lTDescr = LeanTween.value(this.gameObject, Mathf.Min((float)_lootOptions.Count * 90f, 300f), 0f, 0.25f);
-			lTDescr.setEase(LeanTweenType.easeInOutCubic);
-			lTDescr.setOnUpdate(SetDrawerOpening);
-			lTDescr.setOnComplete(OnDrawerClosed);
+			LTDescr tween = LeanTween.value(this.gameObject, Mathf.Min((float)_lootOptions.Count * 90f, 300f), 0f, 0.25f);
+			tween.setEase(LeanTweenType.easeInOutCubic);
+			tween.setOnUpdate(SetDrawerOpening);
+			tween.setOnComplete(OnDrawerClosed);
 		}
 	}
 

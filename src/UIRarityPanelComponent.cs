@@ -106,11 +106,11 @@ public class UIRarityPanelComponent : MonoBehaviour, ITooltipable
 				_rarityGems[i].color = Color.white;
 				if (animated)
 				{
-					LTDescr lTDescr = LeanTween.scale(_rarityGems[i].gameObject, Vector3.one * 1.5f, 0.25f);
-					lTDescr.setEase(LeanTweenType.easeOutQuad);
-					lTDescr.setLoopPingPong();
+					LTDescr tween = LeanTween.scale(_rarityGems[i].gameObject, Vector3.one * 1.5f, 0.25f);
+					tween.setEase(LeanTweenType.easeOutQuad);
+					tween.setLoopPingPong();
 					// Scales up and back twice as a pulse on the gem just reached.
-					lTDescr.setRepeat(2);
+					tween.setRepeat(2);
 				}
 			}
 			else
