@@ -24,7 +24,7 @@ using static Game.Tests.Frames;
 namespace Game.Tests
 {
     /// <summary>
-    /// Crew, items and economy (jobs 24-35) against the game server stand-in: each test logs in a new
+    /// Crew, items and economy against the game server stand-in: each test logs in a new
     /// guest through LoginController with the shipped game data loaded, then runs the services,
     /// controllers and managers the menus call.
     /// </summary>
@@ -105,7 +105,7 @@ namespace Game.Tests
             get { return DataManager.Instance.CharacterDatabase.Characters.Single(c => c.Name == "Brigand"); }
         }
 
-        // Job 24: the crew menu lists the crew the server holds; each hero keeps its server record,
+        // The crew menu lists the crew the server holds; each hero keeps its server record,
         // which every crew, skill, training and gear action sends.
         [Fact]
         public void TheCrewRosterHoldsTheServersCrewWithTheirRecords()
@@ -114,7 +114,7 @@ namespace Game.Tests
             Assert.All(Player.Crew.InCrewCharacters, c => Assert.NotNull(((IServerSyncable)c).ServerItem));
         }
 
-        // Job 29's rule: the item finder lists the loot packs and fights whose loot can give the
+        // The item finder lists the loot packs and fights whose loot can give the
         // searched hero's shards or weapon.
         [Fact]
         public void TheItemFinderFindsTheLootPacksThatDropAHerosShardsOrWeapon()
@@ -128,7 +128,7 @@ namespace Game.Tests
             Assert.True(pack.YieldsItem(sword));
         }
 
-        // Job 31's shortfall rule: a cost in stones the player lacks asks for the missing stones;
+        // A cost in stones the player lacks asks for the missing stones;
         // accepting opens the store on the stone packs and answers the asker that nothing was bought.
         [Fact]
         public void AStoneShortfallOffersTheMissingStonesThenTheStonePacks()
@@ -148,7 +148,7 @@ namespace Game.Tests
             Assert.Equal(InsufficientFundsResult.Failure, answer);
         }
 
-        // Job 31's top-up: missing doubloons, then missing energy, are offered at the server's price in
+        // Missing doubloons, then missing energy, are offered at the server's price in
         // stones; accepting each buys it, and the asker is answered that the funds are there.
         [Fact]
         public void MissingDoubloonsAndEnergyAreBoughtWithStones()
@@ -176,7 +176,7 @@ namespace Game.Tests
             Assert.Equal(before.Stones - packCost - refillCost, Player.Inventory.Currency.Stones);
         }
 
-        // Job 31's top-up when the stones fall short: the server refuses the pack (406), so the missing
+        // When the stones fall short, the server refuses the pack (406), so the missing
         // stones are offered instead and nothing changes hands.
         [Fact]
         public void ADoubloonPackBeyondTheStonesOffersTheMissingStones()
@@ -198,7 +198,7 @@ namespace Game.Tests
             Assert.Equal(before.Stones, Player.Inventory.Currency.Stones);
         }
 
-        // Job 32: the subscription controller's tick; with no subscription running no day begins.
+        // The subscription controller's tick; with no subscription running no day begins.
         [Fact]
         public void ASubscriptionTickWithoutSubscriptionsStartsNoDay()
         {
@@ -210,7 +210,7 @@ namespace Game.Tests
             Assert.False(tick.NewMessageAvailable);
         }
 
-        // Job 34: the daily reward, claimed once a server day.
+        // The daily reward, claimed once a server day.
         [Fact]
         public void TheDailyRewardIsGrantedOnceADay()
         {
@@ -232,7 +232,7 @@ namespace Game.Tests
             Assert.Equal(doubloons + 100, Player.Inventory.Currency.Doubloons);
         }
 
-        // Job 33: a main quest won completes the bounty; its reward is then claimed.
+        // A main quest won completes the bounty; its reward is then claimed.
         [Fact]
         public void AWonQuestCompletesTheBountyWhoseRewardIsThenClaimed()
         {
@@ -257,7 +257,7 @@ namespace Game.Tests
             Assert.True(bounty.Claimed);
         }
 
-        // Job 35: the reputation bar's menu shows the player's rank from the rank table.
+        // The reputation bar's menu shows the player's rank from the rank table.
         [Fact]
         public void TheReputationMenuShowsThePlayersRank()
         {
@@ -277,7 +277,7 @@ namespace Game.Tests
             Assert.Equal(rank.Rank.ToString(), ((UILabel)typeof(UIReputationMenuComponent).GetField("_rankNumber", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(menu)).text);
         }
 
-        // Job 35: winning encounters earns reputation; reaching the next rank's total raises the rank and grants its reward.
+        // Winning encounters earns reputation; reaching the next rank's total raises the rank and grants its reward.
         [Fact]
         public void WinsEarnReputationUpToTheNextRankAndItsReward()
         {
@@ -323,7 +323,7 @@ namespace Game.Tests
             RunFramesUntil(() => DateTime.UtcNow > until);
         }
 
-        // Job 32's rule: a promotion once shown is in the player's tracking with its start, so after a restart (the game
+        // A promotion once shown is in the player's tracking with its start, so after a restart (the game
         // quit as a user closes it, which saves the player, then started again) it is offered again while it runs, in the
         // promotion button's list and the store.
         [Fact]
@@ -468,7 +468,7 @@ namespace Game.Tests
             return Find<UICharacterScreenDetailsComponent>();
         }
 
-        // Job 24: the roster lists the crew; a hero's details show its name and three tabs, and Next moves to the next hero;
+        // The roster lists the crew; a hero's details show its name and three tabs, and Next moves to the next hero;
         // Back returns to the roster and the roster's Back closes the screen.
         [Fact]
         public void TheRosterOpensAHerosDetailsWithItsTabs()
@@ -494,7 +494,7 @@ namespace Game.Tests
             Assert.False(Find<UICharacterScreenComponent>().IsActive);
         }
 
-        // Jobs 29, 28 and 25: the Captain's next gear set asks for an uncommon sword; its card's Find lists the forge, whose
+        // The Captain's next gear set asks for an uncommon sword; its card's Find lists the forge, whose
         // go-to opens the forge on swords, where the kit's swords melt into one. The Set button then equips it and the
         // kit's pistol, and raises the gear set.
         [Fact]
@@ -568,7 +568,7 @@ namespace Game.Tests
             Find<UICharacterScreenListComponent>().OnBackClicked();
         }
 
-        // Job 27: holding the Gunner's XP card consumes the packs held, no more, and levels him up; his shards raise his
+        // Holding the Gunner's XP card consumes the packs held, no more, and levels him up; his shards raise his
         // rarity; the Find button lists where more shards drop.
         [Fact]
         public void AnXpPackHeldLevelsTheGunnerAndHisShardsRaiseHisRarity()
@@ -603,7 +603,7 @@ namespace Game.Tests
             return train;
         }
 
-        // Jobs 30 and 32: the loot menu's Brigand pack draws the shards that unlock him; the chest panel shows them, then
+        // The loot menu's Brigand pack draws the shards that unlock him; the chest panel shows them, then
         // the unlock screen, and he joins at level 1 with his XP to level 2; his unlock starts the shipped promotion, whose
         // popup and map button offer it. A pack the doubloons left can't pay is refused with the missing doubloons offered,
         // and nothing changes hands.
@@ -683,7 +683,7 @@ namespace Game.Tests
             return Shown<UIGatchaPackOption>().Single(option => ((LootPackOption)Field(option, "_option")).Id == "LootPackOption_Brigand_1");
         }
 
-        // Jobs 31 and 32: the currency bar's stones open the store, which lists its items and the subscription with its
+        // The currency bar's stones open the store, which lists its items and the subscription with its
         // rewards; each bought for money comes out unpaid and the stones stay.
         [Fact]
         public void TheStoreListsItsItemsAndOneBoughtForMoneyComesOutUnpaid()
@@ -730,7 +730,7 @@ namespace Game.Tests
             Assert.NotEqual("0", power.Split(' ').Last());
         }
 
-        // Job 26: a tap on the melee skill's upgrade buys its next level; the level after needs a higher hero level, so
+        // A tap on the melee skill's upgrade buys its next level; the level after needs a higher hero level, so
         // the next tap sends nothing.
         [Fact]
         public void ASkillUpgradeIsBoughtAndTheNextRefusedBelowItsLevel()

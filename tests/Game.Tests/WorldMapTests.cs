@@ -518,7 +518,7 @@ namespace Game.Tests
             return ((UILabel)typeof(UIPopup).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(popup)).text;
         }
 
-        // Job 9 beyond the main quest: the week's daily quest has a marker whose quest navigation offers its encounter,
+        // Beyond the main quest, the week's daily quest has a marker whose quest navigation offers its encounter,
         // the random encounter configuration offers one of the region's random encounters at the player's rank, and that
         // one is started and won on the server as the prefight's Fight button and the fight's end do.
         [Fact]
