@@ -284,9 +284,9 @@ public class CameraDrag : MonoBehaviour
 		if (position.z >= _settings.BottomLeftEdge.Position.z)
 		{
 			scrollingY = (position.z - _settings.BottomLeftEdge.Position.z) / (_settings.TopLeftEdge.Position.z - _settings.BottomLeftEdge.Position.z);
-			scrollingY = scrollingY * (1f - _settings.ZoomOutRatio) + _settings.ZoomOutRatio;
 			float leftX = Vector3.Lerp(_settings.BottomLeftEdge.Position, _settings.TopLeftEdge.Position, scrollingY).x;
 			float rightX = Vector3.Lerp(_settings.BottomRightEdge.Position, _settings.TopRightEdge.Position, scrollingY).x;
+			scrollingY = scrollingY * (1f - _settings.ZoomOutRatio) + _settings.ZoomOutRatio;
 			// The x bounds are taken at the same depth, so the map's width can differ between its
 			// top and its bottom.
 			scrollingX = (position.x - leftX) / (rightX - leftX);
@@ -294,9 +294,9 @@ public class CameraDrag : MonoBehaviour
 		else
 		{
 			scrollingY = (position.z - _settings.ZoomOutLeftEdge.Position.z) / (_settings.BottomLeftEdge.Position.z - _settings.ZoomOutLeftEdge.Position.z);
-			scrollingY *= _settings.ZoomOutRatio;
 			float zoomOutLeftX = Vector3.Lerp(_settings.ZoomOutLeftEdge.Position, _settings.BottomLeftEdge.Position, scrollingY).x;
 			float zoomOutRightX = Vector3.Lerp(_settings.ZoomOutRightEdge.Position, _settings.BottomRightEdge.Position, scrollingY).x;
+			scrollingY *= _settings.ZoomOutRatio;
 			scrollingX = (position.x - zoomOutLeftX) / (zoomOutRightX - zoomOutLeftX);
 		}
 		return new Vector2(scrollingX, scrollingY);

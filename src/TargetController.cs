@@ -79,13 +79,12 @@ public class TargetController {
                 }
                 break;
 
-            // This selects the origin's own side minus the target, not the opposing side.
             case TargetingType.AllEnemiesButTarget:
                 if (originCharacter.IsAIPlayer) {
-                    targetList.AddRange(stageManager.PlayerManager.EnemyCharacters.Where(p => !p.IsDefeated() && p != target));
+                    targetList.AddRange(stageManager.PlayerManager.PlayerCharacters.Where(p => !p.IsDefeated() && p != target));
                 }
                 else {
-                    targetList.AddRange(stageManager.PlayerManager.PlayerCharacters.Where(p => !p.IsDefeated() && p != target));
+                    targetList.AddRange(stageManager.PlayerManager.EnemyCharacters.Where(p => !p.IsDefeated() && p != target));
                 }
                 break;
         }

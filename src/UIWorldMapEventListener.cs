@@ -580,11 +580,15 @@ public class UIWorldMapEventListener : MonoBehaviour
 
     private void ShowSwrveDeepLink()
     {
-		// While a tutorial is in progress nothing advances, so the save step is not reached.
+		// While a tutorial is in progress the deep link is skipped and the sequence goes on to the save step.
 		if(!TutorialStepManagerBase.TutorialInProgress)
 		{
 			DataTracker.Instance.OnEnterWorldMapSequenceOver();
 			StartCoroutine(WaitForDeepLinkDismissal());
+		}
+		else
+		{
+			ExecuteNext();
 		}
     }
 

@@ -12,13 +12,6 @@ public class WorldMusicInitializationBootStep : BaseBootStep
 {
     public override IEnumerator Run()
     {
-        // Mute flags are inverted: MusicActivated false means playlists muted.
-        if (MasterAudio.Instance != null && DataManager.Instance.CurrentPlayer != null)
-        {
-            MasterAudio.PlaylistsMuted = !DataManager.Instance.CurrentPlayer.Tracking.MusicActivated;
-            MasterAudio.MixerMuted = !DataManager.Instance.CurrentPlayer.Tracking.SFXActivated;    
-        }
-
         GameObject audioManager = RegisterComponent.GetGameObject(CRegistryKey.MasterAudio);
         // Creates the audio manager from the world bundle only when none is registered, and names
         // it so later lookups by registry key match.
@@ -28,6 +21,13 @@ public class WorldMusicInitializationBootStep : BaseBootStep
                 Object.Instantiate(ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets,
                                                                              "Tech/Prefabs/Audio/MasterAudio")) as GameObject;
             audioManager.name = CRegistryKey.MasterAudio;
+        }
+
+        // Mute flags are inverted: MusicActivated false means playlists muted.
+        if (MasterAudio.Instance != null && DataManager.Instance.CurrentPlayer != null)
+        {
+            MasterAudio.PlaylistsMuted = !DataManager.Instance.CurrentPlayer.Tracking.MusicActivated;
+            MasterAudio.MixerMuted = !DataManager.Instance.CurrentPlayer.Tracking.SFXActivated;    
         }
 
         GameObject audioParent = RegisterComponent.GetGameObject(CRegistryKey.AudioParent);

@@ -56,7 +56,9 @@ namespace Game.Tests
             }
         }
 
-        // The training tutorial follows the multiplayer one: the next start's tutorials claim the starter kit, once.
+        // The training tutorial follows the multiplayer one: the next start's tutorials claim the starter kit, once. The
+        // Facebook reminder skipped at the last start, while the multiplayer tutorial ran, was saved with the world map's
+        // arrival, so it is not shown again.
         [Fact]
         public void TheTrainingTutorialPaysTheStarterKitOnceAfterTheNameIsChosen()
         {
@@ -67,7 +69,9 @@ namespace Game.Tests
                 int shards = gunner.Shards;
 
                 StartToWorldMap();
-                SkipTheFacebookReminder();
+                GameObject reminder = UnityEngine.Object.FindObjectOfType<UIFacebookLoginPopupComponent>().transform.Find("_root").gameObject;
+                RunUntil(() => reminder.activeSelf, 150);
+                Assert.False(reminder.activeSelf);
                 RunUntil(() => Player.Progression.HasCompletedTutorial("ScenarioType_Training"));
 
                 Assert.True(Player.Progression.HasCompletedTutorial("ScenarioType_Training"));

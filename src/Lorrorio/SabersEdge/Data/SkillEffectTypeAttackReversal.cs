@@ -104,22 +104,22 @@ namespace Lorrorio.SabersEdge.Data {
     /// </summary>
     public override void OnApplyDamage(ApplyDamageInfos infos, CharacterComponent target)
     {
-      Reversal(target, infos.Damage);
+      Reversal(target, infos.Damage, infos.Level);
     }
     public override void OnReceiveDamage(ReceiveDamageInfos infos, CharacterComponent target)
     {
-      Reversal(target, infos.Damage);
+      Reversal(target, infos.Damage, infos.Level);
     }
 
     /// <summary>
     /// Only the first true flag takes effect, in the order damage, health, defense; with none set
     /// nothing happens.
     /// </summary>
-    private void Reversal(CharacterComponent target, int damage)
+    private void Reversal(CharacterComponent target, int damage, int level)
     {
       // The value is negated and truncated toward zero; for example, 100 damage with a value of
       // 0.3 gives -30.
-      var amount = (int)(-damage * SkillHelper.GetValueForLevel(PercentageValueLvls, 0));
+      var amount = (int)(-damage * SkillHelper.GetValueForLevel(PercentageValueLvls, level));
       if (ApplyAsDamage)
       {
         // Negated again, so with the example above ApplyAttackDamage receives 30.

@@ -19,11 +19,10 @@ namespace Lorrorio.SabersEdge.Tutorial.SuccessCondition
 
 		private void OnEncounterEnded(EncounterEndedEvent evt)
 		{
-			// Unregisters even when the outcome does not match, so a mismatched result leaves this
-			// condition waiting forever.
-			Messenger.Default.Unregister<EncounterEndedEvent>(this, OnEncounterEnded);
+			// A mismatched result keeps this condition listening for the next encounter's end.
 			if(evt.Victory == _victory)
 			{
+				Messenger.Default.Unregister<EncounterEndedEvent>(this, OnEncounterEnded);
 				Finish();
 			}
 		}

@@ -25,11 +25,10 @@ namespace Lorrorio.SabersEdge.Tutorial.SuccessCondition
 
 		private void OnEvent(QuestNavigationOpened evt)
 		{
-			// Unregisters on any opening, so a wrong quest type leaves this condition waiting
-			// forever.
-			Messenger.Default.Unregister<QuestNavigationOpened>(this, OnEvent);
+			// Another quest type keeps this condition listening.
 			if (_questType == evt.QuestType)
 			{
+				Messenger.Default.Unregister<QuestNavigationOpened>(this, OnEvent);
 				Finish();
 			}
 		}
